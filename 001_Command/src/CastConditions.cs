@@ -1,0 +1,40 @@
+/// <summary>
+/// Auto is 0, so a default-initialized condition means automatic casting.
+/// </summary>
+public enum CastConditions
+{
+	Auto,
+	Halo,
+	Cast,
+	ContinuedCast,
+	NormalAttack,
+	Hit,
+	Injury,
+	Parry,
+	Dodge,
+	Crit,
+	BeCrit,
+	AnyDead,
+	SelfDead,
+	SelfWillDead,
+	EnemyDead,
+	Birth,
+	HpBelowCast,
+	HpBelow,
+	EveryHpReduce,
+	FixHpReduce,
+	PerHpReduce,
+	AttackSuccess,
+	Dead,
+	CauseDamage,
+	DamageMore,
+	SummonCreat,
+	ActiveSkillCast,
+	AddBuff,
+	FriendAddBuff,
+	EnemyAddBuff,
+	HasBuff,
+	CastWithBuff,
+	BeParry,
+	BeDodge
+}

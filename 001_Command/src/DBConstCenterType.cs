@@ -1,0 +1,7 @@
+/// <summary>
+/// None is the only member.
+/// </summary>
+public enum DBConstCenterType
+{
+    None
+}

@@ -1,0 +1,42 @@
+/// <summary>
+/// Max is the count sentinel. It can size per-type arrays, so new types must go before it.
+/// </summary>
+public enum DailyRefresh_ValueType
+{
+	None,
+	Buy_Power_Times,
+	Buy_Token_Times,
+	Buy_Gold_Times,
+	RandomCard_Gold_Times,
+	RandomCard_Crystal_Times,
+	World_Chat_Times,
+    ResetEndlessChallengeCount,
+	ResetHideAndSeekCount,
+	ResetNightmareComingCount,
+	BuyEndlessChallengeCount,
+	PowerSourceGivePower,
+	LimitDailyItemCount,
+	Buy_SkillPoint_Times,
+	ElementLevelCount_Wind,
+    ElementLevelCount_Earth,
+    ElementLevelCount_Water,
+    ElementLevelCount_Fire,
+    GuildBuy,
+    LimitDailyCardChipCount,
+    GuildBuildingWelfare_Times,
+    GuildBuildingItemDonate,
+    Buy_TdActivity_Times,
+    BossLevelJX,
+    GuildWarChallenge,
+    RecommendFriendMaxSize,
+    EquipeDropLevelCount,
+    BossLevelPkg,
+    FriendFightNum,
+    EquipeDropLevelRefreshTimes,
+    CrystalDrawFreeNum,
+    FateDrawCardNum,
+    TreasureSelectNum,
+    TreasureRefreshNum,
+    RandomCard_Element_Times,
+    Max
+}

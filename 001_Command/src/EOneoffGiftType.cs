@@ -1,0 +1,58 @@
+/// <summary>
+/// The values run in declaration order. CONSUME_REWARD_10 to 20 come after CHARGE_REWARD_20, so
+/// consume tiers are not one continuous block. CONSUME_REWARD_10 is 33, not 11, and adding a tier
+/// in the middle would renumber everything after it.
+/// </summary>
+public enum EOneoffGiftType
+{
+    NONE = 0,
+
+    MICRO_LAUNCH,
+
+    FIRST_CHARGE,
+
+    CONSUME_REWARD_0,
+    CONSUME_REWARD_1,
+    CONSUME_REWARD_2,
+    CONSUME_REWARD_3,
+    CONSUME_REWARD_4,
+    CONSUME_REWARD_5,
+    CONSUME_REWARD_6,
+    CONSUME_REWARD_7,
+    CONSUME_REWARD_8,
+    CONSUME_REWARD_9,
+
+    CHARGE_REWARD_0,
+    CHARGE_REWARD_1,
+    CHARGE_REWARD_2,
+    CHARGE_REWARD_3,
+    CHARGE_REWARD_4,
+    CHARGE_REWARD_5,
+    CHARGE_REWARD_6,
+    CHARGE_REWARD_7,
+    CHARGE_REWARD_8,
+    CHARGE_REWARD_9,
+    CHARGE_REWARD_10,
+    CHARGE_REWARD_11,
+    CHARGE_REWARD_12,
+    CHARGE_REWARD_13,
+    CHARGE_REWARD_14,
+    CHARGE_REWARD_15,
+    CHARGE_REWARD_16,
+    CHARGE_REWARD_17,
+    CHARGE_REWARD_18,
+    CHARGE_REWARD_19,
+    CHARGE_REWARD_20,
+
+    CONSUME_REWARD_10,
+    CONSUME_REWARD_11,
+    CONSUME_REWARD_12,
+    CONSUME_REWARD_13,
+    CONSUME_REWARD_14,
+    CONSUME_REWARD_15,
+    CONSUME_REWARD_16,
+    CONSUME_REWARD_17,
+    CONSUME_REWARD_18,
+    CONSUME_REWARD_19,
+    CONSUME_REWARD_20
+};

@@ -1,0 +1,12 @@
+/// <summary>
+/// None is 0 and means no tab is selected.
+/// </summary>
+public enum MarketTab
+{
+    None,
+	Gold,
+	MagicBox,
+	Secret,
+	Limited,
+	Recyle
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// None is 0 and means no AI behaviour.
+/// </summary>
+public enum MonsterAIType
+{
+	None,
+	Patrol,
+	Argo
+}

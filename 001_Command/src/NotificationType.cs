@@ -1,0 +1,13 @@
+/// <summary>
+/// Shop_Refresh is 0 and is the default.
+/// </summary>
+public enum NotificationType
+{
+	Shop_Refresh,
+	Get_Activity,
+	Activity_Reach_Max,
+    Boss_Friend_Invitation,
+    Whisper,
+    Arena_Attacked,
+    World_Boss
+}

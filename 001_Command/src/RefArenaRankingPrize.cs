@@ -1,0 +1,45 @@
+/// <summary>
+/// One row of the arena ranking prize table, keyed by Ranking; MaxRanking and MailID come from the
+/// same row.
+/// </summary>
+public class RefArenaRankingPrize : RefBase
+{
+    public int Ranking;
+
+    public int MaxRanking;
+
+    public int MailID;
+
+    public RefArenaRankingPrize()
+    {
+    }
+
+    public override string GetFirstKeyName()
+    {
+        return "Ranking";
+    }
+
+    public override void LoadByLine(System.Collections.Generic.Dictionary<string, string> _value, int _line)
+    {
+        base.LoadByLine(_value, _line);
+        this.Ranking = this.GetInt("Ranking");
+        this.MaxRanking = this.GetInt("MaxRanking");
+        this.MailID = this.GetInt("MailID");
+    }
+
+    /// <summary>
+    /// This reads the score-grade table, not the ranking-prize table, and returns a
+    /// RefArenaScoreGrade; null on a miss, logged unless the key is 0.
+    /// </summary>
+    public static RefArenaScoreGrade GetRef(int _ranking)
+    {
+        RefArenaScoreGrade result = null;
+        Singleton<RefDataMgr>.Instance.arenascoregrade.TryGetValue(_ranking, out result);
+        if (result == null && _ranking != 0)
+        {
+            UnityEngine.Debug.LogError("RefArenaScoreGrade error key:" + _ranking);
+        }
+
+        return result;
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Keeps a serialized set of shaders referenced from this object.
+/// </summary>
+public class ShadersList : MonoBehaviour
+{
+    public Shader[] list;
+}

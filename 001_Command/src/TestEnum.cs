@@ -1,0 +1,6 @@
+public enum TestEnum
+{
+    None = 0,
+    One = 1,
+    Two = 2,
+}

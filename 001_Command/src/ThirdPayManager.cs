@@ -1,0 +1,6 @@
+using Promises;
+
+public class ThirdPayManager 
+{
+
+}

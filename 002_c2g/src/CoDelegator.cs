@@ -1,0 +1,39 @@
+using System.Collections.Generic;
+using System.Collections;
+using UnityEngine;
+
+public class CoDelegator : MonoBehaviour
+{
+	[System.NonSerialized][HideInInspector] public
+		List<EventDelegate> onUpdate = new List<EventDelegate>();
+
+     static CoDelegator _instance = null;
+     public static CoDelegator Instance
+     {
+         get
+         {
+             return _instance;
+         }
+         set
+         {
+             _instance = value;
+         }
+     }
+    public static Coroutine Coroutine(IEnumerator routine)
+    {
+        return CoDelegator.Instance.StartCoroutine(routine);
+    }
+
+    public static void StopCoroutineEx(string _routine)
+    {
+        CoDelegator.Instance.StopCoroutine(_routine);
+    }
+	
+	void LateUpdate ()
+    {
+		EventDelegate.Execute(onUpdate);
+	}
+
+    
+
+}

@@ -1,0 +1,7 @@
+namespace ProtoBuf
+{
+    public interface IExtensible
+    {
+        IExtension GetExtensionObject(bool createIfMissing);
+    }
+}

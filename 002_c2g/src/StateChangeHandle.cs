@@ -1,0 +1,9 @@
+/// <summary>
+/// none is 0 and so the default.
+/// </summary>
+public enum StateChangeHandle
+{
+    none,
+    immdediate,
+    wait
+}

@@ -1,0 +1,11 @@
+/// <summary>
+/// Unknown is 0, so an unset change type reads as Unknown.
+/// </summary>
+public enum VipExpChgType
+{
+    Unknown,
+    NormalCharge,
+    UseProps,
+    GMSet,
+    Cheat
+}

@@ -1,0 +1,27 @@
+using System;
+using ProtoBuf;
+namespace c2g.C_BuySweepTimes
+{
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name="data")]
+	public class data : global::ProtoBuf.IExtensible
+	{
+		/// <summary>
+		/// The times field is optional with default zero. A zero count is not serialized and reads
+		/// back as 0.
+		/// </summary>
+		public data() {}
+		
+		private int _times = default(int);
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name="times", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::System.ComponentModel.DefaultValue(default(int))]
+		public int times
+		{
+			get { return _times; }
+			set { _times = value; }
+		}
+		private global::ProtoBuf.IExtension extensionObject;
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+	
+}

@@ -1,0 +1,37 @@
+using System;
+using System.ComponentModel;
+using ProtoBuf;
+using c2g;
+
+namespace c2g.S_DelFriendInfo
+{
+	/// <summary>
+	/// Notice to remove one friend entry, identified by cid.
+	/// </summary>
+	[Serializable, ProtoContract(Name="data")]
+	public class data : IExtensible
+	{
+		private int _cid = 0;
+		/// <summary>
+		/// An omitted cid decodes as 0.
+		/// </summary>
+		[DefaultValue(0), ProtoMember(1, IsRequired=false, Name="cid", DataFormat=DataFormat.TwosComplement)]
+		public int cid
+		{
+			get
+			{
+				return this._cid;
+			}
+			set
+			{
+				this._cid = value;
+			}
+		}
+
+		private IExtension extensionObject;
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+		{
+			return Extensible.GetExtensionObject(ref this.extensionObject, createIfMissing);
+		}
+	}
+}

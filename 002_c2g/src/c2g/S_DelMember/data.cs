@@ -1,0 +1,37 @@
+using System;
+using System.ComponentModel;
+using ProtoBuf;
+using c2g;
+
+namespace c2g.S_DelMember
+{
+	/// <summary>
+	/// Notice to remove one guild member, identified by cid.
+	/// </summary>
+	[Serializable, ProtoContract(Name="data")]
+	public class data : IExtensible
+	{
+		private int _cid = 0;
+		/// <summary>
+		/// An omitted cid decodes as 0.
+		/// </summary>
+		[ProtoMember(1, IsRequired=false, Name="cid", DataFormat=DataFormat.TwosComplement), DefaultValue(0)]
+		public int cid
+		{
+			get
+			{
+				return this._cid;
+			}
+			set
+			{
+				this._cid = value;
+			}
+		}
+
+		private IExtension extensionObject;
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+		{
+			return Extensible.GetExtensionObject(ref this.extensionObject, createIfMissing);
+		}
+	}
+}

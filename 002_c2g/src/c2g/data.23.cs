@@ -1,0 +1,33 @@
+using System;
+using ProtoBuf;
+
+namespace c2g
+{
+    namespace S_PlayerIconChange
+    {
+        [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"data")]
+        public partial class data : global::ProtoBuf.IExtensible
+        {
+            /// <summary>
+            /// Optional, default 0; a missing value reads as 0.
+            /// </summary>
+            private int _icon = default(int);
+            [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"icon", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), System.ComponentModel.DefaultValue(default(int))]
+            public int icon
+            {
+                get { return _icon; }
+                set { _icon = value; }
+            }
+        
+            /// <summary>
+            /// Unknown fields are kept here.
+            /// </summary>
+            ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+            {
+                return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+            }
+            private ProtoBuf.IExtension extensionObject;
+        }
+    
+    }
+}
