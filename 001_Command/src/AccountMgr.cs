@@ -1,6 +1,4 @@
 using UnityEngine;
-using c2s;
-using EngineCore;
 
 public class AccountMgr : Singleton<AccountMgr>
 {

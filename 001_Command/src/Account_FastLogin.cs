@@ -4,7 +4,6 @@ using RenreVio;
 using core.ProtoEnum;
 using c2a.R_Kickout;
 using c2a.R_UserRegistration;
-using c2a.Send_Af150_Login;
 
 // 游客快速登录
 public class Account_FastLogin: Singleton<Account_FastLogin>, IAccount

@@ -5,7 +5,6 @@ using core.ProtoEnum;
 using c2a.R_Kickout;
 using c2a.R_UserRegistration;
 using System.Collections.Generic;
-using c2a.Send_Af150_Login;
 using System.IO;
 using System.Text;
 

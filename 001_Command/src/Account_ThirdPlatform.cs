@@ -5,7 +5,6 @@ using core.ProtoEnum;
 using c2a.R_Login;
 using c2a.R_Kickout;
 using System.Collections;
-using c2a.Send_Af150_Login;
 
 // 平台账号
 public class Account_ThirdPlatform: Singleton<Account_ThirdPlatform>, IAccount

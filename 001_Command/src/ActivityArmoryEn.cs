@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using ccmsg;
-using BitStream;
 using ProtoBuf;
-using c2s;
 using RenreVio;
 using core;
 

@@ -1,15 +1,11 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using ccmsg;
-using BitStream;
 using ProtoBuf;
-using c2s;
 using c2g;
 using RenreVio;
 using core;
 using System.Linq;
-using ProtocolBuffer;
 
 /// <summary>
 /// Event sub-window for the collection event: collect rows unlock when the listed items are owned,

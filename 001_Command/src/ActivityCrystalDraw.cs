@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using c2g;
-using c2g.Const;
 using core.ProtoEnum;
 using core;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using crystal;
 using c2g;
 
 public class ActivityLimitTuan : ActivitySubWindow

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Engine.Utility;
-using DataTable;
 
 /// <summary>
 /// 规则说明 包含活动规则     

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using RenreVio;
-using world.protocol.config.strdef;
 using core;
 using c2g;
 

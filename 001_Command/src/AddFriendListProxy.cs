@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using core;
-using Holoville.HOTween;
-using Holoville.HOTween.Core;
 
 /// <summary>
 /// Friend suggestions tab with add-by-name and a throttled refresh of the suggested list.

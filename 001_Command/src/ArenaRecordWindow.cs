@@ -1,5 +1,4 @@
 using RenreVio;
-using CrystalNetPacket.PacketDef;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

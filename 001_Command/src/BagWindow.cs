@@ -3,8 +3,6 @@ using UnityEngine;
 using core;
 using c2g;
 using RenreVio;
-using net;
-using UIExtends;
 
 /// <summary>
 /// Bag screen that patches its list live from server add, delete and use packets while it is open.

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using core;
-using Holoville.HOTween;
-using Holoville.HOTween.Core;
 
 /// <summary>
 /// Block list tab; rows are ordered by the table's alphabetic sort of row object names, which

@@ -1,6 +1,5 @@
 using UnityEngine;
 using c2g;
-using EventDispatcher;
 
 public class BossLevelResultWindow : BaseWindowWrapper<BossLevelResultWindow> {
     UILabelEx damage = default(UILabelEx);

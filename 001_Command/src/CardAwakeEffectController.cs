@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using UI_Common;
 
 /// <summary>
 /// Drives the awaken animation as a chain of states, each left by setting one transition's trigger;

@@ -2,7 +2,6 @@ using UnityEngine;
 
 using System.Collections.Generic;
 
-using GameCmd;
 
 
 public class CardManualDetailWindow : BaseWindowWrapper<CardManualDetailWindow>

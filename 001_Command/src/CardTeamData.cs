@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using core;
-using torlero;
 
 public class CardTeamData
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using core;
 using c2g;
 using RenreVio;
-using torlero;
 
 public class CardTeamMgr : Singleton<CardTeamMgr> 
 {

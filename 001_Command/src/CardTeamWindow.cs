@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using crystal;
-using crystal.instance;
 
 /// <summary>
 /// 卡牌阵容

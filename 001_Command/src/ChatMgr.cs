@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 
 using c2g;
-using EnumUnit;
 using RenreVio;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using RenreVio;
-using MedusaProtocol;
 using UnityEngine;
 
 public class ClimbTowerInforJpWindow : BaseWindowWrapper<ClimbTowerInforJpWindow>

@@ -1,11 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using EnumUnit;
-using EnumNameUnit;
 using c2g;
-using CrystalGlobalConfig;
-using Wrapper;
 
 /// <summary>
 /// 集火控制

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Custom;
 
 /// <summary>
 /// Tower-defence guard battle: three squads stand at towers while waves walk a fixed route to the

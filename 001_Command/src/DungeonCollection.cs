@@ -1,4 +1,3 @@
-using Custom;
 
 /// <summary>
 /// Holds the gold gathered in a dungeon run.

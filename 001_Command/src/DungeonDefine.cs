@@ -1,5 +1,4 @@
 using UnityEngine;
-using Custom;
 
 /// <summary>
 /// Camera, damage-number and notice settings read from general config. The number given with each

@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Rubyrpc;
-using Belnelio.StoryHelper;
 
 public class DungeonMgr : Singleton<DungeonMgr>
 {

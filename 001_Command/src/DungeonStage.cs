@@ -1,6 +1,4 @@
-using c2p;
 using RenreVio;
-using Engine;
 using UnityEngine;
 
 public class DungeonStage : Stage

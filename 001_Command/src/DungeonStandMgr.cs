@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Custom;
 
 public class DungeonStandMgr : Singleton<DungeonStandMgr>
 {

@@ -3,13 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using c2g;
-using com.game;
-using com.game.module.test;
-using com.net;
-using com.net.error;
 using RenreVio;
 using core;
-using ResoruceManagerUtilToolsV1;
 
 public class EquipWindow : BaseWindowWrapper<EquipWindow>
 {

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using crystal;
 
 /// <summary>
 /// Picks a hero for the lucky draw; tempCard is the highlighted choice, CurrentCard the confirmed

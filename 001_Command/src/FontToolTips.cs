@@ -1,6 +1,5 @@
 using System.Text;
 using UnityEngine;
-using torlero;
 
 public class FontToolTips : Singleton<FontToolTips> 
 {	

@@ -1,8 +1,6 @@
 using UnityEngine;
 using c2g;
-using GCGame.Table;
 using System.Collections.Generic;
-using GameResource;
 using RenreVio;
 /// <summary>
 /// Drives the tutorial: guides are grouped by BaseID, a group is queued in triggerList when its

@@ -1,5 +1,4 @@
 using System;
-using Proto;
 using System.Collections.Generic;
 using UnityEngine;
 

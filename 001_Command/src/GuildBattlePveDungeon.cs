@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Collections;
-using mythmon;
 using core;
 
 //军团战pve关卡

@@ -3,7 +3,6 @@ using c2g;
 using RenreVio;
 using System;
 using System.Collections.Generic;
-using Wing;
 using System.Linq;
 using UnityEngine;
 

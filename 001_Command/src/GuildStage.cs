@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using RenreVio;
 using UnityEngine;
 using c2g;
-using Engine;
 
 public class GuildStage : Stage
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using c2g = Google.ProtocolBuffers.CrystalNetS2c;
-using GoogleLib;
 using RenreVio;
 
 public class LevelInfoWindow : BaseWindowWrapper<LevelInfoWindow>

@@ -3,10 +3,7 @@ using RenreVio;
 using UnityEngine;
 using c2g;
 using g2c;
-using engine;
-using engine.support;
 using Object = UnityEngine.Object;
-using log4net;
 
 /**
  * @file	Code/Game/Windows/Common/LevelUpWindow.cs.

@@ -1,5 +1,4 @@
 using System.Collections;
-using SGF.Res;
 
 
 public class LoginStage : Stage

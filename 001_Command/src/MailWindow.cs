@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using core.RefData;
 using core.ProtoEnum;
 using c2g;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using CellEngine;
 
 /// <summary>
 /// Owns the battle roster: every fighter is keyed by sid in allObjList and also in exactly one of

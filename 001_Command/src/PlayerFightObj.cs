@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System;
-using Assets.Scripts.Client.Logic;
 
 /// <summary>
 /// 玩家FightObj类

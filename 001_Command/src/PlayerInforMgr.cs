@@ -1,13 +1,9 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using data;
 using c2g;
-using c2s;
 using core;
 using core.ProtoEnum;
-using core.ProtoStruct;
-using game;
 using UnityEngine;
 
 public class PlayerInforMgr:Singleton<PlayerInforMgr>{

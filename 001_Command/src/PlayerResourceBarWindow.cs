@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Crystal2Fsm;
 using System.Collections.Generic;
 using RenreVio;
 

@@ -1,4 +1,3 @@
-using EventType = GameEvent.EventType;
 
 public delegate void HandleMessage(object message);						
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using c2g = ProtoTable.UnitTable;
 using core;
 using core.ProtoEnum;
 using RenreVio;

@@ -1,7 +1,6 @@
 using c2g;
 using core;
 using RenreVio;
-using MuGame;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -3,7 +3,6 @@ using c2g;
 using core;
 using RenreVio;
 using System;
-using MuGame;
 
 /// <summary>
 /// Caches goods, used refresh counts and next refresh times for each in-game store, filled from

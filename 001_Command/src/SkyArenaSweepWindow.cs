@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System;
-using mythmon;
 using System.Collections.Generic;
 using core;
 

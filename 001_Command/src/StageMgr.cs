@@ -1,4 +1,3 @@
-using XUtliPoolLib;
 using UnityEngine;
 using System;
 using System.Collections;

@@ -4,10 +4,7 @@ using UnityEngine;
 using RenreVio;
 using c2g;
 using g2c;
-using engine;
-using engine.support;
 using Object = UnityEngine.Object;
-using log4net;
 
 public class SystemInforWindow : BaseWindowWrapper< SystemInforWindow >
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Assets.Scripts.Client.Logic;
 
 /// <summary>
 /// 大门FightObj类

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Assets.Scripts.Client.Logic;
 
 /// <summary>
 /// 怪物FightObj类

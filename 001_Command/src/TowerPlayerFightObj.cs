@@ -1,5 +1,4 @@
 using UnityEngine;
-using Assets.Scripts.Client.Logic;
 
 /// <summary>
 /// 玩家FightObj类

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System;
 using System.Collections.Generic;
-using Alnoto.Asset;
 
 /// <summary>
 /// One row of the asset version table, keyed by Path. The download URL and the install flag are set

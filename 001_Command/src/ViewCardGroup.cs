@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using libx;
 
 /// <summary>
 /// 卡牌组

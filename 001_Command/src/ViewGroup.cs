@@ -2,7 +2,6 @@ using System;
 
 using UnityEngine;
 
-using libx;
 
 /// <summary>
 /// 卡牌组

@@ -1,7 +1,6 @@
 using System;
 using RenreVio;
 using System.Collections.Generic;
-using proto;
 
 /// <summary>
 /// Keeps the handlers for each opcode and subcode pair, in call order, and dispatches parsed

@@ -1,4 +1,3 @@
-using Mosframe;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
