@@ -70,7 +70,7 @@ public class AchieveWindow : BaseWindowWrapper<AchieveWindow>
 
     void OnS024a_UpdateAchieve(NetworkPacket _msg)
     {
-        S_UpdateAchieve.data data = _msg.GetPacketData<S_UpdateAchieve.data>();
+        c2g.S_UpdateAchieve.data data = _msg.GetPacketData<c2g.S_UpdateAchieve.data>();
         AchievementInfo outAchieveInfo;
         // Updates for achievements of other task types are ignored, so no foreign row is created.
         if(Singleton<AchivementMgr>.Instance.achieves.TryGetValue(data.achieveInfo.achieveId, out outAchieveInfo)
@@ -87,14 +87,14 @@ public class AchieveWindow : BaseWindowWrapper<AchieveWindow>
         
     void OnS024c_PickUpAchievePrize(NetworkPacket _msg)
     {
-        S_PickUpAchievePrize.data data = _msg.GetPacketData<S_PickUpAchievePrize.data>();
+        c2g.S_PickUpAchievePrize.data data = _msg.GetPacketData<c2g.S_PickUpAchievePrize.data>();
         // A failed claim changes nothing; the row stays claimable.
         if (!data.success)
         {
             return;
         }
 
-        AchievementPrize.data achievement;
+        core.AchievementPrize.data achievement;
         // The prize list gives the prize's achievement; without it the packet is not handled here.
         if (!Singleton<AchivementMgr>.Instance.achievePrizes.TryGetValue(data.prizeSId, out achievement))
         {

@@ -15,7 +15,7 @@ public class AchievementInfo
     /// <summary>
     /// 从服务器同步的数据
     /// </summary>
-    public AchieveInfo.data data;
+    public core.AchieveInfo.data data;
 
     public RefAchievement refData;
 
@@ -147,7 +147,7 @@ public class AchievementInfo
         // prizeSid ！= 0 表示有奖励， 此时 完成度为refData.process[index]
         if (this.prizeSid != 0)
         {
-            AchievementPrize.data prizeData = null;
+            core.AchievementPrize.data prizeData = null;
             if (Singleton<AchivementMgr>.Instance.achievePrizes.TryGetValue(this.prizeSid, out prizeData))
             {
                 if (index < refData.Process.Count)

@@ -18,13 +18,13 @@ public class AchivementMgr : Singleton<AchivementMgr>
     /// <summary>
     /// 未领取奖励    
     /// </summary>
-    public Dictionary<long, AchievementPrize.data> achievePrizes = new Dictionary<long, AchievementPrize.data>();
+    public Dictionary<long, core.AchievementPrize.data> achievePrizes = new Dictionary<long, core.AchievementPrize.data>();
 
     /// <summary>
     /// Claimed-prize log keyed by sId; filled only by the prize-log response and read by
     /// CheckPrizeReceived.
     /// </summary>
-    public Dictionary<long, AchievementPrizeLog.data> happySevenPrizes = new Dictionary<long, AchievementPrizeLog.data>();
+    public Dictionary<long, core.AchievementPrizeLog.data> happySevenPrizes = new Dictionary<long, core.AchievementPrizeLog.data>();
 
     /// <summary>
     /// Registers the server response handlers and seeds every reference achievement with zero
@@ -129,7 +129,7 @@ public class AchivementMgr : Singleton<AchivementMgr>
         achieves.Clear();
         foreach (var refTask in Singleton<RefDataMgr>.Instance.achivement.Values)
         {
-            AchieveInfo.data data = new AchieveInfo.data();
+            core.AchieveInfo.data data = new core.AchieveInfo.data();
             data.achieveId = refTask.ID;
             data.completeCount = 0;
             data.isCompleted = 0;
@@ -143,7 +143,7 @@ public class AchivementMgr : Singleton<AchivementMgr>
     /// Updates an existing entry in place or creates one; ids with no reference data are dropped.
     /// Always ends with Refresh, so derived state tracks the latest data and prizes.
     /// </summary>
-    private void UpdateAchievement(AchieveInfo.data data)
+    private void UpdateAchievement(core.AchieveInfo.data data)
     {
         AchievementInfo task = null;
         if (achieves.TryGetValue(data.achieveId, out task))
@@ -198,7 +198,7 @@ public class AchivementMgr : Singleton<AchivementMgr>
     public bool CheckPrizeReceived(int _achieveId, int _progressIdx)
     {
         bool hasReceived = false;
-        List<AchievementPrizeLog.data> _prizeLogList = new List<AchievementPrizeLog.data>();
+        List<core.AchievementPrizeLog.data> _prizeLogList = new List<core.AchievementPrizeLog.data>();
         foreach (var _prize in happySevenPrizes.Values)
         {
             if( _prize.achieveId == _achieveId)
@@ -249,7 +249,7 @@ public class AchivementMgr : Singleton<AchivementMgr>
 
     private void OnS024a_UpdateAchieve(NetworkPacket _msg)
     {
-        S_UpdateAchieve.data data = _msg.GetPacketData<S_UpdateAchieve.data>();
+        c2g.S_UpdateAchieve.data data = _msg.GetPacketData<c2g.S_UpdateAchieve.data>();
         bool isNewCompleted = false;
         AchievementInfo orgData = null;
         // The old completion flag must be read before UpdateAchievement replaces data; otherwise
@@ -294,7 +294,7 @@ public class AchivementMgr : Singleton<AchivementMgr>
 
     private void OnS024c_PickUpAchievePrize(NetworkPacket _msg)
     {
-        S_PickUpAchievePrize.data data = _msg.GetPacketData<S_PickUpAchievePrize.data>();
+        c2g.S_PickUpAchievePrize.data data = _msg.GetPacketData<c2g.S_PickUpAchievePrize.data>();
         if (!data.success)
             return;
         List<long> list = new List<long>();
@@ -308,7 +308,7 @@ public class AchivementMgr : Singleton<AchivementMgr>
 
     private void OnS024d_PickUpAllAchievePrize(NetworkPacket _msg)
     {
-        S_PickUpAllAchievePrize.data data = _msg.GetPacketData<S_PickUpAllAchievePrize.data>();
+        c2g.S_PickUpAllAchievePrize.data data = _msg.GetPacketData<c2g.S_PickUpAllAchievePrize.data>();
         if (!data.success) return;
 
         RemovePrizes(data.prizeSIds);
@@ -341,7 +341,7 @@ public class AchivementMgr : Singleton<AchivementMgr>
         List<int> removedPrizes = new List<int>();
         foreach (var item in rewardSIDs)
         {
-            AchievementPrize.data prize = null;
+            core.AchievementPrize.data prize = null;
             if (achievePrizes.TryGetValue(item, out prize))
             {
                 removedIDs.Add(prize.achieveId);

@@ -27,7 +27,7 @@ public class ActivityArmoryEn : ActivitySubWindow
 
         public int awardID;
 
-        private SEActivityAward.data data;
+        private core.SEActivityAward.data data;
         public List<RewardStruct> rewardlist = new List<RewardStruct>();
 
         public override void InitGroup(GameObject _parent)
@@ -52,7 +52,7 @@ public class ActivityArmoryEn : ActivitySubWindow
         /// Bundle path, used when an entry has more than one item; the row shows a fixed box icon
         /// and clicking it lists every item in the bundle.
         /// </summary>
-        public void SetGroupValue(SEActivityAward.data _data)
+        public void SetGroupValue(core.SEActivityAward.data _data)
         {
             data = _data;
             rewardlist.Clear();
@@ -77,7 +77,7 @@ public class ActivityArmoryEn : ActivitySubWindow
         /// Single-item path; it reads itemList[0] without a check, so it expects at least one item
         /// in the entry.
         /// </summary>
-        public void SetGroupValueByOne(SEActivityAward.data _awardData)
+        public void SetGroupValueByOne(core.SEActivityAward.data _awardData)
         {
             data = _awardData;
             rewardlist.Clear();
@@ -89,7 +89,7 @@ public class ActivityArmoryEn : ActivitySubWindow
             parent.name = _awardData.awardID.ToString();
         }
 
-        private void SetRewaedInfo(SEActivityAward.data _data)
+        private void SetRewaedInfo(core.SEActivityAward.data _data)
         {
             data = _data;
             // Only status 2 leaves the button clickable; every other status shows the
@@ -130,8 +130,8 @@ public class ActivityArmoryEn : ActivitySubWindow
 
     private List<ArmoryGroup> rewardList = new List<ArmoryGroup>();
 
-    private SEActivityInfo.data saltEquipInfo;
-    private List<SEActivityAward.data> saltEquipReward;
+    private core.SEActivityInfo.data saltEquipInfo;
+    private List<core.SEActivityAward.data> saltEquipReward;
 
     protected override void OnInitUIControlLogic()
     {

@@ -390,7 +390,7 @@ public class ActivityCollectGift : ActivitySubWindow
 
     private void OnFetchCollectAward(NetworkPacket _msg)
     {
-        S_FetchCollectAward.data data = _msg.GetPacketData<S_FetchCollectAward.data>();
+        c2g.S_FetchCollectAward.data data = _msg.GetPacketData<c2g.S_FetchCollectAward.data>();
         switch (data.ret)
         {
             case core.ProtoEnum.GeneralErrorResult.GeneralErrorResult_Successed:

@@ -392,7 +392,7 @@ public class ActivityCrystalDraw : ActivitySubWindow
 
 	void CrystalDrawResult(RenreVio.NetworkPacket _msg)
 	{
-		S_CrystalDraw.data data = _msg.GetPacketData<S_CrystalDraw.data>();
+		c2g.S_CrystalDraw.data data = _msg.GetPacketData<c2g.S_CrystalDraw.data>();
 		if (data.ret == GeneralErrorResult.SUCCESS)
 		{
 			var crystalDrawInfo = PluginSingleton<ActivityMgr>.Instance.crystalDrawInfo;

@@ -311,7 +311,7 @@ public class ActivityExchangeGift : ActivitySubWindow
 
     void S0c81_ExchangeAward(NetworkPacket _msg)
     {
-        var netData = _msg.GetPacketData<S_ExchangeAward.data>();
+        var netData = _msg.GetPacketData<c2g.S_ExchangeAward.data>();
         // A failed exchange still refreshes so a button disabled on click is rebuilt from current
         // data.
         if (netData.ret != core.ProtoEnum.GeneralErrorResult.CodeOk)

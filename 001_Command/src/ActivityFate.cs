@@ -469,9 +469,9 @@ public class ActivityFate : ActivitySubWindow
 
     void S0cad_RequestFateAwardList(RenreVio.NetworkPacket _msg)
     {
-        var data = _msg.GetPacketData<S_RequestFateAwardList.data>();
+        var data = _msg.GetPacketData<c2g.S_RequestFateAwardList.data>();
         // Failed replies are ignored, and the screen keeps its last state.
-        if (data.ret == ProtoEnum.GeneralErrorResult.SUCCEED)
+        if (data.ret == core.ProtoEnum.GeneralErrorResult.SUCCEED)
         {
             if (tmpCard == null)
                 selectHero.SetActive(false);
@@ -487,8 +487,8 @@ public class ActivityFate : ActivitySubWindow
 
     void S0cae_FateDrawCard(RenreVio.NetworkPacket _msg)
     {
-        var data = _msg.GetPacketData<S_FateDrawCard.data>();
-        if (data.ret == ProtoEnum.GeneralErrorResult.SUCCEED)
+        var data = _msg.GetPacketData<c2g.S_FateDrawCard.data>();
+        if (data.ret == core.ProtoEnum.GeneralErrorResult.SUCCEED)
         {
             // The server picks which reward was won: awardIndex chooses the reward, while index is
             // the slot the player clicked.
@@ -514,8 +514,8 @@ public class ActivityFate : ActivitySubWindow
 
     void S0caf_EndFateDrawCard(RenreVio.NetworkPacket _msg)
     {
-        var data = _msg.GetPacketData<S_EndFateDrawCard.data>();
-        if (data.ret == ProtoEnum.GeneralErrorResult.SUCCEED)
+        var data = _msg.GetPacketData<c2g.S_EndFateDrawCard.data>();
+        if (data.ret == core.ProtoEnum.GeneralErrorResult.SUCCEED)
         {
             // The selection window's current card is cleared so it opens with nothing picked.
             BaseWindowWrapper<FateSelectHeroWindow>.instance.CurrentCard = null;

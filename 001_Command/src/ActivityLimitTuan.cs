@@ -466,7 +466,7 @@ public class ActivityLimitTuan : ActivitySubWindow
 
 	public void GroupBuyingPurchase(RenreVio.NetworkPacket _msg)
 	{
-		S_GroupBuyingPurchase.data data = _msg.GetPacketData<S_GroupBuyingPurchase.data>();
+		c2g.S_GroupBuyingPurchase.data data = _msg.GetPacketData<c2g.S_GroupBuyingPurchase.data>();
 		// Local sold and purchase counts grow by the bought amount right away, so targets and
 		// limits update before the next poll.
 		this.giftPackageInShow.sold += data.count;

@@ -295,7 +295,7 @@ public class ActivitySearch : ActivitySubWindow
 	//搜索精灵抽卡
 	private void S0c97_TreasureHuntSubmit(NetworkPacket msg)
     {
-		S_TreasureHuntSubmit.data data = msg.GetPacketData<S_TreasureHuntSubmit.data>();
+		c2g.S_TreasureHuntSubmit.data data = msg.GetPacketData<c2g.S_TreasureHuntSubmit.data>();
 		if (data.ret == GeneralErrorResult.GenErrResSuccess)
 		{
             TreasureInfo info = PluginSingleton<ActivityMgr>.Instance.treasurePanelInfo;
@@ -331,7 +331,7 @@ public class ActivitySearch : ActivitySubWindow
 	//获取搜索精灵次数奖励
 	private void S0c98_FetchHuntNumAward(NetworkPacket msg)
 	{
-		S_FetchHuntNumAward.data data = msg.GetPacketData<S_FetchHuntNumAward.data>();
+		c2g.S_FetchHuntNumAward.data data = msg.GetPacketData<c2g.S_FetchHuntNumAward.data>();
 		if (data.ret == GeneralErrorResult.GenErrResSuccess)
 		{
             TreasureInfo info = PluginSingleton<ActivityMgr>.Instance.treasurePanelInfo;

@@ -26,7 +26,7 @@ public class ActivityVipGift : ActivitySubWindow
 
 	private UIPanel rewardPanel2;
 
-	private VipActivityInfo.data info;
+	private core.VipActivityInfo.data info;
 	private VipGiftInfo welfareGift;
 	private VipGiftInfo honorGift;
 
@@ -182,7 +182,7 @@ public class ActivityVipGift : ActivitySubWindow
 
 	private void OnFetchVipWelAward(RenreVio.NetworkPacket _msg)
 	{
-		S_FetchVipWelAward.data info = _msg.GetPacketData<S_FetchVipWelAward.data>();
+		c2g.S_FetchVipWelAward.data info = _msg.GetPacketData<c2g.S_FetchVipWelAward.data>();
 		// A failed claim leaves the panel as it was. Only a success re-reads the state and
 		// redraws.
 		if (info.ret == core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
@@ -193,7 +193,7 @@ public class ActivityVipGift : ActivitySubWindow
 
 	private void OnFetchVipHorAward(RenreVio.NetworkPacket _msg)
 	{
-		S_FetchVipHorAward.data info = _msg.GetPacketData<S_FetchVipHorAward.data>();
+		c2g.S_FetchVipHorAward.data info = _msg.GetPacketData<c2g.S_FetchVipHorAward.data>();
 		if (info.ret == core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
 		{
 			Refresh();

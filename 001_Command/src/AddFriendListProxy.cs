@@ -52,7 +52,7 @@ public class AddFriendListProxy : SubWindow {
 
         int index = 0;
         int recommandCount = recommendedProxyCache.Count;
-        foreach (FriendInfo.data info in Singleton<FriendMgr>.Instance.recommendedFriendList) {
+        foreach (core.FriendInfo.data info in Singleton<FriendMgr>.Instance.recommendedFriendList) {
             if (recommandCount > index) {
                 RecommendedFriendProxy recommended = recommendedProxyCache[index];
                 recommended.SetData(info);
@@ -70,7 +70,7 @@ public class AddFriendListProxy : SubWindow {
         rewardTable.repositionNow = true;
     }
 
-    public void AddRecommended(FriendInfo.data info) {
+    public void AddRecommended(core.FriendInfo.data info) {
         GameObject rewardGo = NGUITools.AddChild(rewardTable.gameObject, recommendedTemp);
         RecommendedFriendProxy recommended = new RecommendedFriendProxy();
         recommended.InitGroup(rewardGo);

@@ -97,7 +97,7 @@ public class ArenaMgr : Singleton<ArenaMgr>
 
 	void 								OnGetPlayerArenaInfo(NetworkPacket _msg)
 	{
-		var data = _msg.GetPacketData<S_QueryPlayerArenaInfo.data>();
+		var data = _msg.GetPacketData<c2g.S_QueryPlayerArenaInfo.data>();
 		// Replies for any other character id are ignored, so playerArenaInfo only ever holds the
 		// local player's data.
 		if(data.cId == (long)Singleton<PlayerInforMgr>.Instance.playerInfo.id)
@@ -108,7 +108,7 @@ public class ArenaMgr : Singleton<ArenaMgr>
 
 	void 								OnGetRankList(NetworkPacket _msg)
 	{
-		var data = _msg.GetPacketData<S_QueryArenaRankingList.data>();
+		var data = _msg.GetPacketData<c2g.S_QueryArenaRankingList.data>();
 		
 		currentRank.Clear();
 		// At most ten entries are kept from each list; ranking is reassigned from list position (1
@@ -136,7 +136,7 @@ public class ArenaMgr : Singleton<ArenaMgr>
 
 	void 								OnReadArenaFightReview (NetworkPacket _msg)
 	{
-		var data = _msg.GetPacketData<S_ReadArenaFightReview.data>();
+		var data = _msg.GetPacketData<c2g.S_ReadArenaFightReview.data>();
 
 		if(data.result == core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
 		{
@@ -149,7 +149,7 @@ public class ArenaMgr : Singleton<ArenaMgr>
 	void 								OnGetRecordList(NetworkPacket _msg)
 	{
 		var key = Singleton<PlayerInforMgr>.Instance.playerInfo.id + "ArenaRecordFinalTime";
-		var data = _msg.GetPacketData<S_QueryArenaFightReviewList.data>();
+		var data = _msg.GetPacketData<c2g.S_QueryArenaFightReviewList.data>();
 		
 		recordList.Clear();
 		needShowRecordFlag = false;
@@ -191,7 +191,7 @@ public class ArenaMgr : Singleton<ArenaMgr>
 
 	void 								OnGetRefreshCount(NetworkPacket _msg)
 	{
-		var data = _msg.GetPacketData<S_QueryRefreshAreanDefenderCount.data>();
+		var data = _msg.GetPacketData<c2g.S_QueryRefreshAreanDefenderCount.data>();
 		// The reply carries refreshes used; the client stores refreshes left out of 3, so 1 used
 		// gives 2 left, and a count above 3 gives a negative value.
 		refreshCount = 3 - data.count;
@@ -199,7 +199,7 @@ public class ArenaMgr : Singleton<ArenaMgr>
 
 	void 								OnGetOpponentList(NetworkPacket _msg)
 	{
-		var data = _msg.GetPacketData<S_RefreshArenaDefenders.data>();
+		var data = _msg.GetPacketData<c2g.S_RefreshArenaDefenders.data>();
 		
 		opponentList.Clear();
 
@@ -220,7 +220,7 @@ public class ArenaMgr : Singleton<ArenaMgr>
 
 	void 								OnGetResetFightCD(NetworkPacket _msg)
 	{
-		var data = _msg.GetPacketData<S_ResetArenaFightCooldown.data>();
+		var data = _msg.GetPacketData<c2g.S_ResetArenaFightCooldown.data>();
 
 		switch(data.res)
 		{
@@ -234,7 +234,7 @@ public class ArenaMgr : Singleton<ArenaMgr>
 	
 	void 								OnGetResetFightCount(NetworkPacket _msg)
 	{
-		var data = _msg.GetPacketData<S_ResetArenaDailyFightCount.data>();
+		var data = _msg.GetPacketData<c2g.S_ResetArenaDailyFightCount.data>();
 		switch(data.res)
 		{
 		case core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS:
@@ -244,7 +244,7 @@ public class ArenaMgr : Singleton<ArenaMgr>
 
 	void 								OnGetArenaReward(NetworkPacket _msg)
 	{
-		var data = _msg.GetPacketData<S_ReceivePrizes.data>();
+		var data = _msg.GetPacketData<c2g.S_ReceivePrizes.data>();
 
 		for (int i = 0, imax = data.prizeList.Count; i != imax; ++i)
 		{
@@ -352,7 +352,7 @@ public class ArenaInfo
 	/// Sorts by score, then by fight power on a tie; equal pairs compare as 0 and List.Sort does
 	/// not keep their order.
 	/// </summary>
-	public static int 					AscendingOrder(PlayerRankInfo.data c1, PlayerRankInfo.data c2)
+	public static int 					AscendingOrder(core.PlayerRankInfo.data c1, core.PlayerRankInfo.data c2)
 	{
 		int order = 0;
 		order = c1.score.CompareTo(c2.score);
@@ -365,7 +365,7 @@ public class ArenaInfo
 		return order;
 	}
 
-	public static int 					DescendingOrder(PlayerRankInfo.data c1, PlayerRankInfo.data c2)
+	public static int 					DescendingOrder(core.PlayerRankInfo.data c1, core.PlayerRankInfo.data c2)
 	{
 		int order = 0;
 		order = c2.score.CompareTo(c1.score);
@@ -391,7 +391,7 @@ public class PlayerArenaInfo : ArenaOpponentInfo
 	public DateTime						completeTime = DateTime.Now;
 	public DateTime						completeRecoverTime = DateTime.Now;
 
-	public void 						SetData(S_QueryPlayerArenaInfo.data data)
+	public void 						SetData(c2g.S_QueryPlayerArenaInfo.data data)
 	{
 		// cId is a long but ArenaInfo.cid is an int, so the value is narrowed here.
 		this.cid 						= (int)data.cId;
@@ -421,7 +421,7 @@ public class ArenaOpponentInfo : ArenaInfo
 {
 	public int							ranking = 0;
 
-	public void							SetData(PlayerRankInfo.data rank)
+	public void							SetData(core.PlayerRankInfo.data rank)
 	{
 		cid 							= (int)rank.cid;
 		fightPower 						= rank.fightPower;

@@ -285,7 +285,7 @@ public class BagMergeWindow : BaseWindowWrapper<BagMergeWindow>
 
     void OnSynthesisCard(RenreVio.NetworkPacket _msg)
     {
-        S_SynthesisCard.data data = _msg.GetPacketData<S_SynthesisCard.data>();
+        c2g.S_SynthesisCard.data data = _msg.GetPacketData<c2g.S_SynthesisCard.data>();
         if (data.res != core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
         {
             return;
@@ -305,7 +305,7 @@ public class BagMergeWindow : BaseWindowWrapper<BagMergeWindow>
 
     void OnSynthesisEquip(RenreVio.NetworkPacket _msg)
     {
-        S_SynthesisEquip.data data = _msg.GetPacketData<S_SynthesisEquip.data>();
+        c2g.S_SynthesisEquip.data data = _msg.GetPacketData<c2g.S_SynthesisEquip.data>();
         if (data.res != core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
         {
             return;
@@ -317,7 +317,7 @@ public class BagMergeWindow : BaseWindowWrapper<BagMergeWindow>
 
     void OnSynthesisRune(RenreVio.NetworkPacket _msg)
     {
-        S_SynthesisRune.data data = _msg.GetPacketData<S_SynthesisRune.data>();
+        c2g.S_SynthesisRune.data data = _msg.GetPacketData<c2g.S_SynthesisRune.data>();
         if (data.res != core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
         {
             return;

@@ -108,7 +108,7 @@ public class BagWindow : BaseWindowWrapper<BagWindow>
 
     private void OnAddItem(NetworkPacket _msg)
     {
-        S_AddItem.data msg = _msg.GetPacketData<S_AddItem.data>();
+        c2g.S_AddItem.data msg = _msg.GetPacketData<c2g.S_AddItem.data>();
 
         RefItem item = RefItem.GetRefItem(msg.itemId);
         // Unknown item ids are ignored, so a missing table entry cannot break the refresh.
@@ -127,7 +127,7 @@ public class BagWindow : BaseWindowWrapper<BagWindow>
 
     private void OnDelItem(NetworkPacket _msg)
     {
-        S_DelItem.data msg = _msg.GetPacketData<S_DelItem.data>();
+        c2g.S_DelItem.data msg = _msg.GetPacketData<c2g.S_DelItem.data>();
 
         RefItem item = RefItem.GetRefItem(msg.itemId);
         if (item == null) { return; }
@@ -150,7 +150,7 @@ public class BagWindow : BaseWindowWrapper<BagWindow>
 
     private void OnAddEquip(NetworkPacket _msg)
     {
-        S_AddEquip.data msg = _msg.GetPacketData<S_AddEquip.data>();
+        c2g.S_AddEquip.data msg = _msg.GetPacketData<c2g.S_AddEquip.data>();
 
         RefEquipInfo info = RefEquipInfo.GetRefEquip(msg.newEquip.refId);
         if (info == null) { return; }
@@ -168,10 +168,10 @@ public class BagWindow : BaseWindowWrapper<BagWindow>
     /// <param name="_msg"></param>
     private void OnUseItem(NetworkPacket _msg)
     {
-        S_UseItem.data msg = _msg.GetPacketData<S_UseItem.data>();
+        c2g.S_UseItem.data msg = _msg.GetPacketData<c2g.S_UseItem.data>();
 
         // A failed use shows only a message and no reward window.
-        if (msg.res != ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
+        if (msg.res != core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
         {
             GameMessage.ShowMessage("UseFail");
             return;
@@ -188,7 +188,7 @@ public class BagWindow : BaseWindowWrapper<BagWindow>
         else
         {
             List<RewardStruct> rewardList = new List<RewardStruct>();
-            foreach (FightPrize.data item2 in msg.prizeList)
+            foreach (core.FightPrize.data item2 in msg.prizeList)
             {
                 RefUniformItem reward = RefUniformItem.GetRef((PrizeType)item2.prizeType, item2.prizeID);
                 RewardStruct rewardStruct = new RewardStruct(reward, item2.amount);
@@ -203,18 +203,18 @@ public class BagWindow : BaseWindowWrapper<BagWindow>
 
     private void OnAddEquipchip(NetworkPacket _msg)
     {
-        S_AddEquipchip.data msg = _msg.GetPacketData<S_AddEquipchip.data>();
+        c2g.S_AddEquipchip.data msg = _msg.GetPacketData<c2g.S_AddEquipchip.data>();
 
         if (bagItemProxy.tgeAll.value || bagItemProxy.tgeChip.value)
         {
-            EquipchipInfo.data info = Singleton<ItemMgr>.Instance.equipChipList[msg.chipId];
+            core.EquipchipInfo.data info = Singleton<ItemMgr>.Instance.equipChipList[msg.chipId];
             bagItemProxy.TryAddItem(new RewardStruct(PrizeType.Equipchip, info.chipId, info.count));
         }
     }
 
     private void OnDelEquipchip(NetworkPacket _msg)
     {
-        S_DelEquipchip.data msg = _msg.GetPacketData<S_DelEquipchip.data>();
+        c2g.S_DelEquipchip.data msg = _msg.GetPacketData<c2g.S_DelEquipchip.data>();
 
         if (bagItemProxy.tgeAll.value || bagItemProxy.tgeChip.value)
         {
@@ -222,7 +222,7 @@ public class BagWindow : BaseWindowWrapper<BagWindow>
             // chip means the entry is removed.
             if (Singleton<ItemMgr>.Instance.equipChipList.ContainsKey(msg.chipId))
             {
-                EquipchipInfo.data info = Singleton<ItemMgr>.Instance.equipChipList[msg.chipId];
+                core.EquipchipInfo.data info = Singleton<ItemMgr>.Instance.equipChipList[msg.chipId];
                 bagItemProxy.RefreshItem(new RewardStruct(PrizeType.Equipchip, info.chipId, info.count));
             }
             else
@@ -234,24 +234,24 @@ public class BagWindow : BaseWindowWrapper<BagWindow>
 
     private void OnAddCardchip(NetworkPacket _msg)
     {
-        S_AddCardchip.data msg = _msg.GetPacketData<S_AddCardchip.data>();
+        c2g.S_AddCardchip.data msg = _msg.GetPacketData<c2g.S_AddCardchip.data>();
 
         if (bagItemProxy.tgeAll.value || bagItemProxy.tgeChip.value)
         {
-            CardchipInfo.data info = Singleton<ItemMgr>.Instance.cardchipList[msg.chipId];
+            core.CardchipInfo.data info = Singleton<ItemMgr>.Instance.cardchipList[msg.chipId];
             bagItemProxy.TryAddItem(new RewardStruct(PrizeType.Cardchip, info.chipId, info.count));
         }
     }
 
     private void OnDelCardchip(NetworkPacket _msg)
     {
-        S_DelCardchip.data msg = _msg.GetPacketData<S_DelCardchip.data>();
+        c2g.S_DelCardchip.data msg = _msg.GetPacketData<c2g.S_DelCardchip.data>();
 
         if (bagItemProxy.tgeAll.value || bagItemProxy.tgeChip.value)
         {
             if (Singleton<ItemMgr>.Instance.cardchipList.ContainsKey(msg.chipId))
             {
-                CardchipInfo.data info = Singleton<ItemMgr>.Instance.cardchipList[msg.chipId];
+                core.CardchipInfo.data info = Singleton<ItemMgr>.Instance.cardchipList[msg.chipId];
                 bagItemProxy.RefreshItem(new RewardStruct(PrizeType.Cardchip, info.chipId, info.count));
             }
             else
@@ -263,7 +263,7 @@ public class BagWindow : BaseWindowWrapper<BagWindow>
 
     private void OnAddRune(NetworkPacket _msg)
     {
-        S_AddRune.data msg = _msg.GetPacketData<S_AddRune.data>();
+        c2g.S_AddRune.data msg = _msg.GetPacketData<c2g.S_AddRune.data>();
 
         RefRune refRune = RefRune.GetRef(msg.runeId);
         if (refRune == null) { return; }
@@ -274,7 +274,7 @@ public class BagWindow : BaseWindowWrapper<BagWindow>
         {
             if (bagItemProxy.tgeAll.value || bagItemProxy.tgeChip.value)
             {
-                RuneInfo.data info = Singleton<ItemMgr>.Instance.runeList[msg.runeId];
+                core.RuneInfo.data info = Singleton<ItemMgr>.Instance.runeList[msg.runeId];
                 bagItemProxy.TryAddItem(new RewardStruct(PrizeType.Rune, info.runeId, info.count));
             }
         }
@@ -282,7 +282,7 @@ public class BagWindow : BaseWindowWrapper<BagWindow>
         {
             if (bagItemProxy.tgeAll.value || bagItemProxy.tgeRune.value)
             {
-                RuneInfo.data info = Singleton<ItemMgr>.Instance.runeList[msg.runeId];
+                core.RuneInfo.data info = Singleton<ItemMgr>.Instance.runeList[msg.runeId];
                 bagItemProxy.TryAddItem(new RewardStruct(PrizeType.Rune, info.runeId, info.count));
             }
         }
@@ -290,14 +290,14 @@ public class BagWindow : BaseWindowWrapper<BagWindow>
 
     private void OnDelRune(NetworkPacket _msg)
     {
-        S_DelRune.data msg = _msg.GetPacketData<S_DelRune.data>();
+        c2g.S_DelRune.data msg = _msg.GetPacketData<c2g.S_DelRune.data>();
 
         DelOneRune(msg.runeId);
     }
 
     private void OnDelRuneList(NetworkPacket _msg)
     {
-        S_DelRuneList.data msg = _msg.GetPacketData<S_DelRuneList.data>();
+        c2g.S_DelRuneList.data msg = _msg.GetPacketData<c2g.S_DelRuneList.data>();
 
         // A bulk delete is handled as repeated single deletes, so it follows the same
         // refresh-or-remove rule.
@@ -318,7 +318,7 @@ public class BagWindow : BaseWindowWrapper<BagWindow>
             {
                 if (Singleton<ItemMgr>.Instance.runeList.ContainsKey(runeId))
                 {
-                    RuneInfo.data info = Singleton<ItemMgr>.Instance.runeList[runeId];
+                    core.RuneInfo.data info = Singleton<ItemMgr>.Instance.runeList[runeId];
                     bagItemProxy.RefreshItem(new RewardStruct(PrizeType.Rune, runeId, info.count));
                 }
                 else
@@ -333,7 +333,7 @@ public class BagWindow : BaseWindowWrapper<BagWindow>
             {
                 if (Singleton<ItemMgr>.Instance.runeList.ContainsKey(runeId))
                 {
-                    RuneInfo.data info = Singleton<ItemMgr>.Instance.runeList[runeId];
+                    core.RuneInfo.data info = Singleton<ItemMgr>.Instance.runeList[runeId];
                     bagItemProxy.RefreshItem(new RewardStruct(PrizeType.Rune, runeId, info.count));
                 }
                 else

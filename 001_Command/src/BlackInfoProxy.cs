@@ -10,7 +10,7 @@ public class BlackInfoProxy : UIGroup {
     private UIButton btnDelete;
     private UIButton btnCheck;
     private UILabelEx lblInfo;
-    private FriendInfo.data info;
+    private core.FriendInfo.data info;
     public override void InitGroup(GameObject _parent) {
         base.InitGroup(_parent);
         sptHeadIcon = _parent.GetChildControl<UISprite>("Spt_LederHead");
@@ -21,7 +21,7 @@ public class BlackInfoProxy : UIGroup {
         EventDelegate.Set(btnCheck.onClick, OnCheck);
     }
 
-    public void SetData(FriendInfo.data _info) {
+    public void SetData(core.FriendInfo.data _info) {
         info = _info;
         RefIcon.SetSprite(sptHeadIcon, _info.icon);
         lblInfo.text = string.Format("Lv.{0} {1}", _info.teamLevel, _info.name);

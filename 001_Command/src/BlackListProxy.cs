@@ -38,7 +38,7 @@ public class BlackListProxy : SubWindow{
         blackProxyList.Clear();
         int index = 0;
         int blackCount = blackProxyCache.Count;
-        foreach (FriendInfo.data info in Singleton<FriendMgr>.Instance.blackList) {
+        foreach (core.FriendInfo.data info in Singleton<FriendMgr>.Instance.blackList) {
             if (blackCount > index) {
                 BlackInfoProxy black = blackProxyCache[index];
                 black.SetData(info);
@@ -58,7 +58,7 @@ public class BlackListProxy : SubWindow{
         svList.UpdateScrollbars(true);
     }
 
-    public void AddBlack(FriendInfo.data info) {
+    public void AddBlack(core.FriendInfo.data info) {
         GameObject rewardGo = NGUITools.AddChild(rewardTable.gameObject, blackTemp);
         BlackInfoProxy black = new BlackInfoProxy();
         black.InitGroup(rewardGo);

@@ -38,7 +38,7 @@ public class BossPrizeInfo : BossData {
 	public int bossGrade;
 	public DateTime expiredTime = DateTime.Now;
 
-    public void SetData(BossLevelInfoForPrize.data info) {
+    public void SetData(core.BossLevelInfoForPrize.data info) {
         sId = info != null ? info.sId : 0;
         ownerId = info != null ? info.ownerId : 0;
         isMulti = info != null ? info.isMulti : false;

@@ -50,7 +50,7 @@ public class BossLevelMgr : Singleton<BossLevelMgr> {
         // While the FlameGoldRank icon is visible, builds a fresh info using
         // flameGoldInfo.showCardId[0] as the weekly hero and [1] as the first daily hero. A
         // missing card ID becomes 0, and if no ref is found for it, that field keeps its default.
-        if (Singleton<ActivityMgr>.Instance.GetIconShowType(ActivityType.FlameGoldRank) != ProtoEnum.IconShowType.HIDE) {
+        if (Singleton<ActivityMgr>.Instance.GetIconShowType(ActivityType.FlameGoldRank) != core.ProtoEnum.IconShowType.HIDE) {
             core.TrialHeroInfo.data _flameGoldTrialHeroInfo = new core.TrialHeroInfo.data();
             int _cardId = Singleton<ActivityMgr>.Instance.flameGoldInfo.showCardId.Count>0? Singleton<ActivityMgr>.Instance.flameGoldInfo.showCardId[0] : 0;
             RefUniformItem _cardRef = RefUniformItem.GetRef(_cardId);
@@ -148,7 +148,7 @@ public class BossLevelMgr : Singleton<BossLevelMgr> {
     }
 
 
-    private void RefreshBossPrizeInfo(BossLevelInfoForPrize.data _bossPrize) {
+    private void RefreshBossPrizeInfo(core.BossLevelInfoForPrize.data _bossPrize) {
         BossPrizeInfo _info = null;
         if (!prizeInfoList.TryGetValue(_bossPrize.sId, out _info)) {
             _info = new BossPrizeInfo();
@@ -161,7 +161,7 @@ public class BossLevelMgr : Singleton<BossLevelMgr> {
     /// Boss消息相关
     /// </summary>
     protected void OnGetBossLevelListMsg(NetworkPacket _msg) {
-        S_BossLevelList.data _data = _msg.GetPacketData<S_BossLevelList.data>();
+        c2g.S_BossLevelList.data _data = _msg.GetPacketData<c2g.S_BossLevelList.data>();
         // A full list replaces the current state, so bosses absent from the server list are
         // removed.
         bossInfoList.Clear();
@@ -175,13 +175,13 @@ public class BossLevelMgr : Singleton<BossLevelMgr> {
     }
 
     protected void OnGetBossLevelInfo(NetworkPacket _msg) {
-        S_BossLevelInfo.data _data = _msg.GetPacketData<S_BossLevelInfo.data>();
+        c2g.S_BossLevelInfo.data _data = _msg.GetPacketData<c2g.S_BossLevelInfo.data>();
         RefreshBossLeveInfo(_data.info, true);
         WinMsg.SendMsg(WinMsgType.UpdateBossLevel, 0);
     }
 
     protected void OnDelBossLevelInfo(NetworkPacket _msg) {
-        S_DelBossLevelInfo.data _data = _msg.GetPacketData<S_DelBossLevelInfo.data>();
+        c2g.S_DelBossLevelInfo.data _data = _msg.GetPacketData<c2g.S_DelBossLevelInfo.data>();
         DelBossLevelData(_data.sId);
         WinMsg.SendMsg(WinMsgType.UpdateBossLevel, 0);
     }
@@ -190,7 +190,7 @@ public class BossLevelMgr : Singleton<BossLevelMgr> {
     }
 
     protected void OnGetBossPrizeList(NetworkPacket _msg) {
-        S_BossLevelListForRewards.data _data = _msg.GetPacketData<S_BossLevelListForRewards.data>();
+        c2g.S_BossLevelListForRewards.data _data = _msg.GetPacketData<c2g.S_BossLevelListForRewards.data>();
         // The full prize list also replaces the current state. Prize messages raise the same
         // UpdateBossLevel event as boss messages.
         prizeInfoList.Clear();
@@ -201,13 +201,13 @@ public class BossLevelMgr : Singleton<BossLevelMgr> {
     }
 
     protected void OnGetBossPrizeInfo(NetworkPacket _msg) {
-        S_BossLevelInfoForPrize.data _data = _msg.GetPacketData<S_BossLevelInfoForPrize.data>();
+        c2g.S_BossLevelInfoForPrize.data _data = _msg.GetPacketData<c2g.S_BossLevelInfoForPrize.data>();
         RefreshBossPrizeInfo(_data.info);
         WinMsg.SendMsg(WinMsgType.UpdateBossLevel, 0);
     }
 
     protected void OnDelBossPrize(NetworkPacket _msg) {
-        S_DelBossLevelInfoForPrize.data _data = _msg.GetPacketData<S_DelBossLevelInfoForPrize.data>();
+        c2g.S_DelBossLevelInfoForPrize.data _data = _msg.GetPacketData<c2g.S_DelBossLevelInfoForPrize.data>();
         DelBossPrizeData(_data.sId);
         WinMsg.SendMsg(WinMsgType.UpdateBossLevel, 0);
     }
@@ -220,12 +220,12 @@ public class BossLevelMgr : Singleton<BossLevelMgr> {
 	/// Requests the full boss list. The reply arrives through OnGetBossLevelListMsg.
 	/// </summary>
 	public void Send_RequireBossLevelList() {
-		C0521_BossLevelList.data _send = make_C0521_BossLevelList.Make();
+		core.C0521_BossLevelList.data _send = make_C0521_BossLevelList.Make();
 		Launch.session.Send(_send);
 	}
     
     public void Send_RequireBossPrizeList() {
-		C0527_BossLevelListForRewards.data _send = make_C0527_BossLevelListForRewards.Make();
+		core.C0527_BossLevelListForRewards.data _send = make_C0527_BossLevelListForRewards.Make();
 		Launch.session.Send(_send);
     }
 
@@ -234,12 +234,12 @@ public class BossLevelMgr : Singleton<BossLevelMgr> {
     /// delete message.
     /// </summary>
     public void Send_ReceiveBossPrize(int _sid) {
-        C0526_ReceiveBossLevelRewards.data _send = make_C0526_ReceiveBossLevelRewards.Make(_sid);
+        core.C0526_ReceiveBossLevelRewards.data _send = make_C0526_ReceiveBossLevelRewards.Make(_sid);
 		Launch.session.Send(_send);
     }
 
     public void Send_InviteFriend(int _sid) {
-        C0535_InviteFriendsFightBoss.data _send = make_C0535_InviteFriendsFightBoss.Make(_sid);
+        core.C0535_InviteFriendsFightBoss.data _send = make_C0535_InviteFriendsFightBoss.Make(_sid);
         Launch.session.Send(_send);
     }
 }

@@ -172,7 +172,7 @@ public class BossLevelResultWindow : BaseWindowWrapper<BossLevelResultWindow> {
         }
     }
 
-    public void OpenBossLevelResult(S_CommitBossFight.data data, bool win) {
+    public void OpenBossLevelResult(c2g.S_CommitBossFight.data data, bool win) {
         // 显示数据
         RefCard refCard = RefCard.GetCardData(CombatMgr.Instance.bossRefID);
         this.damage.text = "" + (data.damage);

@@ -7,7 +7,7 @@ using core;
 
 public class CallFriendMgr : Singleton<CallFriendMgr> {
 
-	public List<EntertainInfo.data> rewardList = new List<EntertainInfo.data>();
+	public List<core.EntertainInfo.data> rewardList = new List<core.EntertainInfo.data>();
 
 	public string code;				//邀请码
 	public int useNum;				//已使用的邀请码次数
@@ -31,7 +31,7 @@ public class CallFriendMgr : Singleton<CallFriendMgr> {
 		// Replies that arrive after the feature is switched off are ignored.
 		if(!Singleton<VersionMgr>.Instance.openCallFriend) return;
 		
-		S_EntertainCode.data _data = _msg.GetPacketData<S_EntertainCode.data> ();
+		c2g.S_EntertainCode.data _data = _msg.GetPacketData<c2g.S_EntertainCode.data> ();
 		if(_data.success) {
 			code = _data.code;
 			useNum = _data.useTimes;
@@ -46,13 +46,13 @@ public class CallFriendMgr : Singleton<CallFriendMgr> {
 	void OnAcceptEntertainPrize(RenreVio.NetworkPacket _msg) {
 		if(!Singleton<VersionMgr>.Instance.openCallFriend) return;
 
-		S_AcceptEntertainPrize.data _data = _msg.GetPacketData<S_AcceptEntertainPrize.data> ();
+		c2g.S_AcceptEntertainPrize.data _data = _msg.GetPacketData<c2g.S_AcceptEntertainPrize.data> ();
 		// Only the first entry with a matching refId is marked as claimed. If none matches,
 		// nothing changes.
 		if(_data.success) {
 			int _len = rewardList.Count;
 			for(int i=0; i<_len; i++) {
-				EntertainInfo.data _info = rewardList[i];
+				core.EntertainInfo.data _info = rewardList[i];
 				if(_info.refId == _data.refId) {
 					rewardList[i].available = false;
 					break;

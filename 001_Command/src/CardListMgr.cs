@@ -273,7 +273,7 @@ public class CardListMgr: Singleton<CardListMgr>
 	#region - network handler -
 	private void OnGetCardList(RenreVio.NetworkPacket _msg)
 	{
-		S_CardList.data packet = _msg.GetPacketData<S_CardList.data>();
+		c2g.S_CardList.data packet = _msg.GetPacketData<c2g.S_CardList.data>();
 
         // The list is emptied before success is checked, so a failed reply leaves the client with
         // no cards at all.
@@ -298,7 +298,7 @@ public class CardListMgr: Singleton<CardListMgr>
 
     void OnDeleteCardResult(RenreVio.NetworkPacket _msg)
     {
-        S_DelCard.data packet = _msg.GetPacketData<S_DelCard.data>();
+        c2g.S_DelCard.data packet = _msg.GetPacketData<c2g.S_DelCard.data>();
         if(packet.success == true)
         {
             DeleteCard(packet.sId);
@@ -307,7 +307,7 @@ public class CardListMgr: Singleton<CardListMgr>
 
     void OnAddCard(RenreVio.NetworkPacket _msg)
     {
-        S_AddCard.data packet = _msg.GetPacketData<S_AddCard.data>();
+        c2g.S_AddCard.data packet = _msg.GetPacketData<c2g.S_AddCard.data>();
         RefreshCardInfo(packet.card);
     }
     /// <summary>
@@ -315,7 +315,7 @@ public class CardListMgr: Singleton<CardListMgr>
     /// </summary>
     public void OnCardRankUp(RenreVio.NetworkPacket _pack)
     {
-        S_CardRankUp.data _parm = _pack.GetPacketData<S_CardRankUp.data>();
+        c2g.S_CardRankUp.data _parm = _pack.GetPacketData<c2g.S_CardRankUp.data>();
         switch (_parm.result)
         {
             // On success nothing is updated here; any card change has to come through the other
@@ -332,7 +332,7 @@ public class CardListMgr: Singleton<CardListMgr>
     /// </summary>
     public void OnCardStarLevelUp(RenreVio.NetworkPacket _pack)
     {
-        S_CardStarLevelUp.data _parm = _pack.GetPacketData<S_CardStarLevelUp.data>();
+        c2g.S_CardStarLevelUp.data _parm = _pack.GetPacketData<c2g.S_CardStarLevelUp.data>();
         switch (_parm.result)
         {
             case core.ProtoEnum.StarLevelUpResult.STAR_LEVEL_UP_SUCCESS:
@@ -345,7 +345,7 @@ public class CardListMgr: Singleton<CardListMgr>
 
     void OnCardExpChange(RenreVio.NetworkPacket _msg)
     {
-        S_CardExpChange.data packet = _msg.GetPacketData<S_CardExpChange.data>();
+        c2g.S_CardExpChange.data packet = _msg.GetPacketData<c2g.S_CardExpChange.data>();
         CardInfo card = GetPlayerCardInfo(packet.sId);
         // Changes for an sId that is not held are ignored, for example one that arrives before the
         // card list.
@@ -356,7 +356,7 @@ public class CardListMgr: Singleton<CardListMgr>
 
     void OnCardLevelChange(RenreVio.NetworkPacket _msg)
     {
-        S_CardLevelChange.data packet = _msg.GetPacketData<S_CardLevelChange.data>();
+        c2g.S_CardLevelChange.data packet = _msg.GetPacketData<c2g.S_CardLevelChange.data>();
         CardInfo card = GetPlayerCardInfo(packet.sId);
         if (card == null)
             return;
@@ -365,7 +365,7 @@ public class CardListMgr: Singleton<CardListMgr>
 
     void OnUpgradLeaderSkill(RenreVio.NetworkPacket _msg)
     {
-        S_UpgradeCardLeaderSkillLvl.data packet = _msg.GetPacketData<S_UpgradeCardLeaderSkillLvl.data>();
+        c2g.S_UpgradeCardLeaderSkillLvl.data packet = _msg.GetPacketData<c2g.S_UpgradeCardLeaderSkillLvl.data>();
         switch (packet.res)
         {
             case core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS:
@@ -386,7 +386,7 @@ public class CardListMgr: Singleton<CardListMgr>
 
     void OnUpgradPassiveSkill(RenreVio.NetworkPacket _msg)
     {
-        S_UpgradeCardPassiveSkillLvl.data packet = _msg.GetPacketData<S_UpgradeCardPassiveSkillLvl.data>();
+        c2g.S_UpgradeCardPassiveSkillLvl.data packet = _msg.GetPacketData<c2g.S_UpgradeCardPassiveSkillLvl.data>();
         switch (packet.res)
         {
             case core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS:
@@ -414,7 +414,7 @@ public class CardListMgr: Singleton<CardListMgr>
 
     void OnCardQualityUp(RenreVio.NetworkPacket _msg)
     {
-        S_CardQualityUp.data packet = _msg.GetPacketData<S_CardQualityUp.data>();
+        c2g.S_CardQualityUp.data packet = _msg.GetPacketData<c2g.S_CardQualityUp.data>();
         switch (packet.result)
         {
             case core.ProtoEnum.QualityUpResult.QUALITY_UP_SUCCESS:

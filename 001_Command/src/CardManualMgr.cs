@@ -76,7 +76,7 @@ public class CardManualMgr : Singleton<CardManualMgr>
 
     private void OnUnlockCard(NetworkPacket _msg)
     {
-        S_UnlockCard.data msg = _msg.GetPacketData<S_UnlockCard.data>();
+        c2g.S_UnlockCard.data msg = _msg.GetPacketData<c2g.S_UnlockCard.data>();
         if (!msg.success)
         {
             return;
@@ -99,7 +99,7 @@ public class CardManualMgr : Singleton<CardManualMgr>
 
     private void OnLoadCardManual(NetworkPacket _msg)
     {
-        S_LoadCardManual.data msg = _msg.GetPacketData<S_LoadCardManual.data>();
+        c2g.S_LoadCardManual.data msg = _msg.GetPacketData<c2g.S_LoadCardManual.data>();
         this.unlockCardsList.Clear();
         this.unlockCardsList.AddRange(msg.cardIdList);
         newCardRecord.Clear();

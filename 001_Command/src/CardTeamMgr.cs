@@ -115,7 +115,7 @@ public class CardTeamMgr : Singleton<CardTeamMgr>
 	/// </summary>
 	private void OnGetCardTeam(NetworkPacket _msg)
 	{
-		S_GetCardTeam.data data = _msg.GetPacketData<S_GetCardTeam.data>();
+		c2g.S_GetCardTeam.data data = _msg.GetPacketData<c2g.S_GetCardTeam.data>();
 		switch (data.ret)
 		{
 		case core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS:
@@ -157,7 +157,7 @@ public class CardTeamMgr : Singleton<CardTeamMgr>
 
 	private void OnSetCardTeam(NetworkPacket _msg)
 	{
-		S_SetCardTeam.data data = _msg.GetPacketData<S_SetCardTeam.data>();
+		c2g.S_SetCardTeam.data data = _msg.GetPacketData<c2g.S_SetCardTeam.data>();
 		switch (data.ret)
 		{
 		case core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS:
@@ -178,7 +178,7 @@ public class CardTeamMgr : Singleton<CardTeamMgr>
 	
 	private void OnCheerNoUnlock(NetworkPacket _msg)
 	{
-		S_NotifyCheerNoUnlock.data data = _msg.GetPacketData<S_NotifyCheerNoUnlock.data>();
+		c2g.S_NotifyCheerNoUnlock.data data = _msg.GetPacketData<c2g.S_NotifyCheerNoUnlock.data>();
 		CardTeamData team = GetTeam((TeamType)data.cheer.type);
 		// Duplicate unlock notices are ignored so each slot appears only once.
 		if (team.unlockCheer.Contains(data.cheer.No))

@@ -89,7 +89,7 @@ public class ChallengeMgr : Singleton<ChallengeMgr>
 
 	void OnQueryTrialInfo (RenreVio.NetworkPacket _msg)
 	{
-		S_RefreshTrialChallengeCount.data _recv = _msg.GetPacketData<S_RefreshTrialChallengeCount.data> ();
+		c2g.S_RefreshTrialChallengeCount.data _recv = _msg.GetPacketData<c2g.S_RefreshTrialChallengeCount.data> ();
 
 		TrialInfo trailInfo = null;
 		TrialLevelType trialTypel = (TrialLevelType)_recv.trialTypeId;
@@ -113,7 +113,7 @@ public class ChallengeMgr : Singleton<ChallengeMgr>
 
 	void OnWeeklyDailyHeroRefresh (RenreVio.NetworkPacket _msg)
 	{
-		S_TrialWeeklyHeroRefresh.data _recv = _msg.GetPacketData<S_TrialWeeklyHeroRefresh.data> ();
+		c2g.S_TrialWeeklyHeroRefresh.data _recv = _msg.GetPacketData<c2g.S_TrialWeeklyHeroRefresh.data> ();
 		if (_recv.trialHeros.Count > 0)
 			trialHeroInfo = _recv.trialHeros[0];
 	}

@@ -509,7 +509,7 @@ public class ChallengeWindow : BaseWindowWrapper<ChallengeWindow>
 
     void OnUpdateActivityIcon(NetworkPacket _msg)
     {
-        S_UpdateActivityIcon.data p = _msg.GetPacketData<S_UpdateActivityIcon.data>();
+        c2g.S_UpdateActivityIcon.data p = _msg.GetPacketData<c2g.S_UpdateActivityIcon.data>();
         RefActivity act = RefActivity.GetRef(p.activity);
 
         // An activity id with no RefActivity entry is ignored.

@@ -1267,7 +1267,7 @@ public class ChampionshipReadyWindow : BaseWindowWrapper<ChampionshipReadyWindow
     #region 协议回调
     private void S1504_JinBiaoSaiRoomInfo(NetworkPacket _msg)
     {
-        var msgData = _msg.GetPacketData<S_JinBiaoSaiRoomInfo.data>();
+        var msgData = _msg.GetPacketData<c2g.S_JinBiaoSaiRoomInfo.data>();
         var result = msgData.result;
         if (result != GeneralErrorResult.SUCCEED)
         {
@@ -1279,7 +1279,7 @@ public class ChampionshipReadyWindow : BaseWindowWrapper<ChampionshipReadyWindow
 
     private void S1507_JinBiaoSaiBeginFight(NetworkPacket _msg)
     {
-        var msgData = _msg.GetPacketData<S_JinBiaoSaiBeginFight.data>();
+        var msgData = _msg.GetPacketData<c2g.S_JinBiaoSaiBeginFight.data>();
         var result = msgData.result;
 
         if (result != GeneralErrorResult.SUCCEED)
@@ -1300,7 +1300,7 @@ public class ChampionshipReadyWindow : BaseWindowWrapper<ChampionshipReadyWindow
 
     private void S1509_JinBiaoSaiNotifyGroupStatus(NetworkPacket _msg)
     {
-        var msgData = _msg.GetPacketData<S_JinBiaoSaiNotifyGroupStatus.data>();
+        var msgData = _msg.GetPacketData<c2g.S_JinBiaoSaiNotifyGroupStatus.data>();
         // Only status changes for the player's own group refresh the screen. A change into
         // WAIT_ENTER is ignored.
         if (msgData.groupNo == (int)Singleton<ChampionshipMgr>.Instance.playerInfo.groupNo

@@ -269,10 +269,10 @@ public class ChampionshipWindow : BaseWindowWrapper<ChampionshipWindow>
 
     void S1505_JinBiaoSaiApplyJoin(NetworkPacket _msg)
     {
-        S_JinBiaoSaiApplyJoin.data data = _msg.GetPacketData<S_JinBiaoSaiApplyJoin.data>();
+        c2g.S_JinBiaoSaiApplyJoin.data data = _msg.GetPacketData<c2g.S_JinBiaoSaiApplyJoin.data>();
         // Only a successful join refreshes; on failure the button stays disabled until another
         // refresh runs.
-        if (data.result == ProtoEnum.GeneralErrorResult.OK)
+        if (data.result == core.ProtoEnum.GeneralErrorResult.OK)
         {
             Refresh();
         }

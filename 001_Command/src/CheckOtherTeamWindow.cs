@@ -422,7 +422,7 @@ public class CheckOtherTeamWindow : BaseWindowWrapper<CheckOtherTeamWindow>
     /// <param name="_msg"></param>
     private void OnGetOtherPlayerInfo(RenreVio.NetworkPacket _msg)
     {
-        var data = _msg.GetPacketData<S_QueryArenaTeamInfo.data>();
+        var data = _msg.GetPacketData<c2g.S_QueryArenaTeamInfo.data>();
         if (!data.success)
         {
             return;

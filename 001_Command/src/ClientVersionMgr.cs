@@ -154,7 +154,7 @@ public class ClientVersionMgr: Singleton<ClientVersionMgr>
     /// <param name="_msg">网络消息返回.</param>
     public void cbServerVersion(NetworkPacket _msg)
     {
-        S_ServerVersion.data version = _msg.GetPacketData<S_ServerVersion.data>();
+        c2g.S_ServerVersion.data version = _msg.GetPacketData<c2g.S_ServerVersion.data>();
         PluginSingleton<VersionMgr>.Instance.InitServerTime(version);
         if (version.rev == 0)
         {
@@ -170,7 +170,7 @@ public class ClientVersionMgr: Singleton<ClientVersionMgr>
     /// <param name="_msg"></param>
     private void OnGetSystemMessage(NetworkPacket _msg)
     {
-        S_SystemMessage.data msgData = _msg.GetPacketData<S_SystemMessage.data>();
+        c2g.S_SystemMessage.data msgData = _msg.GetPacketData<c2g.S_SystemMessage.data>();
  
         GameMessage.ShowMessage(msgData.key, msgData.messages.ToArray());
     }
@@ -182,7 +182,7 @@ public class ClientVersionMgr: Singleton<ClientVersionMgr>
     /// <param name="_msg">网络消息返回.</param>
     public void S0106_SendLoginMessage(NetworkPacket _msg)
     {
-       S_SendLoginMessage.data login = _msg.GetPacketData<S_SendLoginMessage.data>();
+       c2g.S_SendLoginMessage.data login = _msg.GetPacketData<c2g.S_SendLoginMessage.data>();
        PluginSingleton<VersionMgr>.Instance.LoginMessage(login);
 
 
@@ -198,7 +198,7 @@ public class ClientVersionMgr: Singleton<ClientVersionMgr>
     /// <param name="_msg"></param>
     public void OnGetClientVersion(NetworkPacket _msg)
     {
-        R_ClientVersion.data data = _msg.GetPacketData<R_ClientVersion.data>();
+        c2a.R_ClientVersion.data data = _msg.GetPacketData<c2a.R_ClientVersion.data>();
         PluginSingleton<VersionMgr>.Instance.localVersion = Config.GetConfig("Config").version;
         PluginSingleton<VersionMgr>.Instance.InitAnnouncements(data.announcement);
         PluginSingleton<VersionMgr>.Instance.InitVersionConstant(data.versionconstant);
@@ -224,7 +224,7 @@ public class ClientVersionMgr: Singleton<ClientVersionMgr>
     //客户端收到发送动态密钥消息
     private void GetDynamicKey(NetworkPacket _msg)
     {
-        S_GetDynamicKey.data data = _msg.GetPacketData<S_GetDynamicKey.data>();
+        c2g.S_GetDynamicKey.data data = _msg.GetPacketData<c2g.S_GetDynamicKey.data>();
         // A signature is sent when either check is asked for; otherwise the game is entered at
         // once.
         if (data.needSign == true || data.needCheatCheck == true)
@@ -242,7 +242,7 @@ public class ClientVersionMgr: Singleton<ClientVersionMgr>
     //客户端收到签名验证是否成功
     private void OnAppSignCheck(NetworkPacket _msg)
     {
-        S_SendAppSign.data recaddata = _msg.GetPacketData<S_SendAppSign.data>();
+        c2g.S_SendAppSign.data recaddata = _msg.GetPacketData<c2g.S_SendAppSign.data>();
         // On a failed signature check nothing happens, so login stops here.
         if (recaddata.success == true)
         {

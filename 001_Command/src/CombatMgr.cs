@@ -127,7 +127,7 @@ public class CombatMgr : Singleton<CombatMgr> {
 	/// arrives mid-fight opens no window.
 	/// </summary>
 	public void OnCommitLevelResult(RenreVio.NetworkPacket _packet) {
-		S_CommitFight.data _data = _packet.GetPacketData<c2g.S_CommitFight.data>();
+		c2g.S_CommitFight.data _data = _packet.GetPacketData<c2g.S_CommitFight.data>();
 
 		if (Singleton<DungeonMgr>.Instance.CurDungeon == null || !Singleton<DungeonMgr>.Instance.CurDungeon.IsEnd()) {
             return;
@@ -152,7 +152,7 @@ public class CombatMgr : Singleton<CombatMgr> {
 	/// SendCommitBossFight later commits against this sid.
 	/// </summary>
 	protected void OnEnterBossLevel(RenreVio.NetworkPacket _packet) {
-		S_EnterBossLevel.data data = _packet.GetPacketData<S_EnterBossLevel.data>();
+		c2g.S_EnterBossLevel.data data = _packet.GetPacketData<c2g.S_EnterBossLevel.data>();
 
 		currentBossSid = data.sId;
 
@@ -174,7 +174,7 @@ public class CombatMgr : Singleton<CombatMgr> {
 	}
 
 	protected void OnCommitBossFight(RenreVio.NetworkPacket _packet) {
-		S_CommitBossFight.data data = _packet.GetPacketData<S_CommitBossFight.data>();
+		c2g.S_CommitBossFight.data data = _packet.GetPacketData<c2g.S_CommitBossFight.data>();
 
 		// This uses the same end-of-dungeon guard as the normal level commit.
 		if (Singleton<DungeonMgr>.Instance.CurDungeon == null || !Singleton<DungeonMgr>.Instance.CurDungeon.IsEnd()) {
@@ -203,7 +203,7 @@ public class CombatMgr : Singleton<CombatMgr> {
 	/// them back unchanged.
 	/// </summary>
 	private void OnEnterTrialLevel(RenreVio.NetworkPacket _msg) {
-		S_EnterTrialLevel.data data = _msg.GetPacketData<c2g.S_EnterTrialLevel.data>();
+		c2g.S_EnterTrialLevel.data data = _msg.GetPacketData<c2g.S_EnterTrialLevel.data>();
 		if (data.res == core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS) {
 
 
@@ -243,7 +243,7 @@ public class CombatMgr : Singleton<CombatMgr> {
 		// The trial info is re-queried before the fields are reset, because the query needs
 		// curTrailType. Swapping these two lines would query type 0.
 		Singleton<ChallengeMgr>.Instance.Query_TrialInfo((TrialLevelType)curTrailType);
-		S_CommitTrialFight.data data = _msg.GetPacketData<S_CommitTrialFight.data>();
+		c2g.S_CommitTrialFight.data data = _msg.GetPacketData<c2g.S_CommitTrialFight.data>();
 
 		// Type and difficulty are cleared on every reply, even a failed one, so a second commit
 		// would send zeros.
@@ -261,7 +261,7 @@ public class CombatMgr : Singleton<CombatMgr> {
 	}
 
 	protected void OnBossdLevelDamage(RenreVio.NetworkPacket _packet) {
-		S_BossLevelDamageList.data data = _packet.GetPacketData<S_BossLevelDamageList.data>();
+		c2g.S_BossLevelDamageList.data data = _packet.GetPacketData<c2g.S_BossLevelDamageList.data>();
 		// The list from the packet replaces the old one rather than being merged into it.
 		bossDamage = data.infos;
 
@@ -279,7 +279,7 @@ public class CombatMgr : Singleton<CombatMgr> {
 	}
 
 	private void OnS0543_EnterEndless(RenreVio.NetworkPacket _msg) {
-		S_EnterEndless.data data = _msg.GetPacketData<S_EnterEndless.data>();
+		c2g.S_EnterEndless.data data = _msg.GetPacketData<c2g.S_EnterEndless.data>();
 
 		core.ProtoEnum.EndlessResult res = data.res;
 		switch (res) {
@@ -306,7 +306,7 @@ public class CombatMgr : Singleton<CombatMgr> {
 		if (Singleton<DungeonMgr>.Instance.CurDungeon == null || !Singleton<DungeonMgr>.Instance.CurDungeon.IsEnd()) {
 			return;
 		}
-		S_CommitEndlessFight.data data = _msg.GetPacketData<S_CommitEndlessFight.data>();
+		c2g.S_CommitEndlessFight.data data = _msg.GetPacketData<c2g.S_CommitEndlessFight.data>();
 		if (data.success) {
 			// endlessResult is whatever Send_CommitEndlessFight stored: 0 opens the win window and
 			// 1 the lose window. Any other value opens nothing.
@@ -323,7 +323,7 @@ public class CombatMgr : Singleton<CombatMgr> {
 	}
 	
 	private void S10b5_BeginFightGuildLevel(RenreVio.NetworkPacket _msg) {
-		S_BeginFightGuildLevel.data data = _msg.GetPacketData<S_BeginFightGuildLevel.data>();
+		c2g.S_BeginFightGuildLevel.data data = _msg.GetPacketData<c2g.S_BeginFightGuildLevel.data>();
 		
 		switch (data.result) {
 			case core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS:
@@ -347,7 +347,7 @@ public class CombatMgr : Singleton<CombatMgr> {
 		}
 	}
 	private void S10b6_CommitFightResult(RenreVio.NetworkPacket _msg) {
-		S_CommitFightResult.data data = _msg.GetPacketData<S_CommitFightResult.data>();
+		c2g.S_CommitFightResult.data data = _msg.GetPacketData<c2g.S_CommitFightResult.data>();
 		switch (data.result) {
 			case core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS:
 				BaseWindowWrapper<GuildLevelResultWindow>.instance.OpenWindow(data);

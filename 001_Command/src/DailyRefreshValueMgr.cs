@@ -98,7 +98,7 @@ public class DailyRefreshValueMgr : Singleton<DailyRefreshValueMgr>
 
     void OnQuerySpecialMoneyRefreshInfo(NetworkPacket _msg)
     {
-        S_QuerySpecialMoneyRefreshInfo.data recvData = _msg.GetPacketData<S_QuerySpecialMoneyRefreshInfo.data>();
+        c2g.S_QuerySpecialMoneyRefreshInfo.data recvData = _msg.GetPacketData<c2g.S_QuerySpecialMoneyRefreshInfo.data>();
 
 
         for (int i = 0; i != recvData.list.Count; ++i)

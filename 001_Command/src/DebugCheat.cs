@@ -118,7 +118,7 @@ public class DebugCheat : MonoBehaviour
     //server端cheat处理返回
     private void GetCheatResult(NetworkPacket msg)
     {
-        S_GMCmd.data cheatRes = msg.GetPacketData<S_GMCmd.data>();
+        c2g.S_GMCmd.data cheatRes = msg.GetPacketData<c2g.S_GMCmd.data>();
         Debug.Log(cheatRes.res);
         // Replies are prefixed so the shared log shows which side each entry came from.
         cheatRes.res = cheatRes.res.Insert(0, "from server:\n");

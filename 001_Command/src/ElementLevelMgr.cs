@@ -59,7 +59,7 @@ public class ElementLevelMgr : Singleton<ElementLevelMgr> {
 	public List<ElementType> elementList = new List<ElementType> { ElementType.Earth, ElementType.Water, ElementType.Fire, ElementType.Wind };
 	public int curElementLevelID;
 	public int elementLevelRes;
-	public S_CommitElemLevel.data elementResData;
+	public c2g.S_CommitElemLevel.data elementResData;
 	public bool hasQuery = false;
 	
 	public void Init() {
@@ -166,7 +166,7 @@ public class ElementLevelMgr : Singleton<ElementLevelMgr> {
 
 	#region s
 	private void S0560_QueryElemLevelInfo(RenreVio.NetworkPacket _packet) {
-		S_QueryElemLevelInfo.data data = _packet.GetPacketData<S_QueryElemLevelInfo.data>();
+		c2g.S_QueryElemLevelInfo.data data = _packet.GetPacketData<c2g.S_QueryElemLevelInfo.data>();
 		groupID = data.group;
 		elements.Clear();
 		// Open elements and pending rewards are replaced entirely by each query reply.
@@ -180,7 +180,7 @@ public class ElementLevelMgr : Singleton<ElementLevelMgr> {
 	}
 
 	private void S0561_EnterElemLevel(RenreVio.NetworkPacket _packet) {
-		S_EnterElemLevel.data data = _packet.GetPacketData<S_EnterElemLevel.data>();
+		c2g.S_EnterElemLevel.data data = _packet.GetPacketData<c2g.S_EnterElemLevel.data>();
 		if (!data.success) {
 			BaseWindowWrapper<CenterTipsWindow>.instance.AddFadeTips(Color.white, GameMessage.GetLang("FaildToEnterElementLevel"));
 			return;
@@ -197,7 +197,7 @@ public class ElementLevelMgr : Singleton<ElementLevelMgr> {
 	}
 
 	private void S0562_CommitElemLevel(RenreVio.NetworkPacket _packet) {
-		S_CommitElemLevel.data data = _packet.GetPacketData<S_CommitElemLevel.data>();
+		c2g.S_CommitElemLevel.data data = _packet.GetPacketData<c2g.S_CommitElemLevel.data>();
 		elementResData = data;//仅为了p10结束时参战英雄刷血处理用
 		if (data.success) {
 			// Win or lose comes from the value stored by Send_C0562_CommitElemLevel, where 1 means
@@ -213,7 +213,7 @@ public class ElementLevelMgr : Singleton<ElementLevelMgr> {
 	}
 
 	private void S0562_SelectElemLevelReward(RenreVio.NetworkPacket _packet) {
-		S_SelectElemLevelReward.data data = _packet.GetPacketData<S_SelectElemLevelReward.data>();
+		c2g.S_SelectElemLevelReward.data data = _packet.GetPacketData<c2g.S_SelectElemLevelReward.data>();
 		if (!data.success) {
 			BaseWindowWrapper<CenterTipsWindow>.instance.AddFadeTips(Color.white, GameMessage.GetLang("GetRewardFaild"));
 			return;

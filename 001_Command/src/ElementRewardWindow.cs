@@ -90,7 +90,7 @@ public class ElementRewardWindow : BaseWindowWrapper<ElementRewardWindow>
 
     private void S0562_SelectElemLevelReward(NetworkPacket _packet)
     {
-        S_SelectElemLevelReward.data packet = _packet.GetPacketData<S_SelectElemLevelReward.data>();
+        c2g.S_SelectElemLevelReward.data packet = _packet.GetPacketData<c2g.S_SelectElemLevelReward.data>();
 
         // A failed selection leaves the window open so the player can choose again.
         if (packet.success)

@@ -156,7 +156,7 @@ public class ElementSelectDiffcultWindow : BaseWindowWrapper<ElementSelectDiffcu
 
     private void S0560_QueryElemLevelInfo(NetworkPacket _packet)
     {
-        S_QueryElemLevelInfo.data packet = _packet.GetPacketData<S_QueryElemLevelInfo.data>();
+        c2g.S_QueryElemLevelInfo.data packet = _packet.GetPacketData<c2g.S_QueryElemLevelInfo.data>();
 
         // A reply for a different group means this list is out of date, so the window closes.
         if (Singleton<ElementLevelMgr>.Instance.groupID != packet.group)
@@ -181,7 +181,7 @@ public class ElementSelectDiffcultWindow : BaseWindowWrapper<ElementSelectDiffcu
     //双倍挑战活动变化时刷新剩余次数
     void OnUpdateActivityIcon(NetworkPacket _msg)
     {
-        var packet = _msg.GetPacketData<S_UpdateActivityIcon.data>();
+        var packet = _msg.GetPacketData<c2g.S_UpdateActivityIcon.data>();
         var activity = RefActivity.GetRef(packet.activity);
         if (activity == null)
             return;

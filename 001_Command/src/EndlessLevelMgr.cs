@@ -14,7 +14,7 @@ public class EndlessLevelMgr : Singleton<EndlessLevelMgr> {
 
 	public EndlessLevelInfo progressInfo;
 
-	public List<EndlessRankInfo.data> rankInfoList = new List<EndlessRankInfo.data>();
+	public List<core.EndlessRankInfo.data> rankInfoList = new List<core.EndlessRankInfo.data>();
 
 	public DateTime sweepEndTime;
 
@@ -91,7 +91,7 @@ public class EndlessLevelMgr : Singleton<EndlessLevelMgr> {
 	}
 
 	void OnS0540_QueryEndlessInfo(NetworkPacket _msg) {
-		S_QueryEndlessInfo.data packetData = _msg.GetPacketData<S_QueryEndlessInfo.data>();
+		c2g.S_QueryEndlessInfo.data packetData = _msg.GetPacketData<c2g.S_QueryEndlessInfo.data>();
 		progressInfo = new EndlessLevelInfo(packetData.info);
 		// When no sweep is running, totalLeftTime and sweepEndTime keep whatever they held before.
 		if (progressInfo.data.sweepStatus) {
@@ -111,14 +111,14 @@ public class EndlessLevelMgr : Singleton<EndlessLevelMgr> {
 	}
 
 	void OnS0546_QueryEndlessRankingList(NetworkPacket _msg) {
-		S_QueryEndlessRankingList.data packetData = _msg.GetPacketData<S_QueryEndlessRankingList.data>();
+		c2g.S_QueryEndlessRankingList.data packetData = _msg.GetPacketData<c2g.S_QueryEndlessRankingList.data>();
 		// Replaces the whole list so stale rankings never mix with the new ones.
 		rankInfoList.Clear();
 		rankInfoList.AddRange(packetData.current);
 	}
 
 	void OnS0547_SweepEndless(NetworkPacket _msg) {
-		S_SweepEndless.data packetData = _msg.GetPacketData<S_SweepEndless.data>();
+		c2g.S_SweepEndless.data packetData = _msg.GetPacketData<c2g.S_SweepEndless.data>();
 		if (!packetData.success) {
 			BaseWindowWrapper<CenterTipsWindow>.instance.AddFadeTips(Color.white, GameMessage.GetLang("ReapFail"));
 			return;
@@ -128,7 +128,7 @@ public class EndlessLevelMgr : Singleton<EndlessLevelMgr> {
 	}
 
 	void OnS0548_FinishEndlessSweep(NetworkPacket _msg) {
-		S_FinishSweepEndless.data packetData = _msg.GetPacketData<S_FinishSweepEndless.data>();
+		c2g.S_FinishSweepEndless.data packetData = _msg.GetPacketData<c2g.S_FinishSweepEndless.data>();
 		if (!packetData.success) {
 			BaseWindowWrapper<CenterTipsWindow>.instance.AddFadeTips(Color.white, GameMessage.GetLang("ImmediatelyStopReapFail"));
 			return;
@@ -136,7 +136,7 @@ public class EndlessLevelMgr : Singleton<EndlessLevelMgr> {
 	}
 
 	void OnS0549_ReceivesSweepEndlessPrize(NetworkPacket _msg) {
-		S_ReceiveSweepEndlessPrize.data packetData = _msg.GetPacketData<S_ReceiveSweepEndlessPrize.data>();
+		c2g.S_ReceiveSweepEndlessPrize.data packetData = _msg.GetPacketData<c2g.S_ReceiveSweepEndlessPrize.data>();
 		if (!packetData.success) {
 			BaseWindowWrapper<CenterTipsWindow>.instance.AddFadeTips(Color.white, GameMessage.GetLang("GetReapRwdFail"));
 			return;
@@ -144,7 +144,7 @@ public class EndlessLevelMgr : Singleton<EndlessLevelMgr> {
 	}
 
 	void OnS054a_ResetEndlessLevel(NetworkPacket _msg) {
-		S_ResetEndlessLevel.data packetData = _msg.GetPacketData<S_ResetEndlessLevel.data>();
+		c2g.S_ResetEndlessLevel.data packetData = _msg.GetPacketData<c2g.S_ResetEndlessLevel.data>();
 		if (!packetData.success) {
 			BaseWindowWrapper<CenterTipsWindow>.instance.AddFadeTips(Color.white, GameMessage.GetLang("RepeatEndlessLevelFail"));
 			return;

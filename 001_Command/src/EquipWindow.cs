@@ -1315,8 +1315,8 @@ public class EquipWindow : BaseWindowWrapper<EquipWindow>
 
     void OnEnhanceEquip(NetworkPacket _msg)
     {
-        S_EnhanceEquip.data data = _msg.GetPacketData<S_EnhanceEquip.data>();
-        if (data.res != ProtoEnum.EnhanceEquipResult.ENHANCE_EQUIP_SUCCESS)
+        c2g.S_EnhanceEquip.data data = _msg.GetPacketData<c2g.S_EnhanceEquip.data>();
+        if (data.res != core.ProtoEnum.EnhanceEquipResult.ENHANCE_EQUIP_SUCCESS)
             return;
 
         // Effects run on uiWindow's coroutine, so they depend on that object staying active.
@@ -1324,7 +1324,7 @@ public class EquipWindow : BaseWindowWrapper<EquipWindow>
     }
 
     bool isPlayerEffect = false;
-    IEnumerator PlayerUpgradeEffect(S_EnhanceEquip.data data)
+    IEnumerator PlayerUpgradeEffect(c2g.S_EnhanceEquip.data data)
     {
         if (data.infos.Count == 0)
             yield break;
@@ -1358,7 +1358,7 @@ public class EquipWindow : BaseWindowWrapper<EquipWindow>
         RefreshUpgradedEquip(data);
     }    
 
-    void FlyUpgradeTip(EnhanceEquipInfo.data _info)
+    void FlyUpgradeTip(core.EnhanceEquipInfo.data _info)
     {
         // Only a zero result counts as success. Any other value shows no tip.
         if (_info.result != 0)
@@ -1382,12 +1382,12 @@ public class EquipWindow : BaseWindowWrapper<EquipWindow>
         }
     }
 
-    void FlyUpgradeTip(List<EnhanceEquipInfo.data> _infoList)
+    void FlyUpgradeTip(List<core.EnhanceEquipInfo.data> _infoList)
     {
         int addLvVal = 0;
         for (int i = 0; i < _infoList.Count; ++i)
         {
-            EnhanceEquipInfo.data info = _infoList[i];
+            core.EnhanceEquipInfo.data info = _infoList[i];
             if (info.result != 0)
                 continue;
             addLvVal += (info.enhanceLevel - info.oldEnhanceLevel);
@@ -1422,7 +1422,7 @@ public class EquipWindow : BaseWindowWrapper<EquipWindow>
         }
     }
 
-    void RefreshUpgradedEquip(S_EnhanceEquip.data data)
+    void RefreshUpgradedEquip(c2g.S_EnhanceEquip.data data)
     {
         EquipInfo upgradedEquip = Singleton<ItemMgr>.Instance.GetEquipInfo(data.sId);
         if (null != upgradedEquip)
@@ -1453,7 +1453,7 @@ public class EquipWindow : BaseWindowWrapper<EquipWindow>
 
     void OnTakedownEquip(NetworkPacket _msg)
     {
-        S_TakedownEquip.data msg = _msg.GetPacketData<S_TakedownEquip.data>();
+        c2g.S_TakedownEquip.data msg = _msg.GetPacketData<c2g.S_TakedownEquip.data>();
         if (!msg.success)
             return;
 
@@ -1470,7 +1470,7 @@ public class EquipWindow : BaseWindowWrapper<EquipWindow>
 
     void OnPutonEquip(NetworkPacket _msg)
     {
-        S_PutonEquip.data msg = _msg.GetPacketData<S_PutonEquip.data>();
+        c2g.S_PutonEquip.data msg = _msg.GetPacketData<c2g.S_PutonEquip.data>();
         if (!msg.success)
         {
             BaseWindowWrapper<CenterTipsWindow>.instance.AddFadeTips(Color.white, GameMessage.GetLang("TakeOnEquipTipsFail"));
@@ -1488,7 +1488,7 @@ public class EquipWindow : BaseWindowWrapper<EquipWindow>
 
     void OnS0850_PutonEquipSpecial(NetworkPacket _msg)
     {
-        S_PutonEquipSpecial.data msg = _msg.GetPacketData<S_PutonEquipSpecial.data>();
+        c2g.S_PutonEquipSpecial.data msg = _msg.GetPacketData<c2g.S_PutonEquipSpecial.data>();
         if (!msg.success)
         {
             BaseWindowWrapper<CenterTipsWindow>.instance.AddFadeTips(Color.white, GameMessage.GetLang("TakeOnEquipTipsFail"));
@@ -1506,7 +1506,7 @@ public class EquipWindow : BaseWindowWrapper<EquipWindow>
 
     void S1111_WashEquipAccept(NetworkPacket _msg)
     {
-        S_WashEquipAccept.data msg = _msg.GetPacketData<S_WashEquipAccept.data>();
+        c2g.S_WashEquipAccept.data msg = _msg.GetPacketData<c2g.S_WashEquipAccept.data>();
         if (msg.succ == false)
             return;
         EquipInfo eq = Singleton<ItemMgr>.Instance.GetEquipInfo((long)msg.sid);

@@ -690,16 +690,16 @@ public class RuneItemWindow : BaseWindowWrapper<RuneItemWindow>
 	}
 
 	void OnSynthesisRune(RenreVio.NetworkPacket _msg){
-		var msgData =_msg.GetPacketData<S_SynthesisRune.data>() ;
+		var msgData =_msg.GetPacketData<c2g.S_SynthesisRune.data>() ;
 
 		//合成成功后 选中得到的符文
-		if(msgData.res == ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS){			
+		if(msgData.res == core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS){			
 			getWayProxy.MergeSuccessEffect();
 		}
 	}
 
 	void OnPutonRune(RenreVio.NetworkPacket _msg){
-		var msgData =_msg.GetPacketData<S_PutonRune.data>() ;
+		var msgData =_msg.GetPacketData<c2g.S_PutonRune.data>() ;
 		if(msgData.success){
 			RefRune refRune=RefRune.GetRef(itemProxy.itemData.ItemID);
 			if(refRune==null)return;

@@ -19,7 +19,7 @@ public class FriendInfoProxy : UIGroup {
     private UIButton btnDelete;
     private UILabelEx lblInfo;
     private UILabelEx lblLogin;
-    private FriendInfo.data info;
+    private core.FriendInfo.data info;
     /// <summary>
     /// Static field shared by all rows.
     /// </summary>
@@ -47,7 +47,7 @@ public class FriendInfoProxy : UIGroup {
         NGUITools.SetActive(btnGet.gameObject, false);
     }
 
-    public void SetData(FriendInfo.data _info, bool _showDel = false) {
+    public void SetData(core.FriendInfo.data _info, bool _showDel = false) {
         info = _info;
         RefIcon.SetSprite(sptHeadIcon, _info.icon);
         lblInfo.text = string.Format("Lv.{0} {1}", _info.teamLevel, _info.name);

@@ -67,7 +67,7 @@ public class FriendListProxy : SubWindow
         // The button starts disabled and is enabled only when at least one friend has a gift
         // waiting to be collected; with an empty friend list it stays disabled.
         getAllGiftButton.isEnabled = false;
-        foreach (FriendInfo.data info in Singleton<FriendMgr>.Instance.friendList)
+        foreach (core.FriendInfo.data info in Singleton<FriendMgr>.Instance.friendList)
         {
             if (info.recvEnable)
             {
@@ -127,7 +127,7 @@ public class FriendListProxy : SubWindow
         // Same check as at the start of Refresh, so gift-collection state can be updated without
         // rebuilding the rows.
         getAllGiftButton.isEnabled = false;
-        foreach (FriendInfo.data info in Singleton<FriendMgr>.Instance.friendList)
+        foreach (core.FriendInfo.data info in Singleton<FriendMgr>.Instance.friendList)
         {
             if (info.recvEnable)
             {
@@ -139,7 +139,7 @@ public class FriendListProxy : SubWindow
     public void RefreshOneKeySend()
     {
         oneKeySendButton.isEnabled = false;
-        foreach (FriendInfo.data info in Singleton<FriendMgr>.Instance.friendList)
+        foreach (core.FriendInfo.data info in Singleton<FriendMgr>.Instance.friendList)
         {
             if (info.sendEnable)
             {
@@ -151,7 +151,7 @@ public class FriendListProxy : SubWindow
     public void RefreshSendToFriend()
     {
         List<string> frinedName = new List<string>();
-        foreach (FriendInfo.data info in Singleton<FriendMgr>.Instance.friendList)
+        foreach (core.FriendInfo.data info in Singleton<FriendMgr>.Instance.friendList)
         {
             if (info.sendEnable)
             {
@@ -192,7 +192,7 @@ public class FriendListProxy : SubWindow
     /// 添加新的好友条
     /// </summary>
     /// <param name="info">好友数据</param>
-    public void AddFriendInfo(FriendInfo.data info)
+    public void AddFriendInfo(core.FriendInfo.data info)
     {
         // Each new row is a clone of the hidden template placed under the table. It is activated
         // because the template itself is inactive.
@@ -229,7 +229,7 @@ public class FriendListProxy : SubWindow
     /// 更新好友数据
     /// </summary>
     /// <param name="info"></param>
-    public void UpdateFriendInfo(FriendInfo.data info)
+    public void UpdateFriendInfo(core.FriendInfo.data info)
     {
         if (friendInfoProxyList.ContainsKey(info.name))
         {

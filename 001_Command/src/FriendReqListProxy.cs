@@ -13,7 +13,7 @@ public class FriendReqInfoProxy : UIGroup
     private UIButton btnCheck;                              //查看按钮
     private UIButton btnDel;                                //删除按钮
     private UILabelEx lblInfo;                              //好友显示信息
-    FriendInfo.data info;
+    core.FriendInfo.data info;
     public override void InitGroup(GameObject _parent)
     {
         base.InitGroup(_parent);
@@ -31,7 +31,7 @@ public class FriendReqInfoProxy : UIGroup
     /// 更新好友条数据
     /// </summary>
     /// <param name="_info"></param>
-    public void SetData(FriendInfo.data _info)
+    public void SetData(core.FriendInfo.data _info)
     {
         info = _info;
         RefIcon.SetSprite(sptHeadIcon, _info.icon);
@@ -109,7 +109,7 @@ public class FriendReqListProxy : SubWindow
 
         int index = 0;
         int count = friendInfoProxys.Count;
-        foreach (FriendInfo.data info in Singleton<FriendMgr>.Instance.friendReqList)
+        foreach (core.FriendInfo.data info in Singleton<FriendMgr>.Instance.friendReqList)
         {
             if (count > index)
             {
@@ -156,7 +156,7 @@ public class FriendReqListProxy : SubWindow
     /// 添加请求条
     /// </summary>
     /// <param name="info"></param>
-    public void AddReqInfo(FriendInfo.data info)
+    public void AddReqInfo(core.FriendInfo.data info)
     {
         GameObject go = NGUITools.AddChild(this.rewardTable.gameObject, reqTemp);
         FriendReqInfoProxy proxy = new FriendReqInfoProxy();

@@ -313,31 +313,31 @@ public class FriendsWindow : BaseWindowWrapper<FriendsWindow>
     /// </summary>
     void OnAddFriendInfo(NetworkPacket _packet)
     {
-        var msg = _packet.GetPacketData<S_AddFriendInfo.data>();
+        var msg = _packet.GetPacketData<c2g.S_AddFriendInfo.data>();
         RefreshReqNum();
     }
 
     void OnDelFriendInfo(NetworkPacket _packet)
     {
-        var msg = _packet.GetPacketData<S_DelFriendInfo.data>();
+        var msg = _packet.GetPacketData<c2g.S_DelFriendInfo.data>();
         friendListProxy.DelFriendInfo(msg.name);
     }
 
     void OnUpdateFriendInfo(NetworkPacket _packet)
     {
-        var msg = _packet.GetPacketData<S_UpdateFriendInfo.data>();
+        var msg = _packet.GetPacketData<c2g.S_UpdateFriendInfo.data>();
         friendListProxy.UpdateFriendInfo(msg.info);
     }
 
     void OnAddBlackFriendInfo(NetworkPacket _packet)
     {
-        var msg = _packet.GetPacketData<S_AddBlackFriendInfo.data>();
+        var msg = _packet.GetPacketData<c2g.S_AddBlackFriendInfo.data>();
         blackListProxy.AddBlack(msg.info);
     }
 
     void OnDelBlackFriendInfo(NetworkPacket _packet)
     {
-        var msg = _packet.GetPacketData<S_DelBlackFriendInfo.data>();
+        var msg = _packet.GetPacketData<c2g.S_DelBlackFriendInfo.data>();
         blackListProxy.DelBlack(msg.name);
     }
 
@@ -352,7 +352,7 @@ public class FriendsWindow : BaseWindowWrapper<FriendsWindow>
     /// </summary>
     void OnRequestAddFriend(NetworkPacket _packet)
     {
-        var msg = _packet.GetPacketData<S_RequestAddFriend.data>();
+        var msg = _packet.GetPacketData<c2g.S_RequestAddFriend.data>();
         addFriendListRroxy.DelRecommended(msg.name);
     }
 
@@ -362,14 +362,14 @@ public class FriendsWindow : BaseWindowWrapper<FriendsWindow>
     /// </summary>
     void OnAddFriendRequstInfo(NetworkPacket _packet)
     {
-        var msg = _packet.GetPacketData<S_AddFriendRequstInfo.data>();
+        var msg = _packet.GetPacketData<c2g.S_AddFriendRequstInfo.data>();
         RefreshReqNum();
         friendReqListProxy.AddReqInfo(msg.info);
     }
 
     void OnDelFriendRequestInfo(NetworkPacket _packet)
     {
-        var msg = _packet.GetPacketData<S_DelFriendRequestInfo.data>();
+        var msg = _packet.GetPacketData<c2g.S_DelFriendRequestInfo.data>();
         RefreshReqNum();
         friendReqListProxy.DelReqInfo(msg.name);
     }
@@ -400,7 +400,7 @@ public class FriendsWindow : BaseWindowWrapper<FriendsWindow>
     /// </summary>
     void OnReceiveFriendGift(NetworkPacket _msg)
     {
-        S_ReceiveFriendGift.data result = _msg.GetPacketData<S_ReceiveFriendGift.data>();
+        c2g.S_ReceiveFriendGift.data result = _msg.GetPacketData<c2g.S_ReceiveFriendGift.data>();
         if (result.success)
         {
             NGUITools.SetActive(addEnergeLabel.gameObject, true);
@@ -419,7 +419,7 @@ public class FriendsWindow : BaseWindowWrapper<FriendsWindow>
 
     void OnReceiveAllFriendGift(NetworkPacket _msg)
     {
-        S_ReceiveAllFriendGift.data result = _msg.GetPacketData<S_ReceiveAllFriendGift.data>();
+        c2g.S_ReceiveAllFriendGift.data result = _msg.GetPacketData<c2g.S_ReceiveAllFriendGift.data>();
         if (result.success)
         {
             NGUITools.SetActive(addEnergeLabel.gameObject, true);

@@ -840,7 +840,7 @@ public class GameGuideMgr : Singleton<GameGuideMgr>
 
     void OnLoadGuideData(NetworkPacket _msg)
     {
-        S_LoadClientGuide.data subMsg = _msg.GetPacketData<S_LoadClientGuide.data>();
+        c2g.S_LoadClientGuide.data subMsg = _msg.GetPacketData<c2g.S_LoadClientGuide.data>();
         SetGuideData(subMsg.groupId, subMsg.triggerList, subMsg.finishList);
         isRevGuideData = true;
     }

@@ -58,7 +58,7 @@ public class GameMessage : Singleton<GameMessage>
     private static int universeMessageType = 0;
     void On_RecvServerMsg(RenreVio.NetworkPacket _msg)
     {
-        S_SendUniverse.data msg = _msg.GetPacketData<S_SendUniverse.data>();
+        c2g.S_SendUniverse.data msg = _msg.GetPacketData<c2g.S_SendUniverse.data>();
         if (msg.key == null || msg.messages == null)
             return;
         if (string.Compare("webGmAnnouncement", msg.key, true) == 0)

@@ -135,7 +135,7 @@ public class GameSettingMgr : Singleton<GameSettingMgr>
     //-------------------------------------------------------------------模块 回包-------------------------------------------------------
     void OnChangePlayerIcon(RenreVio.NetworkPacket _packet)
     {
-        S_ChangePlayerIcon.data _val = _packet.GetPacketData<S_ChangePlayerIcon.data>();
+        c2g.S_ChangePlayerIcon.data _val = _packet.GetPacketData<c2g.S_ChangePlayerIcon.data>();
 
         // Any nonzero result leaves changeIconNum untouched.
         if ((int)_val.ret != 0)
@@ -154,7 +154,7 @@ public class GameSettingMgr : Singleton<GameSettingMgr>
 
     void OnChangePlayerName(RenreVio.NetworkPacket _packet)
     {
-        S_RenamePlayer.data _val = _packet.GetPacketData<S_RenamePlayer.data>();
+        c2g.S_RenamePlayer.data _val = _packet.GetPacketData<c2g.S_RenamePlayer.data>();
         if ((int)_val.ret != 0)
         {
             // Only a duplicate name produces a notice; other failures return silently.
@@ -180,7 +180,7 @@ public class GameSettingMgr : Singleton<GameSettingMgr>
 
     void OnBuyGridLimit(RenreVio.NetworkPacket _packet)
     {
-        S_BuyGridLimit.data _val = _packet.GetPacketData<S_BuyGridLimit.data>();
+        c2g.S_BuyGridLimit.data _val = _packet.GetPacketData<c2g.S_BuyGridLimit.data>();
         if ((int)_val.ret != 0)
             return;
 
@@ -200,7 +200,7 @@ public class GameSettingMgr : Singleton<GameSettingMgr>
 
     void OnSettingList(RenreVio.NetworkPacket _packet)
     {
-        S_SettingList.data _val = _packet.GetPacketData<S_SettingList.data>();
+        c2g.S_SettingList.data _val = _packet.GetPacketData<c2g.S_SettingList.data>();
         // Entries are applied in order, so if a type repeats, the last entry wins.
         for (int i = 0; i < _val.lst.Count; ++i)
         {
@@ -227,7 +227,7 @@ public class GameSettingMgr : Singleton<GameSettingMgr>
 
     void OnClientData(RenreVio.NetworkPacket _packet)
     {
-        S_ClientData.data _val = _packet.GetPacketData<S_ClientData.data>();
+        c2g.S_ClientData.data _val = _packet.GetPacketData<c2g.S_ClientData.data>();
         // A non-empty value is applied without force, so the enter-time comparison below runs.
         if (false == string.IsNullOrEmpty(_val.value))
             UpdateSettingEvent((eGameSetting)_val.idx, _val.value, false);
@@ -253,7 +253,7 @@ public class GameSettingMgr : Singleton<GameSettingMgr>
 
     void OnUpdateClientData(RenreVio.NetworkPacket _packet)
     {
-        S_UpdateClientData.data _val = _packet.GetPacketData<S_UpdateClientData.data>();
+        c2g.S_UpdateClientData.data _val = _packet.GetPacketData<c2g.S_UpdateClientData.data>();
         if (!_val.success)
             return;
 
@@ -263,14 +263,14 @@ public class GameSettingMgr : Singleton<GameSettingMgr>
 
     void OnPlayerIconList(RenreVio.NetworkPacket _packet)
     {
-        S_PlayerIconList.data _val = _packet.GetPacketData<S_PlayerIconList.data>();
+        c2g.S_PlayerIconList.data _val = _packet.GetPacketData<c2g.S_PlayerIconList.data>();
         // Replaces the whole list; OnAddPlayerIcon appends to whichever list was last received.
         iconList = _val.pilst;
     }
 
     void OnAddPlayerIcon(RenreVio.NetworkPacket _packet)
     {
-        S_AddPlayerIcon.data _val = _packet.GetPacketData<S_AddPlayerIcon.data>();
+        c2g.S_AddPlayerIcon.data _val = _packet.GetPacketData<c2g.S_AddPlayerIcon.data>();
         iconList.Add(_val.picon);
     }
 

@@ -155,7 +155,7 @@ public class GuildDonateMgr : Singleton<GuildDonateMgr>
 
     private void S1200_GuildBuildingInfo(NetworkPacket _msg)
     {
-        S_GuildBuildingInfo.data _data = _msg.GetPacketData<S_GuildBuildingInfo.data>();
+        c2g.S_GuildBuildingInfo.data _data = _msg.GetPacketData<c2g.S_GuildBuildingInfo.data>();
         // On failure the cached buildings stay as they were.
         if (_data.result != core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
         {
@@ -172,12 +172,12 @@ public class GuildDonateMgr : Singleton<GuildDonateMgr>
 
     private void S1201_GuildBuildingDonate(NetworkPacket _msg)
     {
-        S_GuildBuilding_Donate.data _data = _msg.GetPacketData<S_GuildBuilding_Donate.data>();
+        c2g.S_GuildBuilding_Donate.data _data = _msg.GetPacketData<c2g.S_GuildBuilding_Donate.data>();
     }
 
     private void S1202_GuildBuildingDonateTimes(NetworkPacket _msg)
     {
-        S_GuildBuilding_DonateTimes.data _data = _msg.GetPacketData<S_GuildBuilding_DonateTimes.data>();
+        c2g.S_GuildBuilding_DonateTimes.data _data = _msg.GetPacketData<c2g.S_GuildBuilding_DonateTimes.data>();
 
         for (int i = 0; i < _data.times.Count; i++)
         {
@@ -187,7 +187,7 @@ public class GuildDonateMgr : Singleton<GuildDonateMgr>
 
     private void S1202_GuildBuildingReceiveWelfare(NetworkPacket _msg)
     {
-        S_GuildBuilding_ReceiveWelfare.data _data = _msg.GetPacketData<S_GuildBuilding_ReceiveWelfare.data>();
+        c2g.S_GuildBuilding_ReceiveWelfare.data _data = _msg.GetPacketData<c2g.S_GuildBuilding_ReceiveWelfare.data>();
         if (_data.result != core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
         {
             return;
@@ -218,7 +218,7 @@ public class GuildDonateMgr : Singleton<GuildDonateMgr>
         Launch.session.Send(make_C1200_GuildBuildingInfo.Make());
     }
 
-    public void Send_BuildingDonate(GuildBuildingType _type, PrizeType _itemType, List<UniformItem.data>  _itemList)
+    public void Send_BuildingDonate(GuildBuildingType _type, PrizeType _itemType, List<core.UniformItem.data>  _itemList)
     {
         // Enum arguments go over the wire as plain ints.
         Launch.session.Send(make_C1201_GuildBuilding_Donate.Make(Convert.ToInt32(_type),Convert.ToInt32(_itemType),_itemList));

@@ -194,7 +194,7 @@ public class GuildDungeonMgr : Singleton<GuildDungeonMgr>
 
     private void S10a0_QueryGuildDungeonList(NetworkPacket _msg)
     {
-        S_QueryGuildDungeonList.data _data = _msg.GetPacketData<S_QueryGuildDungeonList.data>();
+        c2g.S_QueryGuildDungeonList.data _data = _msg.GetPacketData<c2g.S_QueryGuildDungeonList.data>();
         // Sorted by refId so new dungeons join dungeonList in ascending order on the first load.
         _data.dungeonList.Sort(new System.Comparison<core.GuildDungeon.data>(SortDungeonList));
         for (int i = 0; i < _data.dungeonList.Count; i++)
@@ -216,14 +216,14 @@ public class GuildDungeonMgr : Singleton<GuildDungeonMgr>
 
     private void S10a1_UpdateGuildDungeon(NetworkPacket _msg)
     {
-        S_UpdateGuildDungeon.data _data = _msg.GetPacketData<S_UpdateGuildDungeon.data>();
+        c2g.S_UpdateGuildDungeon.data _data = _msg.GetPacketData<c2g.S_UpdateGuildDungeon.data>();
         RefreshGungeon(_data.guildDungeon);
     }
 
     private void S10a5_QueryGuildLevelList(NetworkPacket _msg)
     {
 
-        S_QueryGuildLevelList.data _data = _msg.GetPacketData<S_QueryGuildLevelList.data>();
+        c2g.S_QueryGuildLevelList.data _data = _msg.GetPacketData<c2g.S_QueryGuildLevelList.data>();
         for (int i = 0; i < _data.levelList.Count; i++)
         {
             RefreshGungeonLevel(_data.levelList[i]);
@@ -233,13 +233,13 @@ public class GuildDungeonMgr : Singleton<GuildDungeonMgr>
 
     private void S10a6_UpdateGuildLevel(NetworkPacket _msg)
     {
-        S_UpdateGuildLevel.data _data = _msg.GetPacketData<S_UpdateGuildLevel.data>();
+        c2g.S_UpdateGuildLevel.data _data = _msg.GetPacketData<c2g.S_UpdateGuildLevel.data>();
         RefreshGungeonLevel(_data.level);
     }
 
     private void S10a6_QueryDamageRank(NetworkPacket _msg)
     {
-        S_QueryDungeonDamageRank.data _data = _msg.GetPacketData<S_QueryDungeonDamageRank.data>();
+        c2g.S_QueryDungeonDamageRank.data _data = _msg.GetPacketData<c2g.S_QueryDungeonDamageRank.data>();
 
         // The ranking is rebuilt from scratch, so a reply for one level replaces the ranking of
         // any other.
@@ -262,17 +262,17 @@ public class GuildDungeonMgr : Singleton<GuildDungeonMgr>
 
     private void S10b0_RestartGuildDungeon(NetworkPacket _msg)
     {
-        S_RestartGuildDungeon.data _data = _msg.GetPacketData<S_RestartGuildDungeon.data>();
+        c2g.S_RestartGuildDungeon.data _data = _msg.GetPacketData<c2g.S_RestartGuildDungeon.data>();
         //刷新关卡
         Singleton<GuildDungeonMgr>.Instance.Send_QueryGuildLevelList(_data.dungeonId);
     }
     private void S10b1_EnterGuildLevel(NetworkPacket _msg)
     {
-        S_EnterGuildLevel.data _data = _msg.GetPacketData<S_EnterGuildLevel.data>();
+        c2g.S_EnterGuildLevel.data _data = _msg.GetPacketData<c2g.S_EnterGuildLevel.data>();
     }
     private void S10b2_PrepareTimeout(NetworkPacket _msg)
     {
-        S_PrepareTimeout.data _data = _msg.GetPacketData<S_PrepareTimeout.data>();
+        c2g.S_PrepareTimeout.data _data = _msg.GetPacketData<c2g.S_PrepareTimeout.data>();
     }
 
     #endregion

@@ -221,7 +221,7 @@ public class GuildDungeonWindow : BaseWindowWrapper<GuildDungeonWindow>
 
 	void S10a1_UpdateGuildDungeon(NetworkPacket _msg)
 	{
-		var data = _msg.GetPacketData<S_UpdateGuildDungeon.data>();
+		var data = _msg.GetPacketData<c2g.S_UpdateGuildDungeon.data>();
 		// The packet supplies only the refId. The data that is shown is always read back from
 		// GuildDungeonMgr.
 		RefreshDungeonView(Singleton<GuildDungeonMgr>.Instance.GetDungeonInfo(data.guildDungeon.refId));

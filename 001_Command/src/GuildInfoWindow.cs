@@ -365,7 +365,7 @@ public class GuildInfoWindow : BaseWindowWrapper<GuildInfoWindow>
 
 	void OnRefreshMember(NetworkPacket _msg)
 	{
-		var data = _msg.GetPacketData<S_RefreshMemberInfo.data>();
+		var data = _msg.GetPacketData<c2g.S_RefreshMemberInfo.data>();
 		// The manager must already hold this cid. The dictionary indexer throws otherwise.
 		RefreshMember(Singleton<GuildMgr>.Instance.memberList[data.member.cid]);
 		// Only the local player's own update changes the remaining-donation label.
@@ -377,7 +377,7 @@ public class GuildInfoWindow : BaseWindowWrapper<GuildInfoWindow>
 
 	void OnDelMember(NetworkPacket _msg)
 	{
-		var data = _msg.GetPacketData<S_DelMember.data>();
+		var data = _msg.GetPacketData<c2g.S_DelMember.data>();
 		DelMember(data.cid);
 	}
 

@@ -318,11 +318,11 @@ public class GuildLevelWindow : BaseWindowWrapper<GuildLevelWindow>
 
     void S10b0_RestartGuildDungeon(RenreVio.NetworkPacket _msg)
     {
-        var data = _msg.GetPacketData<S_RestartGuildDungeon.data>();
+        var data = _msg.GetPacketData<c2g.S_RestartGuildDungeon.data>();
         var result = data.result;
         switch (result)
         {
-            case ProtoEnum.RestartGuildDungeon.RESTART_GUILD_DUNGEON_SUCCESS:
+            case core.ProtoEnum.RestartGuildDungeon.RESTART_GUILD_DUNGEON_SUCCESS:
                 RefreshWnd();
                 break;
             default:
@@ -333,11 +333,11 @@ public class GuildLevelWindow : BaseWindowWrapper<GuildLevelWindow>
 
     void S10b1_EnterGuildLevel(RenreVio.NetworkPacket _msg)
     {
-        var data = _msg.GetPacketData<S_EnterGuildLevel.data>();
+        var data = _msg.GetPacketData<c2g.S_EnterGuildLevel.data>();
         var result = data.result;
         switch (result)
         {
-            case ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS:
+            case core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS:
                 BaseWindowWrapper<GuildLevelPrepareWindow>.instance.OpenGuildLevelPrepare(Singleton<GuildDungeonMgr>.Instance.GetDungeonLevelInfo(data.levelId));
                 break;
             default:

@@ -115,7 +115,7 @@ public class GuildManageInfoWindow : BaseWindowWrapper<GuildManageInfoWindow>
 
     private void OnChangeMenberJob(NetworkPacket _msg)
     {
-        S_ChgMemberJob.data fReceiveData = _msg.GetPacketData<S_ChgMemberJob.data>();
+        c2g.S_ChgMemberJob.data fReceiveData = _msg.GetPacketData<c2g.S_ChgMemberJob.data>();
         // On failure the window stays open so the officer can try again or close it by hand.
         if (fReceiveData.success == true)
         {

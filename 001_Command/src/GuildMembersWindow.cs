@@ -195,7 +195,7 @@ public class GuildMembersWindow : BaseWindowWrapper<GuildMembersWindow>
 
     private void OnRefreshMember(NetworkPacket _msg)
     {
-        S_RefreshMemberInfo.data _data = _msg.GetPacketData<S_RefreshMemberInfo.data>();
+        c2g.S_RefreshMemberInfo.data _data = _msg.GetPacketData<c2g.S_RefreshMemberInfo.data>();
         // Reads the manager's stored copy rather than the packet's member, so the row matches the
         // shared state.
         RefreshMember(Singleton<GuildMgr>.Instance.memberList[_data.member.cid]);
@@ -203,7 +203,7 @@ public class GuildMembersWindow : BaseWindowWrapper<GuildMembersWindow>
 
     private void OnDelMember(NetworkPacket _msg)
     {
-        S_DelMember.data _data = _msg.GetPacketData<S_DelMember.data>();
+        c2g.S_DelMember.data _data = _msg.GetPacketData<c2g.S_DelMember.data>();
         DelMember(_data.cid);
     }
 }

@@ -11,7 +11,7 @@ public class GuildLevelInfo
     public GuildLevelState state;
     public int progress;
     public DateTime dueTime;
-    public PlayerRankInfo.data challenger;
+    public core.PlayerRankInfo.data challenger;
     public int totalHp;
     /// <summary>
     /// mobList，根据Group进行分组
@@ -138,7 +138,7 @@ public class GuildMercenaryMgr : Singleton<GuildMercenaryMgr>
     /// mercenaryList otherwise. If a card with the same sId is already in the chosen list, it is
     /// updated in place; if not, a new one is added.
     /// </summary>
-    public void RefreshMercenaryCardInfo(MercenaryCardInfo.data _card)
+    public void RefreshMercenaryCardInfo(core.MercenaryCardInfo.data _card)
     {
         MercenaryCard tmpCard = null;
         // The player id is cast through ulong to long so it can be compared with cid as a signed
@@ -241,7 +241,7 @@ public class GuildMercenaryMgr : Singleton<GuildMercenaryMgr>
     /// </summary>
     void S1130_GuildMercenaryList(RenreVio.NetworkPacket _msg)
     {
-        S_GuildMercenaryList.data packet = _msg.GetPacketData<S_GuildMercenaryList.data>();
+        c2g.S_GuildMercenaryList.data packet = _msg.GetPacketData<c2g.S_GuildMercenaryList.data>();
         // The full list replaces all earlier state. Both lists are emptied first, so cards missing
         // from the packet are dropped.
         mercenaryList.Clear();
@@ -257,7 +257,7 @@ public class GuildMercenaryMgr : Singleton<GuildMercenaryMgr>
     /// </summary>
     void S1131_GuildMercenaryGarrison(RenreVio.NetworkPacket _msg)
     {
-        S_GuildMercenaryGarrison.data packet = _msg.GetPacketData<S_GuildMercenaryGarrison.data>();
+        c2g.S_GuildMercenaryGarrison.data packet = _msg.GetPacketData<c2g.S_GuildMercenaryGarrison.data>();
     }
 
     /// <summary>
@@ -265,7 +265,7 @@ public class GuildMercenaryMgr : Singleton<GuildMercenaryMgr>
     /// </summary>
     void S1132_GuildMercenaryGarrisonReturn(RenreVio.NetworkPacket _msg)
     {
-        S_GuildMercenaryGarrisonReturn.data packet = _msg.GetPacketData<S_GuildMercenaryGarrisonReturn.data>();
+        c2g.S_GuildMercenaryGarrisonReturn.data packet = _msg.GetPacketData<c2g.S_GuildMercenaryGarrisonReturn.data>();
     }
 
     /// <summary>
@@ -273,7 +273,7 @@ public class GuildMercenaryMgr : Singleton<GuildMercenaryMgr>
     /// </summary>
     void S1133_GuildMercenaryCardAddOrUpdate(RenreVio.NetworkPacket _msg)
     {
-        S_GuildMercenaryCardAddOrUpdate.data packet = _msg.GetPacketData<S_GuildMercenaryCardAddOrUpdate.data>();
+        c2g.S_GuildMercenaryCardAddOrUpdate.data packet = _msg.GetPacketData<c2g.S_GuildMercenaryCardAddOrUpdate.data>();
         RefreshMercenaryCardInfo(packet.card);
     }
 
@@ -282,7 +282,7 @@ public class GuildMercenaryMgr : Singleton<GuildMercenaryMgr>
     /// </summary>
     void S1134_GuildMercenaryCardRemove(RenreVio.NetworkPacket _msg)
     {
-        S_GuildMercenaryCardRemove.data packet = _msg.GetPacketData<S_GuildMercenaryCardRemove.data>();
+        c2g.S_GuildMercenaryCardRemove.data packet = _msg.GetPacketData<c2g.S_GuildMercenaryCardRemove.data>();
         // The 64-bit cardSid is cast to int to match the int sId kept on cards.
         DeleteCard((int)packet.cardSid);
     }
@@ -292,7 +292,7 @@ public class GuildMercenaryMgr : Singleton<GuildMercenaryMgr>
     /// </summary>
     void S1135_QueryGuildMercenaryCardEquipInfo(RenreVio.NetworkPacket _msg)
     {
-        S_QueryGuildMercenaryCardEquipInfo.data packet = _msg.GetPacketData<S_QueryGuildMercenaryCardEquipInfo.data>();
+        c2g.S_QueryGuildMercenaryCardEquipInfo.data packet = _msg.GetPacketData<c2g.S_QueryGuildMercenaryCardEquipInfo.data>();
         // If no card with this sid is in either list, the reply is ignored.
         MercenaryCard targetCard = GetMercenaryCardInfo((int)packet.cardSid);
         if (targetCard != null)
@@ -366,7 +366,7 @@ public class MercenaryCard : CardInfo
     /// Fills the card only from mercenary data. exp is 0, all four skill levels are 1, and all five
     /// rune slots are 0, whatever the owner's real card has.
     /// </summary>
-    public void SetData(MercenaryCardInfo.data _data)
+    public void SetData(core.MercenaryCardInfo.data _data)
     {
         sId = (int)_data.cardSid;
         // cid is cast from the packet's 64-bit value to int.

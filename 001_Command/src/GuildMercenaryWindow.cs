@@ -215,7 +215,7 @@ public class GuildMercenaryWindow : BaseWindowWrapper<GuildMercenaryWindow>
     /// </summary>
     void S1131_GuildMercenaryGarrison(NetworkPacket _msg)
     {
-        var response = _msg.GetPacketData<S_GuildMercenaryGarrison.data>();
+        var response = _msg.GetPacketData<c2g.S_GuildMercenaryGarrison.data>();
 
         switch (response.result)
         {
@@ -234,7 +234,7 @@ public class GuildMercenaryWindow : BaseWindowWrapper<GuildMercenaryWindow>
     /// </summary>
     void S1132_GuildMercenaryGarrisonReturn(NetworkPacket _msg)
     {
-        var response = _msg.GetPacketData<S_GuildMercenaryGarrisonReturn.data>();
+        var response = _msg.GetPacketData<c2g.S_GuildMercenaryGarrisonReturn.data>();
 
         switch (response.result)
         {

@@ -258,7 +258,7 @@ public class GuildMgr : Singleton<GuildMgr>
 
     void OnGetJoinList(RenreVio.NetworkPacket _msg)
     {
-        S_QueryAllGuildShortInfo.data data = _msg.GetPacketData<S_QueryAllGuildShortInfo.data>();
+        c2g.S_QueryAllGuildShortInfo.data data = _msg.GetPacketData<c2g.S_QueryAllGuildShortInfo.data>();
         // Each reply replaces the whole join list; an empty reply leaves it empty.
         guildList.Clear();
 
@@ -273,7 +273,7 @@ public class GuildMgr : Singleton<GuildMgr>
 
     void OnGetGuildShortInfo(RenreVio.NetworkPacket _msg)
     {
-        S_QueryGuildShortInfo.data data = _msg.GetPacketData<S_QueryGuildShortInfo.data>();
+        c2g.S_QueryGuildShortInfo.data data = _msg.GetPacketData<c2g.S_QueryGuildShortInfo.data>();
 
         if (data.success)
         {
@@ -291,7 +291,7 @@ public class GuildMgr : Singleton<GuildMgr>
 
     void OnCreateGuild(RenreVio.NetworkPacket _msg)
     {
-        S_CreateGuild.data data = _msg.GetPacketData<S_CreateGuild.data>();
+        c2g.S_CreateGuild.data data = _msg.GetPacketData<c2g.S_CreateGuild.data>();
 
         if (data.reason == 0)
         {
@@ -301,7 +301,7 @@ public class GuildMgr : Singleton<GuildMgr>
 
     void OnRequireJoinGuild(RenreVio.NetworkPacket _msg)
     {
-        S_RequestJoinGuild.data data = _msg.GetPacketData<S_RequestJoinGuild.data>();
+        c2g.S_RequestJoinGuild.data data = _msg.GetPacketData<c2g.S_RequestJoinGuild.data>();
 
         switch (data.result)
         {
@@ -334,7 +334,7 @@ public class GuildMgr : Singleton<GuildMgr>
 
     void OnGetGuildInfo(RenreVio.NetworkPacket _msg)
     {
-        S_QueryGuildInfo.data data = _msg.GetPacketData<S_QueryGuildInfo.data>();
+        c2g.S_QueryGuildInfo.data data = _msg.GetPacketData<c2g.S_QueryGuildInfo.data>();
         surplusTime = data.joinGuildCoolDown;
         
         guildInfo.SetData(data.guildInfo);
@@ -368,14 +368,14 @@ public class GuildMgr : Singleton<GuildMgr>
 
     void OnAddGuildLog(RenreVio.NetworkPacket _msg)
     {
-        S_AddGuildLog.data data = _msg.GetPacketData<S_AddGuildLog.data>();
+        c2g.S_AddGuildLog.data data = _msg.GetPacketData<c2g.S_AddGuildLog.data>();
 
         AddGuildLog(data.log);
     }
 
     void OnRefreshMember(RenreVio.NetworkPacket _msg)
     {
-        S_RefreshMemberInfo.data data = _msg.GetPacketData<S_RefreshMemberInfo.data>();
+        c2g.S_RefreshMemberInfo.data data = _msg.GetPacketData<c2g.S_RefreshMemberInfo.data>();
 
         RefreshMemberInfo(data.member);
 
@@ -386,7 +386,7 @@ public class GuildMgr : Singleton<GuildMgr>
 
     void OnGetRequestInfo(RenreVio.NetworkPacket _msg)
     {
-        S_QueryRequestInfo.data data = _msg.GetPacketData<S_QueryRequestInfo.data>();
+        c2g.S_QueryRequestInfo.data data = _msg.GetPacketData<c2g.S_QueryRequestInfo.data>();
 
         requestList.Clear();
 
@@ -407,14 +407,14 @@ public class GuildMgr : Singleton<GuildMgr>
 
     void OnDelRequest(RenreVio.NetworkPacket _msg)
     {
-        S_DelJoinRequest.data data = _msg.GetPacketData<S_DelJoinRequest.data>();
+        c2g.S_DelJoinRequest.data data = _msg.GetPacketData<c2g.S_DelJoinRequest.data>();
 
         requestList.Remove(data.cid);
     }
 
     void OnDelMember(RenreVio.NetworkPacket _msg)
     {
-        S_DelMember.data data = _msg.GetPacketData<S_DelMember.data>();
+        c2g.S_DelMember.data data = _msg.GetPacketData<c2g.S_DelMember.data>();
 
         // Remove on an unknown cid leaves the dictionary unchanged, so a repeated delete message
         // is harmless.
@@ -432,7 +432,7 @@ public class GuildMgr : Singleton<GuildMgr>
 
     void OnGetMemberList(RenreVio.NetworkPacket _msg)
     {
-        S_QueryGuildMemberList.data data = _msg.GetPacketData<S_QueryGuildMemberList.data>();
+        c2g.S_QueryGuildMemberList.data data = _msg.GetPacketData<c2g.S_QueryGuildMemberList.data>();
 
         // The list is cleared before rebuilding, so the reply replaces the whole member set;
         // memberInfo is reassigned only if the local player appears in it.
@@ -446,7 +446,7 @@ public class GuildMgr : Singleton<GuildMgr>
 
     void OnGetLogList(RenreVio.NetworkPacket _msg)
     {
-        S_QueryGuildLogList.data data = _msg.GetPacketData<S_QueryGuildLogList.data>();
+        c2g.S_QueryGuildLogList.data data = _msg.GetPacketData<c2g.S_QueryGuildLogList.data>();
 
         logList.Clear();
 
@@ -468,7 +468,7 @@ public class GuildMgr : Singleton<GuildMgr>
 
     void OnLeaveGuild(RenreVio.NetworkPacket _msg)
     {
-        S_LeaveGuild.data data = _msg.GetPacketData<S_LeaveGuild.data>();
+        c2g.S_LeaveGuild.data data = _msg.GetPacketData<c2g.S_LeaveGuild.data>();
 
         if (data.success)
         {
@@ -478,7 +478,7 @@ public class GuildMgr : Singleton<GuildMgr>
 
     void OnDissoveGuild(RenreVio.NetworkPacket _msg)
     {
-        S_DissoveGuild.data data = _msg.GetPacketData<S_DissoveGuild.data>();
+        c2g.S_DissoveGuild.data data = _msg.GetPacketData<c2g.S_DissoveGuild.data>();
 
         if (data.success)
         {
@@ -518,7 +518,7 @@ public class GuildMgr : Singleton<GuildMgr>
         
     void OnQueryGuildRankList(RenreVio.NetworkPacket _msg)
     {
-        S_QueryGuildRankList.data data = _msg.GetPacketData<S_QueryGuildRankList.data>();
+        c2g.S_QueryGuildRankList.data data = _msg.GetPacketData<c2g.S_QueryGuildRankList.data>();
 
         guildRankList.Clear();
 

@@ -338,7 +338,7 @@ public class GuildQueryWindow : BaseWindowWrapper<GuildQueryWindow>
 
     void OnCreateGuild(NetworkPacket _msg)
     {
-        var response = _msg.GetPacketData<S_CreateGuild.data>();
+        var response = _msg.GetPacketData<c2g.S_CreateGuild.data>();
 
         switch (response.reason)
         {
@@ -358,7 +358,7 @@ public class GuildQueryWindow : BaseWindowWrapper<GuildQueryWindow>
 
     void OnRequireJoinGuild(NetworkPacket _msg)
     {
-        var response = _msg.GetPacketData<S_RequestJoinGuild.data>();
+        var response = _msg.GetPacketData<c2g.S_RequestJoinGuild.data>();
 
         // The result text is shown for every outcome.
         GameMessage.ShowMessage(response.result.ToString());

@@ -84,7 +84,7 @@ public class GuildStage : Stage
 
     private void OnDelMember(NetworkPacket _msg)
     {
-        S_DelMember.data data2 = _msg.GetPacketData<S_DelMember.data>();
+        c2g.S_DelMember.data data2 = _msg.GetPacketData<c2g.S_DelMember.data>();
         // Only removal of the local player sends the player back to town.
         if (data2.cid == Singleton<PlayerInforMgr>.Instance.playerInfo.id)
         {
@@ -94,7 +94,7 @@ public class GuildStage : Stage
 
     private void OnLeaveGuild(NetworkPacket _msg)
     {
-        S_LeaveGuild.data data2 = _msg.GetPacketData<S_LeaveGuild.data>();
+        c2g.S_LeaveGuild.data data2 = _msg.GetPacketData<c2g.S_LeaveGuild.data>();
         if (data2.success)
         {
             Send.SendMsg(SendType.ReturnCity, new System.Action(DefaultOpen.OpenMainWindow));
@@ -103,7 +103,7 @@ public class GuildStage : Stage
 
     private void OnDissoveGuild(NetworkPacket _msg)
     {
-        S_DissoveGuild.data data2 = _msg.GetPacketData<S_DissoveGuild.data>();
+        c2g.S_DissoveGuild.data data2 = _msg.GetPacketData<c2g.S_DissoveGuild.data>();
         if (data2.success)
         {
             Send.SendMsg(SendType.ReturnCity, new System.Action(DefaultOpen.OpenMainWindow));

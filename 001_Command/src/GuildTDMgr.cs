@@ -241,7 +241,7 @@ public class GuildTDMgr : Singleton<GuildTDMgr>
 
     void S1210_GuildTDInfo(NetworkPacket _msg)
     {
-        var packet_data = _msg.GetPacketData<S_GuildTDInfo.data>();
+        var packet_data = _msg.GetPacketData<c2g.S_GuildTDInfo.data>();
 
         if (packet_data.result != core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
         {
@@ -273,13 +273,13 @@ public class GuildTDMgr : Singleton<GuildTDMgr>
     
 	void S1211_GuildTD_UpdateFightTimes(NetworkPacket _msg)
     {
-        var packet_data = _msg.GetPacketData<S_GuildTD_UpdateFightTimes.data>();
+        var packet_data = _msg.GetPacketData<c2g.S_GuildTD_UpdateFightTimes.data>();
         useTdActivityTimes = packet_data.usedTimes;
     }
     
 	void S1212_GuildTD_BuyFightTimes(NetworkPacket _msg)
     {
-        var packet_data = _msg.GetPacketData<S_GuildTD_BuyFightTimes.data>();
+        var packet_data = _msg.GetPacketData<c2g.S_GuildTD_BuyFightTimes.data>();
 
         if (packet_data.result != core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
         {
@@ -290,7 +290,7 @@ public class GuildTDMgr : Singleton<GuildTDMgr>
 
     void S1215_GuildTD_MineGarrsion(NetworkPacket _msg)
     {
-        var packet_data = _msg.GetPacketData<S_GuildTD_MineGarrsion.data>();
+        var packet_data = _msg.GetPacketData<c2g.S_GuildTD_MineGarrsion.data>();
 
 		switch (packet_data.result)
 		{
@@ -304,7 +304,7 @@ public class GuildTDMgr : Singleton<GuildTDMgr>
 
     void S1216_GuildTD_SearchAtkMine(NetworkPacket _msg)
     {
-        var packet_data = _msg.GetPacketData<S_GuildTD_SearchAtkMine.data>();
+        var packet_data = _msg.GetPacketData<c2g.S_GuildTD_SearchAtkMine.data>();
 
 		switch (packet_data.result)
 		{
@@ -320,7 +320,7 @@ public class GuildTDMgr : Singleton<GuildTDMgr>
     void S1217_GuildTD_SearchOpenMine(NetworkPacket _msg)
     {
 
-        var packet_data = _msg.GetPacketData<S_GuildTD_SearchOpenMine.data>();
+        var packet_data = _msg.GetPacketData<c2g.S_GuildTD_SearchOpenMine.data>();
 
 		switch (packet_data.result)
 		{
@@ -336,7 +336,7 @@ public class GuildTDMgr : Singleton<GuildTDMgr>
 
     void S1218_GuildTD_AcceptMinePrize(NetworkPacket _msg)
     {
-        var packet_data = _msg.GetPacketData<S_GuildTD_AcceptMinePrize.data>();
+        var packet_data = _msg.GetPacketData<c2g.S_GuildTD_AcceptMinePrize.data>();
 
         if (packet_data.result != core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
         {
@@ -347,7 +347,7 @@ public class GuildTDMgr : Singleton<GuildTDMgr>
     
 	void S1219_GuildTD_Help_AskMineInfo(NetworkPacket _msg)
     {
-        var packet_data = _msg.GetPacketData<S_GuildTD_Help_AskMineInfo.data>();
+        var packet_data = _msg.GetPacketData<c2g.S_GuildTD_Help_AskMineInfo.data>();
 
         if (packet_data.result != core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
         {
@@ -358,14 +358,14 @@ public class GuildTDMgr : Singleton<GuildTDMgr>
     
 	void S121a_GuildTD_AddOrUpdateMine(NetworkPacket _msg)
     {
-        var packet_data = _msg.GetPacketData<S_GuildTD_AddOrUpdateMine.data>();
+        var packet_data = _msg.GetPacketData<c2g.S_GuildTD_AddOrUpdateMine.data>();
 
         RefreshMineInfo(packet_data.info);
     }
     
 	void S121b_GuildTD_RemoveMine(NetworkPacket _msg)
     {
-        var packet_data = _msg.GetPacketData<S_GuildTD_RemoveMine.data>();
+        var packet_data = _msg.GetPacketData<c2g.S_GuildTD_RemoveMine.data>();
 
         // If the id is unknown, GetMineInfo returns null and List.Remove(null) simply returns
         // false, so the list is unchanged.
@@ -374,12 +374,12 @@ public class GuildTDMgr : Singleton<GuildTDMgr>
     
 	void S121C_GuildTD_Robbed(NetworkPacket _msg)
     {
-        var packet_data = _msg.GetPacketData<S_GuildTD_Robbed.data>();
+        var packet_data = _msg.GetPacketData<c2g.S_GuildTD_Robbed.data>();
     }
     
 	void S121d_GuildTD_GarrisonCards(NetworkPacket _msg)
     {
-        var packet_data = _msg.GetPacketData<S_GuildTD_GarrisonCards.data>();
+        var packet_data = _msg.GetPacketData<c2g.S_GuildTD_GarrisonCards.data>();
 
         garrisonCards.Clear();
         // A full garrison list from the server replaces the local one outright.
@@ -388,7 +388,7 @@ public class GuildTDMgr : Singleton<GuildTDMgr>
     
 	void S121e_GuildTD_GarrisonCards_Add(NetworkPacket _msg)
     {
-        var packet_data = _msg.GetPacketData<S_GuildTD_GarrisonCards_Add.data>();
+        var packet_data = _msg.GetPacketData<c2g.S_GuildTD_GarrisonCards_Add.data>();
 
         for (int i = 0; i < packet_data.cards.Count; i++)
         {
@@ -401,7 +401,7 @@ public class GuildTDMgr : Singleton<GuildTDMgr>
     
 	void S121f_GuildTD_GarrisonCards_Remove(NetworkPacket _msg)
     {
-		var packet_data = _msg.GetPacketData<S_GuildTD_GarrisonCards_Remove.data>();
+		var packet_data = _msg.GetPacketData<c2g.S_GuildTD_GarrisonCards_Remove.data>();
 
         for (int i = 0; i < packet_data.cards.Count; i++)
         {
@@ -412,12 +412,12 @@ public class GuildTDMgr : Singleton<GuildTDMgr>
     
 	void S1220_GuildTD_Send_HelpInfo(NetworkPacket _msg)
     {
-        var packet_data = _msg.GetPacketData<S_GuildTD_Send_HelpInfo.data>();
+        var packet_data = _msg.GetPacketData<c2g.S_GuildTD_Send_HelpInfo.data>();
     }
 
     void S1223_QueryDefenceRecordList(NetworkPacket _msg)
     {
-        var packet = _msg.GetPacketData<S_GuildTD_QueryDefenceRecordList.data>();
+        var packet = _msg.GetPacketData<c2g.S_GuildTD_QueryDefenceRecordList.data>();
 
         string key = Singleton<PlayerInforMgr>.Instance.playerInfo.id + "TDRecordFinalTime";
 
@@ -465,16 +465,16 @@ public class GuildTDMgr : Singleton<GuildTDMgr>
 
     void S1224_QueryDefenceRecordDetail(NetworkPacket _msg)
     {
-        var packet = _msg.GetPacketData<S_GuildTD_QueryDefenceRecordDetail.data>();
+        var packet = _msg.GetPacketData<c2g.S_GuildTD_QueryDefenceRecordDetail.data>();
 
         BaseWindowWrapper<ArenaDamageStatisticsWindow>.instance.OpenRecoredInfo(packet.fightDetail);
     }
 
     void S1226_GuildTD_ObtainMine(NetworkPacket _msg)
     {
-        var packet_data = _msg.GetPacketData<S_GuildTD_ObtainMine.data>();
+        var packet_data = _msg.GetPacketData<c2g.S_GuildTD_ObtainMine.data>();
 
-        if (packet_data.result == ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
+        if (packet_data.result == core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
         {
             // After a successful occupation the collect slot's id is zeroed, so it no longer
             // refers to the mine just taken.

@@ -353,7 +353,7 @@ public class GuildWarDefendWindow : BaseWindowWrapper<GuildWarDefendWindow>
     /// <param name="_msg"></param>
     private void S0a38_QueryFightRecord(NetworkPacket _msg)
     {
-        S_GuildWar_QueryFightRecord.data data = _msg.GetPacketData<S_GuildWar_QueryFightRecord.data>();
+        c2g.S_GuildWar_QueryFightRecord.data data = _msg.GetPacketData<c2g.S_GuildWar_QueryFightRecord.data>();
         // The log window opens only when the fight record query succeeds; failures are silently
         // ignored.
         if (data.ret == core.ProtoEnum.GeneralErrorResult.success)

@@ -17,7 +17,7 @@ public class GuildWarInfo
 
 	public DateTime stageDueTime = DateTime.Now;
 
-	public void SetData(GWGuildWarInfo.data _data)
+	public void SetData(core.GWGuildWarInfo.data _data)
 	{
 		this.state = (GuildWarState)_data.status;
 		this.score = _data.score;

@@ -51,7 +51,7 @@ public class GuildWarMgr : Singleton<GuildWarMgr>
 
     public List<DamageRecordInfo> damageRecordList = new List<DamageRecordInfo>();
 
-    public List<PrizeItem.data> prize = new List<PrizeItem.data>();
+    public List<core.PrizeItem.data> prize = new List<core.PrizeItem.data>();
 
 	#region helper
 
@@ -60,7 +60,7 @@ public class GuildWarMgr : Singleton<GuildWarMgr>
 	/// matching defence team entry is requested or dropped so pointInfoList only tracks holds the
 	/// guild owns.
 	/// </summary>
-	private void RefreshStrongHoldInfo(GuildStrongHold.data _data)
+	private void RefreshStrongHoldInfo(core.GuildStrongHold.data _data)
 	{
 		StrongHoldInfo strongHoldInfo = this.GetStrongHoldInfo(_data.id);
 		if (strongHoldInfo == null)
@@ -119,7 +119,7 @@ public class GuildWarMgr : Singleton<GuildWarMgr>
 	/// Inserts or overwrites the defence team record keyed by stronghold ID, so repeated updates
 	/// never create duplicates.
 	/// </summary>
-	private void RefreshGuildPointInfo(GuildPointTeam.data _data)
+	private void RefreshGuildPointInfo(core.GuildPointTeam.data _data)
 	{
 		GuildPointInfo guildPointInfo = this.GetGuildPointInfo(_data.id);
 		if (guildPointInfo == null)
@@ -210,13 +210,13 @@ public class GuildWarMgr : Singleton<GuildWarMgr>
 
 	private void S0a10_QueryGuildWarInfo(NetworkPacket _msg)
 	{
-		S_GuildWar_QueryGuildWarInfo.data packetData = _msg.GetPacketData<S_GuildWar_QueryGuildWarInfo.data>();
+		c2g.S_GuildWar_QueryGuildWarInfo.data packetData = _msg.GetPacketData<c2g.S_GuildWar_QueryGuildWarInfo.data>();
 		this.guildWarInfo.SetData(packetData.info);
 	}
 
 	private void S0a11_UpdateGuildWarInfo(NetworkPacket _msg)
 	{
-		S_GuildWar_UpdateGuildWarInfo.data packetData = _msg.GetPacketData<S_GuildWar_UpdateGuildWarInfo.data>();
+		c2g.S_GuildWar_UpdateGuildWarInfo.data packetData = _msg.GetPacketData<c2g.S_GuildWar_UpdateGuildWarInfo.data>();
 		this.guildWarInfo.SetData(packetData.info);
 	}
 
@@ -226,7 +226,7 @@ public class GuildWarMgr : Singleton<GuildWarMgr>
 	/// </summary>
 	private void S0a20_QueryStrongHoldList(NetworkPacket _msg)
 	{
-		S_GuildWar_QueryStrongHoldList.data packetData = _msg.GetPacketData<S_GuildWar_QueryStrongHoldList.data>();
+		c2g.S_GuildWar_QueryStrongHoldList.data packetData = _msg.GetPacketData<c2g.S_GuildWar_QueryStrongHoldList.data>();
 		this.strongHoldList.Clear();
 		this.pointInfoList.Clear();
 		for (int i = 0; i < packetData.holdList.Count; i++)
@@ -239,14 +239,14 @@ public class GuildWarMgr : Singleton<GuildWarMgr>
 
 	private void S0a23_UpdateStrongHold(NetworkPacket _msg)
 	{
-		S_GuildWar_UpdateStrongHoldInfo.data packetData = _msg.GetPacketData<S_GuildWar_UpdateStrongHoldInfo.data>();
+		c2g.S_GuildWar_UpdateStrongHoldInfo.data packetData = _msg.GetPacketData<c2g.S_GuildWar_UpdateStrongHoldInfo.data>();
 		this.RefreshStrongHoldInfo(packetData.holdInfo);
 	}
 
 	private void S0a24_QueryPointTeamList(NetworkPacket _msg)
 	{
-		S_GuildWar_QueryPointTeamList.data packetData = _msg.GetPacketData<S_GuildWar_QueryPointTeamList.data>();
-		if (packetData.ret == ProtoEnum.GeneralErrorResult.Succeed)
+		c2g.S_GuildWar_QueryPointTeamList.data packetData = _msg.GetPacketData<c2g.S_GuildWar_QueryPointTeamList.data>();
+		if (packetData.ret == core.ProtoEnum.GeneralErrorResult.Succeed)
 		{
 			this.RefreshGuildPointInfo(packetData.teams);
 		}
@@ -258,7 +258,7 @@ public class GuildWarMgr : Singleton<GuildWarMgr>
 
 	private void S0a25_UpdatePointTeamList(NetworkPacket _msg)
 	{
-		S_GuildWar_UpdatePointTeam.data packetData = _msg.GetPacketData<S_GuildWar_UpdatePointTeam.data>();
+		c2g.S_GuildWar_UpdatePointTeam.data packetData = _msg.GetPacketData<c2g.S_GuildWar_UpdatePointTeam.data>();
 		this.RefreshGuildPointInfo(packetData.team);
 	}
 
@@ -268,8 +268,8 @@ public class GuildWarMgr : Singleton<GuildWarMgr>
 	/// </summary>
 	private void S0a30_EnterPlunderPrepare(NetworkPacket _msg)
 	{
-		S_GuildWar_EnterPlunderPrepare.data packetData = _msg.GetPacketData<S_GuildWar_EnterPlunderPrepare.data>();
-		if (packetData.ret == ProtoEnum.GeneralErrorResult.Succeed)
+		c2g.S_GuildWar_EnterPlunderPrepare.data packetData = _msg.GetPacketData<c2g.S_GuildWar_EnterPlunderPrepare.data>();
+		if (packetData.ret == core.ProtoEnum.GeneralErrorResult.Succeed)
 		{
 			if (packetData.defender != null && packetData.defender.cid != 0L)
 			{
@@ -331,8 +331,8 @@ public class GuildWarMgr : Singleton<GuildWarMgr>
 	/// </summary>
 	private void S0a32_BeginPlunderFight(NetworkPacket _msg)
 	{
-		S_GuildWar_BeginPlunderFight.data packetData = _msg.GetPacketData<S_GuildWar_BeginPlunderFight.data>();
-		if (packetData.ret == ProtoEnum.GeneralErrorResult.Succeed)
+		c2g.S_GuildWar_BeginPlunderFight.data packetData = _msg.GetPacketData<c2g.S_GuildWar_BeginPlunderFight.data>();
+		if (packetData.ret == core.ProtoEnum.GeneralErrorResult.Succeed)
 		{
 			Singleton<ArenaCombatMgr>.Instance.fightID = packetData.fightId;
 			StrongHoldInfo strongHoldInfo = this.GetStrongHoldInfo(packetData.id);
@@ -361,7 +361,7 @@ public class GuildWarMgr : Singleton<GuildWarMgr>
 
 	private void S0a33_GuildRankList(NetworkPacket _msg)
 	{
-		S_GuildWar_GuildRankList.data packetData = _msg.GetPacketData<S_GuildWar_GuildRankList.data>();
+		c2g.S_GuildWar_GuildRankList.data packetData = _msg.GetPacketData<c2g.S_GuildWar_GuildRankList.data>();
 		this.guildRankList.Clear();
 		for (int i = 0; i < packetData.list.Count; i++)
 		{
@@ -375,11 +375,11 @@ public class GuildWarMgr : Singleton<GuildWarMgr>
 
 	private void S0a34_PlayerRankList(NetworkPacket _msg)
 	{
-		S_GuildWar_PlayerRankList.data packetData = _msg.GetPacketData<S_GuildWar_PlayerRankList.data>();
+		c2g.S_GuildWar_PlayerRankList.data packetData = _msg.GetPacketData<c2g.S_GuildWar_PlayerRankList.data>();
 		this.singleRankList.Clear();
 		// The packet list itself is sorted in place before copying, so singleRankList follows
 		// ArenaInfo.DescendingOrder.
-		packetData.list.Sort(new Comparison<PlayerRankInfo.data>(ArenaInfo.DescendingOrder));
+		packetData.list.Sort(new Comparison<core.PlayerRankInfo.data>(ArenaInfo.DescendingOrder));
 		for (int i = 0; i < packetData.list.Count; i++)
 		{
 			ArenaOpponentInfo arenaOpponentInfo = new ArenaOpponentInfo();
@@ -391,7 +391,7 @@ public class GuildWarMgr : Singleton<GuildWarMgr>
 
 	private void S0a35_GuildWarLogs(NetworkPacket _msg)
 	{
-		S_GuildWar_Logs.data packetData = _msg.GetPacketData<S_GuildWar_Logs.data>();
+		c2g.S_GuildWar_Logs.data packetData = _msg.GetPacketData<c2g.S_GuildWar_Logs.data>();
 		this.guildWarLogList.Clear();
 		for (int i = 0; i < packetData.logs.Count; i++)
 		{
@@ -404,8 +404,8 @@ public class GuildWarMgr : Singleton<GuildWarMgr>
 
 	private void S0a36_PointSignupInfo(NetworkPacket _msg)
 	{
-		S_GuildWar_SignupInfo.data packetData = _msg.GetPacketData<S_GuildWar_SignupInfo.data>();
-		if (packetData.ret == ProtoEnum.GeneralErrorResult.Succeed)
+		c2g.S_GuildWar_SignupInfo.data packetData = _msg.GetPacketData<c2g.S_GuildWar_SignupInfo.data>();
+		if (packetData.ret == core.ProtoEnum.GeneralErrorResult.Succeed)
 		{
 			this.signupGuildList.Clear();
 			for (int i = 0; i < packetData.list.Count; i++)
@@ -424,8 +424,8 @@ public class GuildWarMgr : Singleton<GuildWarMgr>
 
 	private void S0a38_QueryFightRecord(NetworkPacket _msg)
 	{
-		S_GuildWar_QueryFightRecord.data packetData = _msg.GetPacketData<S_GuildWar_QueryFightRecord.data>();
-		if (packetData.ret == ProtoEnum.GeneralErrorResult.Succeed)
+		c2g.S_GuildWar_QueryFightRecord.data packetData = _msg.GetPacketData<c2g.S_GuildWar_QueryFightRecord.data>();
+		if (packetData.ret == core.ProtoEnum.GeneralErrorResult.Succeed)
 		{
 			this.fightRecord.Clear();
 			for (int i = 0; i < packetData.fightDetail.Count; i++)
@@ -440,8 +440,8 @@ public class GuildWarMgr : Singleton<GuildWarMgr>
 
 	private void S0a39_SavePointTeam(NetworkPacket _msg)
 	{
-		S_GuildWar_SaveTeam.data packetData = _msg.GetPacketData<S_GuildWar_SaveTeam.data>();
-		if (packetData.ret != ProtoEnum.GeneralErrorResult.Succeed)
+		c2g.S_GuildWar_SaveTeam.data packetData = _msg.GetPacketData<c2g.S_GuildWar_SaveTeam.data>();
+		if (packetData.ret != core.ProtoEnum.GeneralErrorResult.Succeed)
 		{
 			GameMessage.ShowMessage(packetData.ret.ToString(), new object[0]);
 		}
@@ -449,8 +449,8 @@ public class GuildWarMgr : Singleton<GuildWarMgr>
 
 	private void S0a3f_QueryRecordDetail(NetworkPacket _msg)
 	{
-		S_GuildWar_QueryRecordDetail.data packetData = _msg.GetPacketData<S_GuildWar_QueryRecordDetail.data>();
-		if (packetData.result == ProtoEnum.GeneralErrorResult.Succeed)
+		c2g.S_GuildWar_QueryRecordDetail.data packetData = _msg.GetPacketData<c2g.S_GuildWar_QueryRecordDetail.data>();
+		if (packetData.result == core.ProtoEnum.GeneralErrorResult.Succeed)
 		{
 			BaseWindowWrapper<ArenaDamageStatisticsWindow>.instance.OpenRecoredInfo(packetData.fightReview);
 		}
@@ -466,8 +466,8 @@ public class GuildWarMgr : Singleton<GuildWarMgr>
 	/// </summary>
 	private void S0a3e_CommitFightRecord(NetworkPacket _msg)
 	{
-		S_GuildWar_CommitFightRecord.data packetData = _msg.GetPacketData<S_GuildWar_CommitFightRecord.data>();
-		if (packetData.ret == ProtoEnum.GeneralErrorResult.Succeed)
+		c2g.S_GuildWar_CommitFightRecord.data packetData = _msg.GetPacketData<c2g.S_GuildWar_CommitFightRecord.data>();
+		if (packetData.ret == core.ProtoEnum.GeneralErrorResult.Succeed)
 		{
 			// Time left in the current stage, used to stop chaining a new round near the stage
 			// end.
@@ -512,7 +512,7 @@ public class GuildWarMgr : Singleton<GuildWarMgr>
 
 	private void S0a41_QueryGuildWarRankList(NetworkPacket _msg)
 	{
-		S_GuildWar_QueryGuildWarRankList.data packetData = _msg.GetPacketData<S_GuildWar_QueryGuildWarRankList.data>();
+		c2g.S_GuildWar_QueryGuildWarRankList.data packetData = _msg.GetPacketData<c2g.S_GuildWar_QueryGuildWarRankList.data>();
 		this.weekRank.Clear();
 		for (int i = 0; i < packetData.list.Count; i++)
 		{
@@ -656,7 +656,7 @@ public class GuildWarMgr : Singleton<GuildWarMgr>
 		Launch.session.Send(c2g.make_C0a3f_GuildWar_QueryRecordDetail.Make(_fightId));
 	}
 
-	public void Send_SavePointTeam(int _id, List<int> _battles, List<int> _reserves, List<CheerCard.data> _cheers, int _order)
+	public void Send_SavePointTeam(int _id, List<int> _battles, List<int> _reserves, List<core.CheerCard.data> _cheers, int _order)
 	{
 		Launch.session.Send(c2g.make_C0a39_GuildWar_SaveTeam.Make(_id, _battles, _reserves, _cheers, _order));
 	}
@@ -675,9 +675,9 @@ public class GuildWarMgr : Singleton<GuildWarMgr>
 	/// Only the fight ID stored at fight start is sent, with an empty review and an empty card HP
 	/// list.
 	/// </summary>
-	public void Send_CommitGuildWarFight(ProtoEnum.FightResult _result, List<FightCheck.data> _checks)
+	public void Send_CommitGuildWarFight(core.ProtoEnum.FightResult _result, List<core.FightCheck.data> _checks)
 	{
-		Launch.session.Send(c2g.make_C0a3e_GuildWar_CommitFightRecord.Make(Singleton<ArenaCombatMgr>.Instance.fightID, _result, new FightReviewInfo.data(), _checks, new List<TDMineInfo.tdCardInfo>()));
+		Launch.session.Send(c2g.make_C0a3e_GuildWar_CommitFightRecord.Make(Singleton<ArenaCombatMgr>.Instance.fightID, _result, new core.FightReviewInfo.data(), _checks, new List<TDMineInfo.tdCardInfo>()));
 	}
 
 	public void Send_QueryGuildWarRankList()

@@ -391,7 +391,7 @@ public class GuildDonateWindow : BaseWindowWrapper<GuildDonateWindow>
         // CheckCurrency is passed true and returns false when the player can't pay. Nothing is
         // sent then.
         if (!Singleton<PlayerInforMgr>.Instance.CheckCurrency(PrizeType.Gold, Singleton<GeneralDefine>.Instance.DonateGoldNum, true)) return;
-        Singleton<GuildDonateMgr>.Instance.Send_BuildingDonate(buildingInfo.buildingLevel.Type, PrizeType.Gold, new List<UniformItem.data>());
+        Singleton<GuildDonateMgr>.Instance.Send_BuildingDonate(buildingInfo.buildingLevel.Type, PrizeType.Gold, new List<core.UniformItem.data>());
     }
 
     void DonateByCryStal()
@@ -402,19 +402,19 @@ public class GuildDonateWindow : BaseWindowWrapper<GuildDonateWindow>
             return;
         }
         if (!Singleton<PlayerInforMgr>.Instance.CheckCurrency(PrizeType.Crystal, Singleton<GeneralDefine>.Instance.DonateCrystalNum, true)) return;
-        Singleton<GuildDonateMgr>.Instance.Send_BuildingDonate(buildingInfo.buildingLevel.Type, PrizeType.Crystal, new List<UniformItem.data>());
+        Singleton<GuildDonateMgr>.Instance.Send_BuildingDonate(buildingInfo.buildingLevel.Type, PrizeType.Crystal, new List<core.UniformItem.data>());
     }
 
     void DonateItems()
     {
-        List<UniformItem.data> structs = new List<UniformItem.data>();
+        List<core.UniformItem.data> structs = new List<core.UniformItem.data>();
         for (int i = 0; i < listView.wrapItemList.Count; i++)
         {
             // Only selected items are sent, as UniformID with count. The list can be empty only if
             // confirm were pressed with nothing selected.
             if (listView.wrapItemList[i].selectCount > 0)
             {
-                UniformItem.data itemData = new UniformItem.data();
+                core.UniformItem.data itemData = new core.UniformItem.data();
                 itemData.itemID = listView.wrapItemList[i].itemData.UniformID;
                 itemData.count = listView.wrapItemList[i].selectCount;
                 structs.Add(itemData);

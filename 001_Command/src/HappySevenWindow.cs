@@ -376,7 +376,7 @@ public class HappySevenWindow : BaseWindowWrapper<HappySevenWindow> {
     }
 
     private void OnS024a_UpdateAchieve(RenreVio.NetworkPacket _msg) {
-        var msg = _msg.GetPacketData<S_UpdateAchieve.data>();
+        var msg = _msg.GetPacketData<c2g.S_UpdateAchieve.data>();
         AchievementInfo achieveInfo = null;
         if (Singleton<AchivementMgr>.Instance.achieves.TryGetValue(msg.achieveInfo.achieveId, out achieveInfo)) {
             if (achieveInfo.refData.TaskType != TaskType.ActivityTask) return;
@@ -395,11 +395,11 @@ public class HappySevenWindow : BaseWindowWrapper<HappySevenWindow> {
     }
 
     private void OnS024c_PickUpAchievePrize(RenreVio.NetworkPacket _msg) {
-        S_PickUpAchievePrize.data msg = _msg.GetPacketData<S_PickUpAchievePrize.data>();
+        c2g.S_PickUpAchievePrize.data msg = _msg.GetPacketData<c2g.S_PickUpAchievePrize.data>();
         // A failed claim leaves the pending list and the view unchanged.
         if (!msg.success) return;
 
-        AchievementPrize.data achievementPrize = null;
+        core.AchievementPrize.data achievementPrize = null;
 
         if (!Singleton<AchivementMgr>.Instance.achievePrizes.TryGetValue(msg.prizeSId, out achievementPrize)) return;
 
@@ -522,7 +522,7 @@ public class HappySevenWindow : BaseWindowWrapper<HappySevenWindow> {
             }
 
             RefAchievement refData = _achievementInfo.refData;
-            AchieveInfo.data data = _achievementInfo.data;
+            core.AchieveInfo.data data = _achievementInfo.data;
 
             if (_progressIdx >= refData.Process.Count) {
                 Debug.LogError("出错了～_progressIdx >= Process.Count,  achieveid:  " + refData.ID);
@@ -556,7 +556,7 @@ public class HappySevenWindow : BaseWindowWrapper<HappySevenWindow> {
             // state
             TaskStateType taskStateType = TaskStateType.UnReach;
 
-            AchievementPrize.data prize = null;
+            core.AchievementPrize.data prize = null;
 
             switch (refData.AchieveType) {
                 case AchieveType.Single:

@@ -13,10 +13,10 @@ public class ItemMgr : Singleton<ItemMgr>
     private int sparchipCount = 0;
 
     public Dictionary<int, ItemInfo> itemList = new Dictionary<int, ItemInfo>();
-    public Dictionary<int, CardchipInfo.data> cardchipList = new Dictionary<int, CardchipInfo.data>();
-    public Dictionary<int, EquipchipInfo.data> equipChipList = new Dictionary<int, EquipchipInfo.data>();
+    public Dictionary<int, core.CardchipInfo.data> cardchipList = new Dictionary<int, core.CardchipInfo.data>();
+    public Dictionary<int, core.EquipchipInfo.data> equipChipList = new Dictionary<int, core.EquipchipInfo.data>();
     Dictionary<long, EquipInfo> equipList = new Dictionary<long, EquipInfo>();
-    public Dictionary<int, RuneInfo.data> runeList = new Dictionary<int, RuneInfo.data>();
+    public Dictionary<int, core.RuneInfo.data> runeList = new Dictionary<int, core.RuneInfo.data>();
     public Dictionary<string, int> newItemList = new Dictionary<string, int>();
 
     public int SparchipCount
@@ -123,7 +123,7 @@ public class ItemMgr : Singleton<ItemMgr>
     public List<RewardStruct> GetCardChipList()
     {
         List<RewardStruct> result = new List<RewardStruct>();
-        foreach (CardchipInfo.data data in this.cardchipList.Values)
+        foreach (core.CardchipInfo.data data in this.cardchipList.Values)
         {
             if (data != null)
             {
@@ -137,7 +137,7 @@ public class ItemMgr : Singleton<ItemMgr>
     public List<RewardStruct> GetEquipChipList()
     {
         List<RewardStruct> result = new List<RewardStruct>();
-        foreach (EquipchipInfo.data data in this.equipChipList.Values)
+        foreach (core.EquipchipInfo.data data in this.equipChipList.Values)
         {
             if (data != null)
             {
@@ -171,7 +171,7 @@ public class ItemMgr : Singleton<ItemMgr>
     public List<RewardStruct> GetRuneList()
     {
         List<RewardStruct> result = new List<RewardStruct>();
-        foreach (RuneInfo.data data in this.runeList.Values)
+        foreach (core.RuneInfo.data data in this.runeList.Values)
         {
             if (data != null)
             {
@@ -192,7 +192,7 @@ public class ItemMgr : Singleton<ItemMgr>
     public List<RewardStruct> GetRuneChipList()
     {
         List<RewardStruct> result = new List<RewardStruct>();
-        foreach (RuneInfo.data data in this.runeList.Values)
+        foreach (core.RuneInfo.data data in this.runeList.Values)
         {
             if (data != null)
             {
@@ -354,7 +354,7 @@ public class ItemMgr : Singleton<ItemMgr>
 
     public int GetRuneCount(int _runeId)
     {
-        RuneInfo.data rune = null;
+        core.RuneInfo.data rune = null;
         if (!this.runeList.TryGetValue(_runeId, out rune))
             return 0;
         return rune.count;
@@ -362,7 +362,7 @@ public class ItemMgr : Singleton<ItemMgr>
 
     public int GetCardChipCount(int _id)
     {
-        CardchipInfo.data chip = null;
+        core.CardchipInfo.data chip = null;
         if (!this.cardchipList.TryGetValue(_id, out chip))
             return 0;
         return chip.count;
@@ -370,7 +370,7 @@ public class ItemMgr : Singleton<ItemMgr>
 
     public int GetEquipChipCount(int _id)
     {
-        EquipchipInfo.data chip = null;
+        core.EquipchipInfo.data chip = null;
         if (!this.equipChipList.TryGetValue(_id, out chip))
             return 0;
         return chip.count;
@@ -1196,12 +1196,12 @@ public class ItemMgr : Singleton<ItemMgr>
     /// <summary>
     /// A missing rune gives a new record with count 0 that is not added to the list.
     /// </summary>
-    public RuneInfo.data GetRuneInfo(int runeId)
+    public core.RuneInfo.data GetRuneInfo(int runeId)
     {
-        RuneInfo.data rune = null;
+        core.RuneInfo.data rune = null;
         if (!this.runeList.TryGetValue(runeId, out rune))
         {
-            rune = new RuneInfo.data();
+            rune = new core.RuneInfo.data();
             rune.runeId = runeId;
             rune.count = 0;
         }
@@ -1279,7 +1279,7 @@ public class ItemMgr : Singleton<ItemMgr>
     void OnGetItemList(NetworkPacket _msg)
     {
         // A full list replaces the old one. Clearing first drops items the server no longer sends.
-        S_ItemList.data data = _msg.GetPacketData<S_ItemList.data>();
+        c2g.S_ItemList.data data = _msg.GetPacketData<c2g.S_ItemList.data>();
         itemList.Clear();
         for (int i = 0; i < data.list.Count; ++i)
         {
@@ -1290,7 +1290,7 @@ public class ItemMgr : Singleton<ItemMgr>
 
     void OnAddItem(NetworkPacket _msg)
     {
-        S_AddItem.data data = _msg.GetPacketData<S_AddItem.data>();
+        c2g.S_AddItem.data data = _msg.GetPacketData<c2g.S_AddItem.data>();
         // The reference data is looked up only when the entry is created. Later adds just increase
         // the count and replace the gain time.
         ItemInfo item = null;
@@ -1333,7 +1333,7 @@ public class ItemMgr : Singleton<ItemMgr>
 
     void OnDelItem(NetworkPacket _msg)
     {
-        S_DelItem.data data = _msg.GetPacketData<S_DelItem.data>();
+        c2g.S_DelItem.data data = _msg.GetPacketData<c2g.S_DelItem.data>();
         ItemInfo item = null;
         if (this.itemList.TryGetValue(data.itemId, out item))
         {
@@ -1348,7 +1348,7 @@ public class ItemMgr : Singleton<ItemMgr>
 
     void OnSellItem(NetworkPacket _msg)
     {
-        S_SellItem.data data = _msg.GetPacketData<S_SellItem.data>();
+        c2g.S_SellItem.data data = _msg.GetPacketData<c2g.S_SellItem.data>();
         if (data.res == GeneralErrorResult.GENERAL_SUCCESS)
         {
             RefUniformItem refitem = RefUniformItem.GetRef(data.itemId);
@@ -1372,7 +1372,7 @@ public class ItemMgr : Singleton<ItemMgr>
 
     void OnSelectItem(NetworkPacket _msg)
     {
-        S_SelectItem.data data = _msg.GetPacketData<S_SelectItem.data>();
+        c2g.S_SelectItem.data data = _msg.GetPacketData<c2g.S_SelectItem.data>();
         if (data.res == GeneralErrorResult.GENERAL_SUCCESS)
         {
             BaseWindowWrapper<OpenChestsWindow>.instance.GetChests(data.prizeList, null);
@@ -1390,10 +1390,10 @@ public class ItemMgr : Singleton<ItemMgr>
 
     void OnGetEquipchipList(NetworkPacket _msg)
     {
-        S_EquipchipList.data data = _msg.GetPacketData<S_EquipchipList.data>();
+        c2g.S_EquipchipList.data data = _msg.GetPacketData<c2g.S_EquipchipList.data>();
         // The server records are stored as they are, keyed by chip id.
         equipChipList.Clear();
-        foreach(EquipchipInfo.data chip in data.list)
+        foreach(core.EquipchipInfo.data chip in data.list)
         {
             equipChipList.Add(chip.chipId, chip);
         }
@@ -1402,8 +1402,8 @@ public class ItemMgr : Singleton<ItemMgr>
 
     void OnAddEquipchip(NetworkPacket _msg)
     {
-        S_AddEquipchip.data data = _msg.GetPacketData<S_AddEquipchip.data>();
-        EquipchipInfo.data chip = null;
+        c2g.S_AddEquipchip.data data = _msg.GetPacketData<c2g.S_AddEquipchip.data>();
+        core.EquipchipInfo.data chip = null;
         // The added count is summed as is. A result of 0 or less removes the entry, but a new chip
         // is stored with the sent count whatever its sign.
         if (this.equipChipList.TryGetValue(data.chipId, out chip))
@@ -1416,7 +1416,7 @@ public class ItemMgr : Singleton<ItemMgr>
         }
         else
         {
-            chip = new EquipchipInfo.data();
+            chip = new core.EquipchipInfo.data();
             chip.chipId = data.chipId;
             chip.count = data.count;
             this.equipChipList.Add(chip.chipId, chip);
@@ -1427,8 +1427,8 @@ public class ItemMgr : Singleton<ItemMgr>
 
     void OnDelEquipchip(NetworkPacket _msg)
     {
-        S_DelEquipchip.data data = _msg.GetPacketData<S_DelEquipchip.data>();
-        EquipchipInfo.data chip = null;
+        c2g.S_DelEquipchip.data data = _msg.GetPacketData<c2g.S_DelEquipchip.data>();
+        core.EquipchipInfo.data chip = null;
         if (this.equipChipList.TryGetValue(data.chipId, out chip))
         {
             // As with add, an entry at 0 or below is removed, so listings hold only positive
@@ -1444,9 +1444,9 @@ public class ItemMgr : Singleton<ItemMgr>
 
     void OnGetCardchipList(NetworkPacket _msg)
     {
-        S_CardchipList.data data = _msg.GetPacketData<S_CardchipList.data>();
+        c2g.S_CardchipList.data data = _msg.GetPacketData<c2g.S_CardchipList.data>();
         cardchipList.Clear();
-        foreach (CardchipInfo.data chip in data.list)
+        foreach (core.CardchipInfo.data chip in data.list)
         {
             cardchipList.Add(chip.chipId, chip);
         }
@@ -1455,11 +1455,11 @@ public class ItemMgr : Singleton<ItemMgr>
 
     void OnAddCardchip(NetworkPacket _msg)
     {
-        S_AddCardchip.data data = _msg.GetPacketData<S_AddCardchip.data>();
-        CardchipInfo.data chip = null;
+        c2g.S_AddCardchip.data data = _msg.GetPacketData<c2g.S_AddCardchip.data>();
+        core.CardchipInfo.data chip = null;
         if (!this.cardchipList.TryGetValue(data.chipId, out chip))
         {
-            chip = new CardchipInfo.data();
+            chip = new core.CardchipInfo.data();
             chip.chipId = data.chipId;
             this.cardchipList.Add(data.chipId, chip);
         }
@@ -1471,8 +1471,8 @@ public class ItemMgr : Singleton<ItemMgr>
 
     void OnDelCardchip(NetworkPacket _msg)
     {
-        S_DelCardchip.data data = _msg.GetPacketData<S_DelCardchip.data>();
-        CardchipInfo.data chip = null;
+        c2g.S_DelCardchip.data data = _msg.GetPacketData<c2g.S_DelCardchip.data>();
+        core.CardchipInfo.data chip = null;
         if (this.cardchipList.TryGetValue(data.chipId, out chip))
         {
             // Removal happens at 0 or below, and no clamping is done.
@@ -1485,7 +1485,7 @@ public class ItemMgr : Singleton<ItemMgr>
 
     void OnSynthesisCard(NetworkPacket _msg)
     {
-        S_SynthesisCard.data data = _msg.GetPacketData<S_SynthesisCard.data>();
+        c2g.S_SynthesisCard.data data = _msg.GetPacketData<c2g.S_SynthesisCard.data>();
         switch (data.res)
         {
             case GeneralErrorResult.GENERAL_SUCCESS:
@@ -1498,7 +1498,7 @@ public class ItemMgr : Singleton<ItemMgr>
 
     void OnGetEquipList(NetworkPacket _msg)
     {
-        S_EquipList.data data = _msg.GetPacketData<S_EquipList.data>();
+        c2g.S_EquipList.data data = _msg.GetPacketData<c2g.S_EquipList.data>();
         this.equipList.Clear();
         // The list is cleared first, so each refreshed equip starts with owner 0. Every worn suit
         // piece is then added to its hero's suit set again.
@@ -1510,7 +1510,7 @@ public class ItemMgr : Singleton<ItemMgr>
 
     void OnSynthesisEquip(NetworkPacket _msg)
     {
-        S_SynthesisEquip.data data = _msg.GetPacketData<S_SynthesisEquip.data>();
+        c2g.S_SynthesisEquip.data data = _msg.GetPacketData<c2g.S_SynthesisEquip.data>();
         switch (data.res)
         {
             case GeneralErrorResult.GENERAL_SUCCESS:
@@ -1523,21 +1523,21 @@ public class ItemMgr : Singleton<ItemMgr>
 
     void OnPutonEquip(NetworkPacket _msg)
     {
-        S_PutonEquip.data data = _msg.GetPacketData<S_PutonEquip.data>();
+        c2g.S_PutonEquip.data data = _msg.GetPacketData<c2g.S_PutonEquip.data>();
         if (!data.success)
             return;
     }
 
     void OnTakedownEquip(NetworkPacket _msg)
     {
-        S_TakedownEquip.data data = _msg.GetPacketData<S_TakedownEquip.data>();
+        c2g.S_TakedownEquip.data data = _msg.GetPacketData<c2g.S_TakedownEquip.data>();
         if (!data.success)
             return;
     }
 
     void OnEnhanceEquip(NetworkPacket _msg)
     {
-        S_EnhanceEquip.data data = _msg.GetPacketData<S_EnhanceEquip.data>();
+        c2g.S_EnhanceEquip.data data = _msg.GetPacketData<c2g.S_EnhanceEquip.data>();
         switch (data.res)
         {
             case EnhanceEquipResult.ENHANCE_EQUIP_SUCCESS:
@@ -1549,32 +1549,32 @@ public class ItemMgr : Singleton<ItemMgr>
 
     void OnAddEquip(NetworkPacket _msg)
     {
-        S_AddEquip.data data = _msg.GetPacketData<S_AddEquip.data>();
+        c2g.S_AddEquip.data data = _msg.GetPacketData<c2g.S_AddEquip.data>();
        RefreshEquip(data.newEquip);
     }
 
     void OnDelEquip(NetworkPacket _msg)
     {
-        S_DelEquip.data data = _msg.GetPacketData<S_DelEquip.data>();
+        c2g.S_DelEquip.data data = _msg.GetPacketData<c2g.S_DelEquip.data>();
        DeleteEquip(data.sId);
     }
 
     void OnUpdateEquipInfo(NetworkPacket _msg)
     {
-        S_UpdateEquipInfo.data data = _msg.GetPacketData<S_UpdateEquipInfo.data>();
+        c2g.S_UpdateEquipInfo.data data = _msg.GetPacketData<c2g.S_UpdateEquipInfo.data>();
         RefreshEquip(data.info);
     }
 
     void OnS0850_PutonEquipSpecial(NetworkPacket _msg)
     {
-        S_PutonEquipSpecial.data data = _msg.GetPacketData<S_PutonEquipSpecial.data>();
+        c2g.S_PutonEquipSpecial.data data = _msg.GetPacketData<c2g.S_PutonEquipSpecial.data>();
         if (!data.success)
             return;
     }
 
     void OnS0851_TakedownEquipList(NetworkPacket _msg)
     {
-        S_TakedownEquipList.data data = _msg.GetPacketData<S_TakedownEquipList.data>();
+        c2g.S_TakedownEquipList.data data = _msg.GetPacketData<c2g.S_TakedownEquipList.data>();
         // Only the owner field is cleared here. Suit attributes are not recomputed, unlike the
         // RefreshEquip path.
         foreach (long sid in data.sId)
@@ -1591,10 +1591,10 @@ public class ItemMgr : Singleton<ItemMgr>
 
     void OnRuneList(NetworkPacket _msg)
     {
-        S_RuneList.data data = _msg.GetPacketData<S_RuneList.data>();
+        c2g.S_RuneList.data data = _msg.GetPacketData<c2g.S_RuneList.data>();
         // Runes and rune chips share this one list. RuneType or IsChip tells them apart.
         runeList.Clear();
-        foreach (RuneInfo.data rune in data.lst)
+        foreach (core.RuneInfo.data rune in data.lst)
         {
             runeList.Add(rune.runeId, rune);
         }
@@ -1603,7 +1603,7 @@ public class ItemMgr : Singleton<ItemMgr>
 
     void OnSynthesisRune(NetworkPacket _msg)
     {
-        S_SynthesisRune.data data = _msg.GetPacketData<S_SynthesisRune.data>();
+        c2g.S_SynthesisRune.data data = _msg.GetPacketData<c2g.S_SynthesisRune.data>();
 
         if (data.res == GeneralErrorResult.GENERAL_SUCCESS)
         {
@@ -1622,7 +1622,7 @@ public class ItemMgr : Singleton<ItemMgr>
 
     void OnCardQualityUpWithRune(NetworkPacket _msg)
     {
-        S_CardQualityUpWithRune.data data = _msg.GetPacketData<S_CardQualityUpWithRune.data>();
+        c2g.S_CardQualityUpWithRune.data data = _msg.GetPacketData<c2g.S_CardQualityUpWithRune.data>();
         switch (data.result)
         {
             case QualityUpResult.QUALITY_UP_SUCCESS:
@@ -1638,11 +1638,11 @@ public class ItemMgr : Singleton<ItemMgr>
 
     void OnAddRune(NetworkPacket _msg)
     {
-        S_AddRune.data data = _msg.GetPacketData<S_AddRune.data>();
-        RuneInfo.data rune = null;
+        c2g.S_AddRune.data data = _msg.GetPacketData<c2g.S_AddRune.data>();
+        core.RuneInfo.data rune = null;
         if (!this.runeList.TryGetValue(data.runeId, out rune))
         {
-            rune = new RuneInfo.data();
+            rune = new core.RuneInfo.data();
             rune.runeId = data.runeId;
             this.runeList.Add(data.runeId, rune);
         }
@@ -1657,14 +1657,14 @@ public class ItemMgr : Singleton<ItemMgr>
 
     void OnDelRune(NetworkPacket _msg)
     {
-        S_DelRune.data data = _msg.GetPacketData<S_DelRune.data>();
+        c2g.S_DelRune.data data = _msg.GetPacketData<c2g.S_DelRune.data>();
         DelOneRune(data.runeId, data.count);
         WinMsg.SendMsg(WinMsgType.UpdateUniformItem, new object[] { PrizeType.Rune });
     }
 
     void OnDelRuneList(NetworkPacket _msg)
     {
-        S_DelRuneList.data data = _msg.GetPacketData<S_DelRuneList.data>();
+        c2g.S_DelRuneList.data data = _msg.GetPacketData<c2g.S_DelRuneList.data>();
         // runeIds and countList are paired by index.
         for (int i = 0; i < data.runeIds.Count; ++i)
         {
@@ -1676,7 +1676,7 @@ public class ItemMgr : Singleton<ItemMgr>
 
     void DelOneRune(int runeId, int count)
     {
-        RuneInfo.data rune = null;
+        core.RuneInfo.data rune = null;
         if (this.runeList.TryGetValue(runeId, out rune))
         {
             // Shared by single and batch deletes. Each call sends both refresh messages, and the
@@ -1708,7 +1708,7 @@ public class ItemMgr : Singleton<ItemMgr>
     /// </summary>
     public bool RuneHasNew()
     {
-       foreach (RuneInfo.data data in runeList.Values)
+       foreach (core.RuneInfo.data data in runeList.Values)
         {
             RefRune refData = RefRune.GetRef(data.runeId);
             if (refData == null)
@@ -1726,7 +1726,7 @@ public class ItemMgr : Singleton<ItemMgr>
 
     public bool RuneChipHasNew()
     {
-        foreach (RuneInfo.data data in runeList.Values)
+        foreach (core.RuneInfo.data data in runeList.Values)
         {
             RefRune refData = RefRune.GetRef(data.runeId);
             if (refData == null)
@@ -1756,7 +1756,7 @@ public class ItemMgr : Singleton<ItemMgr>
 
     public bool CardChipHasNew()
     {
-        foreach (CardchipInfo.data data in cardchipList.Values)
+        foreach (core.CardchipInfo.data data in cardchipList.Values)
         {
             int uniformItemId = RefUniformItem.GetUniformItemId(PrizeType.Cardchip, data.chipId);
             if (Singleton<ItemMgr>.Instance.CheckItemIsNew(uniformItemId))
@@ -1768,7 +1768,7 @@ public class ItemMgr : Singleton<ItemMgr>
 
     public bool EquipchipHasNew()
     {
-        foreach (EquipchipInfo.data data in equipChipList.Values)
+        foreach (core.EquipchipInfo.data data in equipChipList.Values)
         {
             int uniformItemId = RefUniformItem.GetUniformItemId(PrizeType.Equipchip, data.chipId);
             if (Singleton<ItemMgr>.Instance.CheckItemIsNew(uniformItemId))
@@ -1782,7 +1782,7 @@ public class ItemMgr : Singleton<ItemMgr>
     #region Replace all Hero's Rune
     void OnUpdateCardRuneList(NetworkPacket _msg)
     {
-        S_UpdateCardRuneList.data data = _msg.GetPacketData<S_UpdateCardRuneList.data>();
+        c2g.S_UpdateCardRuneList.data data = _msg.GetPacketData<c2g.S_UpdateCardRuneList.data>();
         // The hero's rune list is replaced as a whole, then its rune-derived data is rebuilt.
         CardInfo card = Singleton<CardListMgr>.Instance.GetPlayerCardInfo((int)data.sId);
         card.equipRuneId = data.runeIds;
@@ -1792,7 +1792,7 @@ public class ItemMgr : Singleton<ItemMgr>
 
     void S1110_WashEquip(NetworkPacket _msg)
     {
-        S_WashEquip.data data = _msg.GetPacketData<S_WashEquip.data>();
+        c2g.S_WashEquip.data data = _msg.GetPacketData<c2g.S_WashEquip.data>();
         if (data.result != GeneralErrorResult.GENERAL_SUCCESS)
         {
             GameMessage.ShowMessage(data.result.ToString());

@@ -62,8 +62,8 @@ public class KrLimitBagMgr : Singleton<KrLimitBagMgr>
     }
 
     private void OnGetGiftInfo(NetworkPacket _msg) {
-        S_KRPopupGiftPanel.data _data = _msg.GetPacketData<S_KRPopupGiftPanel.data>();
-        KRPopupGift.data _info = _data.info;
+        c2g.S_KRPopupGiftPanel.data _data = _msg.GetPacketData<c2g.S_KRPopupGiftPanel.data>();
+        core.KRPopupGift.data _info = _data.info;
         // Packs with no gift IDs are logged and dropped, so they never enter the queue or set
         // isShowWnd.
         if (_info.giftID == null || _info.giftID.Count == 0) {
@@ -77,7 +77,7 @@ public class KrLimitBagMgr : Singleton<KrLimitBagMgr>
     }
 
     private void OnBuyCrystalRes(NetworkPacket _msg) {
-        S_KRPopupGiftBuySuccess.data _data = _msg.GetPacketData<S_KRPopupGiftBuySuccess.data>();
+        c2g.S_KRPopupGiftBuySuccess.data _data = _msg.GetPacketData<c2g.S_KRPopupGiftBuySuccess.data>();
         RefUniformItem _item = RefUniformItem.GetRef(_data.giftid);
         RewardStruct _rewardItem = new RewardStruct(_item,1);
         // A successful purchase shows the bought gift as a single reward and then closes the pack
@@ -87,7 +87,7 @@ public class KrLimitBagMgr : Singleton<KrLimitBagMgr>
         BaseWindowWrapper<KrLimitBagWindow>.Close();
     }
 
-    public void SetGiftBagInfo(GiftBagInfo _giftBagInfo, KRPopupGift.data _info) {
+    public void SetGiftBagInfo(GiftBagInfo _giftBagInfo, core.KRPopupGift.data _info) {
         _giftBagInfo.startTime = _info.beginTime;
         _giftBagInfo.endTime = _info.endTime;
         // Only indices present in both lists become items, so a longer giftID or buyTimes list has

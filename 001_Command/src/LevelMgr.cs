@@ -68,7 +68,7 @@ public class LevelMgr : Singleton<LevelMgr>
         return s1.SceneID.CompareTo(s2.SceneID);
     }
 
-    void RefreshLevelProgress(LevelInfo.data _levelProgress)
+    void RefreshLevelProgress(core.LevelInfo.data _levelProgress)
     {
         LevelProgressInfo levelInfo = null;
         if (!levelProgress.TryGetValue(_levelProgress.refId, out levelInfo))
@@ -86,7 +86,7 @@ public class LevelMgr : Singleton<LevelMgr>
         return levelInfo;
     }
 
-    void RefreshSceneProgress(TripleStarAwardInfo.data _sceneReward)
+    void RefreshSceneProgress(core.TripleStarAwardInfo.data _sceneReward)
     {
         for (int i = 0, max = sceneProgress.Count; i < max; i++)
         {
@@ -274,7 +274,7 @@ public class LevelMgr : Singleton<LevelMgr>
 #region c2g
     protected void OnGetLevelProgressList(RenreVio.NetworkPacket _packet)
     {
-        var msg = _packet.GetPacketData<S_LevelProgressList.data>();
+        var msg = _packet.GetPacketData<c2g.S_LevelProgressList.data>();
         levelProgress.Clear();
         for (int i = 0, max = msg.infos.Count; i != max; ++i)
         {
@@ -290,7 +290,7 @@ public class LevelMgr : Singleton<LevelMgr>
 
     protected void OnLevelProgressUpdate(RenreVio.NetworkPacket _packet)
     {
-        var msg = _packet.GetPacketData<S_LevelProgressUpdate.data>();
+        var msg = _packet.GetPacketData<c2g.S_LevelProgressUpdate.data>();
 
         RefreshLevelProgress(msg.info);
         for (int i = 0; i < sceneProgress.Count; i++)
@@ -311,7 +311,7 @@ public class LevelMgr : Singleton<LevelMgr>
 
     public void OnGetStarRewardList(RenreVio.NetworkPacket _packet)
     {
-        var msg = _packet.GetPacketData<S_TripleStarAwardList.data>();
+        var msg = _packet.GetPacketData<c2g.S_TripleStarAwardList.data>();
         sceneProgress.Clear();
         for (int i = 0, max = sceneList.Count; i < max; ++i)
         {
@@ -327,7 +327,7 @@ public class LevelMgr : Singleton<LevelMgr>
 
     public void OnGetStarRewardInfo(RenreVio.NetworkPacket _packet)
     {
-        var msg = _packet.GetPacketData<S_TripleStarAwardUpdate.data>();
+        var msg = _packet.GetPacketData<c2g.S_TripleStarAwardUpdate.data>();
         RefreshSceneProgress(msg.info);
     }
 

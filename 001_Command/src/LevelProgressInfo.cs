@@ -15,7 +15,7 @@ public class LevelProgressInfo
 
     }
 
-    public void SetData(LevelInfo.data _progress)
+    public void SetData(core.LevelInfo.data _progress)
     {
         refData = RefLevel.GetRefLevel(_progress.refId);
 

@@ -299,7 +299,7 @@ public class LoginMgr : Singleton<LoginMgr>
 
     private void EnterGameResult(RenreVio.NetworkPacket _msg)
     {
-        S_EnterGame.data result = _msg.GetPacketData<S_EnterGame.data>();
+        c2g.S_EnterGame.data result = _msg.GetPacketData<c2g.S_EnterGame.data>();
         Launch.session.onSocketError = null;
         switch (result.result)
         {
@@ -349,12 +349,12 @@ public class LoginMgr : Singleton<LoginMgr>
     {
         DebugLog.AddLog("OnGetSeverListResult");
 
-        R_ServerList.data result = _msg.GetPacketData<R_ServerList.data>();
+        c2a.R_ServerList.data result = _msg.GetPacketData<c2a.R_ServerList.data>();
         // Sort by id ascending; the loop then leaves newestServerId as the largest id.
         result.servers.Sort(Compare);
         severList.Clear();
         newestServerId = 0;
-        foreach (ServerInfo.data i in result.servers)
+        foreach (core.ServerInfo.data i in result.servers)
         {
             LoginMgr.SeverInfo info = new SeverInfo();
             info.SetData(i);
@@ -387,7 +387,7 @@ public class LoginMgr : Singleton<LoginMgr>
     /// Sort comparer that also rewrites both ids to their absolute value, so negative ids from the
     /// server are stored positive.
     /// </summary>
-    private int Compare(ServerInfo.data t1, ServerInfo.data t2)
+    private int Compare(core.ServerInfo.data t1, core.ServerInfo.data t2)
     {
         t1.id = Mathf.Abs(t1.id);
         t2.id = Mathf.Abs(t2.id);
@@ -558,7 +558,7 @@ public class LoginMgr : Singleton<LoginMgr>
         public ServerStatus status;
         public DateTime openTime;
 
-        public void SetData(ServerInfo.data _data)
+        public void SetData(core.ServerInfo.data _data)
         {
             this.number = string.Format(GameMessage.GetLang("SERVER_NAME"), _data.id);
             this.id = _data.id;

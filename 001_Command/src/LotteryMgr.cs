@@ -37,7 +37,7 @@ public class LotteryMgr : Singleton<LotteryMgr>
         /// DateTime.Now passes them, with no further server message; e.g. a remaining time of 90
         /// means free 90 seconds after this packet.
         /// </summary>
-        public void SetData(RandomCardInfo.data _data)
+        public void SetData(core.RandomCardInfo.data _data)
         {
             alreadyGoldFree = _data.goldFreeDraw;
             normalCompleteTime = DateTime.Now.AddSeconds (_data.goldFreeDrawRemainTime);
@@ -311,7 +311,7 @@ public class LotteryMgr : Singleton<LotteryMgr>
     #region 服务器消息
     void OnGetDrawCardInfo(NetworkPacket _msg)
     {
-        S_DrawRandomCardInfo.data msg = _msg.GetPacketData<S_DrawRandomCardInfo.data> ();
+        c2g.S_DrawRandomCardInfo.data msg = _msg.GetPacketData<c2g.S_DrawRandomCardInfo.data> ();
         divinationData.SetData (msg.randomCardInfo);
         UpdateGoldFree();
         UpdateCrystalFree();
@@ -324,7 +324,7 @@ public class LotteryMgr : Singleton<LotteryMgr>
     }
     void OnGetDrawCardResult(NetworkPacket _msg)
     {
-        S_DrawRandomCards.data msg = _msg.GetPacketData<S_DrawRandomCards.data> ();
+        c2g.S_DrawRandomCards.data msg = _msg.GetPacketData<c2g.S_DrawRandomCards.data> ();
 
         switch (msg.res) 
         {
@@ -342,7 +342,7 @@ public class LotteryMgr : Singleton<LotteryMgr>
 
                 for (int i = 0; i < msg.cards.Count; i++) 
                 {
-                    FightPrize.data cardData = msg.cards [i];
+                    core.FightPrize.data cardData = msg.cards [i];
 
                     if (cardData.prizeType == (int)PrizeType.PRIZE_CARD)
                     {

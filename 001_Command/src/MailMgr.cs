@@ -58,7 +58,7 @@ public class MailMgr : Singleton<MailMgr>
         // A full list replaces the cache, so mails removed on the server disappear locally.
         mailInfoList.Clear();
 
-        S_LoadMailList.data data = _packet.GetPacketData<S_LoadMailList.data>();
+        c2g.S_LoadMailList.data data = _packet.GetPacketData<c2g.S_LoadMailList.data>();
         foreach (var mail in data.mailList)
         {
             MailInfo mailInfo = new MailInfo(mail);
@@ -72,7 +72,7 @@ public class MailMgr : Singleton<MailMgr>
     // 收到返回的邮件数据
     void OnAddMail(RenreVio.NetworkPacket _packet)
     {
-        S_AddMail.data data = _packet.GetPacketData<S_AddMail.data>();
+        c2g.S_AddMail.data data = _packet.GetPacketData<c2g.S_AddMail.data>();
         MailInfo mailInfo = new MailInfo(data);
 
         // Unlike the custom-mail path, a repeated sId here overwrites the existing entry instead
@@ -91,7 +91,7 @@ public class MailMgr : Singleton<MailMgr>
 
     void OnAddCustomMail(RenreVio.NetworkPacket _packet)
     {
-        S_AddCustomMail.data data = _packet.GetPacketData<S_AddCustomMail.data>();
+        c2g.S_AddCustomMail.data data = _packet.GetPacketData<c2g.S_AddCustomMail.data>();
         MailInfo mailInfo = new MailInfo(data.newMail);
         // Add throws if this sId is already cached.
         mailInfoList.Add(mailInfo.sId, mailInfo);
@@ -101,7 +101,7 @@ public class MailMgr : Singleton<MailMgr>
 
     void OnPickUpMail(RenreVio.NetworkPacket _packet)
     {
-        S_PickUpMail.data data = _packet.GetPacketData<S_PickUpMail.data>();
+        c2g.S_PickUpMail.data data = _packet.GetPacketData<c2g.S_PickUpMail.data>();
         if (!data.success)
         {
             Debug.LogError("pick up mail fail:" + data.sId);
@@ -129,7 +129,7 @@ public class MailMgr : Singleton<MailMgr>
 
     void OnUpdateMail(RenreVio.NetworkPacket _packet)
     {
-        S_UpdateMail.data data = _packet.GetPacketData<S_UpdateMail.data>();
+        c2g.S_UpdateMail.data data = _packet.GetPacketData<c2g.S_UpdateMail.data>();
         // Only the delete result changes the cache; other update results just trigger the count
         // refresh.
         if (mailInfoList.ContainsKey(data.sId) && data.res == UpdateMailType.UPDATEMAIL_DELETE)
@@ -142,7 +142,7 @@ public class MailMgr : Singleton<MailMgr>
 
     void OnPickUpAllMail(RenreVio.NetworkPacket _packet)
     {
-        S_PickUpAllMail.data data = _packet.GetPacketData<S_PickUpAllMail.data>();
+        c2g.S_PickUpAllMail.data data = _packet.GetPacketData<c2g.S_PickUpAllMail.data>();
         if (!data.success)
         {
             return;
@@ -175,7 +175,7 @@ public class MailMgr : Singleton<MailMgr>
 
     void OnFacebookMailSendEnergy(RenreVio.NetworkPacket _packet)
     {
-        S_FacebookMailSendEnergy.data data = _packet.GetPacketData<S_FacebookMailSendEnergy.data>();
+        c2g.S_FacebookMailSendEnergy.data data = _packet.GetPacketData<c2g.S_FacebookMailSendEnergy.data>();
         if (data.result == GeneralErrorResult.GENERAL_SUCCESS)
         {
             Debug.Log("OnFacebookMailSendEnergy");
@@ -187,7 +187,7 @@ public class MailMgr : Singleton<MailMgr>
 
     void OnFacebookMailRecvEnergy(RenreVio.NetworkPacket _packet)
     {
-        S_FacebookMailRecvEnergy.data data = _packet.GetPacketData<S_FacebookMailRecvEnergy.data>();
+        c2g.S_FacebookMailRecvEnergy.data data = _packet.GetPacketData<c2g.S_FacebookMailRecvEnergy.data>();
         if (data.result == GeneralErrorResult.GENERAL_SUCCESS)
         {
             GameMessage.ShowMessage("rgySuccess", data.recvEnergy);
@@ -373,7 +373,7 @@ public class MailInfo
         sendTime = data.sendTime;
     }
 
-    public MailInfo(S_AddMail.data data)
+    public MailInfo(c2g.S_AddMail.data data)
     {
         mailId = data.mailID;
         sId = data.sId;

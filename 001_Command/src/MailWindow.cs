@@ -145,7 +145,7 @@ public class MailWindow : BaseWindowWrapper<MailWindow>
 
     void OnAddMail(RenreVio.NetworkPacket _packet)
     {
-        S_AddMail.data _val = _packet.GetPacketData<S_AddMail.data>();
+        c2g.S_AddMail.data _val = _packet.GetPacketData<c2g.S_AddMail.data>();
         // Looks up the mail by the packet's ID in MailMgr's list, so MailMgr must already hold the
         // mail; a missing key throws.
         AddMail(Singleton<MailMgr>.Instance.mailInfoList[_val.sId]);
@@ -153,13 +153,13 @@ public class MailWindow : BaseWindowWrapper<MailWindow>
 
     void OnAddCustomMail(RenreVio.NetworkPacket _packet)
     {
-        S_AddCustomMail.data _val = _packet.GetPacketData<S_AddCustomMail.data>();
+        c2g.S_AddCustomMail.data _val = _packet.GetPacketData<c2g.S_AddCustomMail.data>();
         AddMail(Singleton<MailMgr>.Instance.mailInfoList[_val.newMail.sId]);
     }
 
     void OnPickUpMail(RenreVio.NetworkPacket _packet)
     {
-        S_PickUpMail.data _val = _packet.GetPacketData<S_PickUpMail.data>();
+        c2g.S_PickUpMail.data _val = _packet.GetPacketData<c2g.S_PickUpMail.data>();
         if (!_val.success)
             return;
         MailInfo mail = Singleton<MailMgr>.Instance.mailInfoList[_val.sId];
@@ -181,7 +181,7 @@ public class MailWindow : BaseWindowWrapper<MailWindow>
 
     void OnUpdateMail(RenreVio.NetworkPacket _packet)
     {
-        S_UpdateMail.data _val = _packet.GetPacketData<S_UpdateMail.data>();
+        c2g.S_UpdateMail.data _val = _packet.GetPacketData<c2g.S_UpdateMail.data>();
         switch (_val.res)
         {
             // Updates need no UI work here; only deletions change the list.
@@ -198,7 +198,7 @@ public class MailWindow : BaseWindowWrapper<MailWindow>
 
     void OnPickUpAllMail(RenreVio.NetworkPacket _packet)
     {
-        S_PickUpAllMail.data _val = _packet.GetPacketData<S_PickUpAllMail.data>();
+        c2g.S_PickUpAllMail.data _val = _packet.GetPacketData<c2g.S_PickUpAllMail.data>();
         if (!_val.success)
             return;
 

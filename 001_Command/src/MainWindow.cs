@@ -887,7 +887,7 @@ public class MainWindow : BaseWindowWrapper<MainWindow>
         // The handler is removed before reading the packet, so a repeat reply does not open the
         // window twice.
         Singleton<ProtolHandler>.Instance.UnregisterHandler((int)ServerId.PlatformLogic, (int)PlatformLogicMessageType.S_AppStoreScoreRequest, ShowAppStoreWnd);
-        S_AppStoreScoreRequest.data msg = _msg.GetPacketData<S_AppStoreScoreRequest.data>();
+        c2g.S_AppStoreScoreRequest.data msg = _msg.GetPacketData<c2g.S_AppStoreScoreRequest.data>();
         if (msg.open == true)
         {
             BaseWindowWrapper<AppStoreScoreWindow>.Open();

@@ -329,7 +329,7 @@ public class MissionAndAchieveWindow : BaseWindowWrapper<MissionAndAchieveWindow
 
     private void OnS024a_UpdateAchieve(NetworkPacket _msg)
     {
-        S_UpdateAchieve.data packetData = _msg.GetPacketData<S_UpdateAchieve.data>();
+        c2g.S_UpdateAchieve.data packetData = _msg.GetPacketData<c2g.S_UpdateAchieve.data>();
         AchievementInfo info = null;
         // Updates for achievements the manager does not hold are ignored; the type on the
         // reference data decides which list gets refreshed.
@@ -360,13 +360,13 @@ public class MissionAndAchieveWindow : BaseWindowWrapper<MissionAndAchieveWindow
 
     private void OnS024c_PickUpAchievePrize(NetworkPacket _msg)
     {
-        var packetData = _msg.GetPacketData<S_PickUpAchievePrize.data>();
+        var packetData = _msg.GetPacketData<c2g.S_PickUpAchievePrize.data>();
         if (!packetData.success)
         {
             return;
         }
 
-        AchievementPrize.data prizeData = null;
+        core.AchievementPrize.data prizeData = null;
         // A prize the manager does not have is skipped with no popup. On success the prize entry
         // is removed last, because the close callback only uses the captured prizeData.
         if (!Singleton<AchivementMgr>.Instance.achievePrizes.TryGetValue(packetData.prizeSId, out prizeData))
@@ -404,8 +404,8 @@ public class MissionAndAchieveWindow : BaseWindowWrapper<MissionAndAchieveWindow
 
     void OnS1300_FacebookShareDaily(NetworkPacket _msg)
     {
-        S_FacebookShareDaily.data packetData = _msg.GetPacketData<S_FacebookShareDaily.data>();
-        if (packetData.result != ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
+        c2g.S_FacebookShareDaily.data packetData = _msg.GetPacketData<c2g.S_FacebookShareDaily.data>();
+        if (packetData.result != core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
         {
             return;
         }
@@ -419,8 +419,8 @@ public class MissionAndAchieveWindow : BaseWindowWrapper<MissionAndAchieveWindow
 
     void OnS1301_FacebookAccountBind(NetworkPacket _msg)
     {
-        S_FacebookAccountBind.data packetData = _msg.GetPacketData<S_FacebookAccountBind.data>();
-        if (packetData.result != ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
+        c2g.S_FacebookAccountBind.data packetData = _msg.GetPacketData<c2g.S_FacebookAccountBind.data>();
+        if (packetData.result != core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
         {
             return;
         }
@@ -431,8 +431,8 @@ public class MissionAndAchieveWindow : BaseWindowWrapper<MissionAndAchieveWindow
 
     void OnS1302_GTAAccountBind(NetworkPacket _msg)
     {
-        S_GTAAccountBind.data packetData = _msg.GetPacketData<S_GTAAccountBind.data>();
-        if (packetData.result != ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
+        c2g.S_GTAAccountBind.data packetData = _msg.GetPacketData<c2g.S_GTAAccountBind.data>();
+        if (packetData.result != core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
         {
             return;
         }
@@ -444,8 +444,8 @@ public class MissionAndAchieveWindow : BaseWindowWrapper<MissionAndAchieveWindow
 
     void OnS1303_FacebookOnLike(NetworkPacket _msg)
     {
-        S_FacebookOnLike.data packetData = _msg.GetPacketData<S_FacebookOnLike.data>();
-        if (packetData.result != ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
+        c2g.S_FacebookOnLike.data packetData = _msg.GetPacketData<c2g.S_FacebookOnLike.data>();
+        if (packetData.result != core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
         {
             return;
         }
@@ -457,7 +457,7 @@ public class MissionAndAchieveWindow : BaseWindowWrapper<MissionAndAchieveWindow
 
     private void OnS024d_PickUpAllAchievePrize(NetworkPacket _msg)
     {
-        var packetData = _msg.GetPacketData<S_PickUpAllAchievePrize.data>();
+        var packetData = _msg.GetPacketData<c2g.S_PickUpAllAchievePrize.data>();
         if (!packetData.success)
         {
             return;
@@ -468,7 +468,7 @@ public class MissionAndAchieveWindow : BaseWindowWrapper<MissionAndAchieveWindow
         List<int> allAchieveRewards = new List<int>();
         foreach (var _prizeSId in idList)
         {
-            AchievementPrize.data prizeData = null;
+            core.AchievementPrize.data prizeData = null;
             // Every returned ID is removed, known or not; unknown IDs add nothing, so the popup
             // can open with an empty list.
             if (Singleton<AchivementMgr>.Instance.achievePrizes.TryGetValue(_prizeSId, out prizeData))
@@ -502,7 +502,7 @@ public class MissionAndAchieveWindow : BaseWindowWrapper<MissionAndAchieveWindow
 
     private void OnS0247_UpdateTaskInfo(NetworkPacket _msg)
     {
-        S_UpdateTaskInfo.data packetData = _msg.GetPacketData<S_UpdateTaskInfo.data>();
+        c2g.S_UpdateTaskInfo.data packetData = _msg.GetPacketData<c2g.S_UpdateTaskInfo.data>();
 
         // Daily rows are rebuilt only when the daily tab is showing; the badges are always
         // updated.
@@ -516,7 +516,7 @@ public class MissionAndAchieveWindow : BaseWindowWrapper<MissionAndAchieveWindow
 
     private void OnS0248_PickUpTaskPrize(NetworkPacket _msg)
     {
-        S_PickUpTaskPrize.data packetData = _msg.GetPacketData<S_PickUpTaskPrize.data>();
+        c2g.S_PickUpTaskPrize.data packetData = _msg.GetPacketData<c2g.S_PickUpTaskPrize.data>();
         // The popup opens only when the server reports success and the task is known, but the
         // badges refresh in every case.
         if (packetData.success)

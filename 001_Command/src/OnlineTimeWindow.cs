@@ -220,7 +220,7 @@ public class OnlineTimeWindow : BaseWindowWrapper<OnlineTimeWindow>
 
     private void OnFetchOnlineReward(NetworkPacket _msg)
     {
-        S_FetchOnlineAward.data param = _msg.GetPacketData<S_FetchOnlineAward.data>();
+        c2g.S_FetchOnlineAward.data param = _msg.GetPacketData<c2g.S_FetchOnlineAward.data>();
         if (param.ret == core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
         {
             // The reward shown is looked up from the manager's next id at reply time, so it

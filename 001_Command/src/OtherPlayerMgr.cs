@@ -71,7 +71,7 @@ public class OtherPlayerMgr : Singleton<OtherPlayerMgr>
 
     void OnGetOtherPlayerInfo(NetworkPacket _msg)
     {
-        S_QueryArenaTeamInfo.data data = _msg.GetPacketData<S_QueryArenaTeamInfo.data>();
+        c2g.S_QueryArenaTeamInfo.data data = _msg.GetPacketData<c2g.S_QueryArenaTeamInfo.data>();
         if (!data.success)
         {
             return;

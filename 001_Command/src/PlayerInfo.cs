@@ -37,7 +37,7 @@ public class PlayerInfo : System.Object
     /// Overwrites every listed field from one server record. Some names differ from the source
     /// field, e.g. friendPoint comes from friendship and skillPoint from sp.
     /// </summary>
-    public void SetData(RoleInfo.data temp)
+    public void SetData(core.RoleInfo.data temp)
     {
         activity = temp.activity;
         createTime = temp.createTime;

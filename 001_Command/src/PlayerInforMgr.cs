@@ -17,7 +17,7 @@ public class PlayerInforMgr:Singleton<PlayerInforMgr>{
     public int vipExp = 0;
     public List<bool> vipGiftState = new List<bool>();
     public bool levelChange = false;
-    public S_TeamLevelChange.data upgradeData = null;
+    public c2g.S_TeamLevelChange.data upgradeData = null;
 
     public FaceBookBindInfo facebookBindInfo = null;
     public bool isFacebookBindAndUnLogin = false;
@@ -738,7 +738,7 @@ public class PlayerInforMgr:Singleton<PlayerInforMgr>{
 
     void OnGetRoleList(NetworkPacket _packet)
     {
-        S_RoleList.data packetdata = _packet.GetPacketData<S_RoleList.data>();
+        c2g.S_RoleList.data packetdata = _packet.GetPacketData<c2g.S_RoleList.data>();
         // A successful reply with at least one role starts the login data load. A successful reply
         // with no roles sends the player to character creation. A failed reply does nothing.
         if (packetdata.success && packetdata.roles.Count > 0)
@@ -749,7 +749,7 @@ public class PlayerInforMgr:Singleton<PlayerInforMgr>{
             }
             // Every role in the list is applied in turn, so when the server sends more than one,
             // the fields set by the last role are the ones that remain.
-            foreach (RoleInfo.data data in packetdata.roles)
+            foreach (core.RoleInfo.data data in packetdata.roles)
             {
                 playerInfo.SetData(data);
             }
@@ -886,7 +886,7 @@ public class PlayerInforMgr:Singleton<PlayerInforMgr>{
 
     void OnGetCreateRoleResult(NetworkPacket _packet)
     {
-        S_CreateRole.data packetdata = _packet.GetPacketData<S_CreateRole.data>();
+        c2g.S_CreateRole.data packetdata = _packet.GetPacketData<c2g.S_CreateRole.data>();
         CreateRoleResult result = packetdata.result;
 
         if (result == CreateRoleResult.CREATE_SUCCESS)
@@ -910,7 +910,7 @@ public class PlayerInforMgr:Singleton<PlayerInforMgr>{
     /// </summary>
     void OnPlayerMoneyChange(NetworkPacket _packet)
     {
-        S_PlayerMoneyChange.data packetdata = _packet.GetPacketData<S_PlayerMoneyChange.data>();
+        c2g.S_PlayerMoneyChange.data packetdata = _packet.GetPacketData<c2g.S_PlayerMoneyChange.data>();
         playerInfo.money = packetdata.gold;
         playerInfo.crystal = packetdata.crystal;
         playerInfo.token = packetdata.tokens;
@@ -923,7 +923,7 @@ public class PlayerInforMgr:Singleton<PlayerInforMgr>{
     /// </summary>
     void OnPlayerExpChange(NetworkPacket _packet)
     {
-        S_PlayerExpChange.data packetdata = _packet.GetPacketData<S_PlayerExpChange.data>();
+        c2g.S_PlayerExpChange.data packetdata = _packet.GetPacketData<c2g.S_PlayerExpChange.data>();
         playerInfo.exp = packetdata.exp;
         playerInfo.teamLevel = packetdata.teamLvl;
         WinMsg.SendMsg(WinMsgType.UpdateUniformItem, PrizeType.TeamExp);
@@ -932,7 +932,7 @@ public class PlayerInforMgr:Singleton<PlayerInforMgr>{
 
     void OnPlayerActivityChange(NetworkPacket _packet)
     {
-        S_PlayerActivityChange.data _data = _packet.GetPacketData<S_PlayerActivityChange.data>();
+        c2g.S_PlayerActivityChange.data _data = _packet.GetPacketData<c2g.S_PlayerActivityChange.data>();
         if (playerInfo != null)
         {
             playerInfo.activity = _data.activity;
@@ -942,7 +942,7 @@ public class PlayerInforMgr:Singleton<PlayerInforMgr>{
 
     void OnPlayerVipChange(NetworkPacket _msg)
     {
-        S_PlayerVipChange.data _data = _msg.GetPacketData<S_PlayerVipChange.data>();
+        c2g.S_PlayerVipChange.data _data = _msg.GetPacketData<c2g.S_PlayerVipChange.data>();
         if (playerInfo != null)
         {
             playerInfo.vipLevel = RefVIP.GetRefVIPInfo(_data.vipLvl);
@@ -951,7 +951,7 @@ public class PlayerInforMgr:Singleton<PlayerInforMgr>{
 
     void OnPlayerFriendshipChange(NetworkPacket _msg)
     {
-        S_PlayerFriendshipChange.data _data = _msg.GetPacketData<S_PlayerFriendshipChange.data>();
+        c2g.S_PlayerFriendshipChange.data _data = _msg.GetPacketData<c2g.S_PlayerFriendshipChange.data>();
         if (playerInfo != null)
         {
             playerInfo.friendPoint = _data.friendship;
@@ -961,7 +961,7 @@ public class PlayerInforMgr:Singleton<PlayerInforMgr>{
 
     void OnPlayerDreamCoinChange(NetworkPacket _msg)
     {
-        S_PlayerDreamCoinChange.data _data = _msg.GetPacketData<S_PlayerDreamCoinChange.data>();
+        c2g.S_PlayerDreamCoinChange.data _data = _msg.GetPacketData<c2g.S_PlayerDreamCoinChange.data>();
         if (playerInfo != null)
         {
             playerInfo.dreamCoins = _data.dreamCoin;
@@ -971,7 +971,7 @@ public class PlayerInforMgr:Singleton<PlayerInforMgr>{
 
     void OnPlayerSoulStoneChange(NetworkPacket _msg)
     {
-        S_PlayerSoulStoneChange.data _data = _msg.GetPacketData<S_PlayerSoulStoneChange.data>();
+        c2g.S_PlayerSoulStoneChange.data _data = _msg.GetPacketData<c2g.S_PlayerSoulStoneChange.data>();
         if (playerInfo != null)
         {
             playerInfo.soulStone = _data.soulStone;
@@ -981,7 +981,7 @@ public class PlayerInforMgr:Singleton<PlayerInforMgr>{
 
     void OnPlayerEvolveStoneChange(NetworkPacket _msg)
     {
-        S_PlayerEvolveStoneChange.data _data = _msg.GetPacketData<S_PlayerEvolveStoneChange.data>();
+        c2g.S_PlayerEvolveStoneChange.data _data = _msg.GetPacketData<c2g.S_PlayerEvolveStoneChange.data>();
         if (playerInfo != null)
         {
             playerInfo.evolveStone = _data.evolveStone;
@@ -991,7 +991,7 @@ public class PlayerInforMgr:Singleton<PlayerInforMgr>{
 
     void OnPlayerFameChange(NetworkPacket _msg)
     {
-        S_PlayerFameChange.data _data = _msg.GetPacketData<S_PlayerFameChange.data>();
+        c2g.S_PlayerFameChange.data _data = _msg.GetPacketData<c2g.S_PlayerFameChange.data>();
         if (playerInfo != null)
         {
             playerInfo.fame = _data.fame;
@@ -1001,7 +1001,7 @@ public class PlayerInforMgr:Singleton<PlayerInforMgr>{
 
     void OnPlayerExpDustChange(NetworkPacket _msg)
     {
-        S_PlayerExpDustChange.data _data = _msg.GetPacketData<S_PlayerExpDustChange.data>();
+        c2g.S_PlayerExpDustChange.data _data = _msg.GetPacketData<c2g.S_PlayerExpDustChange.data>();
         if (playerInfo != null)
         {
             playerInfo.expDust = _data.expDust;
@@ -1011,7 +1011,7 @@ public class PlayerInforMgr:Singleton<PlayerInforMgr>{
 
     void OnPlayerFlameGoldChange(NetworkPacket _msg)
     {
-        S_PlayerFlameGoldChange.data _data = _msg.GetPacketData<S_PlayerFlameGoldChange.data>();
+        c2g.S_PlayerFlameGoldChange.data _data = _msg.GetPacketData<c2g.S_PlayerFlameGoldChange.data>();
         if (playerInfo != null)
         {
             playerInfo.flameGold = _data.flameGold;
@@ -1021,7 +1021,7 @@ public class PlayerInforMgr:Singleton<PlayerInforMgr>{
 
     void OnPlayerSkillPointChange(NetworkPacket _msg)
     {
-        S_PlayerSPChange.data _data = _msg.GetPacketData<S_PlayerSPChange.data>();
+        c2g.S_PlayerSPChange.data _data = _msg.GetPacketData<c2g.S_PlayerSPChange.data>();
         if (playerInfo != null)
         {
             playerInfo.skillPoint = _data.sp;
@@ -1031,7 +1031,7 @@ public class PlayerInforMgr:Singleton<PlayerInforMgr>{
 
 	void OnPlayerIconChange(NetworkPacket _msg)
 	{
-		S_PlayerIconChange.data _data = _msg.GetPacketData<S_PlayerIconChange.data>();
+		c2g.S_PlayerIconChange.data _data = _msg.GetPacketData<c2g.S_PlayerIconChange.data>();
         if (playerInfo == null) return;
 		playerInfo.iconId = _data.icon;
 
@@ -1041,7 +1041,7 @@ public class PlayerInforMgr:Singleton<PlayerInforMgr>{
 	}
 
 	void OnPlayerNameChange(NetworkPacket _msg){
-		S_PlayerNameChange.data  _data = _msg.GetPacketData<S_PlayerNameChange.data>();
+		c2g.S_PlayerNameChange.data  _data = _msg.GetPacketData<c2g.S_PlayerNameChange.data>();
         if (playerInfo == null) return;
         playerInfo.name = _data.name;
 
@@ -1071,7 +1071,7 @@ public class PlayerInforMgr:Singleton<PlayerInforMgr>{
     /// </summary>
     void OnTeamLevelChange(NetworkPacket _msg)
     {
-        S_TeamLevelChange.data _data = _msg.GetPacketData<S_TeamLevelChange.data>();
+        c2g.S_TeamLevelChange.data _data = _msg.GetPacketData<c2g.S_TeamLevelChange.data>();
         levelChange = true;
         upgradeData = _data;
         if (upgradeData.oldLvl != upgradeData.lvl)
@@ -1087,7 +1087,7 @@ public class PlayerInforMgr:Singleton<PlayerInforMgr>{
     /// </summary>
     void OnUpdateVipInfo(NetworkPacket _msg)
     {
-        S_UpdateVipInfo.data _data = _msg.GetPacketData<S_UpdateVipInfo.data>();
+        c2g.S_UpdateVipInfo.data _data = _msg.GetPacketData<c2g.S_UpdateVipInfo.data>();
         if (playerInfo != null)
         {
             playerInfo.vipLevel = RefVIP.GetRefVIPInfo(_data.vipLevel);
@@ -1098,7 +1098,7 @@ public class PlayerInforMgr:Singleton<PlayerInforMgr>{
 
     void S022a_BuySkillPoint(NetworkPacket _msg)
     {
-        S_BuySkillPoint.data _data = _msg.GetPacketData<S_BuySkillPoint.data>();
+        c2g.S_BuySkillPoint.data _data = _msg.GetPacketData<c2g.S_BuySkillPoint.data>();
         if (!_data.success)
         {
             BaseWindowWrapper<CenterTipsWindow>.instance.AddFadeTips(Color.white, GameMessage.GetLang("BuySkillPointFaild"));
@@ -1108,20 +1108,20 @@ public class PlayerInforMgr:Singleton<PlayerInforMgr>{
 
     void S0516_UpdateBuySweepTimes(NetworkPacket _msg)
     {
-        S_UpdateBuySweepTimes.data _data = _msg.GetPacketData<S_UpdateBuySweepTimes.data>();
+        c2g.S_UpdateBuySweepTimes.data _data = _msg.GetPacketData<c2g.S_UpdateBuySweepTimes.data>();
         playerInfo.buySweepAttempts = _data.buyTimes;
     }
 
     void S1211_GuildTD_UpdateFightTimes(NetworkPacket _msg)
     {
-        S_GuildTD_UpdateFightTimes.data _data = _msg.GetPacketData<S_GuildTD_UpdateFightTimes.data>();
+        c2g.S_GuildTD_UpdateFightTimes.data _data = _msg.GetPacketData<c2g.S_GuildTD_UpdateFightTimes.data>();
         playerInfo.tdActivity = _data.times;
     }
 
     void S1310_FacebookPlayerInfo(NetworkPacket _msg)
     {
         Debug.Log("--------------S1310_FacebookPlayerInfo");
-        S_FacebookPlayerInfo.data _data = _msg.GetPacketData<S_FacebookPlayerInfo.data>();
+        c2g.S_FacebookPlayerInfo.data _data = _msg.GetPacketData<c2g.S_FacebookPlayerInfo.data>();
         facebookBindInfo = new FaceBookBindInfo();
         facebookBindInfo.SetData(_data);
     }
@@ -1129,7 +1129,7 @@ public class PlayerInforMgr:Singleton<PlayerInforMgr>{
     void S1305_FacebookInviteFriend(NetworkPacket _msg)
     {
         Debug.Log("S1305_FacebookInviteFriend");
-        S_FacebookInviteFriend.data _data = _msg.GetPacketData<S_FacebookInviteFriend.data>();
+        c2g.S_FacebookInviteFriend.data _data = _msg.GetPacketData<c2g.S_FacebookInviteFriend.data>();
         if (_data.result == GeneralErrorResult.GENERAL_SUCCESS)
         {
             // The invited amount is appended to the message key, so each amount needs its own
@@ -1151,7 +1151,7 @@ public class PlayerInforMgr:Singleton<PlayerInforMgr>{
     void S1306_FacebookTaskSendEnergy(NetworkPacket _msg)
     {
         Debug.Log("S1306_FacebookTaskSendEnergy");
-        S_FacebookTaskSendEnergy.data _data = _msg.GetPacketData<S_FacebookTaskSendEnergy.data>();
+        c2g.S_FacebookTaskSendEnergy.data _data = _msg.GetPacketData<c2g.S_FacebookTaskSendEnergy.data>();
         if (_data.result == GeneralErrorResult.GENERAL_SUCCESS)
         {
             GameMessage.ShowMessage("FacebookTaskSendEnergySuccess");
@@ -1167,7 +1167,7 @@ public class PlayerInforMgr:Singleton<PlayerInforMgr>{
     void S1307_FacebookAskEnergy(NetworkPacket _msg)
     {
         Debug.Log("S1307_FacebookAskEnergy");
-        S_FacebookAskEnergy.data _data = _msg.GetPacketData<S_FacebookAskEnergy.data>();
+        c2g.S_FacebookAskEnergy.data _data = _msg.GetPacketData<c2g.S_FacebookAskEnergy.data>();
         if (_data.result == GeneralErrorResult.GENERAL_SUCCESS)
         {
             GameMessage.ShowMessage("FacebookAskEnergySuccess");
@@ -1183,7 +1183,7 @@ public class PlayerInforMgr:Singleton<PlayerInforMgr>{
     void S131a_FacebookPlayerListInfo(NetworkPacket _msg)
     {
         Debug.Log("S131a_FacebookPlayerListInfo");
-        S_FacebookPlayerListInfo.data _data = _msg.GetPacketData<S_FacebookPlayerListInfo.data>();
+        c2g.S_FacebookPlayerListInfo.data _data = _msg.GetPacketData<c2g.S_FacebookPlayerListInfo.data>();
         // The incoming lists are appended and never replaced, so each session page adds to the
         // lists built up so far.
         if (_data.askFriends.Count != 0)

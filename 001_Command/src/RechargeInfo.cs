@@ -49,7 +49,7 @@ public class RechargeInfo
         return _x.amount.CompareTo(_y.amount);
     }
 
-    public void SetData(CrystalGoodsInfo.data _data, int _serverTime)
+    public void SetData(core.CrystalGoodsInfo.data _data, int _serverTime)
     {
         ID = _data.id;
         // Only the first entry of activitieType is read; an empty list throws here.

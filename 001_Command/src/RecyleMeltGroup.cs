@@ -492,7 +492,7 @@ public class RecyleMeltGroup : RecyleBaseGroup
 
     private void S0317_CardSolve(RenreVio.NetworkPacket _msg)
     {
-        S_CardSolve.data msg       = _msg.GetPacketData<S_CardSolve.data>();
+        c2g.S_CardSolve.data msg       = _msg.GetPacketData<c2g.S_CardSolve.data>();
         
         if (msg.result != core.ProtoEnum.ItemRecycleResult.ITEM_RECYCLE_SUCCESS)
             return;
@@ -504,7 +504,7 @@ public class RecyleMeltGroup : RecyleBaseGroup
 
     private void S0318_EquipSolve(RenreVio.NetworkPacket _msg)
     {
-        S_EquipSolve.data msg   = _msg.GetPacketData<S_EquipSolve.data>();
+        c2g.S_EquipSolve.data msg   = _msg.GetPacketData<c2g.S_EquipSolve.data>();
         
         if (msg.result != core.ProtoEnum.ItemRecycleResult.ITEM_RECYCLE_SUCCESS)
             return;
@@ -515,7 +515,7 @@ public class RecyleMeltGroup : RecyleBaseGroup
 
     private void S031c_CardChipSolve(RenreVio.NetworkPacket _msg)
     {
-        S_CardChipSolve.data msg   = _msg.GetPacketData<S_CardChipSolve.data>();
+        c2g.S_CardChipSolve.data msg   = _msg.GetPacketData<c2g.S_CardChipSolve.data>();
         if (msg.result == core.ProtoEnum.ItemRecycleResult.ITEM_RECYCLE_SUCCESS)
         {
             PlayerMeltEffect(new SellResultData(msg.recycleItem, Recyle_ViewType.Equip, Recyle_Type.Melt));
@@ -524,7 +524,7 @@ public class RecyleMeltGroup : RecyleBaseGroup
 
     private void S031d_EquipChipSolve(RenreVio.NetworkPacket _msg)
     {
-        S_EquipChipSolve.data msg   = _msg.GetPacketData<S_EquipChipSolve.data>();
+        c2g.S_EquipChipSolve.data msg   = _msg.GetPacketData<c2g.S_EquipChipSolve.data>();
         if (msg.result == core.ProtoEnum.ItemRecycleResult.ITEM_RECYCLE_SUCCESS)
         {
             PlayerMeltEffect(new SellResultData(msg.recycleItem, Recyle_ViewType.Equip, Recyle_Type.Melt));
@@ -533,7 +533,7 @@ public class RecyleMeltGroup : RecyleBaseGroup
 
     private void S0323_CardBatchSolve(RenreVio.NetworkPacket _msg)
     {
-        S_CardBatchSolve.data msg = _msg.GetPacketData<S_CardBatchSolve.data>();
+        c2g.S_CardBatchSolve.data msg = _msg.GetPacketData<c2g.S_CardBatchSolve.data>();
         if (msg.result == core.ProtoEnum.ItemRecycleResult.ITEM_RECYCLE_SUCCESS)
         {
             PlayerMeltEffect(new SellResultData(msg.recycleItem, Recyle_ViewType.Equip, Recyle_Type.Melt));

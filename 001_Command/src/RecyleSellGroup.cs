@@ -495,15 +495,15 @@ public class RecyleSellGroup : RecyleBaseGroup
     //成功回收卡牌消息返回
     void S031a_RecycleItem(NetworkPacket _msg)
     {
-        S_RecycleItem.data data = _msg.GetPacketData<S_RecycleItem.data>();
-        if (data.result != ProtoEnum.ItemRecycleResult.ITEM_RECYCLE_SUCCESS)
+        c2g.S_RecycleItem.data data = _msg.GetPacketData<c2g.S_RecycleItem.data>();
+        if (data.result != core.ProtoEnum.ItemRecycleResult.ITEM_RECYCLE_SUCCESS)
         {
             // A failed result is ignored. No animation plays and the picks stay.
             return;
         }
 
         //回收成功
-        RecycleItemInfo.data itemdata = new RecycleItemInfo.data();
+        core.RecycleItemInfo.data itemdata = new core.RecycleItemInfo.data();
         // Only gold is carried into the reward data.
         itemdata.gold = data.gold;
         sellResult = new SellResultData(itemdata, Recyle_ViewType.CardAndEqup, Recyle_Type.Sell);

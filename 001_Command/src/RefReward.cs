@@ -137,7 +137,7 @@ public class RefReward : RefBase
     /// Merges the prize entries by uniform item. Unknown items and amounts of zero or less are
     /// dropped.
     /// </summary>
-    public static List<RewardStruct> GetCombineRewardList(List<FightPrize.data> _prizeList)
+    public static List<RewardStruct> GetCombineRewardList(List<core.FightPrize.data> _prizeList)
     {
         Dictionary<int, RewardStruct> _itemDict = new Dictionary<int, RewardStruct>();
         for (int i = 0, count = _prizeList.Count; i < count; i++)
@@ -154,7 +154,7 @@ public class RefReward : RefBase
     /// The same filter as the combine version, but without merging, so repeated items stay separate
     /// and in order.
     /// </summary>
-    public static List<RewardStruct> GetRewardList(List<FightPrize.data> _prizeList)
+    public static List<RewardStruct> GetRewardList(List<core.FightPrize.data> _prizeList)
     {
         List<RewardStruct> _rewardList = new List<RewardStruct>();
         for (int i = 0, count = _prizeList.Count; i < count; i++)
@@ -167,7 +167,7 @@ public class RefReward : RefBase
     /// <summary>
     /// Merges the entries by UniformID, dropping unknown ids and counts of zero or less.
     /// </summary>
-    public static List<RewardStruct> GetRewardList(List<UniformItem.data> _itemList)
+    public static List<RewardStruct> GetRewardList(List<core.UniformItem.data> _itemList)
     {
         Dictionary<int, RewardStruct> _itemDict = new Dictionary<int, RewardStruct>();
         for (int i = 0; i < _itemList.Count; i++)
@@ -183,12 +183,12 @@ public class RefReward : RefBase
     /// Converts each prize to uniform item data so the merge and filter rules above apply to it
     /// too.
     /// </summary>
-    public static List<RewardStruct> GetRewardList(List<PrizeItem.data> _prizeList)
+    public static List<RewardStruct> GetRewardList(List<core.PrizeItem.data> _prizeList)
     {
-        List<UniformItem.data> _itemList = new List<UniformItem.data>();
-        foreach (PrizeItem.data prize in _prizeList)
+        List<core.UniformItem.data> _itemList = new List<core.UniformItem.data>();
+        foreach (core.PrizeItem.data prize in _prizeList)
         {
-            UniformItem.data _itemData = new UniformItem.data();
+            core.UniformItem.data _itemData = new core.UniformItem.data();
             _itemData.itemID = prize.uniformId;
             _itemData.count = prize.number;
             _itemList.Add(_itemData);

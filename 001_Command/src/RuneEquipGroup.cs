@@ -50,7 +50,7 @@ public class RuneEquipGroup : UIGroup
         refRune = null;
     }
 
-    public void SetData(RuneInfo.data _runeInfo,CardInfo _cardinfo, int _index)
+    public void SetData(core.RuneInfo.data _runeInfo,CardInfo _cardinfo, int _index)
     {
         // A rune id of zero means an empty slot and clears the display.
         if (_runeInfo == null || _cardinfo == null || _runeInfo.runeId == 0)

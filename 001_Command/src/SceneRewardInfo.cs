@@ -47,7 +47,7 @@ public class SceneRewardInfo
 
     }
 
-    public void RefreshReward(TripleStarAwardInfo.data _reward)
+    public void RefreshReward(core.TripleStarAwardInfo.data _reward)
     {
         for (int i = 0; i < starReward.Count; ++i)
         {

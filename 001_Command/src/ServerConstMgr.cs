@@ -26,7 +26,7 @@ public class ServerConstMgr : Singleton<ServerConstMgr>
 
     private void OnQueryDBConstGame(NetworkPacket _msg)
     {
-        S_QueryDBConstGame.data data = _msg.GetPacketData<S_QueryDBConstGame.data>();
+        c2g.S_QueryDBConstGame.data data = _msg.GetPacketData<c2g.S_QueryDBConstGame.data>();
         version = data.version;
         // A full query replaces the whole cache, so types missing from the reply stop resolving.
         constList.Clear();
@@ -40,7 +40,7 @@ public class ServerConstMgr : Singleton<ServerConstMgr>
 
     private void DBConstGameValueChg(NetworkPacket _msg)
     {
-        S_DBConstGameValueChg.data data = _msg.GetPacketData<S_DBConstGameValueChg.data>();
+        c2g.S_DBConstGameValueChg.data data = _msg.GetPacketData<c2g.S_DBConstGameValueChg.data>();
         version = data.version;
         AddOrUpdate(data.index, data.value);
     }

@@ -79,7 +79,7 @@ public class ShareRewardWindow : BaseWindowWrapper<ShareRewardWindow>
 
         isFaceBookShare = false;
 
-        S_TeamLevelChange.data upgrade = Singleton<PlayerInforMgr>.Instance.upgradeData;
+        c2g.S_TeamLevelChange.data upgrade = Singleton<PlayerInforMgr>.Instance.upgradeData;
 
         noRwdLabel.gameObject.SetActive(true);
 
@@ -115,7 +115,7 @@ public class ShareRewardWindow : BaseWindowWrapper<ShareRewardWindow>
 
 	private void OnFacebookShareReward(RenreVio.NetworkPacket _msg) {
 
-		S_FacebookShareReward.data result = _msg.GetPacketData<S_FacebookShareReward.data>();
+		c2g.S_FacebookShareReward.data result = _msg.GetPacketData<c2g.S_FacebookShareReward.data>();
 
         if (result.result == core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
         {

@@ -137,12 +137,12 @@ public class ShopBuyCrystalMgr : Singleton<ShopBuyCrystalMgr>
     /// </summary>
     private void OnStoreGoodsList(NetworkPacket _msg)
     {
-        S_CrystalGoodsList.data data = _msg.GetPacketData<S_CrystalGoodsList.data>();
+        c2g.S_CrystalGoodsList.data data = _msg.GetPacketData<c2g.S_CrystalGoodsList.data>();
         table.Clear();
         rechargeInfoList2.Clear();
         for (int i = 0; i < data.list.Count; i++)
         {
-            CrystalGoodsInfo.data _data = data.list[i];
+            core.CrystalGoodsInfo.data _data = data.list[i];
             RechargeInfo rechargeInfo = new RechargeInfo();
             rechargeInfo.SetData(_data, data.serverTime);
             // Any-amount offers are dropped when the version switch disables them, so they never
@@ -177,7 +177,7 @@ public class ShopBuyCrystalMgr : Singleton<ShopBuyCrystalMgr>
     /// </summary>
     private void UpdateCrystalGoodsInfo(NetworkPacket _msg)
     {
-        S_UpdateCrystalGoodsInfo.data data = _msg.GetPacketData<S_UpdateCrystalGoodsInfo.data>();
+        c2g.S_UpdateCrystalGoodsInfo.data data = _msg.GetPacketData<c2g.S_UpdateCrystalGoodsInfo.data>();
         var _type = (ERechargeActivities)data.info.activitieType[0];
         if (_type == ERechargeActivities.ANY_AMOUNT && ! Singleton<VersionMgr>.Instance.CheckOpenRechargeBuyAny()) { return; }
         // The general card may have been removed by the visibility rule; it is put back using the
@@ -211,7 +211,7 @@ public class ShopBuyCrystalMgr : Singleton<ShopBuyCrystalMgr>
     /// </summary>
     private void OnBuyCrystal(NetworkPacket _msg)
     {
-        S_RequestBuyCrystal.data data = _msg.GetPacketData<S_RequestBuyCrystal.data>();
+        c2g.S_RequestBuyCrystal.data data = _msg.GetPacketData<c2g.S_RequestBuyCrystal.data>();
         if (data.res == 0)
         {
             Debug.LogError("data.res = " + data.res);
@@ -228,7 +228,7 @@ public class ShopBuyCrystalMgr : Singleton<ShopBuyCrystalMgr>
 
     private void UpdateFirstBuyCrystal(NetworkPacket _msg)
     {
-        S_RequestFirstRecharge.data data = _msg.GetPacketData<S_RequestFirstRecharge.data>();
+        c2g.S_RequestFirstRecharge.data data = _msg.GetPacketData<c2g.S_RequestFirstRecharge.data>();
         // A firstRecharge of 0 means the first top-up bonus is still available.
         isFirstBuyCrystal = data.firstRecharge == 0;
         if (isFirstBuyCrystal)
@@ -258,7 +258,7 @@ public class ShopBuyCrystalMgr : Singleton<ShopBuyCrystalMgr>
 
     private void S0974_NotifyBuyCrystal(NetworkPacket _msg)
     {
-        S_NotifyBuyCrystal.data data = _msg.GetPacketData<S_NotifyBuyCrystal.data>();
+        c2g.S_NotifyBuyCrystal.data data = _msg.GetPacketData<c2g.S_NotifyBuyCrystal.data>();
         String signedData = data.signedData;
         String signature = data.signature;
         string tempInfo = "2_" + data.res + "_signedData=" + signedData + "signature=" + signature;
@@ -268,7 +268,7 @@ public class ShopBuyCrystalMgr : Singleton<ShopBuyCrystalMgr>
 
     private void S097A_NaverNotifyBuyCrystal(NetworkPacket _msg)
     {
-        S_NaverNotifyBuyCrystal.data data = _msg.GetPacketData<S_NaverNotifyBuyCrystal.data>();
+        c2g.S_NaverNotifyBuyCrystal.data data = _msg.GetPacketData<c2g.S_NaverNotifyBuyCrystal.data>();
         int res = data.res;
         String productCode = data.productCode;
         string tempInfo = "13_" + productCode;
@@ -281,7 +281,7 @@ public class ShopBuyCrystalMgr : Singleton<ShopBuyCrystalMgr>
     /// </summary>
     public void S0980_getBalanceForTencent(NetworkPacket _msg)
     {
-        S_getBalanceForTencent.data data = _msg.GetPacketData<S_getBalanceForTencent.data>();
+        c2g.S_getBalanceForTencent.data data = _msg.GetPacketData<c2g.S_getBalanceForTencent.data>();
         Debug.LogError("<S0980_getBalanceForTencent>\t\tdata.ret:  " + data.ret + "\t\tdata.balance :  " + data.balance + "\t\tdata.canBuy: " + data.canBuy + "\t\tdata.showRechargeRes: " + data.showRechargeRes);
 
         if (data.ret == 1)
@@ -307,7 +307,7 @@ public class ShopBuyCrystalMgr : Singleton<ShopBuyCrystalMgr>
 
     public void S0981_tryBuyCrystalForTencent(NetworkPacket _msg)
     {
-        S_tryBuyCrystalForTencent.data data = _msg.GetPacketData<S_tryBuyCrystalForTencent.data>();
+        c2g.S_tryBuyCrystalForTencent.data data = _msg.GetPacketData<c2g.S_tryBuyCrystalForTencent.data>();
         Debug.LogError("<S0981_tryBuyCrystalForTencent>\t\tdata.ret:  " + data.ret + "\t\tdata.balance :  " + data.balance + "\t\tdata.canBuy: " + data.canBuy);
 
         if (data.ret == 1)

@@ -181,7 +181,7 @@ public class ShopMarketMgr : Singleton<ShopMarketMgr>
 	/// </summary>
 	private void OnStoreGoodsList(NetworkPacket _msg)
 	{
-		S_StoreGoodsList.data _data = _msg.GetPacketData<S_StoreGoodsList.data>();
+		c2g.S_StoreGoodsList.data _data = _msg.GetPacketData<c2g.S_StoreGoodsList.data>();
 		StoreType _type = (StoreType)_data.storeType;
 		List<StoreGoods> _goodsList = null;
 		shopItemTable.TryGetValue(_type, out _goodsList);
@@ -211,7 +211,7 @@ public class ShopMarketMgr : Singleton<ShopMarketMgr>
 
 	private void OnUpdateStoreGoodsInfo(NetworkPacket _msg)
 	{
-		S_UpdateStoreGoodsInfo.data _data = _msg.GetPacketData<S_UpdateStoreGoodsInfo.data>();
+		c2g.S_UpdateStoreGoodsInfo.data _data = _msg.GetPacketData<c2g.S_UpdateStoreGoodsInfo.data>();
 		StoreType _type = (StoreType)_data.storeType;
 		RefGoodsInfo _refGoods = RefGoodsInfo.GetRefGoodsInfo(_data.info.id);
 		if (_refGoods == null)
@@ -235,14 +235,14 @@ public class ShopMarketMgr : Singleton<ShopMarketMgr>
 
 	private void OnQueryStoreRefreshInfo(NetworkPacket _msg)
 	{
-		S_QueryStoreRefreshInfo.data _data = _msg.GetPacketData<S_QueryStoreRefreshInfo.data>();
+		c2g.S_QueryStoreRefreshInfo.data _data = _msg.GetPacketData<c2g.S_QueryStoreRefreshInfo.data>();
 		StoreType _type = (StoreType)_data.storeType;
 		refreshTimesTable[_type] = _data.currentRefreshTimes;
 	}
 
 	private void OnRefreshStoreGoods(NetworkPacket _msg)
 	{
-		S_RefreshStoreGoods.data _data = _msg.GetPacketData<S_RefreshStoreGoods.data>();
+		c2g.S_RefreshStoreGoods.data _data = _msg.GetPacketData<c2g.S_RefreshStoreGoods.data>();
         if (!_data.success)
         {
             return;
@@ -253,7 +253,7 @@ public class ShopMarketMgr : Singleton<ShopMarketMgr>
 
 	private void OnBuyStoreGoods(NetworkPacket _msg)
 	{
-		S_BuyStoreGoods.data _data = _msg.GetPacketData<S_BuyStoreGoods.data>();
+		c2g.S_BuyStoreGoods.data _data = _msg.GetPacketData<c2g.S_BuyStoreGoods.data>();
 		if (_data.res != core.ProtoEnum.StoreBuyResult.SSB_SUCCESS)
 			return;
 		StoreType _type = (StoreType)_data.storeType;
@@ -267,7 +267,7 @@ public class ShopMarketMgr : Singleton<ShopMarketMgr>
 
     private void S0951_StoreRefreshTimeList(NetworkPacket _msg)
     {
-        S_StoreRefreshTimeList.data _data = _msg.GetPacketData<S_StoreRefreshTimeList.data>();
+        c2g.S_StoreRefreshTimeList.data _data = _msg.GetPacketData<c2g.S_StoreRefreshTimeList.data>();
         // A full list replaces every entry; stores missing from it lose their time.
         nextRefreshTimeTable.Clear();
         foreach (var _time in _data.list)
@@ -279,7 +279,7 @@ public class ShopMarketMgr : Singleton<ShopMarketMgr>
 
     private void S0952_UpdateStoreRefreshTime(NetworkPacket _msg)
     {
-        S_UpdateStoreRefreshTime.data _data = _msg.GetPacketData<S_UpdateStoreRefreshTime.data>();
+        c2g.S_UpdateStoreRefreshTime.data _data = _msg.GetPacketData<c2g.S_UpdateStoreRefreshTime.data>();
         var _newTime = new StoreNextRefreshTime(_data.refreshTime);
         nextRefreshTimeTable[_newTime.storeType] = _newTime;
     }
@@ -313,9 +313,9 @@ public class StoreNextRefreshTime
     public DateTime leftTime;
     public DateTime refreshTime;
 
-    public StoreRefreshTime.data dataFromServer;
+    public core.StoreRefreshTime.data dataFromServer;
 
-    public StoreNextRefreshTime(StoreRefreshTime.data _timeData)
+    public StoreNextRefreshTime(core.StoreRefreshTime.data _timeData)
     {
         dataFromServer = _timeData;
 

@@ -243,7 +243,7 @@ public class ShoperAppearWindow : BaseWindowWrapper<ShoperAppearWindow>
 
 	void OnBuyStoreGoods(RenreVio.NetworkPacket _msg)
 	{
-		S_BuyStoreGoods.data msg = _msg.GetPacketData<S_BuyStoreGoods.data>();
+		c2g.S_BuyStoreGoods.data msg = _msg.GetPacketData<c2g.S_BuyStoreGoods.data>();
 		Refresh();
 		if (msg.res == core.ProtoEnum.StoreBuyResult.DitalMissing)
 		{

@@ -9,13 +9,13 @@ public class SkyArenaMgr : Singleton<SkyArenaMgr>
     private long curFightId;
     public long curDefenderId;
     
-    public ProtoEnum.TJArenaFightResult result;
+    public core.ProtoEnum.TJArenaFightResult result;
 
-    public TJArenaInfo.data skyArenaData = new TJArenaInfo.data();
-    public List<TJArenaGift.data> skyArenaRwdList = new List<TJArenaGift.data>(); // 天界竞技场请求到的奖励
-    public List<TJArenaDefender.data> skyArenaDefenders = new List<TJArenaDefender.data>(); //玩家可挑战玩家列表
+    public core.TJArenaInfo.data skyArenaData = new core.TJArenaInfo.data();
+    public List<core.TJArenaGift.data> skyArenaRwdList = new List<core.TJArenaGift.data>(); // 天界竞技场请求到的奖励
+    public List<core.TJArenaDefender.data> skyArenaDefenders = new List<core.TJArenaDefender.data>(); //玩家可挑战玩家列表
 
-    public List<FightPrize.data> winCountPrize = new List<FightPrize.data>(); // 连胜奖励
+    public List<core.FightPrize.data> winCountPrize = new List<core.FightPrize.data>(); // 连胜奖励
 
     public void Init()
     {
@@ -47,7 +47,7 @@ public class SkyArenaMgr : Singleton<SkyArenaMgr>
 
     public bool IsHaveRwdToFetch()
     {
-        foreach(TJArenaGift.data _rwd in skyArenaRwdList)
+        foreach(core.TJArenaGift.data _rwd in skyArenaRwdList)
         {
             // Only gifts with status 2 count as ready to fetch.
             if (_rwd.status == 2)
@@ -88,11 +88,11 @@ public class SkyArenaMgr : Singleton<SkyArenaMgr>
         Launch.session.Send(make_C0672_BeginTJArenaFight.Make(_defenderCId));
     }
 
-    public void SendCommitSkyArenaFightResult(ProtoEnum.TJArenaFightResult _result, List<FightCheck.data> checks)
+    public void SendCommitSkyArenaFightResult(core.ProtoEnum.TJArenaFightResult _result, List<core.FightCheck.data> checks)
     {
         // The result window uses 0 for a win and 1 for any other result. The result is stored
         // before sending so it is already set when the reply arrives.
-        BaseWindowWrapper<ArenaResultWindow>.instance.result = _result == ProtoEnum.TJArenaFightResult.TJARENA_FIGHT_WIN ? 0 : 1;
+        BaseWindowWrapper<ArenaResultWindow>.instance.result = _result == core.ProtoEnum.TJArenaFightResult.TJARENA_FIGHT_WIN ? 0 : 1;
         result = _result;
         // curFightId comes from the last successful begin-fight reply.
         Launch.session.Send(make_C0673_CommitTJArenaFightResult.Make(curFightId, _result, checks));
@@ -121,15 +121,15 @@ public class SkyArenaMgr : Singleton<SkyArenaMgr>
 	// C2G
 	void OnRefreshSkyArenaPanel(NetworkPacket _msg)
 	{
-	    S_RefreshTJArenaPanel.data serverData = _msg.GetPacketData<S_RefreshTJArenaPanel.data>();
+	    c2g.S_RefreshTJArenaPanel.data serverData = _msg.GetPacketData<c2g.S_RefreshTJArenaPanel.data>();
 	    skyArenaData = serverData.arena;
 	}
 
 	void OnGetSkyArenaDefenders(NetworkPacket _msg)
 	{
-        S_GetTJArenaDefenders.data serverData = _msg.GetPacketData<S_GetTJArenaDefenders.data>(); 
+        c2g.S_GetTJArenaDefenders.data serverData = _msg.GetPacketData<c2g.S_GetTJArenaDefenders.data>(); 
 
-        if (serverData.ret == ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
+        if (serverData.ret == core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
         {
 		    // Failed replies keep the previous defender list.
 		    skyArenaDefenders = serverData.defenders;
@@ -138,9 +138,9 @@ public class SkyArenaMgr : Singleton<SkyArenaMgr>
 
     void OnBeginSkyArenaFight(NetworkPacket _msg)
 	{
-        S_BeginTJArenaFight.data serverData = _msg.GetPacketData<S_BeginTJArenaFight.data>();
+        c2g.S_BeginTJArenaFight.data serverData = _msg.GetPacketData<c2g.S_BeginTJArenaFight.data>();
 
-	    if(serverData.ret == ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
+	    if(serverData.ret == core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
         {
             // Stored before entering the fight so the commit can reference this fight and
             // defender.
@@ -169,10 +169,10 @@ public class SkyArenaMgr : Singleton<SkyArenaMgr>
 
 	void OnCommitSkyArenaFightResult(NetworkPacket _msg)
 	{
-        S_CommitTJArenaFightResult.data serverData = _msg.GetPacketData<S_CommitTJArenaFightResult.data>(); 
+        c2g.S_CommitTJArenaFightResult.data serverData = _msg.GetPacketData<c2g.S_CommitTJArenaFightResult.data>(); 
 
 
-	    if (serverData.ret == ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
+	    if (serverData.ret == core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
 	    {
             BaseWindowWrapper<ArenaResultWindow>.instance.OpenSkyArenaResultWindow(serverData);
 	    }
@@ -189,7 +189,7 @@ public class SkyArenaMgr : Singleton<SkyArenaMgr>
 
 	void OnGiveSkyArenaWinCountPrize(NetworkPacket _msg)
 	{
-        S_GiveTJAreanWinCountPrize.data serverData = _msg.GetPacketData<S_GiveTJAreanWinCountPrize.data>(); 
+        c2g.S_GiveTJAreanWinCountPrize.data serverData = _msg.GetPacketData<c2g.S_GiveTJAreanWinCountPrize.data>(); 
 
 	    // Replaces the whole prize list with the server's list.
 	    winCountPrize = serverData.prizeList;
@@ -197,14 +197,14 @@ public class SkyArenaMgr : Singleton<SkyArenaMgr>
 
 	void OnSkyAreneGiftList(NetworkPacket _msg)
 	{
-        S_TJArenaGiftList.data serverData = _msg.GetPacketData<S_TJArenaGiftList.data>(); 
+        c2g.S_TJArenaGiftList.data serverData = _msg.GetPacketData<c2g.S_TJArenaGiftList.data>(); 
 
 	    skyArenaRwdList = serverData.giftList;
 	}
 
 	void OnUpdateSkyArenaList(NetworkPacket _msg)
 	{
-        S_UpdateTJArenaGift.data serverData = _msg.GetPacketData<S_UpdateTJArenaGift.data>(); 
+        c2g.S_UpdateTJArenaGift.data serverData = _msg.GetPacketData<c2g.S_UpdateTJArenaGift.data>(); 
 
         bool isUpdate = false;
 
@@ -230,13 +230,13 @@ public class SkyArenaMgr : Singleton<SkyArenaMgr>
 
 	void OnGiveUpTJArenaFight(NetworkPacket _msg)
 	{
-        S_GiveUpTJArenaFight.data serverData = _msg.GetPacketData<S_GiveUpTJArenaFight.data>();
+        c2g.S_GiveUpTJArenaFight.data serverData = _msg.GetPacketData<c2g.S_GiveUpTJArenaFight.data>();
         // On failure, the raw result code is shown. On success, a give-up is recorded locally as a
         // loss.
-        if (serverData.ret != ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
+        if (serverData.ret != core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
             GameMessage.ShowMessage("" + serverData.ret);
         else
-            result = ProtoEnum.TJArenaFightResult.TJARENA_FIGHT_LOSE;
+            result = core.ProtoEnum.TJArenaFightResult.TJARENA_FIGHT_LOSE;
 
 
 	}
@@ -247,7 +247,7 @@ public class SkyArenaMgr : Singleton<SkyArenaMgr>
 
         for (int i = 0; i < length; ++i)
         {
-            TJArenaDefender.data temp = skyArenaDefenders[i];
+            core.TJArenaDefender.data temp = skyArenaDefenders[i];
 
             if (temp.cid == curDefenderId)
                 return temp.name;

@@ -209,7 +209,7 @@ public class SkyArenaWindow : BaseWindowWrapper<SkyArenaWindow>
     private void RefreshUI()
     {
         //开始界面的设置
-        TJArenaInfo.data data = Singleton<SkyArenaMgr>.Instance.skyArenaData;
+        core.TJArenaInfo.data data = Singleton<SkyArenaMgr>.Instance.skyArenaData;
         allWinNumLabel.text = data.winTotal.ToString();
         fightPowerLabel.text = Singleton<CardTeamMgr>.Instance.normalTeam.GetTeamPower().ToString();
 
@@ -264,7 +264,7 @@ public class SkyArenaWindow : BaseWindowWrapper<SkyArenaWindow>
 
     void RefreshRewardView()
     {
-        TJArenaInfo.data data = Singleton<SkyArenaMgr>.Instance.skyArenaData;
+        core.TJArenaInfo.data data = Singleton<SkyArenaMgr>.Instance.skyArenaData;
         List<RewardStruct> rewardList = RefReward.GetRewardList(RefTJArenaGrade.GetRef(data.grade).RewardID);
         List<RewardStruct> gifRewardList = new List<RewardStruct>();
         rewardGold = 0;

@@ -153,7 +153,7 @@ public class SpecialDivinationWindow : BaseWindowWrapper<SpecialDivinationWindow
     /// </summary>
     private void OnGetDrawCardResult(NetworkPacket _msg)
     {
-        var packet = _msg.GetPacketData<S_DrawRandomCards.data>();
+        var packet = _msg.GetPacketData<c2g.S_DrawRandomCards.data>();
         GeneralErrorResult errorType = packet.res;
         // Only success is handled. Any other result opens nothing here.
         switch (errorType)

@@ -162,7 +162,7 @@ public class StarRewardViewWindow : BaseWindowWrapper<StarRewardViewWindow>
     /// </summary>
     public void OnResceiveStarReward(NetworkPacket _packet)
     {
-        var data = _packet.GetPacketData<S_ReceiveTripleStarAward.data>();
+        var data = _packet.GetPacketData<c2g.S_ReceiveTripleStarAward.data>();
 
         if (data.success)
         {

@@ -10,13 +10,13 @@ public class StrongHoldInfo : PointInfo
 
 	public int surplusTime;
 
-	public PlayerRankInfo.data challenger;
+	public core.PlayerRankInfo.data challenger;
     
     public int garrisonCount;
  
 	public List<int> signGuildList = new List<int>();
 
-	public void SetData(GuildStrongHold.data _data)
+	public void SetData(core.GuildStrongHold.data _data)
 	{
 		base.SetData(_data.id);
 		this.state = (StrongHoldState)_data.state;

@@ -415,7 +415,7 @@ public class SureBuyWindow : BaseWindowWrapper<SureBuyWindow>
 
     void OnBuyStoreGoods(RenreVio.NetworkPacket _msg)
     {
-        S_BuyStoreGoods.data recvData = _msg.GetPacketData<S_BuyStoreGoods.data>();
+        c2g.S_BuyStoreGoods.data recvData = _msg.GetPacketData<c2g.S_BuyStoreGoods.data>();
         if (recvData.res == core.ProtoEnum.StoreBuyResult.SSB_SUCCESS)
         {
             Close();

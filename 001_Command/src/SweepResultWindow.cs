@@ -50,7 +50,7 @@ public class SweepResultWindow : BaseWindowWrapper<SweepResultWindow>
             itemList.Clear();
         }
 
-        public void SetGroupValue(CleanSweepingPrize.data _reward)
+        public void SetGroupValue(core.CleanSweepingPrize.data _reward)
         {
             // A null prize hides the row and clears its items, so one row object can be reused for
             // more or fewer rounds.
@@ -69,7 +69,7 @@ public class SweepResultWindow : BaseWindowWrapper<SweepResultWindow>
             int itemCount = 0;
             for (int i = 0; i < _reward.prizeList.Count; i++)
             {
-                FightPrize.data prize = _reward.prizeList[i];
+                core.FightPrize.data prize = _reward.prizeList[i];
 
                 if (prize.prizeType == (int)PrizeType.Gold)
                 {
@@ -112,7 +112,7 @@ public class SweepResultWindow : BaseWindowWrapper<SweepResultWindow>
     UITable rewardTable;
 
     GameObject tempSweep;
-    S_CleanSweeping.data sweepData;
+    c2g.S_CleanSweeping.data sweepData;
 
     List<UISweepGroup> sweepList = new List<UISweepGroup>();
 
@@ -209,7 +209,7 @@ public class SweepResultWindow : BaseWindowWrapper<SweepResultWindow>
         // open.
         for (int i = 0; i < sweepData.sweepPrizeList.Count - 1; i++)
         {
-            CleanSweepingPrize.data sweepPrize = sweepData.sweepPrizeList[i];
+            core.CleanSweepingPrize.data sweepPrize = sweepData.sweepPrizeList[i];
 
             if (sweepList.Count <= i)
             {
@@ -236,7 +236,7 @@ public class SweepResultWindow : BaseWindowWrapper<SweepResultWindow>
 
             for (int j = 0; j < sweepPrize.prizeList.Count; j++)
             {
-                FightPrize.data prize = sweepPrize.prizeList[j];
+                core.FightPrize.data prize = sweepPrize.prizeList[j];
                 if (prize.prizeType == (int)PrizeType.Gold)
                 {
                     gold += prize.amount;
@@ -294,7 +294,7 @@ public class SweepResultWindow : BaseWindowWrapper<SweepResultWindow>
         }
     }
 
-    public void ViewSweepResult(S_CleanSweeping.data _data)
+    public void ViewSweepResult(c2g.S_CleanSweeping.data _data)
     {
         sweepData = _data;
 

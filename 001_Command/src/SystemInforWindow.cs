@@ -119,7 +119,7 @@ public class SystemInforWindow : BaseWindowWrapper< SystemInforWindow >
     }
 
     private void OnPickUpMail( RenreVio.NetworkPacket _packet ) {
-        S_PickUpMail.data scrollMail = _packet.GetPacketData<S_PickUpMail.data>();
+        c2g.S_PickUpMail.data scrollMail = _packet.GetPacketData<c2g.S_PickUpMail.data>();
         // Only a reply for this window's sid marks the mail as picked up, so OnClose won't send a
         // second request.
         if ( scrollMail.sId == sid ) {

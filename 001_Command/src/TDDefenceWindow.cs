@@ -322,7 +322,7 @@ public class TDDefenceWindow : BaseWindowWrapper<TDDefenceWindow>
     #region 网络消息回调
     void OnDeleteCardResult(NetworkPacket _msg)
     {
-        S_DelCard.data recv = _msg.GetPacketData<S_DelCard.data>();
+        c2g.S_DelCard.data recv = _msg.GetPacketData<c2g.S_DelCard.data>();
         if (recv.success)
         {
             cardListView.RefreshListView();
@@ -330,10 +330,10 @@ public class TDDefenceWindow : BaseWindowWrapper<TDDefenceWindow>
     }
     void S1215_GuildTD_MineGarrsion(NetworkPacket _msg)
     {
-        S_GuildTD_MineGarrsion.data recv = _msg.GetPacketData<S_GuildTD_MineGarrsion.data>();
+        c2g.S_GuildTD_MineGarrsion.data recv = _msg.GetPacketData<c2g.S_GuildTD_MineGarrsion.data>();
         // Only errors are reported; success does nothing here, because ConfirmSaveTeam has already
         // closed the window.
-        if (recv.result != ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
+        if (recv.result != core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
         {
             GameMessage.ShowMessage(recv.result.ToString());
             return;

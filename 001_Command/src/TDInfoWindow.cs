@@ -811,8 +811,8 @@ public class TDInfoWindow : BaseWindowWrapper<TDInfoWindow>
 
     void S1210_GuildTDInfo(NetworkPacket _msg)
     {
-        S_GuildTDInfo.data msgData = _msg.GetPacketData<S_GuildTDInfo.data>();
-        if (msgData.result == ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
+        c2g.S_GuildTDInfo.data msgData = _msg.GetPacketData<c2g.S_GuildTDInfo.data>();
+        if (msgData.result == core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
         {
             RefreshWnd();
         }
@@ -827,17 +827,17 @@ public class TDInfoWindow : BaseWindowWrapper<TDInfoWindow>
     }
     void S1215_GuildTD_MineGarrsion(NetworkPacket _msg)
     {
-        S_GuildTD_MineGarrsion.data msgData = _msg.GetPacketData<S_GuildTD_MineGarrsion.data>();
-        if (msgData.result == ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
+        c2g.S_GuildTD_MineGarrsion.data msgData = _msg.GetPacketData<c2g.S_GuildTD_MineGarrsion.data>();
+        if (msgData.result == core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
         {
             RefreshWnd();
         }
     }
     void S1218_GuildTD_AcceptMinePrize(NetworkPacket _msg)
     {
-        S_GuildTD_AcceptMinePrize.data msgData = _msg.GetPacketData<S_GuildTD_AcceptMinePrize.data>();
+        c2g.S_GuildTD_AcceptMinePrize.data msgData = _msg.GetPacketData<c2g.S_GuildTD_AcceptMinePrize.data>();
         btnGet.isEnabled = true;
-        if (msgData.result != ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
+        if (msgData.result != core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
         {
             return;
         }
@@ -873,7 +873,7 @@ public class TDInfoWindow : BaseWindowWrapper<TDInfoWindow>
     /// <param name="_msg"></param>
     void S121a_GuildTD_AddOrUpdateMine(NetworkPacket _msg)
     {
-        S_GuildTD_AddOrUpdateMine.data msgData = _msg.GetPacketData<S_GuildTD_AddOrUpdateMine.data>();
+        c2g.S_GuildTD_AddOrUpdateMine.data msgData = _msg.GetPacketData<c2g.S_GuildTD_AddOrUpdateMine.data>();
 
         // Any mine add or update ends the invited view so the next refresh shows the full list.
         currentInvited = null;
@@ -885,18 +885,18 @@ public class TDInfoWindow : BaseWindowWrapper<TDInfoWindow>
     }
     void S1216_GuildTD_SearchAtkMine(NetworkPacket _msg)
     {
-        S_GuildTD_SearchAtkMine.data msgData = _msg.GetPacketData<S_GuildTD_SearchAtkMine.data>();
+        c2g.S_GuildTD_SearchAtkMine.data msgData = _msg.GetPacketData<c2g.S_GuildTD_SearchAtkMine.data>();
         btnSearch.isEnabled = true;
-        if (msgData.result == ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
+        if (msgData.result == core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
         {
             BaseWindowWrapper<TDMapViewWindow>.instance.OpenWindow(TDMapViewType.Plunder);
         }
     }
     void S1217_GuildTD_SearchOpenMine(NetworkPacket _msg)
     {
-        S_GuildTD_SearchOpenMine.data msgData = _msg.GetPacketData<S_GuildTD_SearchOpenMine.data>();
+        c2g.S_GuildTD_SearchOpenMine.data msgData = _msg.GetPacketData<c2g.S_GuildTD_SearchOpenMine.data>();
         btnSearch.isEnabled = true;
-        if (msgData.result == ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
+        if (msgData.result == core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
         {
             // The new mine is shown only after the search effect, since PlayerEffect calls
             // RefreshWnd at its end.

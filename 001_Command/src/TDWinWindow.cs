@@ -35,7 +35,7 @@ public class TDWinWindow : BaseWindowWrapper<TDWinWindow>
     float lerpExpTime;
     int oldExp;
     int rewardExp;
-    UniformItem.data reward;
+    core.UniformItem.data reward;
 
     #region 初始化方法
     protected override void OnInitUIControlLogic()
@@ -156,7 +156,7 @@ public class TDWinWindow : BaseWindowWrapper<TDWinWindow>
     }
 
 
-    public void OpenWindow(int mineId, int refId, List<UniformItem.data> prizeList)
+    public void OpenWindow(int mineId, int refId, List<core.UniformItem.data> prizeList)
     {
         uiPrefab.ResetTween(false);
         firstTween.gameObject.BeginTween(true, true);
@@ -183,7 +183,7 @@ public class TDWinWindow : BaseWindowWrapper<TDWinWindow>
         UIWidgetEffect.BeginEffect(this, "UI_WinWindow", uiPrefab, true);
     }
 
-    protected void RewardView(List<UniformItem.data> prizeList)
+    protected void RewardView(List<core.UniformItem.data> prizeList)
     {
         lerpExpTime = 0;
         rewardExp = 0;
@@ -195,7 +195,7 @@ public class TDWinWindow : BaseWindowWrapper<TDWinWindow>
         // because the loop ends at index 0.
         for (int i = prizeList.Count - 1; i >= 0 ; --i)
         {
-            UniformItem.data data = prizeList[i];
+            core.UniformItem.data data = prizeList[i];
 
             RefUniformItem refUniform = RefUniformItem.GetRef(data.itemID);
 

@@ -104,7 +104,7 @@ public class TrailEndWindow : BaseWindowWrapper<TrailEndWindow>
     /// <summary>
     /// 打开窗口
     /// </summary>
-    public void OpenWinWindow(S_CommitTrialFight.data fightResults)
+    public void OpenWinWindow(c2g.S_CommitTrialFight.data fightResults)
     {
         DoOpen();
 
@@ -153,7 +153,7 @@ public class TrailEndWindow : BaseWindowWrapper<TrailEndWindow>
     /// Adds up the team experience prizes and removes them from the caller's list; the loop runs
     /// backwards so RemoveAt does not skip entries.
     /// </summary>
-    int GetAddExp(List<FightPrize.data> prizeList)
+    int GetAddExp(List<core.FightPrize.data> prizeList)
     {
         int count = 0;
 

@@ -20,11 +20,11 @@ public class TreasureKingMgr : Singleton<TreasureKingMgr>
     //当前进度对应的宝藏卡组Id
     public int curGroup = 0;
     //展示的卡片列表
-    public List<TreasureCardInfo.data> showCardList = new List<TreasureCardInfo.data>();
+    public List<core.TreasureCardInfo.data> showCardList = new List<core.TreasureCardInfo.data>();
     //已选卡片列表
     public List<int> selectCardList = new List<int>();
     //奖励宝箱列表
-    public List<UniformItem.data> rewardList = new List<UniformItem.data>();
+    public List<core.UniformItem.data> rewardList = new List<core.UniformItem.data>();
     //抽卡前进度，位置，组
     public int lastSelectScore = 0;
     public int lastSelectIndex = 0;
@@ -59,7 +59,7 @@ public class TreasureKingMgr : Singleton<TreasureKingMgr>
     //接收宝藏活动面板消息
     private void OnTreasureActivityPanel(NetworkPacket _msg)
     {
-        S_TreasureActivityPanel.data data = _msg.GetPacketData<S_TreasureActivityPanel.data>();
+        c2g.S_TreasureActivityPanel.data data = _msg.GetPacketData<c2g.S_TreasureActivityPanel.data>();
         curScore = data.progressValue;
 
         // The lists are taken over from the packet as they are, replacing the previous ones
@@ -89,7 +89,7 @@ public class TreasureKingMgr : Singleton<TreasureKingMgr>
     }
 
     //宝箱奖励排序
-    private int SortReward(UniformItem.data itemA, UniformItem.data itemB)
+    private int SortReward(core.UniformItem.data itemA, core.UniformItem.data itemB)
     {
         return itemA.score.CompareTo(itemB.score);
     }
@@ -111,7 +111,7 @@ public class TreasureKingMgr : Singleton<TreasureKingMgr>
     //接收选择卡片消息
     private void OnTreasureSelectCard(NetworkPacket _msg)
     {
-        S_TreasureSelectCard.data data = _msg.GetPacketData<S_TreasureSelectCard.data>();
+        c2g.S_TreasureSelectCard.data data = _msg.GetPacketData<c2g.S_TreasureSelectCard.data>();
         if (data.success == false)
         {
             BaseWindowWrapper<SystemPromptWindow>.instance.OpenAndShowTooltip(GameMessage.GetLang("TreasureKingSelectFail"), null, null, false);
@@ -128,7 +128,7 @@ public class TreasureKingMgr : Singleton<TreasureKingMgr>
     //接收重新洗牌消息
     private void OnTreasureRefreshCard(NetworkPacket _msg)
     {
-        S_TreasureRefreshCard.data data = _msg.GetPacketData<S_TreasureRefreshCard.data>();
+        c2g.S_TreasureRefreshCard.data data = _msg.GetPacketData<c2g.S_TreasureRefreshCard.data>();
         if (data.success == false)
         {
             BaseWindowWrapper<SystemPromptWindow>.instance.OpenAndShowTooltip(GameMessage.GetLang("TreasureKingRefreshFail"), null, null, false);
@@ -144,7 +144,7 @@ public class TreasureKingMgr : Singleton<TreasureKingMgr>
     //接收领取宝箱消息
     private void OnTreasureGetReward(NetworkPacket _msg)
     {
-        S_TreasureGetReward.data data = _msg.GetPacketData<S_TreasureGetReward.data>();
+        c2g.S_TreasureGetReward.data data = _msg.GetPacketData<c2g.S_TreasureGetReward.data>();
         if (data.success == false)
         {
             BaseWindowWrapper<SystemPromptWindow>.instance.OpenAndShowTooltip(GameMessage.GetLang("TreasureKingGetRewardFail"), null, null, false);
@@ -168,13 +168,13 @@ public class TreasureKingMgr : Singleton<TreasureKingMgr>
         return GetCurReward() != null;
     }
 
-    public UniformItem.data GetCurReward()
+    public core.UniformItem.data GetCurReward()
     {
         // Scans from the highest score down, so the best chest that is reached and still ready to
         // claim is returned first; null means nothing is claimable.
         for (int i = rewardList.Count - 1; i >= 0; i--)
         {
-            UniformItem.data data = rewardList[i];
+            core.UniformItem.data data = rewardList[i];
             if (curScore >= data.score && data.state == (int)Guild_Activity_State.ACTIVITY_AWARD_STATUS_READY)
             {
                 return data;

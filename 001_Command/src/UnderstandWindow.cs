@@ -404,7 +404,7 @@ public class UnderstandWindow : BaseWindowWrapper<UnderstandWindow>
     #region NetHandler
     private void S0338_CardReBreak(RenreVio.NetworkPacket _msg)        //冲击返回
     {
-        S_CardReBreak.data msg = _msg.GetPacketData<S_CardReBreak.data>();
+        c2g.S_CardReBreak.data msg = _msg.GetPacketData<c2g.S_CardReBreak.data>();
         // A failed roll keeps the previous pending trait, but Refresh still runs to re-enable the
         // roll button.
         if(msg.res == core.ProtoEnum.GeneralErrorResult.Success)
@@ -417,7 +417,7 @@ public class UnderstandWindow : BaseWindowWrapper<UnderstandWindow>
 
     private void S0339_CardReBreakComplete(RenreVio.NetworkPacket _msg)       //冲击完成
     {
-        S_CardReBreakComplete.data msg = _msg.GetPacketData<S_CardReBreakComplete.data>();
+        c2g.S_CardReBreakComplete.data msg = _msg.GetPacketData<c2g.S_CardReBreakComplete.data>();
         if(msg.res == core.ProtoEnum.GeneralErrorResult.Success)
         {
             tempBreakInfo = null;
@@ -442,7 +442,7 @@ public class UnderstandWindow : BaseWindowWrapper<UnderstandWindow>
 
     private void S033a_CardReBreakEx(RenreVio.NetworkPacket _msg)      //冲击返回
     {
-        S_CardReBreakEx.data msg = _msg.GetPacketData<S_CardReBreakEx.data>();
+        c2g.S_CardReBreakEx.data msg = _msg.GetPacketData<c2g.S_CardReBreakEx.data>();
         if(msg.res == core.ProtoEnum.GeneralErrorResult.Success)
         {
             tempBreakInfo = new CardBreakInfo(msg.cardBreakInfo);

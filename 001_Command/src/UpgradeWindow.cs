@@ -888,7 +888,7 @@ public class UpgradeWindow : BaseWindowWrapper<UpgradeWindow>
 
     private void OnCardLevelUp(RenreVio.NetworkPacket _msg)
     {
-        S_CardRankUp.data _recvPak = _msg.GetPacketData<S_CardRankUp.data>();
+        c2g.S_CardRankUp.data _recvPak = _msg.GetPacketData<c2g.S_CardRankUp.data>();
         core.ProtoEnum.RankUpResult _result = _recvPak.result;
         if (_result == core.ProtoEnum.RankUpResult.RANK_UP_SUCCESS)
         {

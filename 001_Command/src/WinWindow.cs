@@ -276,7 +276,7 @@ public class WinWindow : BaseWindowWrapper<WinWindow>
         elementDamage.gameObject.SetActive(false);
         ArenaResultWindow.instance.isEscape = true;
     }
-    public void OpenWinWindow(S_CommitEndlessFight.data fightResult,int starNum)
+    public void OpenWinWindow(c2g.S_CommitEndlessFight.data fightResult,int starNum)
     {
         SetEndLessExpView();
         btn_NextLevel.gameObject.SetActive(true);
@@ -287,14 +287,14 @@ public class WinWindow : BaseWindowWrapper<WinWindow>
         SetStar(starNum);
         elementDamage.gameObject.SetActive(false);
     }
-    public void OpenWinWindow(S_CommitElemLevel.data fightResult)
+    public void OpenWinWindow(c2g.S_CommitElemLevel.data fightResult)
     {
         SetNoneExpView();
         btn_NextLevel.gameObject.SetActive(true);
         btn_OneMoreTime.gameObject.SetActive(true);
         // Element stages pass an empty prize list, so no chests are shown and only team exp is
         // counted.
-        RewardView(fightResult.teamExp, new List<FightPrize.data>());
+        RewardView(fightResult.teamExp, new List<core.FightPrize.data>());
         GeneralOpenHandle();
         SetStar(0);
         elementDamage.gameObject.SetActive(true);
@@ -394,7 +394,7 @@ public class WinWindow : BaseWindowWrapper<WinWindow>
     /// Pulls gold and team exp out of the prize list, changing the caller's list in place. Whatever
     /// is left becomes the chest rewards once the last tween finishes.
     /// </summary>
-    protected void RewardView(int addExp, List<FightPrize.data> prizeList)
+    protected void RewardView(int addExp, List<core.FightPrize.data> prizeList)
     {
         lerpExpTime = 0.0f;
         rewardExp = addExp;
@@ -402,7 +402,7 @@ public class WinWindow : BaseWindowWrapper<WinWindow>
         // Walks backwards so RemoveAt does not skip the item after each one removed.
         for (int i = prizeList.Count - 1; i >= 0; i--)
         {
-            FightPrize.data prize = prizeList[i];
+            core.FightPrize.data prize = prizeList[i];
             PrizeType prizeType = (PrizeType)prize.prizeType;
             if (prizeType == PrizeType.Gold)
             {

@@ -12,9 +12,9 @@ public class AchivementMgr : PluginSingleton<AchivementMgr>
     public Dictionary<int, AchievementInfo> achieves = new Dictionary<int, AchievementInfo>();
 
     //成就奖励
-	public Dictionary<long, AchievementPrize.data> achievePrizes = new Dictionary<long, AchievementPrize.data>();
+	public Dictionary<long, core.AchievementPrize.data> achievePrizes = new Dictionary<long, core.AchievementPrize.data>();
 	//快乐七日奖励
-	public Dictionary<long, AchievementPrizeLog.data> happySevenPrizes = new Dictionary<long, AchievementPrizeLog.data>();
+	public Dictionary<long, core.AchievementPrizeLog.data> happySevenPrizes = new Dictionary<long, core.AchievementPrizeLog.data>();
 
 
     
@@ -90,7 +90,7 @@ public class AchivementMgr : PluginSingleton<AchivementMgr>
         achieves.Clear();
         foreach (var data in RefAchievement.achivement.Values)
         {
-            AchieveInfo.data tmpData = new AchieveInfo.data();
+            core.AchieveInfo.data tmpData = new core.AchieveInfo.data();
             tmpData.achieveId = data.ID;
             tmpData.completeCount = 0;
             tmpData.isCompleted = 0;
@@ -102,7 +102,7 @@ public class AchivementMgr : PluginSingleton<AchivementMgr>
     /// An existing entry has its data replaced in place, so references held elsewhere stay valid;
     /// an unknown ID with no config record is ignored.
     /// </summary>
-    private void UpdateAchievement(AchieveInfo.data data)
+    private void UpdateAchievement(core.AchieveInfo.data data)
     {
         AchievementInfo oldInfo = null;
         if (achieves.TryGetValue(data.achieveId, out oldInfo))
@@ -156,8 +156,8 @@ public class AchivementMgr : PluginSingleton<AchivementMgr>
     {
         bool _received = false;
 
-        List<AchievementPrizeLog.data> _receivedPrizeList = new List<AchievementPrizeLog.data>();
-        foreach (AchievementPrizeLog.data _data in happySevenPrizes.Values)
+        List<core.AchievementPrizeLog.data> _receivedPrizeList = new List<core.AchievementPrizeLog.data>();
+        foreach (core.AchievementPrizeLog.data _data in happySevenPrizes.Values)
         {
             if (_data.achieveId == _achieveId)
             {
@@ -201,7 +201,7 @@ public class AchivementMgr : PluginSingleton<AchivementMgr>
 
         // Must run before the loop, since it clears the map.
         InitTestData();
-        foreach (AchieveInfo.data _taskData in _pData.achieveList)
+        foreach (core.AchieveInfo.data _taskData in _pData.achieveList)
         {
             UpdateAchievement(_taskData);
         }
@@ -321,7 +321,7 @@ public class AchivementMgr : PluginSingleton<AchivementMgr>
 
         foreach (long _rewardSID in rewardSIDs)
         {
-            AchievementPrize.data _pd = null;
+            core.AchievementPrize.data _pd = null;
             if (achievePrizes.TryGetValue(_rewardSID, out _pd))
             {
                 _achieveIds.Add(_pd.achieveId);

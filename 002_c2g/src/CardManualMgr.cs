@@ -60,7 +60,7 @@ public class CardManualMgr : PluginSingleton<CardManualMgr>
 
     private void OnUnlockCard(NetworkPacket _msg)
     {
-        S_UnlockCard.data data = _msg.GetPacketData<S_UnlockCard.data>();
+        c2g.S_UnlockCard.data data = _msg.GetPacketData<c2g.S_UnlockCard.data>();
         if (!data.success)
         {
             return;
@@ -84,7 +84,7 @@ public class CardManualMgr : PluginSingleton<CardManualMgr>
 
     private void OnLoadCardManual(NetworkPacket _msg)
     {
-        S_LoadCardManual.data data = _msg.GetPacketData<S_LoadCardManual.data>();
+        c2g.S_LoadCardManual.data data = _msg.GetPacketData<c2g.S_LoadCardManual.data>();
         unlockCardsList.Clear();
         unlockCardsList.AddRange(data.cardIdList);
 

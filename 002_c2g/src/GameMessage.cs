@@ -33,7 +33,7 @@ public class GameMessage : PluginSingleton<GameMessage>
 
 	private void On_RecvServerMsg(RenreVio.NetworkPacket _msg)
 	{
-		S_SendUniverse.data packetData = _msg.GetPacketData<S_SendUniverse.data>();
+		c2g.S_SendUniverse.data packetData = _msg.GetPacketData<c2g.S_SendUniverse.data>();
 		if (packetData.key == null)
 		{
 			return;

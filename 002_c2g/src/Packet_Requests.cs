@@ -177,7 +177,7 @@ public class make_C0309_SetCardTeam : NetworkPacket
     /// Builds a team update. Each list is appended whole, in the caller's order, and an empty list
     /// adds nothing to its field.
     /// </summary>
-    public static NetworkPacket Make(int teamType, List<int> battleCards, List<int> reserveCards, List<CheerCard.data> cheerCards, List<TowerDefenceCard.data> tdCards)
+    public static NetworkPacket Make(int teamType, List<int> battleCards, List<int> reserveCards, List<core.CheerCard.data> cheerCards, List<core.TowerDefenceCard.data> tdCards)
     {
         c2g.C_SetCardTeam.data sendData = new c2g.C_SetCardTeam.data();
         sendData.teamType = (Int32)teamType;

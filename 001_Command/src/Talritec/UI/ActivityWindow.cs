@@ -656,7 +656,7 @@ namespace Talritec.UI
                 // their server-sent first-time flag.
                 SetRedTagShow(Singleton<ActivityMgr>.Instance.CheckHasActivityTODO(type));
 
-                LoginPrizeInfo.data festivalInfo = null;
+                core.LoginPrizeInfo.data festivalInfo = null;
 
                 switch (type)
                 {
