@@ -33,7 +33,7 @@ public class CityStage : Stage
     private void RepeatCheckAssetVersion()
     {
         //check client version
-        Singleton<VersionMgr>.Instance.Send_CheckClientVersion();
+        Singleton<ClientVersionMgr>.Instance.Send_CheckClientVersion();
 
         //check server const
         Singleton<ServerConstMgr>.Instance.Send_QueryDBConst();
@@ -87,7 +87,7 @@ public class CityStage : Stage
 
         // Any difference from the known asset version prompts a restart, and confirming exits the
         // game.
-        if (!data.assetversion.Equals(Singleton<VersionMgr>.Instance.serverAssetVersion))
+        if (!data.assetversion.Equals(Singleton<ClientVersionMgr>.Instance.serverAssetVersion))
         {
             //asset version chg
             BaseWindowWrapper<SystemPromptWindow>.instance.OpenAndShowTooltip(GameMessage.GetLang("WaringRestart"), Singleton<ThirdPlatformMgr>.Instance.processExitGame, null);

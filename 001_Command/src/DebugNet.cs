@@ -153,15 +153,15 @@ public class DebugNet : MonoBehaviour {
         Warning_Send = GUI.Toggle(new Rect(posX, posY, width, height), Warning_Send, "Warning_Send");
         posY += height;
         if (GUI.Button(new Rect(posX, posY, width, height), "SendSign")) {
-            Singleton<VersionMgr>.Instance.SendDynamicKey();
+            Singleton<ClientVersionMgr>.Instance.SendDynamicKey();
         }
         posY += height;
         if (GUI.Button(new Rect(posX, posY, width, height), "SendSign")) {
-            Singleton<VersionMgr>.Instance.SendDynamicKey();
+            Singleton<ClientVersionMgr>.Instance.SendDynamicKey();
         }
         posY += height;
         if (GUI.Button(new Rect(posX, posY, width, height), "SendSign")) {
-            Singleton<VersionMgr>.Instance.SendDynamicKey();
+            Singleton<ClientVersionMgr>.Instance.SendDynamicKey();
         }
         posY += height;
         if (GUI.Button(new Rect(posX, posY, width, height), "ClearCacheUser")) {

@@ -84,7 +84,7 @@ public class EngineLaunch : Singleton<EngineLaunch>
                     if (strs.Length >= 4)
                         Launch.MJSession.port = strs[3];
                     if (strs.Length >= 5)
-                        Singleton<VersionMgr>.Instance.AddUpdateClientUrl(strs[4]);
+                        Singleton<ClientVersionMgr>.Instance.AddUpdateClientUrl(strs[4]);
                 }
                 else
                 {
@@ -180,7 +180,7 @@ public class EngineLaunch : Singleton<EngineLaunch>
     }
     public void InitCfg(bool force = false)
     {
-        Singleton<VersionMgr>.Instance.Init();
+        Singleton<ClientVersionMgr>.Instance.Init();
 
         Config cfg = Config.GetConfig("Config");
 

@@ -94,7 +94,7 @@ public class EnterGameWindow : BaseWindowWrapper<EnterGameWindow>
         base.OnOpen();
 
         localVersion.text = strLocalVersion + Singleton<VersionMgr>.Instance.localVersion;
-        remoteVersion.text = strRemoteVersion + Singleton<VersionMgr>.Instance.remoteVersion;
+        remoteVersion.text = strRemoteVersion + Singleton<ClientVersionMgr>.Instance.remoteVersion;
         refdataVersion.text = strRefdataVersion + LocalAssetMgr.version_refdata;
     }
 
@@ -397,7 +397,7 @@ public class EnterGameWindow : BaseWindowWrapper<EnterGameWindow>
     void OnGetClientVersion(RenreVio.NetworkPacket _msg)
     {
         localVersion.text = strLocalVersion + Singleton<VersionMgr>.Instance.localVersion;
-        remoteVersion.text = strRemoteVersion + Singleton<VersionMgr>.Instance.remoteVersion;
+        remoteVersion.text = strRemoteVersion + Singleton<ClientVersionMgr>.Instance.remoteVersion;
         refdataVersion.text = strRefdataVersion + LocalAssetMgr.version_refdata;
     }
 }

@@ -51,6 +51,8 @@ public class Game : Singleton<Game>
         Singleton<GuildMercenaryMgr>.Instance.Init();
         Singleton<GuildDonateMgr>.Instance.Init();
         Singleton<GuildTDMgr>.Instance.Init();
+        Singleton<GuildWarMgr>.Instance.Init();
+        Singleton<TreasureKingMgr>.Instance.Init();
 	}
     public void Clear()
     {
@@ -101,5 +103,7 @@ public class Game : Singleton<Game>
         Singleton<GuildMercenaryMgr>.Instance.Clear();
         Singleton<GuildDonateMgr>.Instance.Clear();
         Singleton<GuildTDMgr>.Instance.Clear();
+        Singleton<GuildWarMgr>.Instance.Clear();
+        Singleton<TreasureKingMgr>.Instance.Clear();
     }
 }

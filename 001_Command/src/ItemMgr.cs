@@ -1028,7 +1028,7 @@ public class ItemMgr : Singleton<ItemMgr>
     /// Currencies are checked by the player manager. Other types are compared with the bag count,
     /// and a tip is shown only when _pop is set.
     /// </summary>
-    static public bool CheckItemCount(PrizeType _type, int _count, int _id, bool _pop = true)
+    static public bool CheckItemCount(PrizeType _type, int _count, int _id = 0, bool _pop = true)
     {
         if (Singleton<GeneralDefine>.Instance.IsCurrency(_type))
             return Singleton<PlayerInforMgr>.Instance.CheckCurrency(_type, _count, _pop);

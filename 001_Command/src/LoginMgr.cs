@@ -219,7 +219,7 @@ public class LoginMgr : Singleton<LoginMgr>
         }, true);
         EventDelegate.Add(Launch.session.onConnectCallback, () =>
         {
-            Singleton<VersionMgr>.Instance.SendDynamicKey();
+            Singleton<ClientVersionMgr>.Instance.SendDynamicKey();
         });
         // Throws KeyNotFoundException if the id is not in severList, so call only after the list
         // has loaded.
@@ -275,7 +275,7 @@ public class LoginMgr : Singleton<LoginMgr>
     private void OnEnter()
     {
         SaveLastLogin(serverID);
-        Singleton<VersionMgr>.Instance.Send_CheckProtoVersion();
+        Singleton<ClientVersionMgr>.Instance.Send_CheckProtoVersion();
         Singleton<PlayerInforMgr>.Instance.Send_RequireRoleList();
     }
 

@@ -849,7 +849,7 @@ public class PlayerInforMgr:Singleton<PlayerInforMgr>{
         Singleton<ItemMgr>.Instance.Send_RequireCardchipList();
         Singleton<FriendMgr>.Instance.Send_FriendList();
         Singleton<FriendMgr>.Instance.Send_FriendRequestList();
-        Singleton<VersionMgr>.Instance.Send_C0106_SendLoginMessage();
+        Singleton<ClientVersionMgr>.Instance.Send_C0106_SendLoginMessage();
         Singleton<FriendMercenaryMgr>.Instance.SendQueryCommissionInfo();
         Singleton<CardManualMgr>.Instance.Send_LoadCardManual();
         Singleton<GuildMgr>.Instance.Send_ReuireMemberList();

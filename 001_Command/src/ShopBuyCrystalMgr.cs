@@ -147,7 +147,7 @@ public class ShopBuyCrystalMgr : Singleton<ShopBuyCrystalMgr>
             rechargeInfo.SetData(_data, data.serverTime);
             // Any-amount offers are dropped when the version switch disables them, so they never
             // enter the table or the list.
-            if (rechargeInfo.rechargeType == ERechargeActivities.ANY_AMOUNT && ! Singleton<VersionMgr>.Instance.CheckOpenRechargeBuyAny()) { continue; }
+            if (rechargeInfo.rechargeType == ERechargeActivities.ANY_AMOUNT && ! Singleton<ClientVersionMgr>.Instance.CheckOpenRechargeBuyAny()) { continue; }
             // Dictionary.Add throws if the server sends the same ID twice in one list.
             table.Add(rechargeInfo.ID, rechargeInfo);
             if (rechargeInfo.monthCardType == MonthCardType.NONE)
@@ -179,7 +179,7 @@ public class ShopBuyCrystalMgr : Singleton<ShopBuyCrystalMgr>
     {
         c2g.S_UpdateCrystalGoodsInfo.data data = _msg.GetPacketData<c2g.S_UpdateCrystalGoodsInfo.data>();
         var _type = (ERechargeActivities)data.info.activitieType[0];
-        if (_type == ERechargeActivities.ANY_AMOUNT && ! Singleton<VersionMgr>.Instance.CheckOpenRechargeBuyAny()) { return; }
+        if (_type == ERechargeActivities.ANY_AMOUNT && ! Singleton<ClientVersionMgr>.Instance.CheckOpenRechargeBuyAny()) { return; }
         // The general card may have been removed by the visibility rule; it is put back using the
         // kept instance so it can reappear when its days drop.
         if (!table.ContainsKey(data.goodsId) && data.goodsId == generalCardGoodsID)

@@ -283,10 +283,10 @@ public class RefAssetVersionMgr : Singleton<RefAssetVersionMgr>
 		
 		// When VersionMgr reports a full version match, its serverAssetVersion text is merged and
 		// nothing is downloaded.
-		if(Singleton<VersionMgr>.Instance.assetVersionSuccess == true)
+		if(Singleton<ClientVersionMgr>.Instance.assetVersionSuccess == true)
 		{
 			Debug.LogWarning("服务端和本地资源版本号完全匹配.");
-			ReAdd(Singleton<VersionMgr>.Instance.serverAssetVersion);				
+			ReAdd(Singleton<ClientVersionMgr>.Instance.serverAssetVersion);				
 			Inited = true;
 			yield break;
 		}
@@ -451,11 +451,11 @@ public class RefAssetVersionMgr : Singleton<RefAssetVersionMgr>
 		}
 
 		//数据过滤
-		for(int i = 0; i <Singleton<VersionMgr>.Instance.needUpdateList.Count; ++i)
+		for(int i = 0; i <Singleton<ClientVersionMgr>.Instance.needUpdateList.Count; ++i)
 		{
 			// Each needUpdateList entry must be present at its version or higher. For example,
 			// needing 5 when 4 is held rejects this whole list.
-			RefAssetVersion need = Singleton<VersionMgr>.Instance.needUpdateList[i];
+			RefAssetVersion need = Singleton<ClientVersionMgr>.Instance.needUpdateList[i];
 
 			RefAssetVersion resVer = null;
 			if(assetVersions.TryGetValue(need.Path, out resVer))
