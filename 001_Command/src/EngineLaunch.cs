@@ -64,7 +64,7 @@ public class EngineLaunch : Singleton<EngineLaunch>
 
             CoDelegator.Coroutine(WWWDownloadUtilty.Instance.AddDownloadAndWait(Config.FirstUrl, downLoadUrl, (WWW _www, EResult _result) =>
             {
-                if (_result == EResult.eOk && _www != null)
+                if (_result == EResult.Success && _www != null)
                 {
                     Debug.LogWarning("firstUrlText：" + _www.text);
 

@@ -235,7 +235,7 @@ public class RefAssetVersionMgr : Singleton<RefAssetVersionMgr>
 				WWWDownloadUtilty.Instance.AddDownloadAndWait("assetversion.txt", localData, 
 				(WWW _www, EResult _result) => 
 				{
-					if(EResult.ER_Success == _result && null != _www)
+					if(EResult.Success == _result && null != _www)
 					{
 						string assetInfo = _www.text;
 						InitInstal(assetInfo);
@@ -299,7 +299,7 @@ public class RefAssetVersionMgr : Singleton<RefAssetVersionMgr>
 				// "$resTxtfail" means the download failed. It becomes "$resfail" when the text
 				// arrived but ReAdd rejected it.
 				string message = "$resTxtfail";
-				if(EResult.ER_Success == _result && null != _www)
+				if(EResult.Success == _result && null != _www)
 				 {
 					message = "$resfail";
 					string assetInfo = _www.text;
