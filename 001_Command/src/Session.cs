@@ -36,6 +36,8 @@ public class Session
     public int retryTimes;
     public bool reconnecting;
     public bool needEncrypt;
+    // The encryption switch that VersionMgr sets from the server settings.
+    public static bool openencrypt = false;
     public string domainName;
     public string port;
     public int WaitCount
@@ -271,7 +273,7 @@ public class Session
         }
 
         // With encryption turned off globally, no message is treated as a recorded message.
-        if (!VersionMgr.Instance.openencrypt){isRecordMsg = false;}
+        if (!openencrypt){isRecordMsg = false;}
     #endregion
         #region 加密
         NetworkPacket sendData = null;
