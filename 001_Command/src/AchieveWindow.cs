@@ -41,19 +41,19 @@ public class AchieveWindow : BaseWindowWrapper<AchieveWindow>
     protected override void OnPreOpen()
     {
         base.OnPreOpen();
-        Singleton<ProtolHandler>.Instance.RegisterHandler(ServiceType.TASK, (ushort)TaskNotify.S_LOAD_ACHIEVE_LIST, OnS0249_LoadAchieveList);
-        Singleton<ProtolHandler>.Instance.RegisterHandler(ServiceType.TASK, (ushort)TaskNotify.S_UPDATE_ACHIEVE, OnS024a_UpdateAchieve);
-        Singleton<ProtolHandler>.Instance.RegisterHandler(ServiceType.TASK, (ushort)TaskNotify.S_LOAD_ACHIEVEPRIZE_LIST, OnS024b_LoadAchievePrizeList);
-        Singleton<ProtolHandler>.Instance.RegisterHandler(ServiceType.TASK, (ushort)TaskNotify.S_PICKUP_ACHIEVEPRIZE, OnS024c_PickUpAchievePrize);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 73, OnS0249_LoadAchieveList);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 74, OnS024a_UpdateAchieve);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 75, OnS024b_LoadAchievePrizeList);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 76, OnS024c_PickUpAchievePrize);
     }
 
     protected override void OnPreClose()
     {
         base.OnPreClose();
-        Singleton<ProtolHandler>.Instance.UnregisterHandler(ServiceType.TASK, (ushort)TaskNotify.S_LOAD_ACHIEVE_LIST, OnS0249_LoadAchieveList);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler(ServiceType.TASK, (ushort)TaskNotify.S_UPDATE_ACHIEVE, OnS024a_UpdateAchieve);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler(ServiceType.TASK, (ushort)TaskNotify.S_LOAD_ACHIEVEPRIZE_LIST, OnS024b_LoadAchievePrizeList);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler(ServiceType.TASK, (ushort)TaskNotify.S_PICKUP_ACHIEVEPRIZE, OnS024c_PickUpAchievePrize);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 73, OnS0249_LoadAchieveList);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 74, OnS024a_UpdateAchieve);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 75, OnS024b_LoadAchievePrizeList);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 76, OnS024c_PickUpAchievePrize);
     }
 
     public void OpenWindow(TaskType _taskType)

@@ -34,28 +34,28 @@ public class AchivementMgr : Singleton<AchivementMgr>
     public void Init()
     {
         Singleton<ProtolHandler>.Instance.RegisterHandler(
-           (int)GB2ICPHeader.CRYSTAL_CMD_AGENT_RESBISVR,
-           (int)GB2ICPHeader.S2G_LOAD_ACHIEVE_LIST, OnS0249_LoadAchieveList, true);
+           2,
+           73, OnS0249_LoadAchieveList, true);
 
         Singleton<ProtolHandler>.Instance.RegisterHandler(
-            (int)GB2ICPHeader.CRYSTAL_CMD_AGENT_RESBISVR,
-           (int)GB2ICPHeader.S2G_UPDATE_ACHIEVE, OnS024a_UpdateAchieve, true);
+            2,
+           74, OnS024a_UpdateAchieve, true);
 
         Singleton<ProtolHandler>.Instance.RegisterHandler(
-           (int)GB2ICPHeader.CRYSTAL_CMD_AGENT_RESBISVR,
-            (int)GB2ICPHeader.S2G_LOAD_ACHIEVE_PRIZE_LIST, OnS024b_LoadAchievePrizeList, true);
+           2,
+            75, OnS024b_LoadAchievePrizeList, true);
 
         Singleton<ProtolHandler>.Instance.RegisterHandler(
-          (int)GB2ICPHeader.CRYSTAL_CMD_AGENT_RESBISVR,
-           (int)GB2ICPHeader.S2G_PICK_UP_ACHIEVE_PRIZE, OnS024c_PickUpAchievePrize, true);
+          2,
+           76, OnS024c_PickUpAchievePrize, true);
 
         Singleton<ProtolHandler>.Instance.RegisterHandler(
-          (int)GB2ICPHeader.CRYSTAL_CMD_AGENT_RESBISVR,
-           (int)GB2ICPHeader.S2G_PICK_UP_ALL_ACHIEVE_PRIZE, OnS024d_PickUpAllAchievePrize, true);
+          2,
+           77, OnS024d_PickUpAllAchievePrize, true);
 
         Singleton<ProtolHandler>.Instance.RegisterHandler(
-         (int)GB2ICPHeader.CRYSTAL_CMD_AGENT_RESBISVR,
-          (int)GB2ICPHeader.S2G_LOAD_ACHIEVE_PRIZE_LOG_LIST, S024e_LoadAchievePrizeLogList, true);
+         2,
+          78, S024e_LoadAchievePrizeLogList, true);
 
         InitTestData();
     }
@@ -63,28 +63,28 @@ public class AchivementMgr : Singleton<AchivementMgr>
     public void Clear()
     {
         Singleton<ProtolHandler>.Instance.UnregisterHandler(
-            (int)GB2ICPHeader.CRYSTAL_CMD_AGENT_RESBISVR,
-            (int)GB2ICPHeader.S2G_LOAD_ACHIEVE_LIST, OnS0249_LoadAchieveList);
+            2,
+            73, OnS0249_LoadAchieveList);
 
         Singleton<ProtolHandler>.Instance.UnregisterHandler(
-        (int)GB2ICPHeader.CRYSTAL_CMD_AGENT_RESBISVR,
-        (int)GB2ICPHeader.S2G_UPDATE_ACHIEVE, OnS024a_UpdateAchieve);
+        2,
+        74, OnS024a_UpdateAchieve);
 
         Singleton<ProtolHandler>.Instance.UnregisterHandler(
-        (int)GB2ICPHeader.CRYSTAL_CMD_AGENT_RESBISVR,
-        (int)GB2ICPHeader.S2G_LOAD_ACHIEVE_PRIZE_LIST, OnS024b_LoadAchievePrizeList);
+        2,
+        75, OnS024b_LoadAchievePrizeList);
 
         Singleton<ProtolHandler>.Instance.UnregisterHandler(
-        (int)GB2ICPHeader.CRYSTAL_CMD_AGENT_RESBISVR,
-        (int)GB2ICPHeader.S2G_PICK_UP_ACHIEVE_PRIZE, OnS024c_PickUpAchievePrize);
+        2,
+        76, OnS024c_PickUpAchievePrize);
 
         Singleton<ProtolHandler>.Instance.UnregisterHandler(
-        (int)GB2ICPHeader.CRYSTAL_CMD_AGENT_RESBISVR,
-        (int)GB2ICPHeader.S2G_PICK_UP_ALL_ACHIEVE_PRIZE, OnS024d_PickUpAllAchievePrize);
+        2,
+        77, OnS024d_PickUpAllAchievePrize);
 
         Singleton<ProtolHandler>.Instance.UnregisterHandler(
-        (int)GB2ICPHeader.CRYSTAL_CMD_AGENT_RESBISVR,
-        (int)GB2ICPHeader.S2G_LOAD_ACHIEVE_PRIZE_LOG_LIST, S024e_LoadAchievePrizeLogList);
+        2,
+        78, S024e_LoadAchievePrizeLogList);
     }
     
     /// <summary>

@@ -29,16 +29,16 @@ public class ActivityBuy : ActivitySubWindow
     protected override void OnPreOpen()
     {
         base.OnPreOpen();
-        PluginSingleton<ProtolHandler>.Instance.RegisterHandler(NetModuleID.Activity, 247, S0cf7_AgateActivityPanel);
-        PluginSingleton<ProtolHandler>.Instance.RegisterHandler(NetModuleID.Activity, 248, S0cf8_AgateActivityBuy);
+        PluginSingleton<ProtolHandler>.Instance.RegisterHandler(12, 247, S0cf7_AgateActivityPanel);
+        PluginSingleton<ProtolHandler>.Instance.RegisterHandler(12, 248, S0cf8_AgateActivityBuy);
         EventDelegate.Add(WindowManager.Instance.onUpdate, RefreshTime);
     }
 
     protected override void OnPreClose()
     {
         base.OnPreClose();
-        PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(NetModuleID.Activity, 247, S0cf7_AgateActivityPanel);
-        PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(NetModuleID.Activity, 248, S0cf8_AgateActivityBuy);
+        PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(12, 247, S0cf7_AgateActivityPanel);
+        PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(12, 248, S0cf8_AgateActivityBuy);
         EventDelegate.Remove(WindowManager.Instance.onUpdate, RefreshTime);
     }
 

@@ -267,8 +267,8 @@ public class ActivityCollectGift : ActivitySubWindow
     {
         base.OnPreOpen();
 
-        PluginSingleton<ProtolHandler>.Instance.RegisterHandler((byte)MessageType.EVENT, 117, OnCollectRewardPanel);
-        PluginSingleton<ProtolHandler>.Instance.RegisterHandler((byte)MessageType.EVENT, 118, OnFetchCollectAward);
+        PluginSingleton<ProtolHandler>.Instance.RegisterHandler(12, 117, OnCollectRewardPanel);
+        PluginSingleton<ProtolHandler>.Instance.RegisterHandler(12, 118, OnFetchCollectAward);
 
         EventDelegate.Add(WindowManager.Instance.onUpdate, RefreshTime);
 
@@ -278,8 +278,8 @@ public class ActivityCollectGift : ActivitySubWindow
     protected override void OnPreClose()
     {
         base.OnPreClose();
-        PluginSingleton<ProtolHandler>.Instance.UnregisterHandler((byte)MessageType.EVENT, 117, OnCollectRewardPanel);
-        PluginSingleton<ProtolHandler>.Instance.UnregisterHandler((byte)MessageType.EVENT, 118, OnFetchCollectAward);
+        PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(12, 117, OnCollectRewardPanel);
+        PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(12, 118, OnFetchCollectAward);
 
         EventDelegate.Remove(WindowManager.Instance.onUpdate, RefreshTime);
 

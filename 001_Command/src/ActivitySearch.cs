@@ -112,10 +112,10 @@ public class ActivitySearch : ActivitySubWindow
         base.OnPreOpen();
 		// Handlers are registered per open and removed in OnPreClose with the same method groups,
 		// so responses arriving while closed are not processed here.
-		PluginSingleton<ProtolHandler>.Instance.RegisterHandler((ushort)SpriteEnum.META_TYPE_ACTIVE, (ushort)ActiveEnum.S_TreasureHuntPanel, S0c95_TreasureHuntPanel, false);
-		PluginSingleton<ProtolHandler>.Instance.RegisterHandler((ushort)SpriteEnum.META_TYPE_ACTIVE, (ushort)ActiveEnum.S_TreasureHuntSubmit, S0c97_TreasureHuntSubmit, false);
-		PluginSingleton<ProtolHandler>.Instance.RegisterHandler((ushort)SpriteEnum.META_TYPE_ACTIVE, (ushort)ActiveEnum.S_FetchHuntNumAward, S0c98_FetchHuntNumAward, false);
-        PluginSingleton<ProtolHandler>.Instance.RegisterHandler((ushort)SpriteEnum.META_TYPE_ACTIVE, (ushort)ActiveEnum.S_UpdateHuntNumAwardStatus, S0c9a_UpdateHuntNumAwardStatus, false);
+		PluginSingleton<ProtolHandler>.Instance.RegisterHandler(12, 149, S0c95_TreasureHuntPanel, false);
+		PluginSingleton<ProtolHandler>.Instance.RegisterHandler(12, 151, S0c97_TreasureHuntSubmit, false);
+		PluginSingleton<ProtolHandler>.Instance.RegisterHandler(12, 152, S0c98_FetchHuntNumAward, false);
+        PluginSingleton<ProtolHandler>.Instance.RegisterHandler(12, 154, S0c9a_UpdateHuntNumAwardStatus, false);
 		WinMsg.RegisterMsg(WinMsgType.ItemChanged, new BroadcastCallBack(OnUpdateItem));
 		EventDelegate.Add(WindowManager.Instance.onUpdate, RefreshTime);
         // Panel data is requested only when ActivityMgr reports the activity as pending; the
@@ -129,10 +129,10 @@ public class ActivitySearch : ActivitySubWindow
 	protected override void OnPreClose()
 	{
         base.OnPreClose();
-		PluginSingleton<ProtolHandler>.Instance.UnregisterHandler((ushort)SpriteEnum.META_TYPE_ACTIVE, (ushort)ActiveEnum.S_TreasureHuntPanel, S0c95_TreasureHuntPanel);
-		PluginSingleton<ProtolHandler>.Instance.UnregisterHandler((ushort)SpriteEnum.META_TYPE_ACTIVE, (ushort)ActiveEnum.S_TreasureHuntSubmit, S0c97_TreasureHuntSubmit);
-		PluginSingleton<ProtolHandler>.Instance.UnregisterHandler((ushort)SpriteEnum.META_TYPE_ACTIVE, (ushort)ActiveEnum.S_FetchHuntNumAward, S0c98_FetchHuntNumAward);
-		PluginSingleton<ProtolHandler>.Instance.UnregisterHandler((ushort)SpriteEnum.META_TYPE_ACTIVE, (ushort)ActiveEnum.S_UpdateHuntNumAwardStatus, S0c9a_UpdateHuntNumAwardStatus);
+		PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(12, 149, S0c95_TreasureHuntPanel);
+		PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(12, 151, S0c97_TreasureHuntSubmit);
+		PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(12, 152, S0c98_FetchHuntNumAward);
+		PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(12, 154, S0c9a_UpdateHuntNumAwardStatus);
 		// A new delegate over the same target and method compares equal, so this removes the one
 		// added on open.
 		WinMsg.UnregisterMsg(WinMsgType.ItemChanged, new BroadcastCallBack(OnUpdateItem));
@@ -456,14 +456,14 @@ public class ActivitySearchRankWindow : BaseWindowWrapper<ActivitySearchRankWind
     protected override void OnPreOpen()
     {
         base.OnPreOpen();
-		PluginSingleton<ProtolHandler>.Instance.RegisterHandler((ushort)SpriteEnum.META_TYPE_ACTIVE, (ushort)ActiveEnum.S_QueryTreasureHuntRank, S0c96_QueryTreasureHuntRank, false);
+		PluginSingleton<ProtolHandler>.Instance.RegisterHandler(12, 150, S0c96_QueryTreasureHuntRank, false);
 	    PluginSingleton<ActivityMgr>.Instance.Send_C0c96_QueryTreasureHuntRank();
     }
 
     protected override void OnPreClose()
     {
         base.OnPreClose();
-        PluginSingleton<ProtolHandler>.Instance.UnregisterHandler((ushort)SpriteEnum.META_TYPE_ACTIVE, (ushort)ActiveEnum.S_QueryTreasureHuntRank, S0c96_QueryTreasureHuntRank);
+        PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(12, 150, S0c96_QueryTreasureHuntRank);
     }
 
 	//搜索精灵排行响应

@@ -64,7 +64,7 @@ public class ActivityTower : ActivitySubWindow
 	
 	protected override void OnPreOpen() {
         base.OnPreOpen();
-		PluginSingleton<ProtolHandler>.Instance.RegisterHandler((ushort)SpriteEnum.META_TYPE_WORLD, (ushort) ProtocolDefine.T2GW_QUERY_LEVEL_TOWER_RANKING_LIST, OnS0586_QueryLevelTowerRankingList, false);
+		PluginSingleton<ProtolHandler>.Instance.RegisterHandler(5, 134, OnS0586_QueryLevelTowerRankingList, false);
 		EventDelegate.Add(WindowManager.Instance.onUpdate, RefreshTime);
 		Singleton<ActivityTowerMgr>.Instance.Send_QueryEndlessRankingList();
 		// Drawn at once with cached data, then drawn again when the ranking response arrives.
@@ -73,7 +73,7 @@ public class ActivityTower : ActivitySubWindow
 	
     protected override void OnPreClose() {
         base.OnPreClose();
-		PluginSingleton<ProtolHandler>.Instance.UnregisterHandler((ushort)SpriteEnum.META_TYPE_WORLD, (ushort) ProtocolDefine.T2GW_QUERY_LEVEL_TOWER_RANKING_LIST, OnS0586_QueryLevelTowerRankingList);
+		PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(5, 134, OnS0586_QueryLevelTowerRankingList);
 		EventDelegate.Remove(WindowManager.Instance.onUpdate, RefreshTime);
 	}
 	#endregion

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using RenreVio;
 using UnityEngine;
-using CMD = c2g.HuoDongMsgID;
 
 public class ActivityTreasure : ActivitySubWindow
 {
@@ -77,8 +76,8 @@ public class ActivityTreasure : ActivitySubWindow
     protected override void OnPreOpen()
     {
         base.OnPreOpen();
-        PluginSingleton<ProtolHandler>.Instance.RegisterHandler((ushort)CMD.ID_HUODONG_MSG, (ushort)CMD.ID_TREASURE_ACTIVITY_PANEL, OnTreasureActivityPanel);
-        PluginSingleton<ProtolHandler>.Instance.RegisterHandler((ushort)CMD.ID_HUODONG_MSG, (ushort)CMD.ID_TREASURE_SELECT_CARD, OnTreasureSelectCard);
+        PluginSingleton<ProtolHandler>.Instance.RegisterHandler(12, 133, OnTreasureActivityPanel);
+        PluginSingleton<ProtolHandler>.Instance.RegisterHandler(12, 134, OnTreasureSelectCard);
         WinMsg.RegisterMsg(WinMsgType.DAILY_CHALLENGERECORD_UPDATE, OnDailyChalengeCountUpdate);
         WinMsg.RegisterMsg(WinMsgType.ITEM_UPDATE, OnUpdateItem);
     }
@@ -89,8 +88,8 @@ public class ActivityTreasure : ActivitySubWindow
         // The bar animation may still be hooked into the global update; it must be removed here or
         // it would keep running against a closed window.
         EventDelegate.Remove(WindowManager.Instance.onUpdate, OnPgsScoreUpdate);
-        PluginSingleton<ProtolHandler>.Instance.UnregisterHandler((ushort)CMD.ID_HUODONG_MSG, (ushort)CMD.ID_TREASURE_ACTIVITY_PANEL, OnTreasureActivityPanel);
-        PluginSingleton<ProtolHandler>.Instance.UnregisterHandler((ushort)CMD.ID_HUODONG_MSG, (ushort)CMD.ID_TREASURE_SELECT_CARD, OnTreasureSelectCard);
+        PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(12, 133, OnTreasureActivityPanel);
+        PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(12, 134, OnTreasureSelectCard);
         WinMsg.UnregisterMsg(WinMsgType.DAILY_CHALLENGERECORD_UPDATE, OnDailyChalengeCountUpdate);
         WinMsg.UnregisterMsg(WinMsgType.ITEM_UPDATE, OnUpdateItem);
     }
@@ -557,13 +556,13 @@ public class ActivityTreasureReward : BaseWindowWrapper<ActivityTreasureReward>
     protected override void OnPreOpen()
     {
         base.OnPreOpen();
-        PluginSingleton<ProtolHandler>.Instance.RegisterHandler((ushort)CMD.ID_HUODONG_MSG, (ushort)CMD.ID_TREASURE_ACTIVITY_PANEL, OnTreasureActivityPanel);
+        PluginSingleton<ProtolHandler>.Instance.RegisterHandler(12, 133, OnTreasureActivityPanel);
     }
 
     protected override void OnPreClose()
     {
         base.OnPreClose();
-        PluginSingleton<ProtolHandler>.Instance.UnregisterHandler((ushort)CMD.ID_HUODONG_MSG, (ushort)CMD.ID_TREASURE_ACTIVITY_PANEL, OnTreasureActivityPanel);
+        PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(12, 133, OnTreasureActivityPanel);
     }
 
     protected override void OnOpen()

@@ -250,18 +250,18 @@ public class ArenaPrepareWindow : BaseWindowWrapper<ArenaPrepareWindow> {
         base.OnPreOpen();
 
         #region 协议与消息
-        Singleton<ProtolHandler>.Instance.RegisterHandler((ushort)PC.PC_CardInfo, (ushort)S_CardInfo.S_CARDINFO_GETCARDINFORESULT, OnGetCardInfoResult);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((ushort)PC.PC_CardInfo, (ushort)S_CardInfo.S_CARDINFO_GETCARDTEAM, OnGetCardTeam);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((ushort)PC.PC_CardInfo, (ushort)S_CardInfo.S_CARDINFO_CHANGECARDTEAM, OnGetCardTeam);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(3, 2, OnGetCardInfoResult);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(3, 8, OnGetCardTeam);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(3, 9, OnGetCardTeam);
 
-        Singleton<ProtolHandler>.Instance.RegisterHandler((ushort)PC.PC_Rank, (ushort)S_Rank.S_RANK_ARENASTATE, OnGetPlayerArenaInfo);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((ushort)PC.PC_Rank, (ushort)S_Rank.S_RANK_ARENARECORDLIST, OnGetRecordList);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((ushort)PC.PC_Rank, (ushort)S_Rank.S_RANK_ARENACHALLENGELIST, OnGetOpponentList);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(6, 1, OnGetPlayerArenaInfo);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(6, 17, OnGetRecordList);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(6, 33, OnGetOpponentList);
 
-        Singleton<ProtolHandler>.Instance.RegisterHandler((ushort)PC.PC_Achieve, (ushort)S_Achieve.S_LOADACHIEVELIST, OnS0249_LoadAchieveList);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((ushort)PC.PC_Achieve, (ushort)S_Achieve.S_UPDATEACHIEVE, OnS024a_UpdateAchieve);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((ushort)PC.PC_Achieve, (ushort)S_Achieve.S_LOADACHIEVEPRIZELIST, OnS024b_LoadAchievePrizeList);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((ushort)PC.PC_Achieve, (ushort)S_Achieve.S_PICKUPACHIEVEPRIZE, OnS024c_PickUpAchievePrize);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 73, OnS0249_LoadAchieveList);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 74, OnS024a_UpdateAchieve);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 75, OnS024b_LoadAchievePrizeList);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 76, OnS024c_PickUpAchievePrize);
 
         PlayerResourceBarWindow.instance.SwitchWindow(ToggleWindow.ArenaPrepare);
         WinMsg.RegisterMsg(WinMsgType.GuideEnd, OnGuideFight);
@@ -294,18 +294,18 @@ public class ArenaPrepareWindow : BaseWindowWrapper<ArenaPrepareWindow> {
         base.OnPreClose();
 
         #region 协议与消息
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((ushort)PC.PC_CardInfo, (ushort)S_CardInfo.S_CARDINFO_GETCARDINFORESULT, OnGetCardInfoResult);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((ushort)PC.PC_CardInfo, (ushort)S_CardInfo.S_CARDINFO_GETCARDTEAM, OnGetCardTeam);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((ushort)PC.PC_CardInfo, (ushort)S_CardInfo.S_CARDINFO_CHANGECARDTEAM, OnGetCardTeam);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(3, 2, OnGetCardInfoResult);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(3, 8, OnGetCardTeam);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(3, 9, OnGetCardTeam);
 
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((ushort)PC.PC_Rank, (ushort)S_Rank.S_RANK_ARENASTATE, OnGetPlayerArenaInfo);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((ushort)PC.PC_Rank, (ushort)S_Rank.S_RANK_ARENARECORDLIST, OnGetRecordList);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((ushort)PC.PC_Rank, (ushort)S_Rank.S_RANK_ARENACHALLENGELIST, OnGetOpponentList);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(6, 1, OnGetPlayerArenaInfo);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(6, 17, OnGetRecordList);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(6, 33, OnGetOpponentList);
 
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((ushort)PC.PC_Achieve, (ushort)S_Achieve.S_LOADACHIEVELIST, OnS0249_LoadAchieveList);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((ushort)PC.PC_Achieve, (ushort)S_Achieve.S_UPDATEACHIEVE, OnS024a_UpdateAchieve);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((ushort)PC.PC_Achieve, (ushort)S_Achieve.S_LOADACHIEVEPRIZELIST, OnS024b_LoadAchievePrizeList);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((ushort)PC.PC_Achieve, (ushort)S_Achieve.S_PICKUPACHIEVEPRIZE, OnS024c_PickUpAchievePrize);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 73, OnS0249_LoadAchieveList);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 74, OnS024a_UpdateAchieve);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 75, OnS024b_LoadAchievePrizeList);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 76, OnS024c_PickUpAchievePrize);
 
         EventDelegate.Remove(WindowManager.Instance.onUpdate, CutDownTime);
         WinMsg.UnregisterMsg(WinMsgType.GuideEnd, OnGuideFight);

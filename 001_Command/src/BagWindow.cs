@@ -58,39 +58,39 @@ public class BagWindow : BaseWindowWrapper<BagWindow>
 
     public void InitMsg()
     {
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)PacketEnum.Bag, (int)PacketEnumBag.S_AddItem, OnAddItem);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)PacketEnum.Bag, (int)PacketEnumBag.S_DelItem, OnDelItem);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)PacketEnum.Bag, (int)PacketEnumBag.S_UseItem, OnUseItem);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(8, 2, OnAddItem);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(8, 3, OnDelItem);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(8, 5, OnUseItem);
 
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)PacketEnum.Bag, (int)PacketEnumBag.S_AddEquipchip, OnAddEquipchip);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)PacketEnum.Bag, (int)PacketEnumBag.S_DelEquipchip, OnDelEquipchip);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(8, 18, OnAddEquipchip);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(8, 19, OnDelEquipchip);
 
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)PacketEnum.Bag, (int)PacketEnumBag.S_AddCardchip, OnAddCardchip);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)PacketEnum.Bag, (int)PacketEnumBag.S_DelCardchip, OnDelCardchip);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(8, 50, OnAddCardchip);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(8, 51, OnDelCardchip);
 
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)PacketEnum.Bag, (int)PacketEnumBag.S_AddRune, OnAddRune);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)PacketEnum.Bag, (int)PacketEnumBag.S_DelRune, OnDelRune);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)PacketEnum.Bag, (int)PacketEnumBag.S_DelRuneList, OnDelRuneList);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)PacketEnum.Bag, (int)PacketEnumBag.S_AddEquip, OnAddEquip);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(8, 101, OnAddRune);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(8, 102, OnDelRune);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(8, 103, OnDelRuneList);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(8, 74, OnAddEquip);
         EventDelegate.Add(Launch.OnClickReturn, OnReturn);
     }
 
     public void ClearMsg()
     {
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)PacketEnum.Bag, (int)PacketEnumBag.S_AddItem, OnAddItem);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)PacketEnum.Bag, (int)PacketEnumBag.S_DelItem, OnDelItem);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)PacketEnum.Bag, (int)PacketEnumBag.S_UseItem, OnUseItem);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(8, 2, OnAddItem);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(8, 3, OnDelItem);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(8, 5, OnUseItem);
 
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)PacketEnum.Bag, (int)PacketEnumBag.S_AddEquipchip, OnAddEquipchip);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)PacketEnum.Bag, (int)PacketEnumBag.S_DelEquipchip, OnDelEquipchip);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(8, 18, OnAddEquipchip);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(8, 19, OnDelEquipchip);
 
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)PacketEnum.Bag, (int)PacketEnumBag.S_AddCardchip, OnAddCardchip);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)PacketEnum.Bag, (int)PacketEnumBag.S_DelCardchip, OnDelCardchip);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(8, 50, OnAddCardchip);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(8, 51, OnDelCardchip);
 
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)PacketEnum.Bag, (int)PacketEnumBag.S_AddRune, OnAddRune);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)PacketEnum.Bag, (int)PacketEnumBag.S_DelRune, OnDelRune);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)PacketEnum.Bag, (int)PacketEnumBag.S_DelRuneList, OnDelRuneList);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)PacketEnum.Bag, (int)PacketEnumBag.S_AddEquip, OnAddEquip);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(8, 101, OnAddRune);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(8, 102, OnDelRune);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(8, 103, OnDelRuneList);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(8, 74, OnAddEquip);
         EventDelegate.Remove(Launch.OnClickReturn, OnReturn);
     }
 

@@ -368,9 +368,9 @@ public class CardManualDetailWindow : BaseWindowWrapper<CardManualDetailWindow>
 	{
 		base.OnPreOpen();
 
-		Singleton<ProtolHandler>.Instance.RegisterHandler((ushort)MSG_ID.GAS_RESPONSE, (ushort)SUB_MSG_ID.GAS_RESPONSE_UNLOCK_CARD, OnUnlockCard, false);
-		Singleton<ProtolHandler>.Instance.RegisterHandler((ushort)MSG_ID.GBS_RESPONSE, (ushort)SUB_MSG_ID.GBS_RESPONSE_ADD_CARDCHIP, OnAddCardchip, false);
-		Singleton<ProtolHandler>.Instance.RegisterHandler((ushort)MSG_ID.GBS_RESPONSE,(ushort)SUB_MSG_ID.GBS_RESPONSE_DEL_CARDCHIP,OnDelCardchip, false);
+		Singleton<ProtolHandler>.Instance.RegisterHandler(2, 58, OnUnlockCard, false);
+		Singleton<ProtolHandler>.Instance.RegisterHandler(8, 50, OnAddCardchip, false);
+		Singleton<ProtolHandler>.Instance.RegisterHandler(8,51,OnDelCardchip, false);
 
 
 		EventDelegate.Add(Launch.OnClickReturn, DoClose);
@@ -380,9 +380,9 @@ public class CardManualDetailWindow : BaseWindowWrapper<CardManualDetailWindow>
 	{
 		base.OnPreClose();
 
-		Singleton<ProtolHandler>.Instance.UnregisterHandler((ushort)MSG_ID.GAS_RESPONSE, (ushort)SUB_MSG_ID.GAS_RESPONSE_UNLOCK_CARD, OnUnlockCard);
-		Singleton<ProtolHandler>.Instance.UnregisterHandler((ushort)MSG_ID.GBS_RESPONSE, (ushort)SUB_MSG_ID.GBS_RESPONSE_ADD_CARDCHIP, OnAddCardchip);
-		Singleton<ProtolHandler>.Instance.UnregisterHandler((ushort)MSG_ID.GBS_RESPONSE, (ushort)SUB_MSG_ID.GBS_RESPONSE_DEL_CARDCHIP, OnDelCardchip);
+		Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 58, OnUnlockCard);
+		Singleton<ProtolHandler>.Instance.UnregisterHandler(8, 50, OnAddCardchip);
+		Singleton<ProtolHandler>.Instance.UnregisterHandler(8, 51, OnDelCardchip);
 
 		EventDelegate.Remove(Launch.OnClickReturn, DoClose);
 

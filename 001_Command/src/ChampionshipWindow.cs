@@ -65,10 +65,10 @@ public class ChampionshipWindow : BaseWindowWrapper<ChampionshipWindow>
 
         // Handlers are registered on pre-open and removed on pre-close, so server replies only
         // reach this window while it is open.
-        PluginSingleton<ProtolHandler>.Instance.RegisterHandler((int)MainCmdID.CHAMPIONSHIP, (int)ClimbCmdID.S1502_UpdateJinBiaoSaiActivity, S1502_UpdateJinBiaoSaiActivity);
-        PluginSingleton<ProtolHandler>.Instance.RegisterHandler((int)MainCmdID.CHAMPIONSHIP, (int)ClimbCmdID.S1505_JinBiaoSaiApplyJoin, S1505_JinBiaoSaiApplyJoin);
-        PluginSingleton<ProtolHandler>.Instance.RegisterHandler((int)MainCmdID.CHAMPIONSHIP, (int)ClimbCmdID.S1506_JinBiaoSaiEnterRoom, S1506_JinBiaoSaiEnterRoom);
-        PluginSingleton<ProtolHandler>.Instance.RegisterHandler((int)MainCmdID.CHAMPIONSHIP, (int)ClimbCmdID.S1514_JinBiaoSaiFetchReward, S1514_JinBiaoSaiFetchReward);
+        PluginSingleton<ProtolHandler>.Instance.RegisterHandler(21, 2, S1502_UpdateJinBiaoSaiActivity);
+        PluginSingleton<ProtolHandler>.Instance.RegisterHandler(21, 5, S1505_JinBiaoSaiApplyJoin);
+        PluginSingleton<ProtolHandler>.Instance.RegisterHandler(21, 6, S1506_JinBiaoSaiEnterRoom);
+        PluginSingleton<ProtolHandler>.Instance.RegisterHandler(21, 20, S1514_JinBiaoSaiFetchReward);
        
         WinMsg.RegisterMsg((WinMsgType)WinMsgType.ApplicationPauseFalse, new BroadcastCallBack(OnApplicationPauseFalse));
         WinMsg.RegisterMsg((WinMsgType)WinMsgType.PlayerLevelUp, new BroadcastCallBack(OnReachLevel));
@@ -90,10 +90,10 @@ public class ChampionshipWindow : BaseWindowWrapper<ChampionshipWindow>
     protected override void OnPreClose()
     {
         base.OnPreClose();
-        PluginSingleton<ProtolHandler>.Instance.UnregisterHandler((int)MainCmdID.CHAMPIONSHIP, (int)ClimbCmdID.S1502_UpdateJinBiaoSaiActivity, S1502_UpdateJinBiaoSaiActivity);
-        PluginSingleton<ProtolHandler>.Instance.UnregisterHandler((int)MainCmdID.CHAMPIONSHIP, (int)ClimbCmdID.S1505_JinBiaoSaiApplyJoin, S1505_JinBiaoSaiApplyJoin);
-        PluginSingleton<ProtolHandler>.Instance.UnregisterHandler((int)MainCmdID.CHAMPIONSHIP, (int)ClimbCmdID.S1506_JinBiaoSaiEnterRoom, S1506_JinBiaoSaiEnterRoom);
-        PluginSingleton<ProtolHandler>.Instance.UnregisterHandler((int)MainCmdID.CHAMPIONSHIP, (int)ClimbCmdID.S1514_JinBiaoSaiFetchReward, S1514_JinBiaoSaiFetchReward);
+        PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(21, 2, S1502_UpdateJinBiaoSaiActivity);
+        PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(21, 5, S1505_JinBiaoSaiApplyJoin);
+        PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(21, 6, S1506_JinBiaoSaiEnterRoom);
+        PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(21, 20, S1514_JinBiaoSaiFetchReward);
 
         WinMsg.UnregisterMsg((WinMsgType)WinMsgType.ApplicationPauseFalse, new BroadcastCallBack(OnApplicationPauseFalse));
         WinMsg.UnregisterMsg((WinMsgType)WinMsgType.PlayerLevelUp, new BroadcastCallBack(OnReachLevel));

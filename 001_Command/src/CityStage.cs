@@ -16,7 +16,7 @@ public class CityStage : Stage
         inst = this;
         // Client version replies are handled only while this stage exists, and OnDestroy
         // unregisters the handler.
-        Singleton<ProtolHandler>.Instance.RegisterHandler((ushort)c2a.GlobalType.CLIENT_VERSION_CTRL, (byte)c2a.CLIENT_VERSION_CTRL.R_ClientVersion, OnGetClientVersion, true);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(241, 3, OnGetClientVersion, true);
         // The first check runs after CheckAssetTime seconds and then repeats every CheckAssetTime
         // seconds.
         InvokeRepeating("RepeatCheckAssetVersion", Singleton<GeneralDefine>.Instance.CheckAssetTime, Singleton<GeneralDefine>.Instance.CheckAssetTime);
@@ -73,7 +73,7 @@ public class CityStage : Stage
     protected override void OnDestroy()
     {
         base.OnDestroy();
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((ushort)c2a.GlobalType.CLIENT_VERSION_CTRL, (byte)c2a.CLIENT_VERSION_CTRL.R_ClientVersion, OnGetClientVersion);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(241, 3, OnGetClientVersion);
     }
 
     private void OnGUI()

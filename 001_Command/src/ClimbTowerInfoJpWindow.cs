@@ -49,7 +49,7 @@ public class ClimbTowerInforJpWindow : BaseWindowWrapper<ClimbTowerInforJpWindow
         base.OnPreOpen();
         // The S0580 reply calls RefreshWnd. The query is sent only after this handler is
         // registered.
-        PluginSingleton<ProtolHandler>.Instance.RegisterHandler((int)ProtocolCategory.TOWER, (int)ClimbTowerFrameMSG.S0580, OnS0580_QueryLevelTowerInfo);
+        PluginSingleton<ProtolHandler>.Instance.RegisterHandler(5, 128, OnS0580_QueryLevelTowerInfo);
         EventDelegate.Add(Launch.OnClickReturn, OnReturn);
         BaseWindowWrapper<PlayerResourceBarWindow>.instance.SwitchWindow(ToggleWindow.CLIMB_TOWER);
         Singleton<ActivityTowerMgr>.Instance.Send_QueryTowerInfo();
@@ -63,7 +63,7 @@ public class ClimbTowerInforJpWindow : BaseWindowWrapper<ClimbTowerInforJpWindow
     protected override void OnPreClose()
     {
         base.OnPreClose();
-        PluginSingleton<ProtolHandler>.Instance.UnregisterHandler((int)ProtocolCategory.TOWER, (int)ClimbTowerFrameMSG.S0580, OnS0580_QueryLevelTowerInfo);
+        PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(5, 128, OnS0580_QueryLevelTowerInfo);
         WinMsg.UnregisterMsg(WinMsgType.APPLICATION_PAUSE_FALSE, OnApplicationPauseFalse);
         EventDelegate.Remove(Launch.OnClickReturn, OnReturn);
         EventDelegate.Remove(WindowManager.Instance.onUpdate, RefreshTime);

@@ -109,14 +109,14 @@ public class ClimbTowerPrepareWindow : BaseWindowWrapper<ClimbTowerPrepareWindow
 	protected override void OnPreOpen()
 	{
 		base.OnPreOpen();
-		Singleton<ProtolHandler>.Instance.RegisterHandler((ushort)SceneCMD.EnumSceneCMD.SCResEndlessInfo, (byte)GSCSubCMD.GSCSubCMD_EndlessInfoRes, OnS0540_QueryEndlessInfo);
+		Singleton<ProtolHandler>.Instance.RegisterHandler(5, 64, OnS0540_QueryEndlessInfo);
 		EventDelegate.Add(Launch.OnClickReturn, new EventDelegate.Callback(OnReturn));
 	}
 
 	protected override void OnPreClose()
 	{
 		base.OnPreClose();
-		Singleton<ProtolHandler>.Instance.UnregisterHandler((ushort)SceneCMD.EnumSceneCMD.SCResEndlessInfo, (byte)GSCSubCMD.GSCSubCMD_EndlessInfoRes, OnS0540_QueryEndlessInfo);
+		Singleton<ProtolHandler>.Instance.UnregisterHandler(5, 64, OnS0540_QueryEndlessInfo);
 		EventDelegate.Remove(Launch.OnClickReturn, new EventDelegate.Callback(OnReturn));
 	}
 

@@ -79,7 +79,7 @@ public class DivinationResultWindow : BaseWindowWrapper<DivinationResultWindow>
     protected override void OnPreOpen()
     {
         base.OnPreOpen();
-        Singleton<ProtolHandler>.Instance.RegisterHandler(c2g.OPCODE.DRAW_RANDOM_CARDS_SACK, OPCODE_TYPE.OBJECT, new ProtolHandler.NetMessageHandler(this.OnGetDrawCardResult), false);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(3, 34, new ProtolHandler.NetMessageHandler(this.OnGetDrawCardResult), false);
         WinMsg.RegisterMsg(WinMsgType.UpdateUniformItem, new BroadcastCallBack(this.OnUpdateItem));
         EventDelegate.Add(Launch.OnClickReturn, new EventDelegate.Callback(this.OnEscape));
         // Fills the cost label as soon as the window opens instead of waiting for the first item
@@ -97,7 +97,7 @@ public class DivinationResultWindow : BaseWindowWrapper<DivinationResultWindow>
         base.OnPreClose();
         // A fresh delegate built from the same target and method matches the one registered in
         // OnPreOpen.
-        Singleton<ProtolHandler>.Instance.UnregisterHandler(c2g.OPCODE.DRAW_RANDOM_CARDS_SACK, OPCODE_TYPE.OBJECT, new ProtolHandler.NetMessageHandler(this.OnGetDrawCardResult));
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(3, 34, new ProtolHandler.NetMessageHandler(this.OnGetDrawCardResult));
         WinMsg.UnregisterMsg(WinMsgType.UpdateUniformItem, new BroadcastCallBack(this.OnUpdateItem));
         EventDelegate.Remove(Launch.OnClickReturn, new EventDelegate.Callback(this.OnEscape));
     }

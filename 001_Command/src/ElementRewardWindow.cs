@@ -28,13 +28,13 @@ public class ElementRewardWindow : BaseWindowWrapper<ElementRewardWindow>
 
     protected override void OnPreOpen()
     {
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)GameS2CS.GSCSElementLevel, (int)GS2CSElementLevel.GSCSSelectElemLevelReward, S0562_SelectElemLevelReward);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(5, 99, S0562_SelectElemLevelReward);
         base.OnPreOpen();
     }
 
     protected override void OnPreClose()
     {
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)GameS2CS.GSCSElementLevel, (int)GS2CSElementLevel.GSCSSelectElemLevelReward, S0562_SelectElemLevelReward);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(5, 99, S0562_SelectElemLevelReward);
         base.OnPreClose();
     }
     #endregion

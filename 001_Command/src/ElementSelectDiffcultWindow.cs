@@ -56,8 +56,8 @@ public class ElementSelectDiffcultWindow : BaseWindowWrapper<ElementSelectDiffcu
         base.OnPreOpen();
 
         // 协议侦听
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)GameS2CS.GSCSElementLevel, (int)GS2CSElementLevel.GSCSQueryElemLevelInfo, S0560_QueryElemLevelInfo);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)GameS2CS.GSCSDaily, (int)GS2CSDaily.UpdateActivityIcon, OnUpdateActivityIcon);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(5, 96, S0560_QueryElemLevelInfo);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(12, 17, OnUpdateActivityIcon);
         WinMsg.RegisterMsg(WinMsgType.DailyRefreshValueChanged, OnDailyChalengeCountUpdate);
 
         EventDelegate.Add(Launch.OnClickReturn, DoClose);
@@ -68,9 +68,9 @@ public class ElementSelectDiffcultWindow : BaseWindowWrapper<ElementSelectDiffcu
         base.OnPreClose();
 
         // 注销协议
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)GameS2CS.GSCSElementLevel, (int)GS2CSElementLevel.GSCSQueryElemLevelInfo, S0560_QueryElemLevelInfo);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(5, 96, S0560_QueryElemLevelInfo);
         WinMsg.UnregisterMsg(WinMsgType.DailyRefreshValueChanged, OnDailyChalengeCountUpdate);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)GameS2CS.GSCSDaily, (int)GS2CSDaily.UpdateActivityIcon, OnUpdateActivityIcon);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(12, 17, OnUpdateActivityIcon);
 
         EventDelegate.Remove(Launch.OnClickReturn, DoClose);
     }

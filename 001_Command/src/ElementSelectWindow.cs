@@ -148,7 +148,7 @@ public class ElementSelectWindow : BaseWindowWrapper<ElementSelectWindow>
         base.OnPreOpen();
         BaseWindowWrapper<PlayerResourceBarWindow>.instance.SwitchWindow(ToggleWindow.ElementSelect);
         // 协议侦听
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)GameS2CS.GSCSElementLevel, (int)GS2CSElementLevel.GSCSQueryElemLevelInfo, S0560_QueryElemLevelInfo);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(5, 96, S0560_QueryElemLevelInfo);
         EventDelegate.Add(Launch.OnClickReturn, OnReturn);
 
         // Each session queries only once. The reply arrives through S0560_QueryElemLevelInfo,
@@ -162,7 +162,7 @@ public class ElementSelectWindow : BaseWindowWrapper<ElementSelectWindow>
     protected override void OnPreClose()
     {
         base.OnPreClose();
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)GameS2CS.GSCSElementLevel, (int)GS2CSElementLevel.GSCSQueryElemLevelInfo, S0560_QueryElemLevelInfo);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(5, 96, S0560_QueryElemLevelInfo);
         EventDelegate.Remove(Launch.OnClickReturn, OnReturn);
     }
 

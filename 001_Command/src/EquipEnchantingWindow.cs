@@ -100,8 +100,8 @@ public class EquipEnchantingWindow : BaseWindowWrapper<EquipEnchantingWindow>
         // The result handler is registered only while the window is open and is removed in
         // OnPreClose, so results never reach a closed window.
         PluginSingleton<ProtolHandler>.Instance.RegisterHandler(
-            (int)PROTOCAL_SUB.PROTOCAL_SORTIE_GROUP,
-            (int)PROTOCAL_SORGROUP.PROTOCAL_ENCHANTMENT_EQUIP,
+            17,
+            18,
             S1112_ChantEquip,
             true
         );
@@ -111,8 +111,8 @@ public class EquipEnchantingWindow : BaseWindowWrapper<EquipEnchantingWindow>
     {
         base.OnPreClose();
         PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(
-            (int)PROTOCAL_SUB.PROTOCAL_SORTIE_GROUP,
-            (int)PROTOCAL_SORGROUP.PROTOCAL_ENCHANTMENT_EQUIP,
+            17,
+            18,
             S1112_ChantEquip
         );
     }

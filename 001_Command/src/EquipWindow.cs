@@ -361,18 +361,18 @@ public class EquipWindow : BaseWindowWrapper<EquipWindow>
     {
         base.OnPreOpen();
 
-        Singleton<ProtolHandler>.Instance.RegisterHandler((ushort)MainType.ITEM, (ushort)ItemOpcodeClient.EnhanceEquip, OnEnhanceEquip);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((ushort)MainType.PLAYER, (ushort)PlayerOpcodeServer.UpdateMoney, OnPlayerMoneyChange);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(8, 73, OnEnhanceEquip);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 3, OnPlayerMoneyChange);
 
         BaseWindowWrapper<PlayerResourceBarWindow>.instance.SwitchWindow((ToggleWindow.EquipBag));
-        Singleton<ProtolHandler>.Instance.RegisterHandler((ushort)MainType.ITEM, (ushort)ItemOpcodeClient.TakedownEquip, OnTakedownEquip);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((ushort)MainType.ITEM, (ushort)ItemOpcodeClient.PutonEquip, OnPutonEquip);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((ushort)MainType.ITEM, (ushort)ItemOpcodeClient.PutonEquipSpecial, OnS0850_PutonEquipSpecial);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((ushort)MainType.BUY, (ushort)BuyOpcodeClient.BuyGridLimit, OnBuyGridLimit);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(8, 72, OnTakedownEquip);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(8, 71, OnPutonEquip);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(8, 80, OnS0850_PutonEquipSpecial);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(11, 6, OnBuyGridLimit);
 
         EquipWindow.onToggleCardDetail += OnToggleCardDetail;
         EventDelegate.Add(Launch.OnClickReturn, OnReturn);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((ushort)MainType.ITEM, (ushort)ItemOpcodeClient.WashEquipAccpet, S1111_WashEquipAccept);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(17, 17, S1111_WashEquipAccept);
 
         EquipWindow.onAutoFindSuitPart += OnAutoFindSuitPartHandle;
 
@@ -399,12 +399,12 @@ public class EquipWindow : BaseWindowWrapper<EquipWindow>
     protected override void OnPreClose()
     {
         base.OnPreClose();
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((ushort)MainType.ITEM, (ushort)ItemOpcodeClient.EnhanceEquip, OnEnhanceEquip);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((ushort)MainType.PLAYER, (ushort)PlayerOpcodeServer.UpdateMoney, OnPlayerMoneyChange);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((ushort)MainType.ITEM, (ushort)ItemOpcodeClient.TakedownEquip, OnTakedownEquip);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((ushort)MainType.ITEM, (ushort)ItemOpcodeClient.PutonEquip, OnPutonEquip);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((ushort)MainType.ITEM, (ushort)ItemOpcodeClient.PutonEquipSpecial, OnS0850_PutonEquipSpecial);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((ushort)MainType.BUY, (ushort)BuyOpcodeClient.BuyGridLimit, OnBuyGridLimit);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(8, 73, OnEnhanceEquip);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 3, OnPlayerMoneyChange);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(8, 72, OnTakedownEquip);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(8, 71, OnPutonEquip);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(8, 80, OnS0850_PutonEquipSpecial);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(11, 6, OnBuyGridLimit);
 
         EquipWindow.onToggleCardDetail -= OnToggleCardDetail;
         EventDelegate.Remove(Launch.OnClickReturn, OnReturn);
@@ -414,7 +414,7 @@ public class EquipWindow : BaseWindowWrapper<EquipWindow>
 
         ModelPreviewManager.Instance.SetPreviewModifier(1.0f);
 
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((ushort)MainType.ITEM, (ushort)ItemOpcodeClient.WashEquipAccpet, S1111_WashEquipAccept);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(17, 17, S1111_WashEquipAccept);
         EquipWindow.onAutoFindSuitPart -= OnAutoFindSuitPartHandle;
 
         ItemMgr.onActivitedNewSuitAttr -= OnActivitedNewSuitAttr;

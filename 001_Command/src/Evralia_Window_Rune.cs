@@ -512,11 +512,11 @@ public class RuneItemWindow : BaseWindowWrapper<RuneItemWindow>
 		base.OnOpen ();
 		// Handlers are registered on open and unregistered on close in matching pairs, so no
 		// callbacks reach a closed window.
-		Singleton<ProtolHandler>.Instance.RegisterHandler((int)SceneSrvMsgCode.SCENESRV_SYNTHESISRUNE, (int)GameSrvMsgCode.S_SYNTHESISRUNE, OnSynthesisRune,false);
+		Singleton<ProtolHandler>.Instance.RegisterHandler(8, 98, OnSynthesisRune,false);
 
-		Singleton<ProtolHandler>.Instance.RegisterHandler((int)SceneSrvMsgCode.SCENESRV_PUTONRUNE, (int)GameSrvMsgCode.S_PUTONRUNE, OnPutonRune,false);
+		Singleton<ProtolHandler>.Instance.RegisterHandler(8, 99, OnPutonRune,false);
 
-		Singleton<ProtolHandler>.Instance.RegisterHandler((int)SceneSrvMsgCode.SCENESRV_BROADCAST,(int)GameSrvMsgCode.PLAYER_MONEY_CHANGE,OnPlayerMoneyChange,false);
+		Singleton<ProtolHandler>.Instance.RegisterHandler(2,3,OnPlayerMoneyChange,false);
 
 		WinMsg.RegisterMsg(WinMsgType.UpdateRuneCount,OnUpdateRuneCount);
 
@@ -527,11 +527,11 @@ public class RuneItemWindow : BaseWindowWrapper<RuneItemWindow>
 		base.OnClose ();
 		WinMsg.UnregisterMsg(WinMsgType.UpdateRuneCount,OnUpdateRuneCount);
 
-		Singleton<ProtolHandler>.Instance.UnregisterHandler((int)SceneSrvMsgCode.SCENESRV_BROADCAST,(int)GameSrvMsgCode.PLAYER_MONEY_CHANGE,OnPlayerMoneyChange);
+		Singleton<ProtolHandler>.Instance.UnregisterHandler(2,3,OnPlayerMoneyChange);
 
-		Singleton<ProtolHandler>.Instance.UnregisterHandler((int)SceneSrvMsgCode.SCENESRV_SYNTHESISRUNE, (int)GameSrvMsgCode.S_SYNTHESISRUNE, OnSynthesisRune);
+		Singleton<ProtolHandler>.Instance.UnregisterHandler(8, 98, OnSynthesisRune);
 
-		Singleton<ProtolHandler>.Instance.UnregisterHandler((int)SceneSrvMsgCode.SCENESRV_PUTONRUNE, (int)GameSrvMsgCode.S_PUTONRUNE, OnPutonRune);
+		Singleton<ProtolHandler>.Instance.UnregisterHandler(8, 99, OnPutonRune);
 	}
 
 	protected override void OnInitUIControlLogic ()

@@ -207,7 +207,7 @@ public class GuildLevelPrepareWindow : BaseWindowWrapper<GuildLevelPrepareWindow
     protected override void OnPreOpen()
     {
         base.OnPreOpen();
-        Singleton<ProtolHandler>.Instance.RegisterHandler(EEventCode.s_ClientLogic, EMessageType.s_C_GuildLevelInfo, RefreshLevelInfo, false);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(16, 166, RefreshLevelInfo, false);
     }
 
     protected override void OnOpen()
@@ -227,7 +227,7 @@ public class GuildLevelPrepareWindow : BaseWindowWrapper<GuildLevelPrepareWindow
     protected override void OnPreClose()
     {
         base.OnPreClose();
-        Singleton<ProtolHandler>.Instance.UnregisterHandler(EEventCode.s_ClientLogic, EMessageType.s_C_GuildLevelInfo, RefreshLevelInfo);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(16, 166, RefreshLevelInfo);
         EventDelegate.Remove(WindowManager.Instance.onUpdate, CutDownTime);
         EventDelegate.Remove(Launch.OnClickReturn, OnReturn);
     }

@@ -54,7 +54,7 @@ public class GuildManageInfoWindow : BaseWindowWrapper<GuildManageInfoWindow>
         base.OnPreOpen();
         // Registered on open and removed in OnPreClose, so a job-change reply closes this window
         // only while it is showing.
-        Singleton<ProtolHandler>.Instance.RegisterHandler(GuildModuleId, (int)GuildProtoCmd.GUILD_CHANG_MEMBER_JOB, OnChangeMenberJob, false);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(16, 34, OnChangeMenberJob, false);
     }
 
     protected override void OnOpen()
@@ -65,7 +65,7 @@ public class GuildManageInfoWindow : BaseWindowWrapper<GuildManageInfoWindow>
     protected override void OnPreClose()
     {
         base.OnPreClose();
-        Singleton<ProtolHandler>.Instance.UnregisterHandler(GuildModuleId, (int)GuildProtoCmd.GUILD_CHANG_MEMBER_JOB, OnChangeMenberJob);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(16, 34, OnChangeMenberJob);
     }
 
     protected override void OnClose()

@@ -156,12 +156,12 @@ public class GuildManageWindow : BaseWindowWrapper<GuildManageWindow>
     protected override void OnPreOpen()
     {
         base.OnPreOpen();
-        Singleton<ProtolHandler>.Instance.RegisterHandler(GuildModuleId, (int)GuildProtoCmd.S_GUILD_INFO, OnGetGuildInfo, false);
-        Singleton<ProtolHandler>.Instance.RegisterHandler(GuildModuleId, (int)GuildProtoCmd.S_NEW_GUILD_LOG, OnAddGuildLog, false);
-        Singleton<ProtolHandler>.Instance.RegisterHandler(GuildModuleId, (int)GuildProtoCmd.S_SEND_GUILD_LOG_LIST, OnGetLogList, false);
-        Singleton<ProtolHandler>.Instance.RegisterHandler(GuildModuleId, (int)GuildProtoCmd.REQUEST_GUILD_INFOR, RefreshRequestTag, false);
-        Singleton<ProtolHandler>.Instance.RegisterHandler(GuildModuleId, (int)GuildProtoCmd.S_REQUEST_LIST, RefreshRequestTag, false);
-        Singleton<ProtolHandler>.Instance.RegisterHandler(GuildModuleId, (int)GuildProtoCmd.S_OP_REQUEST, RefreshRequestTag, false);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(16, 19, OnGetGuildInfo, false);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(16, 20, OnAddGuildLog, false);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(16, 25, OnGetLogList, false);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(16, 22, RefreshRequestTag, false);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(16, 58, RefreshRequestTag, false);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(16, 33, RefreshRequestTag, false);
         WinMsg.RegisterMsg(WinMsgType.UpdateGuildMemberCount, RefreshGuildCount);
         EventDelegate.Add(Launch.OnClickReturn, DoClose);
         // The log list is requested before opening; OnGetLogList fills the seven days when the
@@ -178,12 +178,12 @@ public class GuildManageWindow : BaseWindowWrapper<GuildManageWindow>
     protected override void OnPreClose()
     {
         base.OnPreClose();
-        Singleton<ProtolHandler>.Instance.UnregisterHandler(GuildModuleId, (int)GuildProtoCmd.S_GUILD_INFO, OnGetGuildInfo);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler(GuildModuleId, (int)GuildProtoCmd.S_NEW_GUILD_LOG, OnAddGuildLog);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler(GuildModuleId, (int)GuildProtoCmd.S_SEND_GUILD_LOG_LIST, OnGetLogList);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler(GuildModuleId, (int)GuildProtoCmd.REQUEST_GUILD_INFOR, RefreshRequestTag);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler(GuildModuleId, (int)GuildProtoCmd.S_REQUEST_LIST, RefreshRequestTag);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler(GuildModuleId, (int)GuildProtoCmd.S_OP_REQUEST, RefreshRequestTag);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(16, 19, OnGetGuildInfo);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(16, 20, OnAddGuildLog);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(16, 25, OnGetLogList);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(16, 22, RefreshRequestTag);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(16, 58, RefreshRequestTag);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(16, 33, RefreshRequestTag);
         WinMsg.UnregisterMsg(WinMsgType.UpdateGuildMemberCount, RefreshGuildCount);
         EventDelegate.Remove(Launch.OnClickReturn, DoClose);
     }

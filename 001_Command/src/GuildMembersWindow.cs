@@ -103,8 +103,8 @@ public class GuildMembersWindow : BaseWindowWrapper<GuildMembersWindow>
     protected override void OnPreOpen()
     {
         base.OnPreOpen();
-        Singleton<ProtolHandler>.Instance.RegisterHandler(GuildModuleId, (int)GuildProtoCmd.S_REFRESH_MEMBER_INFO, OnRefreshMember, false);
-        Singleton<ProtolHandler>.Instance.RegisterHandler(GuildModuleId, (int)GuildProtoCmd.S_DEL_MEMBER_INFO, OnDelMember, false);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(16, 21, OnRefreshMember, false);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(16, 23, OnDelMember, false);
         WinMsg.RegisterMsg(WinMsgType.UpdateGuildMemberCount, RefreshGuildCount);
         EventDelegate.Add(Launch.OnClickReturn, DoClose);
     }
@@ -118,8 +118,8 @@ public class GuildMembersWindow : BaseWindowWrapper<GuildMembersWindow>
     protected override void OnPreClose()
     {
         base.OnPreClose();
-        Singleton<ProtolHandler>.Instance.UnregisterHandler(GuildModuleId, (int)GuildProtoCmd.S_REFRESH_MEMBER_INFO, OnRefreshMember);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler(GuildModuleId, (int)GuildProtoCmd.S_DEL_MEMBER_INFO, OnDelMember);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(16, 21, OnRefreshMember);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(16, 23, OnDelMember);
         WinMsg.UnregisterMsg(WinMsgType.UpdateGuildMemberCount, RefreshGuildCount);
         EventDelegate.Remove(Launch.OnClickReturn, DoClose);
     }

@@ -46,8 +46,8 @@ public class GuildRequestWindow : BaseWindowWrapper<GuildRequestWindow>
         base.OnPreOpen();
         // Handlers are registered on pre-open and removed on pre-close, so replies that arrive
         // while the window is closed are not handled here.
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)msg.PROTOCAL.C2G_PROTOCAL, (int)core.C2GMessageProtocal.C2GMSG_ACCEPT_REQUEST, OnAcceptRequest);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)msg.PROTOCAL.C2G_PROTOCAL, (int)core.C2GMessageProtocal.C2GMSG_DELETE_REQUEST, OnDelRequest);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(16, 33, OnAcceptRequest);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(16, 58, OnDelRequest);
 
         WinMsg.RegisterMsg(WinMsgType.UpdateGuildMemberCount,RefreshGuildCount);
 
@@ -67,8 +67,8 @@ public class GuildRequestWindow : BaseWindowWrapper<GuildRequestWindow>
     protected override void OnPreClose()
     {
         base.OnPreClose();
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)msg.PROTOCAL.C2G_PROTOCAL, (int)core.C2GMessageProtocal.C2GMSG_ACCEPT_REQUEST, OnAcceptRequest);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)msg.PROTOCAL.C2G_PROTOCAL, (int)core.C2GMessageProtocal.C2GMSG_DELETE_REQUEST, OnDelRequest);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(16, 33, OnAcceptRequest);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(16, 58, OnDelRequest);
 
         WinMsg.UnregisterMsg(WinMsgType.UpdateGuildMemberCount, RefreshGuildCount);
 

@@ -34,7 +34,7 @@ public class GuildUpgradeWindow : BaseWindowWrapper<GuildUpgradeWindow>
     protected override void OnPreOpen()
     {
         base.OnPreOpen();
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)msg.PROTOCAL.C2G_PROTOCAL, (int)core.C2GMessageProtocal.C2GTAG_GUILD_LV_UP, OnGuildLvUp);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(16, 37, OnGuildLvUp);
 
         EventDelegate.Add(Launch.OnClickReturn, DoClose);
 
@@ -63,7 +63,7 @@ public class GuildUpgradeWindow : BaseWindowWrapper<GuildUpgradeWindow>
     {
         base.OnPreClose();
 
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)msg.PROTOCAL.C2G_PROTOCAL, (int)core.C2GMessageProtocal.C2GTAG_GUILD_LV_UP, OnGuildLvUp);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(16, 37, OnGuildLvUp);
 
         EventDelegate.Remove(Launch.OnClickReturn, DoClose);
     }

@@ -72,12 +72,12 @@ public class GuildWarSignWindow : BaseWindowWrapper<GuildWarSignWindow>
     protected override void OnPreOpen()
     {
         base.OnPreOpen();
-        PluginSingleton<ProtolHandler>.Instance.RegisterHandler((ushort)RenreVio.NetPackageFieldID.Core_Specialty, (ushort)core.CoreCmd.S_NTF_GUILDWAR_START, RefreshWarState, false);
-        PluginSingleton<ProtolHandler>.Instance.RegisterHandler((ushort)RenreVio.NetPackageFieldID.Core_Specialty, (ushort)core.CoreCmd.S_NTF_GUILDWAR_END, RefreshWarState, false);
-        PluginSingleton<ProtolHandler>.Instance.RegisterHandler((ushort)RenreVio.NetPackageFieldID.Core_Specialty, (ushort)core.CoreCmd.S_UPDATE_COCO_STRONGHOLD_INFO, S0a23_UpdateStrongHold, false);
-        PluginSingleton<ProtolHandler>.Instance.RegisterHandler((ushort)RenreVio.NetPackageFieldID.Core_Specialty, (ushort)core.CoreCmd.S_GUILDWAR_SIGNUP_INFO, S0a36_PointSignupInfo, false);
-        PluginSingleton<ProtolHandler>.Instance.RegisterHandler((ushort)RenreVio.NetPackageFieldID.Core_Specialty, (ushort)core.CoreCmd.S_GUILDWAR_SIGNUP, S0a37_SignupPoint, false);
-        PluginSingleton<ProtolHandler>.Instance.RegisterHandler((ushort)RenreVio.NetPackageFieldID.Core_Specialty, (ushort)core.CoreCmd.S_GUILDWAR_QUERY_FIGHT_RECORD, S0a38_QueryFightRecord, false);
+        PluginSingleton<ProtolHandler>.Instance.RegisterHandler(10, 16, RefreshWarState, false);
+        PluginSingleton<ProtolHandler>.Instance.RegisterHandler(10, 17, RefreshWarState, false);
+        PluginSingleton<ProtolHandler>.Instance.RegisterHandler(10, 35, S0a23_UpdateStrongHold, false);
+        PluginSingleton<ProtolHandler>.Instance.RegisterHandler(10, 54, S0a36_PointSignupInfo, false);
+        PluginSingleton<ProtolHandler>.Instance.RegisterHandler(10, 55, S0a37_SignupPoint, false);
+        PluginSingleton<ProtolHandler>.Instance.RegisterHandler(10, 56, S0a38_QueryFightRecord, false);
     }
 
     protected override void OnOpen()
@@ -89,12 +89,12 @@ public class GuildWarSignWindow : BaseWindowWrapper<GuildWarSignWindow>
     protected override void OnPreClose()
     {
         base.OnPreClose();
-        PluginSingleton<ProtolHandler>.Instance.UnregisterHandler((ushort)RenreVio.NetPackageFieldID.Core_Specialty, (ushort)core.CoreCmd.S_NTF_GUILDWAR_START, RefreshWarState);
-        PluginSingleton<ProtolHandler>.Instance.UnregisterHandler((ushort)RenreVio.NetPackageFieldID.Core_Specialty, (ushort)core.CoreCmd.S_NTF_GUILDWAR_END, RefreshWarState);
-        PluginSingleton<ProtolHandler>.Instance.UnregisterHandler((ushort)RenreVio.NetPackageFieldID.Core_Specialty, (ushort)core.CoreCmd.S_UPDATE_COCO_STRONGHOLD_INFO, S0a23_UpdateStrongHold);
-        PluginSingleton<ProtolHandler>.Instance.UnregisterHandler((ushort)RenreVio.NetPackageFieldID.Core_Specialty, (ushort)core.CoreCmd.S_GUILDWAR_SIGNUP_INFO, S0a36_PointSignupInfo);
-        PluginSingleton<ProtolHandler>.Instance.UnregisterHandler((ushort)RenreVio.NetPackageFieldID.Core_Specialty, (ushort)core.CoreCmd.S_GUILDWAR_SIGNUP, S0a37_SignupPoint);
-        PluginSingleton<ProtolHandler>.Instance.UnregisterHandler((ushort)RenreVio.NetPackageFieldID.Core_Specialty, (ushort)core.CoreCmd.S_GUILDWAR_QUERY_FIGHT_RECORD, S0a38_QueryFightRecord);
+        PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(10, 16, RefreshWarState);
+        PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(10, 17, RefreshWarState);
+        PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(10, 35, S0a23_UpdateStrongHold);
+        PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(10, 54, S0a36_PointSignupInfo);
+        PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(10, 55, S0a37_SignupPoint);
+        PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(10, 56, S0a38_QueryFightRecord);
     }
 
 

@@ -5,7 +5,6 @@ using System.Linq;
 using RenreVio;
 using _ProtoType = core.ProtoEnum;
 using _ClientProto = c2g;
-using _ServerProto = g2c;
 
 public class GuildWarWindow : BaseWindowWrapper<GuildWarWindow>
 {
@@ -112,12 +111,12 @@ public class GuildWarWindow : BaseWindowWrapper<GuildWarWindow>
 		// Every registration here is paired with an unregistration in OnPreClose. Adding one
 		// without the other leaves a handler bound after the window closes.
 		WinMsg.RegisterMsg(WinMsgType.SC_DAILY_REFRESH, OnDailyRefreshEvent);
-		PluginSingleton<ProtolHandler>.Instance.RegisterHandler((int)_ProtoType.ModuleNum.GuildWarModule, (int)_ServerProto.GuildWarServerProtoEnum.S_GUILD_REFRESH, UpdateGuildWarInfo);
-		PluginSingleton<ProtolHandler>.Instance.RegisterHandler((int)_ProtoType.ModuleNum.GuildWarModule, (int)_ServerProto.GuildWarServerProtoEnum.S_GUILD_WAR_STATE_INFO, UpdateGuildWarInfo);
-		PluginSingleton<ProtolHandler>.Instance.RegisterHandler((int)_ProtoType.ModuleNum.GuildWarModule, (int)_ServerProto.GuildWarServerProtoEnum.S_STRONGHOLD_LIST, GetStrongHoldList);
-		PluginSingleton<ProtolHandler>.Instance.RegisterHandler((int)_ProtoType.ModuleNum.GuildWarModule, (int)_ServerProto.GuildWarServerProtoEnum.S_STRONGHOLD_UPDATE, UpdateStrongHold);
-		PluginSingleton<ProtolHandler>.Instance.RegisterHandler((int)_ProtoType.ModuleNum.GuildWarModule, (int)_ServerProto.GuildWarServerProtoEnum.S_PLUNDER_PREPARE, EnterPlunderPrepare);
-		PluginSingleton<ProtolHandler>.Instance.RegisterHandler((int)_ProtoType.ModuleNum.GuildWarModule, (int)_ServerProto.GuildWarServerProtoEnum.S_QUERY_CAMP_SIGNUP_INFO, GetPointSignupInfo);
+		PluginSingleton<ProtolHandler>.Instance.RegisterHandler(10, 16, UpdateGuildWarInfo);
+		PluginSingleton<ProtolHandler>.Instance.RegisterHandler(10, 17, UpdateGuildWarInfo);
+		PluginSingleton<ProtolHandler>.Instance.RegisterHandler(10, 32, GetStrongHoldList);
+		PluginSingleton<ProtolHandler>.Instance.RegisterHandler(10, 35, UpdateStrongHold);
+		PluginSingleton<ProtolHandler>.Instance.RegisterHandler(10, 48, EnterPlunderPrepare);
+		PluginSingleton<ProtolHandler>.Instance.RegisterHandler(10, 54, GetPointSignupInfo);
 		WinMsg.RegisterMsg(WinMsgType.SC_SCALE_SCROLLBG, ScaleWindowBg);
 		PlayerResourceBarWindow.instance.SwitchWindow(ToggleWindow.GuildWar);
 		// OnReturn is hooked onto the global return action only while the window is open.
@@ -133,12 +132,12 @@ public class GuildWarWindow : BaseWindowWrapper<GuildWarWindow>
 	{
 		base.OnPreClose();
 		WinMsg.UnregisterMsg(WinMsgType.SC_DAILY_REFRESH, OnDailyRefreshEvent);
-		PluginSingleton<ProtolHandler>.Instance.UnregisterHandler((int)_ProtoType.ModuleNum.GuildWarModule, (int)_ServerProto.GuildWarServerProtoEnum.S_GUILD_REFRESH, UpdateGuildWarInfo);
-		PluginSingleton<ProtolHandler>.Instance.UnregisterHandler((int)_ProtoType.ModuleNum.GuildWarModule, (int)_ServerProto.GuildWarServerProtoEnum.S_GUILD_WAR_STATE_INFO, UpdateGuildWarInfo);
-		PluginSingleton<ProtolHandler>.Instance.UnregisterHandler((int)_ProtoType.ModuleNum.GuildWarModule, (int)_ServerProto.GuildWarServerProtoEnum.S_STRONGHOLD_LIST, GetStrongHoldList);
-		PluginSingleton<ProtolHandler>.Instance.UnregisterHandler((int)_ProtoType.ModuleNum.GuildWarModule, (int)_ServerProto.GuildWarServerProtoEnum.S_STRONGHOLD_UPDATE, UpdateStrongHold);
-		PluginSingleton<ProtolHandler>.Instance.UnregisterHandler((int)_ProtoType.ModuleNum.GuildWarModule, (int)_ServerProto.GuildWarServerProtoEnum.S_PLUNDER_PREPARE, EnterPlunderPrepare);
-		PluginSingleton<ProtolHandler>.Instance.UnregisterHandler((int)_ProtoType.ModuleNum.GuildWarModule, (int)_ServerProto.GuildWarServerProtoEnum.S_QUERY_CAMP_SIGNUP_INFO, GetPointSignupInfo);
+		PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(10, 16, UpdateGuildWarInfo);
+		PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(10, 17, UpdateGuildWarInfo);
+		PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(10, 32, GetStrongHoldList);
+		PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(10, 35, UpdateStrongHold);
+		PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(10, 48, EnterPlunderPrepare);
+		PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(10, 54, GetPointSignupInfo);
 		WinMsg.UnregisterMsg(WinMsgType.SC_SCALE_SCROLLBG, ScaleWindowBg);
 		EventDelegate.Remove(Launch.OnClickReturn, OnReturn);
 	}

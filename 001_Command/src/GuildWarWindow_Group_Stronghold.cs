@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 using _ProtoType = core.ProtoEnum;
 using _ClientProto = c2g;
-using _ServerProto = g2c;
 public class BaseStronghold : UIGroup
 {
 	protected StrongHoldInfo strongHoldInfo;

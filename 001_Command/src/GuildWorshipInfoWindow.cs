@@ -56,8 +56,8 @@ public class GuildWorshipInfoWindow : BaseWindowWrapper<GuildWorshipInfoWindow>
     protected override void OnPreOpen()
     {
         base.OnPreOpen();
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)msg.PROTOCAL.C2G_PROTOCAL, (int)core.C2GMessageProtocal.C2GMSG_WORSHIP_INFO, OnGetWorshipInfo);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)msg.PROTOCAL.C2G_PROTOCAL, (int)core.C2GMessageProtocal.C2GMSG_RECEIVE_WORSHIP_REWARD, OnReceiveWorship);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(16, 41, OnGetWorshipInfo);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(16, 48, OnReceiveWorship);
 
         EventDelegate.Add(Launch.OnClickReturn, DoClose);
 
@@ -79,8 +79,8 @@ public class GuildWorshipInfoWindow : BaseWindowWrapper<GuildWorshipInfoWindow>
     protected override void OnPreClose()
     {
         base.OnPreClose();
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)msg.PROTOCAL.C2G_PROTOCAL, (int)core.C2GMessageProtocal.C2GMSG_WORSHIP_INFO, OnGetWorshipInfo);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)msg.PROTOCAL.C2G_PROTOCAL, (int)core.C2GMessageProtocal.C2GMSG_RECEIVE_WORSHIP_REWARD, OnReceiveWorship);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(16, 41, OnGetWorshipInfo);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(16, 48, OnReceiveWorship);
 
         EventDelegate.Remove(Launch.OnClickReturn, DoClose);
     }

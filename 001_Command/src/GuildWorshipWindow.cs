@@ -36,7 +36,7 @@ public class GuildWorshipWindow : BaseWindowWrapper<GuildWorshipWindow>
     protected override void OnPreOpen()
     {
         base.OnPreOpen();
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)msg.PROTOCAL.C2G_PROTOCAL, (int)core.C2GMessageProtocal.C2GMSG_WORSHIP_PLAYER, OnWorshipPlayer);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(16, 40, OnWorshipPlayer);
         WinMsg.RegisterMsg(WinMsgType.UpdateUniformItem, RefreshView);
     }
 
@@ -48,7 +48,7 @@ public class GuildWorshipWindow : BaseWindowWrapper<GuildWorshipWindow>
     protected override void OnPreClose()
     {
         base.OnPreClose();
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)msg.PROTOCAL.C2G_PROTOCAL, (int)core.C2GMessageProtocal.C2GMSG_WORSHIP_PLAYER, OnWorshipPlayer);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(16, 40, OnWorshipPlayer);
         WinMsg.UnregisterMsg(WinMsgType.UpdateUniformItem, RefreshView);
     }
 

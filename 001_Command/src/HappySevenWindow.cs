@@ -149,10 +149,10 @@ public class HappySevenWindow : BaseWindowWrapper<HappySevenWindow> {
         // These four handlers are registered in OnPreOpen and unregistered with the same keys in
         // OnPreClose. Both lists have to change together, or a closed window would keep receiving
         // packets.
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)MainType.Achieve, (ushort)Achieve.SC_LOAD_ACHIEVE_LIST, OnS0249_LoadAchieveList);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)MainType.Achieve, (ushort)Achieve.SC_UPDATE_ACHIEVE, OnS024a_UpdateAchieve);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)MainType.Achieve, (ushort)Achieve.SC_LOAD_ACHIEVE_PRIZE_STATUS_LIST, OnS024b_LoadAchievePrizeList);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)MainType.Achieve, (ushort)Achieve.SC_PICK_UP_ACHIEVE_PRIZE, OnS024c_PickUpAchievePrize);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 73, OnS0249_LoadAchieveList);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 74, OnS024a_UpdateAchieve);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 75, OnS024b_LoadAchievePrizeList);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 76, OnS024c_PickUpAchievePrize);
 
         // The open request is sent only while the activity manager still reports something to do
         // for this event.
@@ -175,10 +175,10 @@ public class HappySevenWindow : BaseWindowWrapper<HappySevenWindow> {
     protected override void OnPreClose() {
         base.OnPreClose();
 
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)MainType.Achieve, (ushort)Achieve.SC_LOAD_ACHIEVE_LIST, OnS0249_LoadAchieveList);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)MainType.Achieve, (ushort)Achieve.SC_UPDATE_ACHIEVE, OnS024a_UpdateAchieve);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)MainType.Achieve, (ushort)Achieve.SC_LOAD_ACHIEVE_PRIZE_STATUS_LIST, OnS024b_LoadAchievePrizeList);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)MainType.Achieve, (ushort)Achieve.SC_PICK_UP_ACHIEVE_PRIZE, OnS024c_PickUpAchievePrize);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 73, OnS0249_LoadAchieveList);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 74, OnS024a_UpdateAchieve);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 75, OnS024b_LoadAchievePrizeList);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 76, OnS024c_PickUpAchievePrize);
     }
 
     #endregion

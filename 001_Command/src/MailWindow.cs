@@ -51,22 +51,22 @@ public class MailWindow : BaseWindowWrapper<MailWindow>
 
     public void InitMsg()
     {
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)NetClass.Class_Mail, (int)MailCmd.GC_LoadMailList, OnLoadMailList);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)NetClass.Class_Mail, (int)MailCmd.GC_AddMail, OnAddMail);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)NetClass.Class_Mail, (int)MailCmd.GC_AddCustomMail, OnAddCustomMail);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)NetClass.Class_Mail, (int)MailCmd.GC_PickUpMail, OnPickUpMail);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)NetClass.Class_Mail, (int)MailCmd.GC_UpdateMail, OnUpdateMail);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)NetClass.Class_Mail, (int)MailCmd.GC_PickUpAllMail, OnPickUpAllMail);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 48, OnLoadMailList);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 49, OnAddMail);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 53, OnAddCustomMail);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 50, OnPickUpMail);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 51, OnUpdateMail);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 52, OnPickUpAllMail);
     }
 
     public void ClearMsg()
     {
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)NetClass.Class_Mail, (int)MailCmd.GC_LoadMailList, OnLoadMailList);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)NetClass.Class_Mail, (int)MailCmd.GC_AddMail, OnAddMail);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)NetClass.Class_Mail, (int)MailCmd.GC_AddCustomMail, OnAddCustomMail);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)NetClass.Class_Mail, (int)MailCmd.GC_PickUpMail, OnPickUpMail);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)NetClass.Class_Mail, (int)MailCmd.GC_UpdateMail, OnUpdateMail);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)NetClass.Class_Mail, (int)MailCmd.GC_PickUpAllMail, OnPickUpAllMail);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 48, OnLoadMailList);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 49, OnAddMail);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 53, OnAddCustomMail);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 50, OnPickUpMail);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 51, OnUpdateMail);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 52, OnPickUpAllMail);
     }
 
     protected override void OnInitUIControlLogic()

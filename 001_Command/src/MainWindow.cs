@@ -220,13 +220,13 @@ public class MainWindow : BaseWindowWrapper<MainWindow>
         base.OnPreOpen();
         // Server and window message handlers are registered on PreOpen and removed in the same set
         // on PreClose. Any handler added here needs a matching removal there.
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)ServerId.Battle, (int)BattleMessageType.Request_QueryTeamHero_S2C, OnRefreshToBattleTeam);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)ServerId.Battle, (int)BattleMessageType.Notify_ChangeTeamHero_S2C, OnRefreshToBattleTeam);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)ServerId.Battle, (int)BattleMessageType.Request_SwapHeroPos_S2C, OnRefreshToBattleTeam);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)ServerId.Battle, (int)BattleMessageType.Request_ModifyTeamBattleHeroPos_S2C, OnRefreshToBattleTeam);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)ServerId.Logic, (int)LogicMessageType.S0540_QueryEndlessInfo, OnS0540_QueryEndlessInfo);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)ServerId.GateWay, (int)GateWayMessageType.Notify_CrystalPlayer_LevelChange, OnTeamLevelChange);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)ServerId.Battle, (int)BattleMessageType.QueryCommissionInfo_S2C, OnQueryCommissionInfo);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(3, 8, OnRefreshToBattleTeam);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(3, 9, OnRefreshToBattleTeam);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(3, 9, OnRefreshToBattleTeam);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(3, 9, OnRefreshToBattleTeam);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(5, 64, OnS0540_QueryEndlessInfo);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 37, OnTeamLevelChange);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(3, 53, OnQueryCommissionInfo);
 
         if (VersionMgr.Instance.openAppstoreScore)
         {
@@ -326,13 +326,13 @@ public class MainWindow : BaseWindowWrapper<MainWindow>
     protected override void OnPreClose()
     {
         base.OnPreClose();
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)ServerId.Battle, (int)BattleMessageType.Request_QueryTeamHero_S2C, OnRefreshToBattleTeam);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)ServerId.Battle, (int)BattleMessageType.Notify_ChangeTeamHero_S2C, OnRefreshToBattleTeam);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)ServerId.Battle, (int)BattleMessageType.Request_SwapHeroPos_S2C, OnRefreshToBattleTeam);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)ServerId.Battle, (int)BattleMessageType.Request_ModifyTeamBattleHeroPos_S2C, OnRefreshToBattleTeam);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)ServerId.Logic, (int)LogicMessageType.S0540_QueryEndlessInfo, OnS0540_QueryEndlessInfo);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)ServerId.GateWay, (int)GateWayMessageType.Notify_CrystalPlayer_LevelChange, OnTeamLevelChange);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)ServerId.Battle, (int)BattleMessageType.QueryCommissionInfo_S2C, OnQueryCommissionInfo);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(3, 8, OnRefreshToBattleTeam);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(3, 9, OnRefreshToBattleTeam);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(3, 9, OnRefreshToBattleTeam);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(3, 9, OnRefreshToBattleTeam);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(5, 64, OnS0540_QueryEndlessInfo);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 37, OnTeamLevelChange);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(3, 53, OnQueryCommissionInfo);
 
         ActivityMgr.onVUActivityIconEvent -= OnVUActivityIconEvent;
         WinMsg.UnregisterMsg(WinMsgType.UnlockEffectEnd, OnUpdateChallengeCount);
@@ -879,14 +879,14 @@ public class MainWindow : BaseWindowWrapper<MainWindow>
     public void SendShowAppStoreWnd()
     {
         Launch.session.Send(make_C1050_AppStoreScoreRequest.Make());
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)ServerId.PlatformLogic, (int)PlatformLogicMessageType.S_AppStoreScoreRequest, ShowAppStoreWnd);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(16, 80, ShowAppStoreWnd);
     }
 
     void ShowAppStoreWnd(NetworkPacket _msg)
     {
         // The handler is removed before reading the packet, so a repeat reply does not open the
         // window twice.
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)ServerId.PlatformLogic, (int)PlatformLogicMessageType.S_AppStoreScoreRequest, ShowAppStoreWnd);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(16, 80, ShowAppStoreWnd);
         c2g.S_AppStoreScoreRequest.data msg = _msg.GetPacketData<c2g.S_AppStoreScoreRequest.data>();
         if (msg.open == true)
         {

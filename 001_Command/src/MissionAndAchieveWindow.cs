@@ -114,24 +114,24 @@ public class MissionAndAchieveWindow : BaseWindowWrapper<MissionAndAchieveWindow
 
     public void InitMsg()
     {
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)GameServerCmd.SERVICECMD_GS, S0249_LoadAchieveList.MessageID, OnS0249_LoadAchieveList);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)GameServerCmd.SERVICECMD_GS, S024a_UpdateAchieve.MessageID, OnS024a_UpdateAchieve);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)GameServerCmd.SERVICECMD_GS, S024b_LoadAchievePrizeList.MessageID, OnS024b_LoadAchievePrizeList);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)GameServerCmd.SERVICECMD_GS, S024c_PickUpAchievePrize.MessageID, OnS024c_PickUpAchievePrize);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)GameServerCmd.SERVICECMD_GS, S024d_PickUpAllAchievePrize.MessageID, OnS024d_PickUpAllAchievePrize);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 73, OnS0249_LoadAchieveList);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 74, OnS024a_UpdateAchieve);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 75, OnS024b_LoadAchievePrizeList);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 76, OnS024c_PickUpAchievePrize);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 77, OnS024d_PickUpAllAchievePrize);
         // The social handlers are registered and unregistered under the same flag; if the flag
         // changes while the window is open, the two no longer match.
         if (Singleton<VersionMgr>.Instance.enFaceBook)
         {
-            Singleton<ProtolHandler>.Instance.RegisterHandler((int)GameServerCmd.SERVICECMD_AppStore, (int)S1301_FacebookAccountBind.MessageID, OnS1301_FacebookAccountBind, true);
-            Singleton<ProtolHandler>.Instance.RegisterHandler((int)GameServerCmd.SERVICECMD_AppStore, (int)S1302_GTAAccountBind.MessageID, OnS1302_GTAAccountBind, true);
-            Singleton<ProtolHandler>.Instance.RegisterHandler((int)GameServerCmd.SERVICECMD_AppStore, (int)S1303_FacebookOnLike.MessageID, OnS1303_FacebookOnLike, true);
-            Singleton<ProtolHandler>.Instance.RegisterHandler((int)GameServerCmd.SERVICECMD_AppStore, (int)S1300_FacebookShareDaily.MessageID, OnS1300_FacebookShareDaily, true);
+            Singleton<ProtolHandler>.Instance.RegisterHandler(19, 1, OnS1301_FacebookAccountBind, true);
+            Singleton<ProtolHandler>.Instance.RegisterHandler(19, 2, OnS1302_GTAAccountBind, true);
+            Singleton<ProtolHandler>.Instance.RegisterHandler(19, 3, OnS1303_FacebookOnLike, true);
+            Singleton<ProtolHandler>.Instance.RegisterHandler(19, 0, OnS1300_FacebookShareDaily, true);
         }
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)GameServerCmd.SERVICECMD_GS, S0246_LoadTaskList.MessageID, OnS0246_LoadTaskList);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)GameServerCmd.SERVICECMD_GS, S0247_UpdateTaskInfo.MessageID, OnS0247_UpdateTaskInfo);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)GameServerCmd.SERVICECMD_GS, S0248_PickUpTaskPrize.MessageID, OnS0248_PickUpTaskPrize);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)GameServerCmd.SERVICECMD_GS, S0225_TeamLevelUp.MessageID, OnTeamLevelChange);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 70, OnS0246_LoadTaskList);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 71, OnS0247_UpdateTaskInfo);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 72, OnS0248_PickUpTaskPrize);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 37, OnTeamLevelChange);
         Singleton<ProtolHandler>.Instance.RegisterHandler(9, 113, UpdateCrystalGoodsInfo);
 
         EventDelegate.Add(Launch.OnClickReturn, OnReturn);
@@ -139,22 +139,22 @@ public class MissionAndAchieveWindow : BaseWindowWrapper<MissionAndAchieveWindow
 
     public void ClearMsg()
     {
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)GameServerCmd.SERVICECMD_GS, S0249_LoadAchieveList.MessageID, OnS0249_LoadAchieveList);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)GameServerCmd.SERVICECMD_GS, S024a_UpdateAchieve.MessageID, OnS024a_UpdateAchieve);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)GameServerCmd.SERVICECMD_GS, S024b_LoadAchievePrizeList.MessageID, OnS024b_LoadAchievePrizeList);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)GameServerCmd.SERVICECMD_GS, S024c_PickUpAchievePrize.MessageID, OnS024c_PickUpAchievePrize);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)GameServerCmd.SERVICECMD_GS, S024d_PickUpAllAchievePrize.MessageID, OnS024d_PickUpAllAchievePrize);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 73, OnS0249_LoadAchieveList);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 74, OnS024a_UpdateAchieve);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 75, OnS024b_LoadAchievePrizeList);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 76, OnS024c_PickUpAchievePrize);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 77, OnS024d_PickUpAllAchievePrize);
         if (Singleton<VersionMgr>.Instance.enFaceBook)
         {
-            Singleton<ProtolHandler>.Instance.UnregisterHandler((int)GameServerCmd.SERVICECMD_AppStore, (int)S1301_FacebookAccountBind.MessageID, OnS1301_FacebookAccountBind);
-            Singleton<ProtolHandler>.Instance.UnregisterHandler((int)GameServerCmd.SERVICECMD_AppStore, (int)S1302_GTAAccountBind.MessageID, OnS1302_GTAAccountBind);
-            Singleton<ProtolHandler>.Instance.UnregisterHandler((int)GameServerCmd.SERVICECMD_AppStore, (int)S1303_FacebookOnLike.MessageID, OnS1303_FacebookOnLike);
-            Singleton<ProtolHandler>.Instance.UnregisterHandler((int)GameServerCmd.SERVICECMD_AppStore, (int)S1300_FacebookShareDaily.MessageID, OnS1300_FacebookShareDaily);
+            Singleton<ProtolHandler>.Instance.UnregisterHandler(19, 1, OnS1301_FacebookAccountBind);
+            Singleton<ProtolHandler>.Instance.UnregisterHandler(19, 2, OnS1302_GTAAccountBind);
+            Singleton<ProtolHandler>.Instance.UnregisterHandler(19, 3, OnS1303_FacebookOnLike);
+            Singleton<ProtolHandler>.Instance.UnregisterHandler(19, 0, OnS1300_FacebookShareDaily);
         }
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)GameServerCmd.SERVICECMD_GS, S0246_LoadTaskList.MessageID, OnS0246_LoadTaskList);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)GameServerCmd.SERVICECMD_GS, S0247_UpdateTaskInfo.MessageID, OnS0247_UpdateTaskInfo);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)GameServerCmd.SERVICECMD_GS, S0248_PickUpTaskPrize.MessageID, OnS0248_PickUpTaskPrize);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)GameServerCmd.SERVICECMD_GS, S0225_TeamLevelUp.MessageID, OnTeamLevelChange);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 70, OnS0246_LoadTaskList);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 71, OnS0247_UpdateTaskInfo);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 72, OnS0248_PickUpTaskPrize);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 37, OnTeamLevelChange);
         Singleton<ProtolHandler>.Instance.UnregisterHandler(9, 113, UpdateCrystalGoodsInfo);
 
         EventDelegate.Remove(Launch.OnClickReturn, OnReturn);

@@ -26,79 +26,79 @@ public class PlayerInforMgr:Singleton<PlayerInforMgr>{
 
     public void Init()
     {
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)Segment.PLAYER_INFO, (int)PlayerInfoMsg.S_ROLE_LIST, OnGetRoleList);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)Segment.PLAYER_INFO, (int)PlayerInfoMsg.S_CREATE_ROLE_RESULT, OnGetCreateRoleResult);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)Segment.PLAYER_INFO, (int)PlayerInfoMsg.S_PLAYER_MONEY_CHANGE, OnPlayerMoneyChange);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)Segment.PLAYER_INFO, (int)PlayerInfoMsg.S_PLAYER_EXP_CHANGE, OnPlayerExpChange);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)Segment.PLAYER_INFO, (int)PlayerInfoMsg.S_PLAYER_ACTIVITY_CHANGE, OnPlayerActivityChange);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)Segment.PLAYER_INFO, (int)PlayerInfoMsg.S_PLAYER_VIP_CHANGE, OnPlayerVipChange);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)Segment.PLAYER_INFO, (int)PlayerInfoMsg.S_PLAYER_FDSHIP_CHANGE, OnPlayerFriendshipChange);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)Segment.PLAYER_INFO, (int)PlayerInfoMsg.S_PLAYER_DREAMCOIN_CHANGE, OnPlayerDreamCoinChange);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)Segment.PLAYER_INFO, (int)PlayerInfoMsg.S_SOULSTONE_CHANGE, OnPlayerSoulStoneChange);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)Segment.PLAYER_INFO, (int)PlayerInfoMsg.S_EVOLVESTONE_CHANGE, OnPlayerEvolveStoneChange);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)Segment.PLAYER_INFO, (int)PlayerInfoMsg.S_PLAYER_HONOUR_CHANGE, OnPlayerFameChange);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)Segment.PLAYER_INFO, (int)PlayerInfoMsg.S_EXPDUST_CHANGE, OnPlayerExpDustChange);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)Segment.PLAYER_INFO, (int)PlayerInfoMsg.S_FLAMEGOLD_CHANGE, OnPlayerFlameGoldChange);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)Segment.PLAYER_INFO, (int)PlayerInfoMsg.S_SP_CHANGE, OnPlayerSkillPointChange);
-		Singleton<ProtolHandler>.Instance.RegisterHandler ((int)Segment.PLAYER_INFO, (int)PlayerInfoMsg.S_PLAYER_ICON_CHANGE, OnPlayerIconChange);
-		Singleton<ProtolHandler>.Instance.RegisterHandler ((int)Segment.PLAYER_INFO,(int)PlayerInfoMsg.S_PLAYER_NAME_CHANGE, OnPlayerNameChange);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)Segment.PLAYER_INFO, (int)PlayerInfoMsg.S_BUY_ACTIVITY, OnBuyActivity);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)Segment.PLAYER_INFO, (int)PlayerInfoMsg.S_BUY_TOKENS, OnBuyTokens);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)Segment.PLAYER_INFO, (int)PlayerInfoMsg.S_BUY_GOLD, OnBuyGold);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 1, OnGetRoleList);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 2, OnGetCreateRoleResult);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 3, OnPlayerMoneyChange);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 4, OnPlayerExpChange);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 6, OnPlayerActivityChange);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 7, OnPlayerVipChange);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 8, OnPlayerFriendshipChange);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 10, OnPlayerDreamCoinChange);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 11, OnPlayerSoulStoneChange);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 12, OnPlayerEvolveStoneChange);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 13, OnPlayerFameChange);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 14, OnPlayerExpDustChange);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 15, OnPlayerFlameGoldChange);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 16, OnPlayerSkillPointChange);
+		Singleton<ProtolHandler>.Instance.RegisterHandler (2, 17, OnPlayerIconChange);
+		Singleton<ProtolHandler>.Instance.RegisterHandler (2,18, OnPlayerNameChange);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 32, OnBuyActivity);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 33, OnBuyTokens);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 34, OnBuyGold);
         
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)Segment.PLAYER_INFO, (int)PlayerInfoMsg.S_MSGTEAMLEVELCHANGE, OnTeamLevelChange);
-		Singleton<ProtolHandler>.Instance.RegisterHandler((int)Segment.PLAYER_INFO, (int)PlayerInfoMsg.S_UpdateVipInfo, OnUpdateVipInfo);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)Segment.PLAYER_INFO, (int)PlayerInfoMsg.S_BUY_SKILLPOINT, S022a_BuySkillPoint);
-		Singleton<ProtolHandler>.Instance.RegisterHandler((int)Segment.LEVEL_BASE, (int)LevelBaseMsg.S_UPDATE_BUY_SWEEP_TIMES, S0516_UpdateBuySweepTimes);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 37, OnTeamLevelChange);
+		Singleton<ProtolHandler>.Instance.RegisterHandler(2, 38, OnUpdateVipInfo);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 42, S022a_BuySkillPoint);
+		Singleton<ProtolHandler>.Instance.RegisterHandler(5, 22, S0516_UpdateBuySweepTimes);
         // The social handlers are registered only when both version flags are on. Clear checks the
         // same flags, so the flags must not change between Init and Clear.
         if (Singleton<VersionMgr>.Instance.enFaceBook && Singleton<VersionMgr>.Instance.enFacebookFriend)
         {
-            Singleton<ProtolHandler>.Instance.RegisterHandler((int)Segment.FACEBOOK, (int)FacebookMsg.S_PlayerInfo, S1310_FacebookPlayerInfo);
-            Singleton<ProtolHandler>.Instance.RegisterHandler((int) Segment.FACEBOOK, (int) FacebookMsg.S_InviteFriend, S1305_FacebookInviteFriend);
-            Singleton<ProtolHandler>.Instance.RegisterHandler((int)Segment.FACEBOOK, (int)FacebookMsg.S_TaskSendEnergy, S1306_FacebookTaskSendEnergy);
-            Singleton<ProtolHandler>.Instance.RegisterHandler((int)Segment.FACEBOOK, (int)FacebookMsg.S_AskEnergy, S1307_FacebookAskEnergy);
-            Singleton<ProtolHandler>.Instance.RegisterHandler((int)Segment.FACEBOOK, (int)FacebookMsg.S_PlayerListInfo, S131a_FacebookPlayerListInfo);
+            Singleton<ProtolHandler>.Instance.RegisterHandler(19, 16, S1310_FacebookPlayerInfo);
+            Singleton<ProtolHandler>.Instance.RegisterHandler(19, 5, S1305_FacebookInviteFriend);
+            Singleton<ProtolHandler>.Instance.RegisterHandler(19, 6, S1306_FacebookTaskSendEnergy);
+            Singleton<ProtolHandler>.Instance.RegisterHandler(19, 7, S1307_FacebookAskEnergy);
+            Singleton<ProtolHandler>.Instance.RegisterHandler(19, 26, S131a_FacebookPlayerListInfo);
         }
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)Segment.GUILDTD_BASE, (int)GuildTDBaseMsg.S_UPDATE_FIGHT_TIMES, S1211_GuildTD_UpdateFightTimes);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(18, 17, S1211_GuildTD_UpdateFightTimes);
         WinMsg.RegisterMsg(WinMsgType.GuideBegin, OnGuildBegin);
     }
 
     public void Clear()
     {
         WinMsg.UnregisterMsg(WinMsgType.GuideBegin, OnGuildBegin);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)Segment.PLAYER_INFO, (int)PlayerInfoMsg.S_ROLE_LIST, OnGetRoleList);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)Segment.PLAYER_INFO, (int)PlayerInfoMsg.S_CREATE_ROLE_RESULT, OnGetCreateRoleResult);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)Segment.PLAYER_INFO, (int)PlayerInfoMsg.S_PLAYER_MONEY_CHANGE, OnPlayerMoneyChange);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)Segment.PLAYER_INFO, (int)PlayerInfoMsg.S_PLAYER_EXP_CHANGE, OnPlayerExpChange);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)Segment.PLAYER_INFO, (int)PlayerInfoMsg.S_PLAYER_ACTIVITY_CHANGE, OnPlayerActivityChange);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)Segment.PLAYER_INFO, (int)PlayerInfoMsg.S_PLAYER_VIP_CHANGE, OnPlayerVipChange);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)Segment.PLAYER_INFO, (int)PlayerInfoMsg.S_PLAYER_FDSHIP_CHANGE, OnPlayerFriendshipChange);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)Segment.PLAYER_INFO, (int)PlayerInfoMsg.S_PLAYER_DREAMCOIN_CHANGE, OnPlayerDreamCoinChange);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)Segment.PLAYER_INFO, (int)PlayerInfoMsg.S_SOULSTONE_CHANGE, OnPlayerSoulStoneChange);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)Segment.PLAYER_INFO, (int)PlayerInfoMsg.S_EVOLVESTONE_CHANGE, OnPlayerEvolveStoneChange);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)Segment.PLAYER_INFO, (int)PlayerInfoMsg.S_PLAYER_HONOUR_CHANGE, OnPlayerFameChange);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)Segment.PLAYER_INFO, (int)PlayerInfoMsg.S_EXPDUST_CHANGE, OnPlayerExpDustChange);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)Segment.PLAYER_INFO, (int)PlayerInfoMsg.S_FLAMEGOLD_CHANGE, OnPlayerFlameGoldChange);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)Segment.PLAYER_INFO, (int)PlayerInfoMsg.S_SP_CHANGE, OnPlayerSkillPointChange);
-		Singleton<ProtolHandler>.Instance.UnregisterHandler((int)Segment.PLAYER_INFO, (int)PlayerInfoMsg.S_PLAYER_ICON_CHANGE, OnPlayerIconChange);
-		Singleton<ProtolHandler>.Instance.UnregisterHandler((int)Segment.PLAYER_INFO, (int)PlayerInfoMsg.S_PLAYER_NAME_CHANGE, OnPlayerNameChange);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)Segment.PLAYER_INFO, (int)PlayerInfoMsg.S_BUY_ACTIVITY, OnBuyActivity);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)Segment.PLAYER_INFO, (int)PlayerInfoMsg.S_BUY_TOKENS, OnBuyTokens);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)Segment.PLAYER_INFO, (int)PlayerInfoMsg.S_BUY_GOLD, OnBuyGold);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 1, OnGetRoleList);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 2, OnGetCreateRoleResult);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 3, OnPlayerMoneyChange);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 4, OnPlayerExpChange);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 6, OnPlayerActivityChange);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 7, OnPlayerVipChange);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 8, OnPlayerFriendshipChange);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 10, OnPlayerDreamCoinChange);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 11, OnPlayerSoulStoneChange);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 12, OnPlayerEvolveStoneChange);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 13, OnPlayerFameChange);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 14, OnPlayerExpDustChange);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 15, OnPlayerFlameGoldChange);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 16, OnPlayerSkillPointChange);
+		Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 17, OnPlayerIconChange);
+		Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 18, OnPlayerNameChange);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 32, OnBuyActivity);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 33, OnBuyTokens);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 34, OnBuyGold);
         
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)Segment.PLAYER_INFO, (int)PlayerInfoMsg.S_MSGTEAMLEVELCHANGE, OnTeamLevelChange);
-		Singleton<ProtolHandler>.Instance.UnregisterHandler((int)Segment.PLAYER_INFO, (int)PlayerInfoMsg.S_UpdateVipInfo, OnUpdateVipInfo);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)Segment.PLAYER_INFO, (int)PlayerInfoMsg.S_BUY_SKILLPOINT, S022a_BuySkillPoint);
-		Singleton<ProtolHandler>.Instance.UnregisterHandler((int)Segment.LEVEL_BASE, (int)LevelBaseMsg.S_UPDATE_BUY_SWEEP_TIMES, S0516_UpdateBuySweepTimes);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)Segment.GUILDTD_BASE, (int)GuildTDBaseMsg.S_UPDATE_FIGHT_TIMES, S1211_GuildTD_UpdateFightTimes);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 37, OnTeamLevelChange);
+		Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 38, OnUpdateVipInfo);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 42, S022a_BuySkillPoint);
+		Singleton<ProtolHandler>.Instance.UnregisterHandler(5, 22, S0516_UpdateBuySweepTimes);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(18, 17, S1211_GuildTD_UpdateFightTimes);
         if (Singleton<VersionMgr>.Instance.enFaceBook && Singleton<VersionMgr>.Instance.enFacebookFriend)
         {
-            Singleton<ProtolHandler>.Instance.UnregisterHandler((int)Segment.FACEBOOK, (int)FacebookMsg.S_PlayerInfo, S1310_FacebookPlayerInfo);
-            Singleton<ProtolHandler>.Instance.UnregisterHandler((int) Segment.FACEBOOK, (int) FacebookMsg.S_InviteFriend, S1305_FacebookInviteFriend);
-            Singleton<ProtolHandler>.Instance.UnregisterHandler((int)Segment.FACEBOOK, (int)FacebookMsg.S_TaskSendEnergy, S1306_FacebookTaskSendEnergy);
-            Singleton<ProtolHandler>.Instance.UnregisterHandler((int)Segment.FACEBOOK, (int)FacebookMsg.S_AskEnergy, S1307_FacebookAskEnergy);
-            Singleton<ProtolHandler>.Instance.UnregisterHandler((int)Segment.FACEBOOK, (int)FacebookMsg.S_PlayerListInfo, S131a_FacebookPlayerListInfo);
+            Singleton<ProtolHandler>.Instance.UnregisterHandler(19, 16, S1310_FacebookPlayerInfo);
+            Singleton<ProtolHandler>.Instance.UnregisterHandler(19, 5, S1305_FacebookInviteFriend);
+            Singleton<ProtolHandler>.Instance.UnregisterHandler(19, 6, S1306_FacebookTaskSendEnergy);
+            Singleton<ProtolHandler>.Instance.UnregisterHandler(19, 7, S1307_FacebookAskEnergy);
+            Singleton<ProtolHandler>.Instance.UnregisterHandler(19, 26, S131a_FacebookPlayerListInfo);
         }
     }
     /// <summary>

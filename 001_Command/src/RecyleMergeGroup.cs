@@ -184,8 +184,8 @@ public class RecyleMergeGroup : RecyleBaseGroup
         {
             // Handlers are registered only while the group is active; the inactive branch removes
             // the same pairs, so the two lists must match.
-            Singleton<ProtolHandler>.Instance.RegisterHandler((ushort)c2g.ActionID.S_COMPOSITE_ITEM_NTF, 27, S031b_CompositeItem);
-            Singleton<ProtolHandler>.Instance.RegisterHandler((ushort)CrystalNet.WorldActionID.MONEY_CHANGE_UPDATE_NTF, 3, OnPlayerMoneyChange);
+            Singleton<ProtolHandler>.Instance.RegisterHandler(3, 27, S031b_CompositeItem);
+            Singleton<ProtolHandler>.Instance.RegisterHandler(2, 3, OnPlayerMoneyChange);
 
             itemListView.recyleType = Recyle_Type.Merge;
             itemListView.ViewType = Recyle_ViewType.Equip;
@@ -204,8 +204,8 @@ public class RecyleMergeGroup : RecyleBaseGroup
         }
         else
         {
-            Singleton<ProtolHandler>.Instance.UnregisterHandler((ushort)c2g.ActionID.S_COMPOSITE_ITEM_NTF, 27, S031b_CompositeItem);
-            Singleton<ProtolHandler>.Instance.UnregisterHandler((ushort)CrystalNet.WorldActionID.MONEY_CHANGE_UPDATE_NTF, 3, OnPlayerMoneyChange);
+            Singleton<ProtolHandler>.Instance.UnregisterHandler(3, 27, S031b_CompositeItem);
+            Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 3, OnPlayerMoneyChange);
             WrapRecyleItemListViewer<MergeItemGroup>.onViewTypeChanged -= OnViewTypeChanged;
         }
     }

@@ -162,14 +162,13 @@ public class RecyleRecastGroup : RecyleBaseGroup
         {
             // Handlers are registered only while the tab is active and are removed on deactivate,
             // so a hidden tab never reacts to rebirth or currency packets.
-            ProtolHandler.Instance.RegisterHandler((int)msg.MSG_REQ_RESPONSE.MSG_REQ_RESPONSE_CARD,
-                (int)c2g.EUnitCommand.ID_S_CARD_REBIRTH, S0319_CardRebirth);
+            ProtolHandler.Instance.RegisterHandler(3,
+                25, S0319_CardRebirth);
 
-            ProtolHandler.Instance.RegisterHandler((int)msg.MSG_REQ_RESPONSE.MSG_REQ_RESPONSE_CARD,
-                (int)c2g.EUnitCommand.ID_S_EQUIP_REBIRTH, S031e_EquipRebirth);
+            ProtolHandler.Instance.RegisterHandler(3,
+                30, S031e_EquipRebirth);
 
-            ProtolHandler.Instance.RegisterHandler((int)msg.MSG_Type.MSG_Type_Plays
-                , (int)c2g.EPlayerCommand.ID_S_PLAYER_CURRENCY, OnCurrencyChange);
+            ProtolHandler.Instance.RegisterHandler(2, 3, OnCurrencyChange);
 
             itemListView.recyleType = Recyle_Type.Recast;
             itemListView.ViewType = Recyle_ViewType.Card;
@@ -189,14 +188,13 @@ public class RecyleRecastGroup : RecyleBaseGroup
         }
         else
         {
-            ProtolHandler.Instance.UnregisterHandler((int)msg.MSG_REQ_RESPONSE.MSG_REQ_RESPONSE_CARD,
-                (int)c2g.EUnitCommand.ID_S_CARD_REBIRTH, S0319_CardRebirth);
+            ProtolHandler.Instance.UnregisterHandler(3,
+                25, S0319_CardRebirth);
 
-            ProtolHandler.Instance.UnregisterHandler((int)msg.MSG_REQ_RESPONSE.MSG_REQ_RESPONSE_CARD,
-                (int)c2g.EUnitCommand.ID_S_EQUIP_REBIRTH, S031e_EquipRebirth);
+            ProtolHandler.Instance.UnregisterHandler(3,
+                30, S031e_EquipRebirth);
 
-            ProtolHandler.Instance.UnregisterHandler((int)msg.MSG_Type.MSG_Type_Plays
-                , (int)c2g.EPlayerCommand.ID_S_PLAYER_CURRENCY, OnCurrencyChange);
+            ProtolHandler.Instance.UnregisterHandler(2, 3, OnCurrencyChange);
 
             // On leaving the tab, the highlight on the previous item is removed so that it does
             // not persist when the tab is shown again.

@@ -14,14 +14,14 @@ public class ServerConstMgr : Singleton<ServerConstMgr>
     // Use this for initialization
     public void Init()
     {
-        Singleton<ProtolHandler>.Instance.RegisterHandler((ushort)c2g.GlobalType.SERVER_CONST, (byte)c2g.SERVER_CONST.S_QueryDBConstGame, OnQueryDBConstGame, true);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((ushort)c2g.GlobalType.SERVER_CONST, (byte)c2g.SERVER_CONST.S_DBConstGameValueChg, DBConstGameValueChg, true);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(17, 1, OnQueryDBConstGame, true);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(17, 2, DBConstGameValueChg, true);
     }
 
     public void Clear()
     {
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((ushort)c2g.GlobalType.SERVER_CONST, (byte)c2g.SERVER_CONST.S_QueryDBConstGame, OnQueryDBConstGame);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((ushort)c2g.GlobalType.SERVER_CONST, (byte)c2g.SERVER_CONST.S_DBConstGameValueChg, DBConstGameValueChg);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(17, 1, OnQueryDBConstGame);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(17, 2, DBConstGameValueChg);
     }
 
     private void OnQueryDBConstGame(NetworkPacket _msg)

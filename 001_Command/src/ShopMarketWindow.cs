@@ -134,23 +134,23 @@ public class ShopMarketWindow : BaseWindowWrapper<ShopMarketWindow>
 
         // Each handler registered here has a matching unregister in OnPreClose; adding one without
         // the other leaves a closed window reacting to messages.
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)types.EServerMsgType.STORE, (int)types.EClientMsgType.STORE_NET_GOODS_LIST, OnStoreGoodsList);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)types.EServerMsgType.STORE, (int)types.EClientMsgType.STORE_UPDATE_GOODS, OnUpdateStoreGoodsInfo);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(9, 16, OnStoreGoodsList);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(9, 17, OnUpdateStoreGoodsInfo);
 
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)types.EServerMsgType.PLAYER, (int)types.EClientMsgType.PLAYER_GOLD_CHANGE, OnCurrencyChange);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)types.EServerMsgType.PLAYER, (int)types.EClientMsgType.PLAYER_SOULSTONE_CHANGE, OnCurrencyChange);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)types.EServerMsgType.PLAYER, (int)types.EClientMsgType.PLAYER_FAME_CHANGE, OnCurrencyChange);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)types.EServerMsgType.PLAYER, (int)types.EClientMsgType.PLAYER_DREAM_COINS_CHANGE, OnCurrencyChange);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 3, OnCurrencyChange);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 11, OnCurrencyChange);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 13, OnCurrencyChange);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 10, OnCurrencyChange);
 
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)types.EServerMsgType.PLAYER, (int)types.EClientMsgType.PLAYER_VIP_CHANGE, OnPlayerVipChange);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 7, OnPlayerVipChange);
 
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)types.EServerMsgType.STORE, (int)types.EClientMsgType.UPDATE_STORE_REFRESH_TIME, S0952_UpdateStoreRefreshTime);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)ServerMsgType.ACTIVITY, (int)ClientMsgType.S0c2c_REBATE_STORE_OPEN, S0c2c_RebateStorePanel);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(9, 82, S0952_UpdateStoreRefreshTime);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(12, 44, S0c2c_RebateStorePanel);
 
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)ServerMsgType.ACTIVITY, (int)ClientMsgType.S0c11_UPDATE_ACTIVITY_ICON, OnUpdateActivityIcon);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(12, 17, OnUpdateActivityIcon);
 
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)types.EServerMsgType.ITEM, (int)types.EClientMsgType.ADD_ITEM, OnAddItem);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)types.EServerMsgType.ITEM, (int)types.EClientMsgType.DEL_ITEM, OnDelItem);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(8, 2, OnAddItem);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(8, 3, OnDelItem);
 
         BaseWindowWrapper<PlayerResourceBarWindow>.instance.SwitchWindow(ToggleWindow.Shop);
 
@@ -173,23 +173,23 @@ public class ShopMarketWindow : BaseWindowWrapper<ShopMarketWindow>
     {
         base.OnPreClose();
 
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)types.EServerMsgType.STORE, (int)types.EClientMsgType.STORE_NET_GOODS_LIST, OnStoreGoodsList);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)types.EServerMsgType.STORE, (int)types.EClientMsgType.STORE_UPDATE_GOODS, OnUpdateStoreGoodsInfo);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(9, 16, OnStoreGoodsList);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(9, 17, OnUpdateStoreGoodsInfo);
 
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)types.EServerMsgType.PLAYER, (int)types.EClientMsgType.PLAYER_GOLD_CHANGE, OnCurrencyChange);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)types.EServerMsgType.PLAYER, (int)types.EClientMsgType.PLAYER_SOULSTONE_CHANGE, OnCurrencyChange);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)types.EServerMsgType.PLAYER, (int)types.EClientMsgType.PLAYER_FAME_CHANGE, OnCurrencyChange);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)types.EServerMsgType.PLAYER, (int)types.EClientMsgType.PLAYER_DREAM_COINS_CHANGE, OnCurrencyChange);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 3, OnCurrencyChange);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 11, OnCurrencyChange);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 13, OnCurrencyChange);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 10, OnCurrencyChange);
 
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)types.EServerMsgType.PLAYER, (int)types.EClientMsgType.PLAYER_VIP_CHANGE, OnPlayerVipChange);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 7, OnPlayerVipChange);
 
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)types.EServerMsgType.STORE, (int)types.EClientMsgType.UPDATE_STORE_REFRESH_TIME, S0952_UpdateStoreRefreshTime);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)ServerMsgType.ACTIVITY, (int)ClientMsgType.S0c2c_REBATE_STORE_OPEN, S0c2c_RebateStorePanel);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(9, 82, S0952_UpdateStoreRefreshTime);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(12, 44, S0c2c_RebateStorePanel);
 
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)ServerMsgType.ACTIVITY, (int)ClientMsgType.S0c11_UPDATE_ACTIVITY_ICON, OnUpdateActivityIcon);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(12, 17, OnUpdateActivityIcon);
 
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)types.EServerMsgType.ITEM, (int)types.EClientMsgType.ADD_ITEM, OnAddItem);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)types.EServerMsgType.ITEM, (int)types.EClientMsgType.DEL_ITEM, OnDelItem);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(8, 2, OnAddItem);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(8, 3, OnDelItem);
 
         EventDelegate.Remove(Launch.OnClickReturn, OnReturn);
 

@@ -100,21 +100,21 @@ public class ShopStaticWindow : BaseWindowWrapper<ShopStaticWindow>
     {
         
         // Every handler registered here has a matching unregister in OnPreClose.
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)types.EServerMsgType.STORE, (int)types.EClientMsgType.STORE_NET_GOODS_LIST, OnStoreGoodsList);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)types.EServerMsgType.STORE, (int)types.EClientMsgType.STORE_UPDATE_GOODS, OnUpdateStoreGoodsInfo);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(9, 16, OnStoreGoodsList);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(9, 17, OnUpdateStoreGoodsInfo);
 
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)types.EServerMsgType.PLAYER, (int)types.EClientMsgType.PLAYER_GOLD_CHANGE, OnCurrencyChange);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)types.EServerMsgType.PLAYER, (int)types.EClientMsgType.PLAYER_SOULSTONE_CHANGE, OnCurrencyChange);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)types.EServerMsgType.PLAYER, (int)types.EClientMsgType.PLAYER_FAME_CHANGE, OnCurrencyChange);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)types.EServerMsgType.PLAYER, (int)types.EClientMsgType.PLAYER_DREAM_COINS_CHANGE, OnCurrencyChange);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 3, OnCurrencyChange);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 11, OnCurrencyChange);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 13, OnCurrencyChange);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 10, OnCurrencyChange);
 
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)types.EServerMsgType.PLAYER, (int)types.EClientMsgType.PLAYER_VIP_CHANGE, OnPlayerVipChange);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2, 7, OnPlayerVipChange);
 
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)types.EServerMsgType.STORE, (int)types.EClientMsgType.UPDATE_STORE_REFRESH_TIME, S0952_UpdateStoreRefreshTime);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(9, 82, S0952_UpdateStoreRefreshTime);
 
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)types.EServerMsgType.TEAM, (int)types.EClientMsgType.REFRESH_TEAM_MEMBER, OnRefreshMember);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(16, 21, OnRefreshMember);
 
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)types.EServerMsgType.TEAM, (int)types.EClientMsgType.S0b18_TEAM_MEMBER_LIST, OnGetMemberList);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(16, 24, OnGetMemberList);
 
         // The store must be chosen before the requests below, which fetch only that one store's
         // goods and refresh time.
@@ -133,21 +133,21 @@ public class ShopStaticWindow : BaseWindowWrapper<ShopStaticWindow>
 
     protected override void OnPreClose()
     {
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)types.EServerMsgType.STORE, (int)types.EClientMsgType.STORE_NET_GOODS_LIST, OnStoreGoodsList);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)types.EServerMsgType.STORE, (int)types.EClientMsgType.STORE_UPDATE_GOODS, OnUpdateStoreGoodsInfo);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(9, 16, OnStoreGoodsList);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(9, 17, OnUpdateStoreGoodsInfo);
 
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)types.EServerMsgType.PLAYER, (int)types.EClientMsgType.PLAYER_GOLD_CHANGE, OnCurrencyChange);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)types.EServerMsgType.PLAYER, (int)types.EClientMsgType.PLAYER_SOULSTONE_CHANGE, OnCurrencyChange);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)types.EServerMsgType.PLAYER, (int)types.EClientMsgType.PLAYER_FAME_CHANGE, OnCurrencyChange);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)types.EServerMsgType.PLAYER, (int)types.EClientMsgType.PLAYER_DREAM_COINS_CHANGE, OnCurrencyChange);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 3, OnCurrencyChange);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 11, OnCurrencyChange);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 13, OnCurrencyChange);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 10, OnCurrencyChange);
 
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)types.EServerMsgType.PLAYER, (int)types.EClientMsgType.PLAYER_VIP_CHANGE, OnPlayerVipChange);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2, 7, OnPlayerVipChange);
 
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)types.EServerMsgType.STORE, (int)types.EClientMsgType.UPDATE_STORE_REFRESH_TIME, S0952_UpdateStoreRefreshTime);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(9, 82, S0952_UpdateStoreRefreshTime);
 
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)types.EServerMsgType.TEAM, (int)types.EClientMsgType.REFRESH_TEAM_MEMBER, OnRefreshMember);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(16, 21, OnRefreshMember);
 
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)types.EServerMsgType.TEAM, (int)types.EClientMsgType.S0b18_TEAM_MEMBER_LIST, OnGetMemberList);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(16, 24, OnGetMemberList);
 
         EventDelegate.Remove(Launch.OnClickReturn, DoClose);
 

@@ -148,27 +148,27 @@ public class SkyArenaWindow : BaseWindowWrapper<SkyArenaWindow>
     protected override void OnPreOpen()
     {
         base.OnPreOpen();
-        Singleton<ProtolHandler>.Instance.RegisterHandler((byte)CSCommonSubID.CS_COMMON_SUB_ID_TEAM_MEMBER_INFO,
-            (byte)CSTeamSubID.CS_TEAM_SUB_ID_UPDATE_MEMBER_INF,
+        Singleton<ProtolHandler>.Instance.RegisterHandler(3,
+            9,
             OnUpdateTeamMemberInfo);
         // Both request and response IDs for the list and the fight trigger a full refresh.
-        Singleton<ProtolHandler>.Instance.RegisterHandler((byte)GoalType.GoalSkyArena, (byte)SkyArenaSubID.SUBID_SKYARENA_REQ_APPLY_SKYARENA_LIST, OnRefreshSkyArenaPanel);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((byte)GoalType.GoalSkyArena, (byte)SkyArenaSubID.SUBID_SKYARENA_RSP_APPLY_SKYARENA_LIST, OnRefreshSkyArenaPanel);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((byte)GoalType.GoalSkyArena, (byte)SkyArenaSubID.SUBID_SKYARENA_REQ_APPLY_FIGHT, OnRefreshSkyArenaPanel);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((byte)GoalType.GoalSkyArena, (byte)SkyArenaSubID.SUBID_SKYARENA_RSP_APPLY_FIGHT, OnRefreshSkyArenaPanel);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(6, 112, OnRefreshSkyArenaPanel);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(6, 113, OnRefreshSkyArenaPanel);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(6, 114, OnRefreshSkyArenaPanel);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(6, 115, OnRefreshSkyArenaPanel);
 
-        Singleton<ProtolHandler>.Instance.RegisterHandler((byte)GoalType.GoalSkyArena, (byte)SkyArenaSubID.SUBID_TJARENA_FIGHT_GIVEUP, OnGiveUpTJArenaFight);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(6, 120, OnGiveUpTJArenaFight);
 
         EventDelegate.Add(Launch.OnClickReturn, OnReturn);
 
-        Singleton<ProtolHandler>.Instance.RegisterHandler((byte)CSCommonSubID.CS_COMMON_SUB_ID_ACHIEVE_GET,
-            (byte)CSAchieveSubID.CS_ACHIEVE_SUB_ID_TASK_LIST_LOAD, OnS0249_LoadAchieveList);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((byte)CSCommonSubID.CS_COMMON_SUB_ID_ACHIEVE_GET,
-            (byte)CSAchieveSubID.CS_ACHIEVE_SUB_ID_UPDATE_ACHIEVE, OnS024a_UpdateAchieve);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((byte)CSCommonSubID.CS_COMMON_SUB_ID_ACHIEVE_GET,
-            (byte)CSAchieveSubID.CS_ACHIEVE_SUB_ID_PRIZE_LOAD, OnS024b_LoadAchievePrizeList);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((byte)CSCommonSubID.CS_COMMON_SUB_ID_ACHIEVE_GET,
-            (byte)CSAchieveSubID.CS_ACHIEVE_SUB_ID_PRIZE_GET, OnS024c_PickUpAchievePrize);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2,
+            73, OnS0249_LoadAchieveList);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2,
+            74, OnS024a_UpdateAchieve);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2,
+            75, OnS024b_LoadAchievePrizeList);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(2,
+            76, OnS024c_PickUpAchievePrize);
 
         EventDelegate.Add(Launch.OnClickReturn, OnReturn);
 
@@ -183,25 +183,25 @@ public class SkyArenaWindow : BaseWindowWrapper<SkyArenaWindow>
     protected override void OnPreClose()
     {
         base.OnPreClose();
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((byte)CSCommonSubID.CS_COMMON_SUB_ID_TEAM_MEMBER_INFO,
-            (byte)CSTeamSubID.CS_TEAM_SUB_ID_UPDATE_MEMBER_INF,
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(3,
+            9,
             OnUpdateTeamMemberInfo);
 
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((byte)GoalType.GoalSkyArena, (byte)SkyArenaSubID.SUBID_SKYARENA_REQ_APPLY_SKYARENA_LIST, OnRefreshSkyArenaPanel);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((byte)GoalType.GoalSkyArena, (byte)SkyArenaSubID.SUBID_SKYARENA_RSP_APPLY_SKYARENA_LIST, OnRefreshSkyArenaPanel);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((byte)GoalType.GoalSkyArena, (byte)SkyArenaSubID.SUBID_SKYARENA_REQ_APPLY_FIGHT, OnRefreshSkyArenaPanel);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((byte)GoalType.GoalSkyArena, (byte)SkyArenaSubID.SUBID_SKYARENA_RSP_APPLY_FIGHT, OnRefreshSkyArenaPanel);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(6, 112, OnRefreshSkyArenaPanel);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(6, 113, OnRefreshSkyArenaPanel);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(6, 114, OnRefreshSkyArenaPanel);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(6, 115, OnRefreshSkyArenaPanel);
 
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((byte)GoalType.GoalSkyArena, (byte)SkyArenaSubID.SUBID_TJARENA_FIGHT_GIVEUP, OnGiveUpTJArenaFight);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(6, 120, OnGiveUpTJArenaFight);
         EventDelegate.Remove(Launch.OnClickReturn, OnReturn);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((byte)CSCommonSubID.CS_COMMON_SUB_ID_ACHIEVE_GET,
-            (byte)CSAchieveSubID.CS_ACHIEVE_SUB_ID_TASK_LIST_LOAD, OnS0249_LoadAchieveList);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((byte)CSCommonSubID.CS_COMMON_SUB_ID_ACHIEVE_GET,
-            (byte)CSAchieveSubID.CS_ACHIEVE_SUB_ID_UPDATE_ACHIEVE, OnS024a_UpdateAchieve);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((byte)CSCommonSubID.CS_COMMON_SUB_ID_ACHIEVE_GET,
-            (byte)CSAchieveSubID.CS_ACHIEVE_SUB_ID_PRIZE_LOAD, OnS024b_LoadAchievePrizeList);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((byte)CSCommonSubID.CS_COMMON_SUB_ID_ACHIEVE_GET,
-            (byte)CSAchieveSubID.CS_ACHIEVE_SUB_ID_PRIZE_GET, OnS024c_PickUpAchievePrize);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2,
+            73, OnS0249_LoadAchieveList);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2,
+            74, OnS024a_UpdateAchieve);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2,
+            75, OnS024b_LoadAchievePrizeList);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(2,
+            76, OnS024c_PickUpAchievePrize);
 
         EventDelegate.Remove(Launch.OnClickReturn, OnReturn);
     }

@@ -52,8 +52,8 @@ public class SpecialDivinationWindow : BaseWindowWrapper<SpecialDivinationWindow
     {
         base.OnPreOpen();
         // 注册事件侦听
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)GameS2CS.GSCSDrawCardInfo, (int)CSGSDraw.GSCSDrawRandomCardInfo, OnGetDrawCardInfo);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)GameS2CS.GSCSDrawCardInfo, (int)CSGSDraw.GSCSDrawRandomCardRes, OnGetDrawCardResult);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(3, 32, OnGetDrawCardInfo);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(3, 34, OnGetDrawCardResult);
         WinMsg.RegisterMsg(WinMsgType.UpdateUniformItem, OnUpdateItem);
         // Makes the shared resource bar show its layout for this screen.
         BaseWindowWrapper<PlayerResourceBarWindow>.instance.SwitchWindow(ToggleWindow.SpecialDivination);
@@ -71,8 +71,8 @@ public class SpecialDivinationWindow : BaseWindowWrapper<SpecialDivinationWindow
     protected override void OnPreClose()
     {
         // 注销事件侦听
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)GameS2CS.GSCSDrawCardInfo, (int)CSGSDraw.GSCSDrawRandomCardInfo, OnGetDrawCardInfo);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)GameS2CS.GSCSDrawCardInfo, (int)CSGSDraw.GSCSDrawRandomCardRes, OnGetDrawCardResult);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(3, 32, OnGetDrawCardInfo);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(3, 34, OnGetDrawCardResult);
         WinMsg.UnregisterMsg(WinMsgType.UpdateUniformItem, OnUpdateItem);
         base.OnPreClose();
     }

@@ -40,14 +40,14 @@ public class StarRewardViewWindow : BaseWindowWrapper<StarRewardViewWindow>
     {
         base.OnOpen();
 
-        Singleton<ProtolHandler>.Instance.RegisterHandler(ProtolType.Scene, (int)Scene.Response.ReceiveStarRewardSuccess, OnResceiveStarReward);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(5, 17, OnResceiveStarReward);
     }
 
     protected override void OnClose()
     {
         base.OnClose();
 
-        Singleton<ProtolHandler>.Instance.UnregisterHandler(ProtolType.Scene, (int)Scene.Response.ReceiveStarRewardSuccess, OnResceiveStarReward);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(5, 17, OnResceiveStarReward);
 
         OnResetEvent();
     }

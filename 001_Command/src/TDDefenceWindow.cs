@@ -101,13 +101,13 @@ public class TDDefenceWindow : BaseWindowWrapper<TDDefenceWindow>
 
     protected override void OnPreOpen()
     {
-        Singleton<ProtolHandler>.Instance.RegisterHandler(ProtoIndexDefine.CARD, (byte)GC2G_UPDATE.GC2G_UPDATE_CARD_RESULT, OnGetCardInfoResult);
-        Singleton<ProtolHandler>.Instance.RegisterHandler(ProtoIndexDefine.CARD, (byte)GC2G_UPDATE.GC2G_UPDATE_DEL_CARD_RESULT, OnDeleteCardResult);
-        Singleton<ProtolHandler>.Instance.RegisterHandler(ProtoIndexDefine.CARD, (byte)GC2G_UPDATE.GC2G_UPDATE_ADD_CARD, OnAddCard);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(3, 2, OnGetCardInfoResult);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(3, 3, OnDeleteCardResult);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(3, 4, OnAddCard);
         EventDelegate.Add(Launch.OnClickReturn, CloseHandle);
 
         //罗网中守矿队伍
-        Singleton<ProtolHandler>.Instance.RegisterHandler(ProtoIndexDefine.GUILD_TD, (byte)GC2G_GUILD_TD.MINE_GARRISON, S1215_GuildTD_MineGarrsion, true);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(18, 21, S1215_GuildTD_MineGarrsion, true);
 		base.OnPreOpen();
 
 		// Cards already in this mine's other team (given as a 0-based tower index, tower - 1) stay
@@ -123,12 +123,12 @@ public class TDDefenceWindow : BaseWindowWrapper<TDDefenceWindow>
     protected override void OnPreClose()
     {
         base.OnPreClose();
-        Singleton<ProtolHandler>.Instance.UnregisterHandler(ProtoIndexDefine.CARD, (byte)GC2G_UPDATE.GC2G_UPDATE_CARD_RESULT, OnGetCardInfoResult);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler(ProtoIndexDefine.CARD, (byte)GC2G_UPDATE.GC2G_UPDATE_ADD_CARD, OnAddCard);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler(ProtoIndexDefine.CARD, (byte)GC2G_UPDATE.GC2G_UPDATE_DEL_CARD_RESULT, OnDeleteCardResult);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(3, 2, OnGetCardInfoResult);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(3, 4, OnAddCard);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(3, 3, OnDeleteCardResult);
 
         //罗网中守矿队伍
-        Singleton<ProtolHandler>.Instance.UnregisterHandler(ProtoIndexDefine.GUILD_TD, (byte)GC2G_GUILD_TD.MINE_GARRISON, S1215_GuildTD_MineGarrsion);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(18, 21, S1215_GuildTD_MineGarrsion);
         EventDelegate.Remove(Launch.OnClickReturn, CloseHandle);
     }
 

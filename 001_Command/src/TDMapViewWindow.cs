@@ -69,9 +69,9 @@ public class TDMapViewWindow : BaseWindowWrapper<TDMapViewWindow>
 
 		// These handlers are registered in OnPreOpen and removed in OnPreClose, so replies
 		// arriving while the window is closed are never handled here.
-		Singleton<ProtolHandler>.Instance.RegisterHandler((int)CrystalProtol.Modle_GuildTD_AS, (int)CrystalProtol.Method_GuildTD_AS.T1211_GuildTD_UpdateFightTimes, this.S1211_GuildTD_UpdateFightTimes);
-		Singleton<ProtolHandler>.Instance.RegisterHandler((int)CrystalProtol.Modle_GuildTD_AS, (int)CrystalProtol.Method_GuildTD_AS.T1217_GuildTD_SearchOpenMine, this.S1217_GuildTD_SearchOpenMine);
-		Singleton<ProtolHandler>.Instance.RegisterHandler((int)CrystalProtol.Modle_GuildTD_AS, (int)CrystalProtol.Method_GuildTD_AS.T1216_GuildTD_SearchAtkMine, this.S1216_GuildTD_SearchAtkMine);
+		Singleton<ProtolHandler>.Instance.RegisterHandler(18, 17, this.S1211_GuildTD_UpdateFightTimes);
+		Singleton<ProtolHandler>.Instance.RegisterHandler(18, 23, this.S1217_GuildTD_SearchOpenMine);
+		Singleton<ProtolHandler>.Instance.RegisterHandler(18, 22, this.S1216_GuildTD_SearchAtkMine);
 	}
 
 	/// <summary>
@@ -83,9 +83,9 @@ public class TDMapViewWindow : BaseWindowWrapper<TDMapViewWindow>
 
 		EventDelegate.Remove(Launch.OnClickReturn, this.OnReturn);
 
-		Singleton<ProtolHandler>.Instance.UnregisterHandler((int)CrystalProtol.Modle_GuildTD_AS, (int)CrystalProtol.Method_GuildTD_AS.T1211_GuildTD_UpdateFightTimes, this.S1211_GuildTD_UpdateFightTimes);
-		Singleton<ProtolHandler>.Instance.UnregisterHandler((int)CrystalProtol.Modle_GuildTD_AS, (int)CrystalProtol.Method_GuildTD_AS.T1217_GuildTD_SearchOpenMine, this.S1217_GuildTD_SearchOpenMine);
-		Singleton<ProtolHandler>.Instance.UnregisterHandler((int)CrystalProtol.Modle_GuildTD_AS, (int)CrystalProtol.Method_GuildTD_AS.T1216_GuildTD_SearchAtkMine, this.S1216_GuildTD_SearchAtkMine);
+		Singleton<ProtolHandler>.Instance.UnregisterHandler(18, 17, this.S1211_GuildTD_UpdateFightTimes);
+		Singleton<ProtolHandler>.Instance.UnregisterHandler(18, 23, this.S1217_GuildTD_SearchOpenMine);
+		Singleton<ProtolHandler>.Instance.UnregisterHandler(18, 22, this.S1216_GuildTD_SearchAtkMine);
 	}
 
 	/// <summary>

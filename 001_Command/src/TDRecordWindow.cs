@@ -28,7 +28,7 @@ public class TDRecordWindow : BaseWindowWrapper<TDRecordWindow>
 	protected override void OnPreOpen()
 	{
 		base.OnPreOpen();
-		Singleton<ProtolHandler>.Instance.RegisterHandler((int)CrystalProtol.Modle_GuildTD_AS, (int)CrystalProtol.Method_GuildTD_AS.T1235_GuildTD_GetRecordList, OnGetRecordList);
+		Singleton<ProtolHandler>.Instance.RegisterHandler(18, 53, OnGetRecordList);
 
 		// The request goes out only after the reply handler is registered, so the reply cannot be
 		// missed.
@@ -41,7 +41,7 @@ public class TDRecordWindow : BaseWindowWrapper<TDRecordWindow>
 	protected override void OnPreClose()
 	{
 		base.OnPreClose();
-		Singleton<ProtolHandler>.Instance.UnregisterHandler((int)CrystalProtol.Modle_GuildTD_AS, (int)CrystalProtol.Method_GuildTD_AS.T1235_GuildTD_GetRecordList, OnGetRecordList);
+		Singleton<ProtolHandler>.Instance.UnregisterHandler(18, 53, OnGetRecordList);
 	}
 
 	private void RefreshRecordList()

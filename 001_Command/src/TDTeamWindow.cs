@@ -83,10 +83,10 @@ public class TDTeamWindow : BaseWindowWrapper<TDTeamWindow>
 	protected override void OnPreOpen()
 	{
 		// 消息注册
-		Singleton<ProtolHandler>.Instance.RegisterHandler((int)ProtoIndex.MeCardInfo, (int)MeCardIndex.S_CardExp, OnGetCardInfoResult);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)ProtoIndex.MeCardInfo, (int)MeCardIndex.S_DelCard, OnDeleteCardResult);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)ProtoIndex.MeCardInfo, (int)MeCardIndex.S_AddCard, OnAddCard);
-        Singleton<ProtolHandler>.Instance.RegisterHandler((int)ProtoIndex.Guild, (int)GuildProto.S1227_TD_FightBegin, S1227_GuildTD_BeginObtainMine);
+		Singleton<ProtolHandler>.Instance.RegisterHandler(3, 2, OnGetCardInfoResult);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(3, 3, OnDeleteCardResult);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(3, 4, OnAddCard);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(18, 39, S1227_GuildTD_BeginObtainMine);
 
         // 工具窗口事件添加
         EventDelegate.Add(Launch.OnClickReturn, CloseHandle);
@@ -101,10 +101,10 @@ public class TDTeamWindow : BaseWindowWrapper<TDTeamWindow>
     {
         base.OnPreClose();
 
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)ProtoIndex.MeCardInfo, (int)MeCardIndex.S_CardExp, OnGetCardInfoResult);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)ProtoIndex.MeCardInfo, (int)MeCardIndex.S_AddCard, OnAddCard);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)ProtoIndex.MeCardInfo, (int)MeCardIndex.S_DelCard, OnDeleteCardResult);
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((int)ProtoIndex.Guild, (int)GuildProto.S1227_TD_FightBegin, S1227_GuildTD_BeginObtainMine);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(3, 2, OnGetCardInfoResult);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(3, 4, OnAddCard);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(3, 3, OnDeleteCardResult);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(18, 39, S1227_GuildTD_BeginObtainMine);
         EventDelegate.Remove(Launch.OnClickReturn, CloseHandle);
     }
 

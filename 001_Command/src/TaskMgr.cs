@@ -19,12 +19,12 @@ public class TaskMgr : Singleton<TaskMgr>
     public void Init()
     {
         Singleton<ProtolHandler>.Instance.RegisterHandler(
-           (int)GB2ICPHeader.CRYSTAL_CMD_AGENT_RESBISVR,
-           (int)GB2ICPHeader.S2G_LOAD_TASK_LIST, OnS0246_LoadTaskList, true);
+           2,
+           70, OnS0246_LoadTaskList, true);
 
         Singleton<ProtolHandler>.Instance.RegisterHandler(
-            (int)GB2ICPHeader.CRYSTAL_CMD_AGENT_RESBISVR,
-           (int)GB2ICPHeader.S2G_UPDATE_TASK_INFO, OnS0247_UpdateTaskInfo, true);
+            2,
+           71, OnS0247_UpdateTaskInfo, true);
 
         InitTestData();
     }
@@ -32,12 +32,12 @@ public class TaskMgr : Singleton<TaskMgr>
     public void Clear()
     {
         Singleton<ProtolHandler>.Instance.UnregisterHandler(
-            (int)GB2ICPHeader.CRYSTAL_CMD_AGENT_RESBISVR,
-            (int)GB2ICPHeader.S2G_LOAD_TASK_LIST, OnS0246_LoadTaskList);
+            2,
+            70, OnS0246_LoadTaskList);
 
         Singleton<ProtolHandler>.Instance.UnregisterHandler(
-        (int)GB2ICPHeader.CRYSTAL_CMD_AGENT_RESBISVR,
-        (int)GB2ICPHeader.S2G_UPDATE_TASK_INFO, OnS0247_UpdateTaskInfo);
+        2,
+        71, OnS0247_UpdateTaskInfo);
     }
     
     /// <summary>

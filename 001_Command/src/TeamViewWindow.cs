@@ -57,7 +57,7 @@ public class TeamViewWindow : BaseWindowWrapper<TeamViewWindow>
 
         // Registered on pre-open and removed on pre-close, so update packets only refresh the view
         // while it is showing.
-        Singleton<ProtolHandler>.Instance.RegisterHandler(ServiceType.GUILD_TD, (ushort)GuildTDNotify.S_UPDATE_TEAM, S121a_GuildTD_AddOrUpdateMine);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(18, 26, S121a_GuildTD_AddOrUpdateMine);
     }
 
     protected override void OnOpen()
@@ -69,7 +69,7 @@ public class TeamViewWindow : BaseWindowWrapper<TeamViewWindow>
     protected override void OnPreClose()
     {
         base.OnPreClose();
-        Singleton<ProtolHandler>.Instance.UnregisterHandler(ServiceType.GUILD_TD, (ushort)GuildTDNotify.S_UPDATE_TEAM, S121a_GuildTD_AddOrUpdateMine);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(18, 26, S121a_GuildTD_AddOrUpdateMine);
     }
 
     protected override void OnClose()

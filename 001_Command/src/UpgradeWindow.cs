@@ -142,9 +142,9 @@ public class UpgradeWindow : BaseWindowWrapper<UpgradeWindow>
     protected override void OnPreOpen()
     {
         // Handlers are added on open and removed in OnPreClose, and the two lists must match.
-        ProtolHandler.Instance.RegisterHandler(P_Battle_ID.ID_S2C_RESPONSE_CARDRANKUP, OnCardLevelUp, false);
-        ProtolHandler.Instance.RegisterHandler(P_PlayerInfo_ID.ID_S2C_RESPONSE_PLAYERMONEY, OnPlayerCurrencyChange, false);
-        ProtolHandler.Instance.RegisterHandler(P_PlayerInfo_ID.ID_S2C_RESPONSE_PLAYEREXP_DUST, OnPlayerCurrencyChange, false);
+        ProtolHandler.Instance.RegisterHandler(3, 17, OnCardLevelUp, false);
+        ProtolHandler.Instance.RegisterHandler(2, 3, OnPlayerCurrencyChange, false);
+        ProtolHandler.Instance.RegisterHandler(2, 14, OnPlayerCurrencyChange, false);
 
         WinMsg.RegisterMsg(WinMsgType.UpdateUniformItem, RefreshCardCount);
         EventDelegate.Add(Launch.OnClickReturn, OnReturn);
@@ -162,9 +162,9 @@ public class UpgradeWindow : BaseWindowWrapper<UpgradeWindow>
 
     protected override void OnPreClose()
     {
-        ProtolHandler.Instance.UnregisterHandler(P_Battle_ID.ID_S2C_RESPONSE_CARDRANKUP, OnCardLevelUp);
-        ProtolHandler.Instance.UnregisterHandler(P_PlayerInfo_ID.ID_S2C_RESPONSE_PLAYERMONEY, OnPlayerCurrencyChange);
-        ProtolHandler.Instance.UnregisterHandler(P_PlayerInfo_ID.ID_S2C_RESPONSE_PLAYEREXP_DUST, OnPlayerCurrencyChange);
+        ProtolHandler.Instance.UnregisterHandler(3, 17, OnCardLevelUp);
+        ProtolHandler.Instance.UnregisterHandler(2, 3, OnPlayerCurrencyChange);
+        ProtolHandler.Instance.UnregisterHandler(2, 14, OnPlayerCurrencyChange);
 
         WinMsg.UnregisterMsg(WinMsgType.UpdateUniformItem, RefreshCardCount);
         EventDelegate.Remove(Launch.OnClickReturn, OnReturn);
