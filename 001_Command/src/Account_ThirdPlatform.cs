@@ -62,7 +62,7 @@ public class Account_ThirdPlatform: Singleton<Account_ThirdPlatform>, IAccount
             Account_ThirdPlatform.Instance.reLoginStyle = 0;
             Singleton<LoginMgr>.Instance.loginStyle = LoginStyle.ReloginSDK;
             Singleton<ProtolHandler>.Instance.RegisterHandler(1, 82, OnGoBackToLoginWnd, false);
-            Launch.session.Send(c2a.Send_C0152_Logout.make_C0152_Logout.Make());
+            Launch.session.Send(make_C0152_Logout.Make());
         }
         else
         {

@@ -593,82 +593,82 @@ public class GuildWarMgr : Singleton<GuildWarMgr>
 
 	public void Send_QueryGuildWarInfo()
 	{
-		Launch.session.Send(c2g.make_C0a10_GuildWar_QueryGuildWarInfo.Make());
+		Launch.session.Send(make_C0a10_GuildWar_QueryGuildWarInfo.Make());
 	}
 
 	public void Send_QueryStrongHoldList()
 	{
-		Launch.session.Send(c2g.make_C0a20_GuildWar_QueryStrongHoldList.Make());
+		Launch.session.Send(make_C0a20_GuildWar_QueryStrongHoldList.Make());
 	}
 
 	public void Send_QueryPointTeam(int _id)
 	{
-		Launch.session.Send(c2g.make_C0a24_GuildWar_QueryPointTeamList.Make(_id));
+		Launch.session.Send(make_C0a24_GuildWar_QueryPointTeamList.Make(_id));
 	}
 
 	public void Send_EnterPlunderPrepare(int _id)
 	{
-		Launch.session.Send(c2g.make_C0a30_GuildWar_EnterPlunderPrepare.Make(_id));
+		Launch.session.Send(make_C0a30_GuildWar_EnterPlunderPrepare.Make(_id));
 	}
 
 	public void Send_ExitPlunderPrepare(int _id)
 	{
-		Launch.session.Send(c2g.make_C0a31_GuildWar_ExitPlunderPrepare.Make(_id));
+		Launch.session.Send(make_C0a31_GuildWar_ExitPlunderPrepare.Make(_id));
 	}
 
 	public void Send_BeginPlunderFight(int _id)
 	{
-		Launch.session.Send(c2g.make_C0a32_GuildWar_BeginPlunderFight.Make(_id));
+		Launch.session.Send(make_C0a32_GuildWar_BeginPlunderFight.Make(_id));
 	}
 
 	public void Send_GuildWarRankList()
 	{
-		Launch.session.Send(c2g.make_C0a33_GuildWar_GuildRankList.Make());
+		Launch.session.Send(make_C0a33_GuildWar_GuildRankList.Make());
 	}
 
 	public void Send_GuildWarSingleRankList()
 	{
-		Launch.session.Send(c2g.make_C0a34_GuildWar_PlayerRankList.Make());
+		Launch.session.Send(make_C0a34_GuildWar_PlayerRankList.Make());
 	}
 
 	public void Send_GuildWarLog()
 	{
-		Launch.session.Send(c2g.make_C0a35_GuildWar_Logs.Make());
+		Launch.session.Send(make_C0a35_GuildWar_Logs.Make());
 	}
 
 	public void Send_GuildPointSignupInfo(int _id)
 	{
-		Launch.session.Send(c2g.make_C0a36_GuildWar_SignupInfo.Make(_id));
+		Launch.session.Send(make_C0a36_GuildWar_SignupInfo.Make(_id));
 	}
 
 	public void Send_SignupGuildPoint(int _id)
 	{
-		Launch.session.Send(c2g.make_C0a37_GuildWar_Signup.Make(_id));
+		Launch.session.Send(make_C0a37_GuildWar_Signup.Make(_id));
 	}
 
 	public void Send_QueryFightRecord(int _id)
 	{
-		Launch.session.Send(c2g.make_C0a38_GuildWar_QueryFightRecord.Make(_id));
+		Launch.session.Send(make_C0a38_GuildWar_QueryFightRecord.Make(_id));
 	}
 
 	public void Send_QueryRecordDetail(long _fightId)
 	{
-		Launch.session.Send(c2g.make_C0a3f_GuildWar_QueryRecordDetail.Make(_fightId));
+		Launch.session.Send(make_C0a3f_GuildWar_QueryRecordDetail.Make(_fightId));
 	}
 
 	public void Send_SavePointTeam(int _id, List<int> _battles, List<int> _reserves, List<core.CheerCard.data> _cheers, int _order)
 	{
-		Launch.session.Send(c2g.make_C0a39_GuildWar_SaveTeam.Make(_id, _battles, _reserves, _cheers, _order));
+		Launch.session.Send(make_C0a39_GuildWar_SaveTeam.Make(_id, _battles, _reserves, _cheers, _order));
 	}
 
 	public void Send_SortPointTeam(int _id, List<int> _cidList)
 	{
-		Launch.session.Send(c2g.make_C0a3a_GuildWar_SortTeam.Make(_id, _cidList));
+		Launch.session.Send(make_C0a3a_GuildWar_SortTeam.Make(_id, _cidList));
 	}
 
 	public void Send_KickOutPointTeam(int _id, int _cid)
 	{
-		Launch.session.Send(c2g.make_C0a3b_GuildWar_KickOut.Make(_id, _cid));
+		Launch.session.Send(make_C0a3b_GuildWar_KickOut.Make(_id, _cid));
 	}
 
 	/// <summary>
@@ -677,11 +677,11 @@ public class GuildWarMgr : Singleton<GuildWarMgr>
 	/// </summary>
 	public void Send_CommitGuildWarFight(core.ProtoEnum.FightResult _result, List<core.FightCheck.data> _checks)
 	{
-		Launch.session.Send(c2g.make_C0a3e_GuildWar_CommitFightRecord.Make(Singleton<ArenaCombatMgr>.Instance.fightID, _result, new core.FightReviewInfo.data(), _checks, new List<TDMineInfo.tdCardInfo>()));
+		Launch.session.Send(make_C0a3e_GuildWar_CommitFightRecord.Make(Singleton<ArenaCombatMgr>.Instance.fightID, _result, new core.FightReviewInfo.data(), _checks, new List<core.TDMineInfo.tdCardInfo>()));
 	}
 
 	public void Send_QueryGuildWarRankList()
 	{
-		Launch.session.Send(c2g.make_C0a41_GuildWar_QueryGuildWarRankList.Make());
+		Launch.session.Send(make_C0a41_GuildWar_QueryGuildWarRankList.Make());
 	}
 }

@@ -133,17 +133,17 @@ public class RecyleMgr : Singleton<RecyleMgr>
     public void Send_C0317_CardSolve(long _sid)
     {
         // The long sid is cast down to int for the message. Values above int range are truncated.
-        Launch.session.Send(c2g.make_C0317_CardSolve.Make((int)_sid));
+        Launch.session.Send(make_C0317_CardSolve.Make((int)_sid));
     }
 
     public void Send_C0318_EquipSolve(long _sid)
     {
-        Launch.session.Send(c2g.make_C0318_EquipSolve.Make((int)_sid));
+        Launch.session.Send(make_C0318_EquipSolve.Make((int)_sid));
     }
 
     public void Send_C031c_CardChipSolve(List<int> chipIds, List<int> chipCounts)
     {
-        Launch.session.Send(c2g.make_C031c_CardChipSolve.Make(chipIds, chipCounts));
+        Launch.session.Send(make_C031c_CardChipSolve.Make(chipIds, chipCounts));
     }
 
     /// <summary>
@@ -151,33 +151,33 @@ public class RecyleMgr : Singleton<RecyleMgr>
     /// </summary>
     public void Send_C031c_EquipChipSolve(List<int> chipIds, List<int> chipCounts)
     {
-        Launch.session.Send(c2g.make_C031d_EquipChipSolve.Make(chipIds, chipCounts));
+        Launch.session.Send(make_C031d_EquipChipSolve.Make(chipIds, chipCounts));
     }
 
     public void Send_C0323_CardBatchSolve(List<int> cardSIDs, List<int> equipSIDs, List<int> cardChipIds, List<int> cardChipCounts, List<int> equipChipIds, List<int> equipChipCounts)
     {
-        Launch.session.Send(c2g.make_C0323_CardBatchSolve.Make(cardSIDs, equipSIDs, cardChipIds, cardChipCounts, equipChipIds, equipChipCounts));
+        Launch.session.Send(make_C0323_CardBatchSolve.Make(cardSIDs, equipSIDs, cardChipIds, cardChipCounts, equipChipIds, equipChipCounts));
     }
 
     public void Send_C0319_CardRebirth(long _sid, int _gotTypeValue)
     {
         // Same int cast of the sid as in the solve messages.
-        Launch.session.Send(c2g.make_C0319_CardRebirth.Make((int)_sid,_gotTypeValue));
+        Launch.session.Send(make_C0319_CardRebirth.Make((int)_sid,_gotTypeValue));
     }
 
     public void Send_C031e_EquipRebirth(long _sid)
     {
-        Launch.session.Send(c2g.make_C031e_EquipRebirth.Make((int)_sid));
+        Launch.session.Send(make_C031e_EquipRebirth.Make((int)_sid));
     }
 
     public void Send_C031a_RecycleItem(List<int> _cardSIdList, List<int> _equipSIdList)
     {
-        Launch.session.Send(c2g.make_C031a_RecycleItem.Make(_cardSIdList, _equipSIdList));
+        Launch.session.Send(make_C031a_RecycleItem.Make(_cardSIdList, _equipSIdList));
     }
 
     public void Send_C031b_CompositeItem(List<int> _runeIdList, List<int> _equipSIdList)
     {
-        Launch.session.Send(c2g.make_C031b_CompositeItem.Make(_runeIdList, _equipSIdList));
+        Launch.session.Send(make_C031b_CompositeItem.Make(_runeIdList, _equipSIdList));
     }
     #endregion
 }

@@ -1,0 +1,33 @@
+using System;
+using System.Collections.Generic;
+using ProtoBuf;
+namespace c2g.C_CreateRole
+{
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name="data")]
+	public class data : global::ProtoBuf.IExtensible
+	{
+		public data() {}
+
+		private string _name = "";
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name="name", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue("")]
+		public string name
+		{
+			get { return _name; }
+			set { _name = value; }
+		}
+
+		private int _selectCard = default(int);
+		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name="selectCard", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::System.ComponentModel.DefaultValue(default(int))]
+		public int selectCard
+		{
+			get { return _selectCard; }
+			set { _selectCard = value; }
+		}
+
+		private global::ProtoBuf.IExtension extensionObject;
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}
