@@ -206,6 +206,7 @@ namespace UnityEngine
     public class Material : Object
     {
         readonly Dictionary<string, object> values = new Dictionary<string, object>();
+        internal Material() { }
         public Material(Shader shader) { this.shader = shader; }
         public Material(Material source) { shader = source.shader; renderQueue = source.renderQueue; values = new Dictionary<string, object>(source.values); }
         public Shader shader { get; set; }
