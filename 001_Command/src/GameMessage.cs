@@ -1,14 +1,6 @@
 using UnityEngine;
 using c2g;
 
-public enum Language
-{
-    None,
-    enUS,
-    zhCN,
-    invalid
-};
-
 public class GameMessage : Singleton<GameMessage>
 {
     public GameMessage()

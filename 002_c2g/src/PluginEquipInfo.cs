@@ -240,6 +240,38 @@ public class EquipInfo
         return false;
     }
 
+    public bool CheckWashOpenLevel(RefEquipWashConditions _condition, bool _warning = false)
+    {
+        if (_condition == null)
+        {
+            return false;
+        }
+        if (!Singleton<PlayerInforMgr>.Instance.ChcekConsumeLevel(_condition.TeamLevel, _warning)) return false;
+        return true;
+    }
+
+    public bool CheckWashVipCondition(RefEquipWashConditions _condition, bool _warning = false)
+    {
+        if (_condition == null)
+        {
+            return false;
+        }
+        if (!Singleton<PlayerInforMgr>.Instance.CheckConsumeVipLimit(_condition.VipLevel, _warning))
+        {
+            return false;
+        }
+        return true;
+    }
+
+    public bool CheckCanWash(RefEquipWashConditions _condition, bool _warning)
+    {
+        // The checks run in this order and stop at the first failure, so level and VIP warnings
+        // appear only after the quality check passes.
+        return CheckWashQualityRequire(_condition) &&
+                CheckWashOpenLevel(_condition, _warning) &&
+                CheckWashVipCondition(_condition, _warning);
+    }
+
     public bool HasWashed()
     {
         for (int i = 0; i < washAttrList.Count; i++)
@@ -337,6 +369,22 @@ public class EquipInfo
     /// Unweighted sum of every attribute value, so all buff types count equally. This rebuilds the
     /// full list on each call and runs per comparison when sorting.
     /// </summary>
+    public string GetEquipedCardName()
+    {
+        if (this.equipCardId == 0L)
+        {
+            return string.Empty;
+        }
+        // The card id is narrowed to int for the lookup.
+        var cardInfo = Singleton<CardListMgr>.Instance.GetPlayerCardInfo((int)this.equipCardId);
+        if (cardInfo == null)
+        {
+            return string.Empty;
+        }
+        var qualityColor = Singleton<GeneralDefine>.Instance.GetCardQualityColor(cardInfo.quality);
+        return cardInfo.cardData.GetName().FormatColorString(qualityColor);
+    }
+
     public int GetPower()
     {
         int result = 0;

@@ -3,22 +3,6 @@ using System;
 using System.Collections.Generic;
 
 
-public enum GenderType
-{
-    male = 1,
-    femal = 2,
-    other = 3,
-}
-
-public enum CampType
-{
-    None = 0,
-    ThreeKingdoms = 1, /*三国*/
-    Eastern = 2, /*东方*/
-    Western = 3, /*西方*/
-    Blizzard = 4, /*暴雪*/
-};
-
 /// <summary>
 /// One row of the hero card table, keyed by ID. Rows are stored in the static card dictionary.
 /// </summary>

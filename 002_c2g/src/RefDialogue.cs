@@ -1,17 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-/// <summary>
-/// Stored as a per-line list in RefDialogue, one action per dialogue step.
-/// </summary>
-public enum DialogueType
-{
-    ShowLeft = 0,
-    ShowRight = 1,
-    HideLeft = 2,
-    HideAll = 3,
-}
-
 public class RefDialogue : RefBase
 {
     public static Dictionary<int, RefDialogue> dialogue = new Dictionary<int, RefDialogue>();

@@ -891,4 +891,15 @@ public class RefUniformItem : RefBase
 
         return false;
     }
+
+    /// <summary>
+    /// Sale value is the equipment's listed price plus whatever was spent enhancing it.
+    /// </summary>
+    public static int GetEquipSell(EquipInfo _eqInfo)
+    {
+        int _count = 0;
+        _count += RefUniformItem.GetItemSell(PrizeType.Equip, _eqInfo.refEquip.EquipId);
+        _count += _eqInfo.enhanceCost;
+        return _count;
+    }
 }

@@ -1,5 +1,5 @@
 /// <summary>
-/// Values follow declaration order from None = 0 to UnlockEffectEnd = 78.
+/// Values follow declaration order from None = 0 to EnterActivity = 80.
 /// </summary>
 public enum WinMsgType
 {
@@ -93,5 +93,7 @@ public enum WinMsgType
     EndCombat,
     GuideEnd,
     ReceiveProto,
-    UnlockEffectEnd
+    UnlockEffectEnd,
+    EnterArena,
+    EnterActivity
 }

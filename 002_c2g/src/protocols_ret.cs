@@ -398,13 +398,6 @@ public enum CampType
     Western = 3, // 西洋
     Blizzard = 4, // 神弓盟
 }
-public enum CardDetailType
-{
-    Hero = 0,
-    Detail = 1,
-    Skill = 2,
-    WakeUp = 3,
-}
 public enum CardQuality_NewType
 {
     None = 0,
