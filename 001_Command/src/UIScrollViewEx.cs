@@ -1,0 +1,6 @@
+/// <summary>
+/// The project's scroll view (rank, log and reward lists).
+/// </summary>
+public class UIScrollViewEx : UIScrollView
+{
+}

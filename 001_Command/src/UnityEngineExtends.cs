@@ -1,0 +1,145 @@
+using System.Text;
+
+namespace UnityEngine
+{
+    /// <summary>
+    /// The project's extension helpers on engine and NGUI objects: child lookup by path, component
+    /// search through a subtree, colour-tagged strings and camera letterboxing.
+    /// </summary>
+    public static class UnityEngineExtends
+    {
+        /// <summary>
+        /// The component T on the child at _path ("A/B/C", relative to _parent); null, with an
+        /// error logged, when the child or the component is missing.
+        /// </summary>
+        public static T GetChildControl<T>(this GameObject _parent, string _path) where T : Component
+        {
+            if (_parent == null)
+            {
+                Debug.LogError("GetChildControl: parent is null, path " + _path);
+                return null;
+            }
+            return _parent.transform.GetChildControl<T>(_path);
+        }
+
+        public static T GetChildControl<T>(this Component _parent, string _path) where T : Component
+        {
+            Transform child = string.IsNullOrEmpty(_path) ? _parent.transform : _parent.transform.Find(_path);
+            if (child == null)
+            {
+                Debug.LogError(string.Format("GetChildControl: {0} has no child {1}", _parent.name, _path));
+                return null;
+            }
+            T control = child.GetComponent<T>();
+            if (control == null)
+            {
+                Debug.LogError(string.Format("GetChildControl: {0}/{1} has no {2}", _parent.name, _path, typeof(T).Name));
+            }
+            return control;
+        }
+
+        /// <summary>
+        /// The first T on the object or below it, depth first, inactive children included.
+        /// </summary>
+        public static T GetComponentInChildrenFast<T>(this GameObject _go) where T : Component
+        {
+            return _go == null ? null : _go.transform.GetComponentInChildrenFast<T>();
+        }
+
+        public static T GetComponentInChildrenFast<T>(this Component _com) where T : Component
+        {
+            Transform trans = _com.transform;
+            T found = trans.GetComponent<T>();
+            if (found != null)
+            {
+                return found;
+            }
+            for (int i = 0; i < trans.childCount; i++)
+            {
+                found = trans.GetChild(i).GetComponentInChildrenFast<T>();
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// NGUI colour markup: "[ff0000]" + text + "[-]".
+        /// </summary>
+        public static string FormatColorString(this string _text, string _color)
+        {
+            return _color + _text + "[-]";
+        }
+
+        /// <summary>
+        /// Joins the parts one per line.
+        /// </summary>
+        public static string ListToString(params string[] _parts)
+        {
+            StringBuilder sb = new StringBuilder();
+            for (int i = 0; i < _parts.Length; i++)
+            {
+                if (i > 0)
+                {
+                    sb.Append('\n');
+                }
+                sb.Append(_parts[i]);
+            }
+            return sb.ToString();
+        }
+
+        /// <summary>
+        /// The callback for a button that only closes its prompt.
+        /// </summary>
+        public static void DoNothing()
+        {
+        }
+
+        public static void Destroy(this Object _obj, float _delay = 0f)
+        {
+            if (_obj != null)
+            {
+                Object.Destroy(_obj, _delay);
+            }
+        }
+
+        public static void DestroyImmediate(this Object _obj)
+        {
+            if (_obj != null)
+            {
+                Object.DestroyImmediate(_obj);
+            }
+        }
+
+        /// <summary>
+        /// Sets the sprite from the icon table (see RefIcon.SetSprite).
+        /// </summary>
+        public static void SetSprite(this UISprite _sprite, string _iconId)
+        {
+            RefIcon.SetSprite(_sprite, _iconId);
+        }
+
+        /// <summary>
+        /// Keeps the design aspect on screen: _deltaHeight is the screen's aspect over the design
+        /// aspect; a narrower screen gets bars above and below, a wider one bars at the sides.
+        /// </summary>
+        public static void AdjustScreen(this Camera _camera, float _deltaHeight)
+        {
+            if (_camera == null || _deltaHeight <= 0f)
+            {
+                return;
+            }
+            if (_deltaHeight < 1f)
+            {
+                _camera.rect = new Rect(0f, (1f - _deltaHeight) / 2f, 1f, _deltaHeight);
+            }
+            else
+            {
+                float width = 1f / _deltaHeight;
+                _camera.rect = new Rect((1f - width) / 2f, 0f, width, 1f);
+            }
+        }
+    }
+}
