@@ -741,12 +741,7 @@ public class ActivityMgr : Singleton<ActivityMgr>
         foreach (core.TreasureHuntActivity.huntRankPlayer player in data.ranks)
         {
             ArenaOpponentInfo info = new ArenaOpponentInfo();
-            info.cid = (int)player.cid;
-            info.name = player.name;
-            info.icon = player.icon;
-            info.teamLevel = player.teamLevel;
-            info.score = player.score;
-            info.ranking = player.rank;
+            info.SetData(player);
             treasureRankList.Add(info);
         }
     }

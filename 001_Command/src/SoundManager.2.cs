@@ -1,9 +1,8 @@
-using Loading;
 using UnityEngine;
 
 //-----------------------------------------------------------------------------------
 //music(singleton)
-public class SoundManager : MonoBehaviour {}
+public partial class SoundManager : MonoBehaviour {}
 
 //-----------------------------------------------------------------------------------
 //play list

@@ -7,7 +7,7 @@ using UnityEngine;
 /// Single persistent sound host. The first instance claims the static slot and survives scene
 /// loads; any later copy destroys itself in Awake.
 /// </summary>
-public class SoundManager : MonoBehaviour
+public partial class SoundManager : MonoBehaviour
 {
 	public const string SoundPath = "Sound/";
 	public const int maxGoldSound = 5;
