@@ -37,10 +37,15 @@ namespace UnityEngine
                 return asset;
             }
             if (layout != null || text != null) return null;
-            if (type == typeof(Object) || type == typeof(GameObject)) return new GameObject(name, true);
+            if (type == typeof(Object)) type = typeof(GameObject);
             bool art = type.Assembly == typeof(Object).Assembly && !typeof(Component).IsAssignableFrom(type)
                 && type != typeof(TextAsset) && !typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract;
-            return art ? (Object)Activator.CreateInstance(type, true) : null;
+            if (!art) return null;
+            var key = path + "|" + type.Name;
+            if (!loaded.TryGetValue(key, out var blank))
+                loaded[key] = blank = type == typeof(GameObject) ? new GameObject(name, true) : (Object)Activator.CreateInstance(type, true);
+            blank.name = name;
+            return blank;
         }
 
         public static void UnloadUnusedAssets() { }
@@ -109,7 +114,11 @@ namespace UnityEngine
             var uri = new Uri(url);
             if (!uri.IsLoopback) throw new WebException("Cannot resolve destination host: " + uri.Host);
             using (var client = new WebClient())
-                return postData == null ? client.DownloadData(uri) : client.UploadData(uri, postData);
+            {
+                if (postData == null) return client.DownloadData(uri);
+                client.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
+                return client.UploadData(uri, postData);
+            }
         }
     }
 }
