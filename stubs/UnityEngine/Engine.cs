@@ -84,14 +84,14 @@ namespace UnityEngine
         }
 
         // Calls method by name on target, with arg when it takes one; returns whether it exists.
-        internal static bool Send(MonoBehaviour target, string method, object arg)
+        internal static bool Send(object target, string method, object arg)
         {
             var m = FindMethod(target.GetType(), method);
             if (m == null) return false;
             object result = null;
             try { result = m.Invoke(target, m.GetParameters().Length == 1 ? new[] { arg } : null); }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
-            if (result is IEnumerator routine) target.StartCoroutine(routine);
+            if (result is IEnumerator routine && target is MonoBehaviour mb) mb.StartCoroutine(routine);
             return true;
         }
 

@@ -121,7 +121,7 @@ namespace UnityEngine
                 if (eq < 0)
                 {
                     var type = FindType(line) ?? throw new InvalidDataException(file + ":" + n + ": no type " + line);
-                    if (typeof(ScriptableObject).IsAssignableFrom(type)) target = asset = ScriptableObject.CreateInstance(type);
+                    if (typeof(ScriptableObject).IsAssignableFrom(type)) target = asset = (ScriptableObject)Activator.CreateInstance(type, true);
                     else target = node.GetComponent(type) ?? node.AddComponent(type, true);
                     continue;
                 }
@@ -131,7 +131,14 @@ namespace UnityEngine
                 if (text.StartsWith("@")) refs.Add(() => Set(obj, member, text, root, at)); else Set(obj, member, text, root, at);
             }
             foreach (var r in refs) r();
-            if (asset != null) { asset.name = name; root.DestroyNow(); return asset; }
+            if (asset != null)
+            {
+                asset.name = name;
+                root.DestroyNow();
+                Engine.Send(asset, "Awake", null);
+                Engine.Send(asset, "OnEnable", null);
+                return asset;
+            }
             return root;
         }
 
