@@ -1,0 +1,14 @@
+// Replacement for the NGUI interface library, written for this project: UILabel, a widget that
+// shows text.
+public class UILabel : UIWidget
+{
+    public enum Overflow { ShrinkContent, ResizeFreely }
+
+    private string mText = string.Empty;
+
+    public string text { get { return mText; } set { mText = value ?? string.Empty; } }
+
+    public int fontSize = 20;
+
+    public Overflow overflowMethod;
+}
