@@ -93,7 +93,7 @@ public class GameGuideMgr : Singleton<GameGuideMgr>
             groupCondition = _base.GroupCondition;
             // The list is shared with the table row, not copied.
             reserveCard = _base.ReserveCard;
-            conditionValue = _base.GroupConditionValue;
+            int.TryParse(_base.GroupConditionValue, out conditionValue);
 
             switch (groupCondition)
             {

@@ -88,7 +88,7 @@ public class RefCardBreakCondition : RefBase
         List<RewardStruct> items = new List<RewardStruct>();
         switch (_type)
         {
-            case CardRebreakType.CardRebreakType_Sweet:
+            case CardRebreakType.Normal:
                 for (int i = 0; i < ReBreakCostItemList.Count; i++)
                 {
                     RefUniformItem refItem = RefUniformItem.GetRef(ReBreakCostItemList[i]);
@@ -99,7 +99,7 @@ public class RefCardBreakCondition : RefBase
                 }
                 break;
 
-            case CardRebreakType.CardRebreakType_HighSweet:
+            case CardRebreakType.Advance:
                 for (int i = 0; i < HighReBreakCostItemList.Count; i++)
                 {
                     RefUniformItem refItem = RefUniformItem.GetRef(HighReBreakCostItemList[i]);
@@ -112,7 +112,7 @@ public class RefCardBreakCondition : RefBase
                 }
                 break;
 
-            case CardRebreakType.CardRebreakType_ExtremeSweet:
+            case CardRebreakType.Extreme:
                 for (int i = 0; i < ExtremeReBreakCostItemList.Count; i++)
                 {
                     RefUniformItem refItem = RefUniformItem.GetRef(ExtremeReBreakCostItemList[i]);

@@ -60,7 +60,7 @@ public class RefCampSkill: RefBase
 	/// </summary>
 	public static RefCampSkill GetCampSkill (CampType _camp, int _obtainedCount)
 	{
-		if (_camp == CampType.NONE) {
+		if (_camp == CampType.None) {
 			return null;
 		}
 		List <RefCampSkill> temp = GetCampskillList (_camp);

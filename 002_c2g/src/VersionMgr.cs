@@ -284,7 +284,7 @@ public class VersionMgr : PluginSingleton<VersionMgr>
 	public void InitVersionConstant(string _content)
 	{
 		this.strVersionconstant = _content;
-		List<string> l_list = D2TableMgr.LoadTableByText("versionconstant", _content, 2, 3);
+		Dictionary<string, Dictionary<string, string>> l_list = D2TableMgr.LoadTableByText("versionconstant", _content, 2, 3);
 		D2TableMgr.LoadByTable<string, RefVersionConstant>(this.versionconstant, l_list);
 
 		SetValue(true);
