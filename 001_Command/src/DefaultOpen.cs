@@ -131,9 +131,12 @@ public static class DefaultOpen
         BaseWindowWrapper<MailWindow>.Open();
     }
 
+    /// <summary>
+    /// The chat on the channel it last showed (or that SwitchToPrivateChat chose).
+    /// </summary>
     public static void OpenChatWindow()
     {
-        OpenChatWindow(core.ProtoEnum.ChatType.CHATTYPE_WORLD, string.Empty);
+        OpenScreen<ChatWindow>();
     }
 
     /// <summary>

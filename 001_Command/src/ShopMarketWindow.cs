@@ -199,7 +199,7 @@ public class ShopMarketWindow : BaseWindowWrapper<ShopMarketWindow>
     {
         base.OnOpen();
 
-        WindowManager.IWindowManager winMgr = WindowManager.Instance;
+        WindowManager winMgr = WindowManager.Instance;
         // The return stack for this window is rebuilt on every open, so returning always lands on
         // the main window plus the resource bar, whatever was open before.
         winMgr.recordOpenList[windowName] = new Stack<List<BaseWindow>>();
