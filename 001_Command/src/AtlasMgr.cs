@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The interface atlases by name, loaded once from Resources (UI/Atlas/name). The art is not
+/// The interface atlases by name, loaded once from Resources (UIPrefab/Atlas/name). The art is not
 /// shipped: an atlas with no file is a blank placeholder that holds no sprites.
 /// </summary>
 public class AtlasMgr : Singleton<AtlasMgr>

@@ -10,7 +10,7 @@ using UnityEngine;
 /// </summary>
 public class LocalAssetMgr : Singleton<LocalAssetMgr>
 {
-    public const string UIPath = "UI/";
+    public const string UIPath = "UIPrefab/";
     public const string EffectPath = "Effect/";
     public const string MobPath = "Mob/";
     public const string MusicPath = "Music/";
@@ -58,7 +58,18 @@ public class LocalAssetMgr : Singleton<LocalAssetMgr>
     /// </summary>
     public GameObject Load_UI(string _name, bool _fromLocal = false, bool _logError = true)
     {
-        return Load<GameObject>(UIPath + _name, _logError);
+        GameObject prefab = Load<GameObject>(UIPath + _name, _logError);
+        // Art that is not shipped loads as an empty object; an empty object is no interface
+        // prefab, so the caller can fall back to another layout.
+        if (prefab != null && prefab.transform.childCount == 0 && prefab.GetComponents<Component>().Length <= 1)
+        {
+            if (_logError)
+            {
+                Debug.LogError("LocalAssetMgr: no layout " + UIPath + _name);
+            }
+            return null;
+        }
+        return prefab;
     }
 
     /// <summary>

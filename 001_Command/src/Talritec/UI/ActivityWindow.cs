@@ -46,6 +46,16 @@ namespace Talritec.UI
         TabGroup sevenLoginTab = new TabGroup();
         TabGroup levelRewardTab = new TabGroup();
         TabGroup festivalTab = new TabGroup();
+        TabGroup exchangeTab = new TabGroup();
+        TabGroup crystalDrawTab = new TabGroup();
+        TabGroup collectRewardTab = new TabGroup();
+        TabGroup treasureHuntTab = new TabGroup();
+        TabGroup treasureKingTab = new TabGroup();
+        TabGroup fateDrawTab = new TabGroup();
+        TabGroup groupBuyTab = new TabGroup();
+        TabGroup agateTab = new TabGroup();
+        TabGroup saltEquipTab = new TabGroup();
+        TabGroup towerTab = new TabGroup();
 
         List<TabGroup> tabList = new List<TabGroup>();
          /// <summary>
@@ -114,6 +124,16 @@ namespace Talritec.UI
             sevenLoginTab.Init(eActivityType.eAT_Unfixed, "ActivitySevenLogin", NGUITools.AddChild(tabTable.gameObject, Tab_Template));
             levelRewardTab.Init(eActivityType.eAT_LevelReward, "ActivityLevelReward", NGUITools.AddChild(tabTable.gameObject, Tab_Template));
             festivalTab.Init(eActivityType.eAT_Cnt, "ActivityFestival", NGUITools.AddChild(tabTable.gameObject, Tab_Template));
+            exchangeTab.Init(eActivityType.eAT_ExchangeGift, "ActivityExchangeGift", NGUITools.AddChild(tabTable.gameObject, Tab_Template));
+            crystalDrawTab.Init(eActivityType.eAT_CrystalDraw, "ActivityCrystalDraw", NGUITools.AddChild(tabTable.gameObject, Tab_Template));
+            collectRewardTab.Init(eActivityType.eAT_CollectReward, "ActivityCollectGift", NGUITools.AddChild(tabTable.gameObject, Tab_Template));
+            treasureHuntTab.Init(eActivityType.eAT_TreasureHunt, "ActivitySearch", NGUITools.AddChild(tabTable.gameObject, Tab_Template));
+            treasureKingTab.Init(eActivityType.eAT_TreasureKing, "ActivityTreasure", NGUITools.AddChild(tabTable.gameObject, Tab_Template));
+            fateDrawTab.Init(eActivityType.eAT_FateDraw, "ActivityFate", NGUITools.AddChild(tabTable.gameObject, Tab_Template));
+            groupBuyTab.Init(eActivityType.eAT_GroupBuy, "ActivityLimitTuan", NGUITools.AddChild(tabTable.gameObject, Tab_Template));
+            agateTab.Init(eActivityType.eAT_AgateActivity, "ActivityBuy", NGUITools.AddChild(tabTable.gameObject, Tab_Template));
+            saltEquipTab.Init(eActivityType.eAT_SaltEquip, "ActivityArmoryEn", NGUITools.AddChild(tabTable.gameObject, Tab_Template));
+            towerTab.Init(eActivityType.eAT_ActivityTower, "ActivityTower", NGUITools.AddChild(tabTable.gameObject, Tab_Template));
 
             btnLoadActivityCode = uiPrefab.GetChildControl<UIButton>("Container_Login/UISv_Login/Panel/UIGrid/Prefab_Reward7/Btn_LoadActivityCode");
             // The button may be absent from the prefab, so no click handler is set in that case.
@@ -367,6 +387,17 @@ namespace Talritec.UI
             // The festival tab appears only when the manager holds login-prize data.
             festivalTab.Show(Singleton<ActivityMgr>.Instance.loginPrizes != null);
             festivalTab.RefreshTabView();
+
+            exchangeTab.Show(Singleton<ActivityMgr>.Instance.GetIconShowType(ActivityType.Exchange) != IconShowType.HIDE);
+            crystalDrawTab.Show(Singleton<ActivityMgr>.Instance.GetIconShowType(ActivityType.CrystalDrawLottery) != IconShowType.HIDE);
+            collectRewardTab.Show(Singleton<ActivityMgr>.Instance.GetIconShowType(ActivityType.CollectReward) != IconShowType.HIDE);
+            treasureHuntTab.Show(Singleton<ActivityMgr>.Instance.GetIconShowType(ActivityType.TreasureHunt) != IconShowType.HIDE);
+            treasureKingTab.Show(Singleton<ActivityMgr>.Instance.GetIconShowType(ActivityType.TreasureKing) != IconShowType.HIDE);
+            fateDrawTab.Show(Singleton<ActivityMgr>.Instance.GetIconShowType(ActivityType.TreasureDrawCard) != IconShowType.HIDE);
+            groupBuyTab.Show(Singleton<ActivityMgr>.Instance.GetIconShowType(ActivityType.GroupBuyingActivity) != IconShowType.HIDE);
+            agateTab.Show(Singleton<ActivityMgr>.Instance.GetIconShowType(ActivityType.AgateActivity) != IconShowType.HIDE);
+            saltEquipTab.Show(Singleton<ActivityMgr>.Instance.GetIconShowType(ActivityType.SaltEquipActivity) != IconShowType.HIDE);
+            towerTab.Show(Singleton<ActivityMgr>.Instance.GetIconShowType(ActivityType.LevelTowerActivity) != IconShowType.HIDE);
 
             // The table is repositioned first, and tabList is then sorted by the same parent
             // names. This keeps the list order in line with the layout order.
