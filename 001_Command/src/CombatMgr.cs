@@ -428,7 +428,7 @@ public class CombatMgr : Singleton<CombatMgr> {
 	/// Every mob in the level data is reported with its current hp from the battle. Mobs that are
 	/// not found in battleMobList are reported with 0 hp.
 	/// </summary>
-	public void Send_CommitGuildDungeonFight(List<core.BaseFightObj> battleMobList, List<core.FightCheck.data> checks) {
+	public void Send_CommitGuildDungeonFight(List<BaseFightObj> battleMobList, List<core.FightCheck.data> checks) {
 		List<core.GuildLevelInfo.mobInfo> mobList = new List<core.GuildLevelInfo.mobInfo>();
 		GuildLevelInfo guildLevel = Singleton<GuildDungeonMgr>.Instance.GetDungeonLevelInfo(currentLevelID);
 		foreach (List<GuildLevelMobInfo> list in guildLevel.mobList.Values) {
@@ -453,9 +453,9 @@ public class CombatMgr : Singleton<CombatMgr> {
 	/// Returns the hp of the first non-null fight object with a matching refresh id, or 0 when none
 	/// matches. The hp is cast to int.
 	/// </summary>
-	public int GetMobCurHp(List<core.BaseFightObj> battleMobList, int refreshMobId) {
+	public int GetMobCurHp(List<BaseFightObj> battleMobList, int refreshMobId) {
 		for (int i = 0; i < battleMobList.Count; i++) {
-			core.BaseFightObj mob = battleMobList[i];
+			BaseFightObj mob = battleMobList[i];
 			if (mob == null) {
 				continue;
 			}

@@ -50,7 +50,7 @@ public class SkillInfoMng
         skillActualInfoList.Add(skillId, skillActualInfo);
     }
 
-    public void CreatBrithBuff(int skillId, int lv,bool isBirth)
+    public void CreatBrithBuff(int skillId, int lv,bool isBirth = false)
     {
         if (!skillActualInfoList.ContainsKey(skillId)) return;
         SkillActualInfo skillActualInfo = skillActualInfoList[skillId];

@@ -54,8 +54,9 @@ public class UICameraAdjustor : MonoBehaviour
 		}
 
 		QualitySetting.QualityLevel quality = Singleton<QualitySetting>.Instance.GetQualityLevel();
-		// Quality levels at or below HIGH count as not HD; only levels above HIGH return true.
-		if(quality <= QualitySetting.QualityLevel.HIGH)
+		// Quality levels at or below Good (the highest setting offered) count as not HD; only levels
+		// above Good return true.
+		if(quality <= QualitySetting.QualityLevel.Good)
 		{
 			return false;
 		}

@@ -249,6 +249,8 @@ public enum BattleType
     GuildBoss = 8,
     DefenseTD = 9,
     AttackTD = 10,
+    GuildLevel = 11,
+    GuildLevelTryAgain = 12,
 }
 public enum BloodType
 {

@@ -38,8 +38,8 @@ namespace Command
                     actor.sid,
                     Quaternion.LookRotation(Unity.SetY(prePos, 0) - Unity.SetY(actor.position, 0)));
             }
-            // SkillOne maps to preAttackOne; every other type uses preAttackTwo.
-            StateName sn = preAttackType == AttackType.SkillOne ? StateName.preAttackOne : StateName.preAttackTwo;
+            // SkillOne maps to skillOnePre; every other type uses skillTwoPre.
+            StateName sn = preAttackType == AttackType.SkillOne ? StateName.skillOnePre : StateName.skillTwoPre;
             Send.SendMsg(SendType.CmdPreSkill, actor.sid, sn, effectName, alertEffectName, alertEffectPos, alertEffectScale, prePos);
             if (!string.IsNullOrEmpty(skillAudio))
             {
