@@ -99,7 +99,7 @@ public class FriendMercenaryMgr : Singleton<FriendMercenaryMgr>
 /// <summary>
 /// A friend's (or recommended player's) leader card that can be hired into the team for one
 /// fight: price is paid in gold, givePer percent of it goes to the owner, and the same card can
-/// be hired again after cd hours.
+/// be hired again after cd seconds.
 /// </summary>
 public class FriendMercenaryCard : CardInfo
 {
