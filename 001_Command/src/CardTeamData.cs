@@ -321,12 +321,12 @@ public class CardTeamData
 		}
 	}
 	
-	private void ConfirmTeamMembers()
+	protected virtual void ConfirmTeamMembers()
 	{
 		Singleton<CardTeamMgr>.Instance.Send_SetCardTeam(teamType);
 	}
 	
-    private void CancelTeamMembers()
+    protected virtual void CancelTeamMembers()
 	{
 		// Cancel drops the local edits and still fires the finish callbacks so the caller can
 		// carry on.

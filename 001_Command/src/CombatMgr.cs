@@ -415,7 +415,7 @@ public class CombatMgr : Singleton<CombatMgr> {
 		Launch.session.Send(make_C0545_SelectFightReward.Make(levelId, skillId));
 	}
 
-	public void Send_BeginFightGuildLevel(int _levelId, GameData.MercenaryCard mercenaryCard) {
+	public void Send_BeginFightGuildLevel(int _levelId, MercenaryCard mercenaryCard) {
 		if (mercenaryCard != null) {
 			// The mercenary's equipment is queried before the fight starts, and sid 0 is sent when
 			// there is no mercenary.
@@ -440,7 +440,7 @@ public class CombatMgr : Singleton<CombatMgr> {
 				mobList.Add(mob);
 			}
 		}
-		GameData.MercenaryCard mercenaryCard = Singleton<CardTeamMgr>.Instance.guildTeam.IsExistMercenaryCard();
+		MercenaryCard mercenaryCard = Singleton<CardTeamMgr>.Instance.guildTeam.IsExistMercenaryCard();
 		int mercenaryCardId = mercenaryCard != null ? mercenaryCard.sId : 0;
 		List<int> cards = new List<int>();
 		// Battle members are listed first, then reserves.

@@ -1,5 +1,4 @@
 using System;
-using GameData;
 using System.Collections.Generic;
 using c2g;
 using core;

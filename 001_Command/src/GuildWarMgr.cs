@@ -47,7 +47,7 @@ public class GuildWarMgr : Singleton<GuildWarMgr>
 
     public GuildWarTeamData viewTeamData = new GuildWarTeamData(0, 0);
 
-    public Dictionary<int, TDMineInfo.tdCardInfo> teamHpList = new Dictionary<int, TDMineInfo.tdCardInfo>();
+    public Dictionary<int, core.TDMineInfo.tdCardInfo> teamHpList = new Dictionary<int, core.TDMineInfo.tdCardInfo>();
 
     public List<DamageRecordInfo> damageRecordList = new List<DamageRecordInfo>();
 

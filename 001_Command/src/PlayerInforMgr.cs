@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using c2g;
 using core;
 using core.ProtoEnum;
+using RenreVio;
 using UnityEngine;
 
 public class PlayerInforMgr:Singleton<PlayerInforMgr>{
