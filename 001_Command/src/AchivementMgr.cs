@@ -237,7 +237,7 @@ public class AchivementMgr : Singleton<AchivementMgr>
     /// <param name="_msg"></param>
     private void OnS0249_LoadAchieveList(NetworkPacket _msg)
     {
-        S_LoadAchieveList.data data = _msg.GetPacketData<S_LoadAchieveList.data>();
+        c2g.S_LoadAchieveList.data data = _msg.GetPacketData<c2g.S_LoadAchieveList.data>();
         InitTestData();
         foreach (var item in data.achieveList)
         {
@@ -279,7 +279,7 @@ public class AchivementMgr : Singleton<AchivementMgr>
 
     private void OnS024b_LoadAchievePrizeList(NetworkPacket _msg)
     {
-        S_LoadAchievePrizeList.data data = _msg.GetPacketData<S_LoadAchievePrizeList.data>();
+        c2g.S_LoadAchievePrizeList.data data = _msg.GetPacketData<c2g.S_LoadAchievePrizeList.data>();
         // The server list replaces all pending prizes; then every entry is refreshed because state
         // depends on this table.
         achievePrizes.Clear();
@@ -322,7 +322,7 @@ public class AchivementMgr : Singleton<AchivementMgr>
     /// <param name="_msg"></param>
     private void S024e_LoadAchievePrizeLogList(NetworkPacket _msg)
     {
-        S_LoadAchievePrizeLogList.data data = _msg.GetPacketData<S_LoadAchievePrizeLogList.data>();
+        c2g.S_LoadAchievePrizeLogList.data data = _msg.GetPacketData<c2g.S_LoadAchievePrizeLogList.data>();
         happySevenPrizes.Clear();
         for (int i = 0; i < data.achievePrizeLogList.Count; i++)
         {

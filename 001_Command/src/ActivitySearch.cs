@@ -296,7 +296,7 @@ public class ActivitySearch : ActivitySubWindow
 	private void S0c97_TreasureHuntSubmit(NetworkPacket msg)
     {
 		c2g.S_TreasureHuntSubmit.data data = msg.GetPacketData<c2g.S_TreasureHuntSubmit.data>();
-		if (data.ret == GeneralErrorResult.GenErrResSuccess)
+		if (data.ret == core.ProtoEnum.GeneralErrorResult.GenErrResSuccess)
 		{
             TreasureInfo info = PluginSingleton<ActivityMgr>.Instance.treasurePanelInfo;
 			drawTimes.text = GameMessage.GetLang("Activity_SearchCount",info.huntedNum);
@@ -332,7 +332,7 @@ public class ActivitySearch : ActivitySubWindow
 	private void S0c98_FetchHuntNumAward(NetworkPacket msg)
 	{
 		c2g.S_FetchHuntNumAward.data data = msg.GetPacketData<c2g.S_FetchHuntNumAward.data>();
-		if (data.ret == GeneralErrorResult.GenErrResSuccess)
+		if (data.ret == core.ProtoEnum.GeneralErrorResult.GenErrResSuccess)
 		{
             TreasureInfo info = PluginSingleton<ActivityMgr>.Instance.treasurePanelInfo;
 			// data.num is matched against each stage, so a reward window opens for every milestone

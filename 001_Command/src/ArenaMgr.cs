@@ -443,7 +443,7 @@ public class ArenaRecordInfo : ArenaInfo
 	public long 						saveTime = 0;
 	public int 							scoreDelta = 0;
 
-	public void							SetData(FightReviewInfo.summary record)
+	public void							SetData(core.FightReviewInfo.summary record)
 	{
 		cid 							= (int)record.sideInfo.cid;
 		name 							= record.sideInfo.name;

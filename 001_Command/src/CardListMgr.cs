@@ -292,7 +292,7 @@ public class CardListMgr: Singleton<CardListMgr>
 
     void OnGetCardInfoResult(RenreVio.NetworkPacket _msg)
     {
-        S_CardInfo.data packet = _msg.GetPacketData<S_CardInfo.data>();
+        c2g.S_CardInfo.data packet = _msg.GetPacketData<c2g.S_CardInfo.data>();
         RefreshCardInfo(packet.card);
     }
 

@@ -19,7 +19,7 @@ public class GuildBattlePvpDungeon : ArenaDungeon
     /// Starting hp and energy per card sid, passed in by the caller; checked before teamHpList when
     /// a fighter is created.
     /// </summary>
-    private Dictionary<int, TDMineInfo.tdCardInfo> hpMap = new Dictionary<int, TDMineInfo.tdCardInfo>();    //战斗前的hp信息
+    private Dictionary<int, core.TDMineInfo.tdCardInfo> hpMap = new Dictionary<int, core.TDMineInfo.tdCardInfo>();    //战斗前的hp信息
     /// <summary>
     /// Sids of the attacking battle cards followed by the lineup cards, in that order;
     /// ChangeSelfTeamHp walks this list.
@@ -30,7 +30,7 @@ public class GuildBattlePvpDungeon : ArenaDungeon
     /// Rebuilt from scratch on every EndHandle, one entry per defender sid, and sent with the
     /// commit message.
     /// </summary>
-    private List<TDMineInfo.tdCardInfo> enemyHplist = new List<TDMineInfo.tdCardInfo>();  //保存守方hp信息，用以发客户端
+    private List<core.TDMineInfo.tdCardInfo> enemyHplist = new List<core.TDMineInfo.tdCardInfo>();  //保存守方hp信息，用以发客户端
 
     public GuildBattlePvpDungeon(
        List<CardInfo> _attackBattle,
@@ -39,7 +39,7 @@ public class GuildBattlePvpDungeon : ArenaDungeon
        List<CardInfo> _defendBattle,
        List<CardInfo> _defendLineup,
        RefGuildBuildingLevel _defenseBuff,
-        Dictionary<int, TDMineInfo.tdCardInfo> _hpMap)
+        Dictionary<int, core.TDMineInfo.tdCardInfo> _hpMap)
         : base(_attackBattle,
                 _attackLineup,
                 _attackBuff,
@@ -135,7 +135,7 @@ public class GuildBattlePvpDungeon : ArenaDungeon
         for (int i = 0; i < defenseTeamList.Count; i++){
             int firDefId = defenseTeamList[i];
             BaseFightObj firDefCardObj = Singleton<ObjectControlMgr>.Instance.GetObjectByCardSid(firDefId);
-            TDMineInfo.tdCardInfo tempCard = new TDMineInfo.tdCardInfo();
+            core.TDMineInfo.tdCardInfo tempCard = new core.TDMineInfo.tdCardInfo();
             tempCard.sid = firDefId;
             tempCard.curHp = 0;
             tempCard.maxHp = 0;
@@ -167,7 +167,7 @@ public class GuildBattlePvpDungeon : ArenaDungeon
     private void ChangeSelfTeamHp(){
         for (int i = 0; i < attackTeamList.Count; i++){
             int selfCardId = attackTeamList[i];
-            TDMineInfo.tdCardInfo tempInfo = null;
+            core.TDMineInfo.tdCardInfo tempInfo = null;
 
             // Entries in teamHpList are changed in place, so the guild war manager sees the new
             // values without a separate store.
@@ -209,7 +209,7 @@ public class GuildBattlePvpDungeon : ArenaDungeon
     /// 额外处理
     /// </summary>
     protected override void CreatExtraHandle(PlayerFightObj fightObj){
-        TDMineInfo.tdCardInfo tempCardHp = null;
+        core.TDMineInfo.tdCardInfo tempCardHp = null;
         // Hp passed in for this fight wins over the hp kept by the guild war manager.
         hpMap.TryGetValue(fightObj.cardInfo.sId, out tempCardHp);
 

@@ -575,7 +575,7 @@ public class GuildPlunderPrepareWindow : BaseWindowWrapper<GuildPlunderPrepareWi
             // 战队数据记录
             if (Singleton<CardTeamMgr>.Instance.normalTeam.recordBattle[i] != null)
             {
-                TDMineInfo.tdCardInfo battleCardHp = new TDMineInfo.tdCardInfo();
+                core.TDMineInfo.tdCardInfo battleCardHp = new core.TDMineInfo.tdCardInfo();
                 battleCardHp.curEnergy = 0;
                 // A curHp of -1 marks a card as full health, the same rule used in the defender
                 // health calculation.
@@ -591,7 +591,7 @@ public class GuildPlunderPrepareWindow : BaseWindowWrapper<GuildPlunderPrepareWi
             // 战队数据记录
             if (Singleton<CardTeamMgr>.Instance.normalTeam.recordReserve[i] != null)
             {
-                TDMineInfo.tdCardInfo reserveCardHp = new TDMineInfo.tdCardInfo();
+                core.TDMineInfo.tdCardInfo reserveCardHp = new core.TDMineInfo.tdCardInfo();
                 reserveCardHp.curEnergy = 0;
                 reserveCardHp.curHp = -1;
                 reserveCardHp.sid = Singleton<CardTeamMgr>.Instance.normalTeam.recordReserve[i].sId;

@@ -47,7 +47,7 @@ public class GuildWarMgr : Singleton<GuildWarMgr>
 
     public GuildWarTeamData viewTeamData = new GuildWarTeamData(0, 0);
 
-    public Dictionary<int, TDMineInfo.tdCardInfo> teamHpList = new Dictionary<int, TDMineInfo.tdCardInfo>();
+    public Dictionary<int, core.TDMineInfo.tdCardInfo> teamHpList = new Dictionary<int, core.TDMineInfo.tdCardInfo>();
 
     public List<DamageRecordInfo> damageRecordList = new List<DamageRecordInfo>();
 
@@ -677,7 +677,7 @@ public class GuildWarMgr : Singleton<GuildWarMgr>
 	/// </summary>
 	public void Send_CommitGuildWarFight(core.ProtoEnum.FightResult _result, List<core.FightCheck.data> _checks)
 	{
-		Launch.session.Send(c2g.make_C0a3e_GuildWar_CommitFightRecord.Make(Singleton<ArenaCombatMgr>.Instance.fightID, _result, new core.FightReviewInfo.data(), _checks, new List<TDMineInfo.tdCardInfo>()));
+		Launch.session.Send(c2g.make_C0a3e_GuildWar_CommitFightRecord.Make(Singleton<ArenaCombatMgr>.Instance.fightID, _result, new core.FightReviewInfo.data(), _checks, new List<core.TDMineInfo.tdCardInfo>()));
 	}
 
 	public void Send_QueryGuildWarRankList()

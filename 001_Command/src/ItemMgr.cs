@@ -235,7 +235,7 @@ public class ItemMgr : Singleton<ItemMgr>
     /// <summary>
     /// Creates the entry on first sight. ItemInfo.SetData fills the rest from the server record.
     /// </summary>
-    private void RefreshItem(ItemInfo.data _data)
+    private void RefreshItem(core.ItemInfo.data _data)
     {
         ItemInfo item = null;
         if (!this.itemList.TryGetValue(_data.itemId, out item))
@@ -253,7 +253,7 @@ public class ItemMgr : Singleton<ItemMgr>
         item.SetData(_data);
     }
 
-    private void RefreshEquip(EquipInfo.data _data)
+    private void RefreshEquip(core.EquipInfo.data _data)
     {
         EquipInfo equipInfo = null;
         RefEquipInfo equip = RefEquipInfo.GetRefEquip(_data.refId);

@@ -170,7 +170,7 @@ public class OtherPlayerMgr : Singleton<OtherPlayerMgr>
         arenaInfo.SetData(data.arenaInfo[0], data.guildPVPLv);
         //wear equip
         Dictionary<long, List<EquipInfo>> equipDic = new Dictionary<long, List<EquipInfo>>();
-        foreach (EquipInfo.data equipData in data.equipList)
+        foreach (core.EquipInfo.data equipData in data.equipList)
         {
             List<EquipInfo> equips;
             if (!equipDic.TryGetValue(equipData.equipCardId, out equips))

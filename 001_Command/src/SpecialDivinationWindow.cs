@@ -154,11 +154,11 @@ public class SpecialDivinationWindow : BaseWindowWrapper<SpecialDivinationWindow
     private void OnGetDrawCardResult(NetworkPacket _msg)
     {
         var packet = _msg.GetPacketData<c2g.S_DrawRandomCards.data>();
-        GeneralErrorResult errorType = packet.res;
+        core.ProtoEnum.GeneralErrorResult errorType = packet.res;
         // Only success is handled. Any other result opens nothing here.
         switch (errorType)
         {
-            case GeneralErrorResult.GENERAL_SUCCESS:
+            case core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS:
                 WindowManager.Instance.OpenAndRecordAllOpen<DivinationResultWindow>(BaseWindowWrapper<DivinationResultWindow>.instance);
                 BaseWindowWrapper<DivinationResultWindow>.instance.PlayEffect();
                 break;

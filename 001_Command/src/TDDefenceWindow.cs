@@ -345,7 +345,7 @@ public class TDDefenceWindow : BaseWindowWrapper<TDDefenceWindow>
     }
     void OnGetCardInfoResult(NetworkPacket _msg)
     {
-        S_CardInfo.data recv = _msg.GetPacketData<S_CardInfo.data>();
+        c2g.S_CardInfo.data recv = _msg.GetPacketData<c2g.S_CardInfo.data>();
         int cardSID = recv.card.sId;
         CardInfo playerCard = Singleton<CardListMgr>.Instance.GetPlayerCardInfo(cardSID);
         cardListView.RefreshCardView(playerCard);

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class Task
 {
-    public TaskInfo.data data;
+    public core.TaskInfo.data data;
     public RefTaskInfo refData;
 
     /// <summary>

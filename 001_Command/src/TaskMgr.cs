@@ -49,7 +49,7 @@ public class TaskMgr : Singleton<TaskMgr>
         tasks.Clear();
         foreach (var refTask in Singleton<RefDataMgr>.Instance.taskInfo.Values)
         {
-            TaskInfo.data data = new TaskInfo.data();
+            core.TaskInfo.data data = new core.TaskInfo.data();
             data.taskId = refTask.ID;
             data.completeCount = 0;
             data.isCompleted = 0;
@@ -77,7 +77,7 @@ public class TaskMgr : Singleton<TaskMgr>
     /// <summary>
     /// Ids in ingnore are never added or updated; ids with no reference data are dropped.
     /// </summary>
-    private void UpdateTask(TaskInfo.data data)
+    private void UpdateTask(core.TaskInfo.data data)
     {
         if (ingnore.Contains(data.taskId))
         {

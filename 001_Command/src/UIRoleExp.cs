@@ -36,7 +36,7 @@ public class UIRoleExp : UIGroup
     }
 
 	// 获取卡牌升级之前的数据
-    public void SetGroupValue(CardTeamUpdateInfo.msg _data)
+    public void SetGroupValue(core.CardTeamUpdateInfo.msg _data)
     {
         sid = _data != null ? (int)_data.sId : 0;
         parent.SetActive(_data != null);

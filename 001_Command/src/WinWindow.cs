@@ -303,7 +303,7 @@ public class WinWindow : BaseWindowWrapper<WinWindow>
     /// Fills one slot per card update message and clears the rest. With more than four messages the
     /// index runs past the slot array.
     /// </summary>
-    private void SetRoleExpView(List<CardTeamUpdateInfo.msg> _data)
+    private void SetRoleExpView(List<core.CardTeamUpdateInfo.msg> _data)
     {
         int msgNum = _data.Count;
         for (int i = 0; i < msgNum; ++i)
@@ -336,7 +336,7 @@ public class WinWindow : BaseWindowWrapper<WinWindow>
             {
                 continue;
             }
-            CardTeamUpdateInfo.msg cardData = new CardTeamUpdateInfo.msg();
+            core.CardTeamUpdateInfo.msg cardData = new core.CardTeamUpdateInfo.msg();
             cardData.oldExp = card.exp;
             cardData.currExp = card.exp;
             cardData.oldGrade = card.level;
@@ -359,7 +359,7 @@ public class WinWindow : BaseWindowWrapper<WinWindow>
             {
                 continue;
             }
-            CardTeamUpdateInfo.msg cardData = new CardTeamUpdateInfo.msg();
+            core.CardTeamUpdateInfo.msg cardData = new core.CardTeamUpdateInfo.msg();
             cardData.oldExp = card.exp;
             cardData.currExp = card.exp;
             cardData.oldGrade = card.level;

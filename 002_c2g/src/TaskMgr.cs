@@ -33,7 +33,7 @@ public class TaskMgr : PluginSingleton<TaskMgr>
         tasks.Clear();
         foreach (var data in RefTaskInfo.taskInfo.Values)
         {
-            TaskInfo.data tmpData = new TaskInfo.data();
+            core.TaskInfo.data tmpData = new core.TaskInfo.data();
             tmpData.taskId = data.ID;
             tmpData.completeCount = 0;
             tmpData.isCompleted = 0;
@@ -57,7 +57,7 @@ public class TaskMgr : PluginSingleton<TaskMgr>
     /// An ignored ID is dropped even if the server sends it; an ID without config is skipped, so
     /// every stored task has refData.
     /// </summary>
-    private void UpdateTask(TaskInfo.data data)
+    private void UpdateTask(core.TaskInfo.data data)
     {
         if (ingnore.Contains(data.taskId))
         {
@@ -92,7 +92,7 @@ public class TaskMgr : PluginSingleton<TaskMgr>
         c2g.S_LoadTaskList.data _pData = _msg.GetPacketData<c2g.S_LoadTaskList.data>();
         
         InitTestData();
-        foreach (TaskInfo.data _taskData in _pData.taskList)
+        foreach (core.TaskInfo.data _taskData in _pData.taskList)
         {
             UpdateTask(_taskData);
         }

@@ -22,9 +22,9 @@ namespace c2g
             /// Required, so a message lacking tag 2 fails to parse rather than keeping the default
             /// enum value.
             /// </summary>
-            private c2g.core.ProtoEnum.GeneralErrorResult _res;
+            private core.ProtoEnum.GeneralErrorResult _res;
             [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"res", DataFormat=global::ProtoBuf.DataFormat.TwosComplement)]
-            public c2g.core.ProtoEnum.GeneralErrorResult res
+            public core.ProtoEnum.GeneralErrorResult res
             {
                 get { return _res; }
                 set { _res = value; }

@@ -12,9 +12,9 @@ namespace c2g
             /// Required, so deserializing a message without tag 1 fails instead of leaving the
             /// default enum value.
             /// </summary>
-            private global::c2g.core.ProtoEnum.GeneralErrorResult _ret;
+            private global::core.ProtoEnum.GeneralErrorResult _ret;
             [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"ret", DataFormat=global::ProtoBuf.DataFormat.TwosComplement)]
-            public global::c2g.core.ProtoEnum.GeneralErrorResult ret
+            public global::core.ProtoEnum.GeneralErrorResult ret
             {
                 get { return _ret; }
                 set { _ret = value; }

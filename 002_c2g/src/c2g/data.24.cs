@@ -13,9 +13,9 @@ namespace c2g
             /// List owned by the message and filled by appending; an empty message gives an empty
             /// list, never null.
             /// </summary>
-            private readonly global::System.Collections.Generic.List<c2g.core.PlayerIcon.data> _pilst = new global::System.Collections.Generic.List<c2g.core.PlayerIcon.data>();
+            private readonly global::System.Collections.Generic.List<core.PlayerIcon.data> _pilst = new global::System.Collections.Generic.List<core.PlayerIcon.data>();
             [global::ProtoBuf.ProtoMember(1, Name=@"pilst", DataFormat = global::ProtoBuf.DataFormat.Default)]
-            public global::System.Collections.Generic.List<c2g.core.PlayerIcon.data> pilst
+            public global::System.Collections.Generic.List<core.PlayerIcon.data> pilst
             {
                 get { return _pilst; }
             }

@@ -13,9 +13,9 @@ namespace c2g
             /// Repeated field collected into a list that is never replaced, only filled; an empty
             /// message gives an empty list.
             /// </summary>
-            private readonly global::System.Collections.Generic.List<c2g.core.SevenDayReward.data> _status = new global::System.Collections.Generic.List<c2g.core.SevenDayReward.data>();
+            private readonly global::System.Collections.Generic.List<core.SevenDayReward.data> _status = new global::System.Collections.Generic.List<core.SevenDayReward.data>();
             [global::ProtoBuf.ProtoMember(1, Name=@"status", DataFormat = global::ProtoBuf.DataFormat.Default)]
-            public global::System.Collections.Generic.List<c2g.core.SevenDayReward.data> status
+            public global::System.Collections.Generic.List<core.SevenDayReward.data> status
             {
                 get { return _status; }
             }

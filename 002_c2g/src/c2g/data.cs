@@ -9,9 +9,9 @@ namespace c2g
             /// Required field, so a parsed message always has it, yet the field starts null and
             /// stays null on a freshly built instance until assigned.
             /// </summary>
-            private c2g.core.ORActivityInfo.data _info = null;
+            private core.ORActivityInfo.data _info = null;
             [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"info", DataFormat = global::ProtoBuf.DataFormat.Default)]
-            public c2g.core.ORActivityInfo.data info
+            public core.ORActivityInfo.data info
             {
                 get { return _info; }
                 set { _info = value; }
@@ -20,9 +20,9 @@ namespace c2g
             /// Read-only list owned by the message; the parser appends into it, so repeated entries
             /// accumulate and an absent field leaves it empty, never null.
             /// </summary>
-            private readonly global::System.Collections.Generic.List<c2g.core.ORActivityAward.data> _awards = new global::System.Collections.Generic.List<c2g.core.ORActivityAward.data>();
+            private readonly global::System.Collections.Generic.List<core.ORActivityAward.data> _awards = new global::System.Collections.Generic.List<core.ORActivityAward.data>();
             [global::ProtoBuf.ProtoMember(2, Name=@"awards", DataFormat = global::ProtoBuf.DataFormat.Default)]
-            public global::System.Collections.Generic.List<c2g.core.ORActivityAward.data> awards
+            public global::System.Collections.Generic.List<core.ORActivityAward.data> awards
             {
                 get { return _awards; }
             }

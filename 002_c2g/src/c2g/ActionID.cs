@@ -1,0 +1,7 @@
+namespace c2g
+{
+    public enum ActionID
+    {
+        S_COMPOSITE_ITEM_NTF = 3,
+    }
+}

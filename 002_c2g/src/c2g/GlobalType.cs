@@ -1,0 +1,7 @@
+namespace c2g
+{
+    public enum GlobalType
+    {
+        SERVER_CONST = 17,
+    }
+}

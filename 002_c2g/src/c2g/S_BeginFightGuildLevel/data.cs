@@ -1,0 +1,27 @@
+namespace c2g.S_BeginFightGuildLevel
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"data")]
+  public class data : global::ProtoBuf.IExtensible
+  {
+    public data() {}
+
+    private core.ProtoEnum.GeneralErrorResult _result;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"result", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public core.ProtoEnum.GeneralErrorResult result
+    {
+      get { return _result; }
+      set { _result = value; }
+    }
+    private int _levelId = default(int);
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"levelId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
+    public int levelId
+    {
+      get { return _levelId; }
+      set { _levelId = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+}

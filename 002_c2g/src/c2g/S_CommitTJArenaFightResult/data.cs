@@ -1,0 +1,35 @@
+namespace c2g.S_CommitTJArenaFightResult
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"data")]
+  public class data : global::ProtoBuf.IExtensible
+  {
+    public data() {}
+
+    private core.ProtoEnum.GeneralErrorResult _ret;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"ret", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public core.ProtoEnum.GeneralErrorResult ret
+    {
+      get { return _ret; }
+      set { _ret = value; }
+    }
+    private int _gold = default(int);
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"gold", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
+    public int gold
+    {
+      get { return _gold; }
+      set { _gold = value; }
+    }
+    private int _gcScore = default(int);
+    [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"gcScore", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
+    public int gcScore
+    {
+      get { return _gcScore; }
+      set { _gcScore = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+}

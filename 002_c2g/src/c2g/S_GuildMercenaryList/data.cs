@@ -1,0 +1,18 @@
+namespace c2g.S_GuildMercenaryList
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"data")]
+  public class data : global::ProtoBuf.IExtensible
+  {
+    public data() {}
+
+    private readonly global::System.Collections.Generic.List<core.MercenaryCardInfo.data> _cards = new global::System.Collections.Generic.List<core.MercenaryCardInfo.data>();
+    [global::ProtoBuf.ProtoMember(1, Name=@"cards", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<core.MercenaryCardInfo.data> cards
+    {
+      get { return _cards; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+}

@@ -1,0 +1,52 @@
+namespace core.JinBiaoSai
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"contestantInfo")]
+  public class contestantInfo : global::ProtoBuf.IExtensible
+  {
+    public contestantInfo() {}
+
+    private int _cid = default(int);
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"cid", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
+    public int cid
+    {
+      get { return _cid; }
+      set { _cid = value; }
+    }
+    private string _name = "";
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"name", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string name
+    {
+      get { return _name; }
+      set { _name = value; }
+    }
+    private int _icon = default(int);
+    [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"icon", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
+    public int icon
+    {
+      get { return _icon; }
+      set { _icon = value; }
+    }
+    private int _teamLv = default(int);
+    [global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"teamLv", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
+    public int teamLv
+    {
+      get { return _teamLv; }
+      set { _teamLv = value; }
+    }
+    private int _fightpower = default(int);
+    [global::ProtoBuf.ProtoMember(5, IsRequired = false, Name=@"fightpower", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
+    public int fightpower
+    {
+      get { return _fightpower; }
+      set { _fightpower = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+}
