@@ -629,7 +629,7 @@ public class ActivityMgr : Singleton<ActivityMgr>
             collectGiftInfo.Add(gift);
             foreach (RewardStruct condition in gift.condition)
             {
-                if (condition.ItemType != PrizeType.PRIZE_CARD)
+                if (condition.ItemType != PrizeType.Card)
                     continue;
                 CardManualData manual = Singleton<CardManualMgr>.Instance.GetCardManualData(condition.ItemID);
                 if (manual != null && !cardManual.Contains(manual))

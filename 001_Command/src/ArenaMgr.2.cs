@@ -8,6 +8,50 @@ public class OtherPlayerTeamData
 {
     public CardTeamData teamData = new CardTeamData();
     public ArenaFightInfo fightInfo = new ArenaFightInfo();
+
+    /// <summary>
+    /// Builds another player's team as OtherPlayerMgr does for a queried arena team: cards 0-3 in
+    /// battle, 4-6 in reserve, then one per cheer slot, with the player's camps and worn equips.
+    /// </summary>
+    public void SetData(core.CardTeamInfo.data _info)
+    {
+        Dictionary<CampType, CampSkillInfo> campState = new Dictionary<CampType, CampSkillInfo>();
+        foreach (CampType camp in System.Enum.GetValues(typeof(CampType)))
+            campState[camp] = new CampSkillInfo();
+        foreach (int campId in _info.campList)
+        {
+            RefCampSkill refData = RefCampSkill.GetRef(campId);
+            campState[refData.Camp].SetData(refData);
+        }
+        Dictionary<long, List<EquipInfo>> equipDic = new Dictionary<long, List<EquipInfo>>();
+        foreach (core.EquipInfo.data equipData in _info.equipList)
+        {
+            if (!equipDic.ContainsKey(equipData.equipCardId))
+                equipDic.Add(equipData.equipCardId, new List<EquipInfo>());
+            EquipInfo equip = new EquipInfo();
+            equip.SetData(equipData);
+            equipDic[equipData.equipCardId].Add(equip);
+        }
+        List<CardInfo> cards = new List<CardInfo>();
+        for (int i = 0; i < _info.cards.Count; i++)
+        {
+            CardInfo card = CardListMgr.AddCard(cards, _info.cards[i]);
+            if (card != null)
+            {
+                card.campSkillList = campState;
+                card.arenaTeam = card.normalTeam = card.endlessTeam = card.guildTeam = teamData;
+                if (equipDic.ContainsKey(card.sId))
+                    card.RefreshExtraEquips(equipDic[card.sId]);
+            }
+            if (i < 4)
+                teamData.SetBattle(i, card);
+            else if (i < 7)
+                teamData.SetReserve(i - 4, card);
+            else if (i - 7 < _info.cheers.Count)
+                teamData.SetCheer(_info.cheers[i - 7].No, card);
+        }
+        fightInfo.SetData(_info.playerInfo, _info.guildPVPLv);
+    }
 }
 
 /// <summary>

@@ -102,7 +102,8 @@ public class ArenaMgr : Singleton<ArenaMgr>
 		// local player's data.
 		if(data.cId == (long)Singleton<PlayerInforMgr>.Instance.playerInfo.id)
 		{
-			playerArenaInfo.SetData(data);
+			PlayerInfo self = Singleton<PlayerInforMgr>.Instance.playerInfo;
+			playerArenaInfo.SetData(data, self.name, self.teamLevel, self.vipLevel.VIPLevel);
 		}
 	}
 

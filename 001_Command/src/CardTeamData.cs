@@ -4,7 +4,7 @@ using core;
 
 public class CardTeamData
 {
-	private TeamType teamType;
+	protected TeamType teamType;
 
 	/// <summary>
 	/// Front line is four fixed slots; index 0 is the leader, and SaveTeamMembers refuses to save
@@ -106,7 +106,7 @@ public class CardTeamData
 	public void ResetSaveTeam()
 	{
 		// Restoring only happens while OpenFriendLeader is on.
-		if (!(Singleton<GeneralDefine>.Instance.OpenFriendLeader))
+		if (!(Singleton<VersionMgr>.Instance.openFriendLeader))
 		{
 			return;
 		}

@@ -126,7 +126,7 @@ public class ClientVersionMgr: Singleton<ClientVersionMgr>
                 {
                     WWWDownloadUtilty.fileRenameList.Add(key, value);
                 }
-                item.SetUrl(basePath + item.GetPath());
+                item.SetUrl(basePath + item.Path);
                 if (item.Enable() && !item.IsDownloadedWWW())
                 {
                     Debug.Log("与服务端资源版本文件版本不匹配,  即将进行CDN操作:" + basePath + item.Path);
@@ -139,7 +139,7 @@ public class ClientVersionMgr: Singleton<ClientVersionMgr>
                 {
                     LocalAssetMgr.version_refdata = item.Version;
                     //通知游戏内获取新表
-                    WinMsg.SendMsg(WinMsgType.CHANGE_REF_DATA);
+                    WinMsg.SendMsg(WinMsgType.UpdateRefdataVersion);
                 }
 
                 // Keeps the highest version seen over all entries.
@@ -188,7 +188,7 @@ public class ClientVersionMgr: Singleton<ClientVersionMgr>
 
        if (PluginSingleton<VersionMgr>.Instance.notice_AfterGame.HasNotice && Singleton<GameGuideMgr>.Instance.CurGuide == null)
         {
-            BaseWindowWrapper<NoticeWindow>.instance.OpenWnd(SysNoticeType.GAMECENTERNOTICE);
+            BaseWindowWrapper<NoticeWindow>.instance.OpenWnd(SysNoticeType.After_Game);
         }
     }
 
@@ -328,7 +328,7 @@ public class ClientVersionMgr: Singleton<ClientVersionMgr>
             }
             if (!isBigVersion)
             {
-                BaseWindowWrapper<SystemPromptWindow>.instance.OpenAndShowTooltip(GameMessage.GetLang("CLIENTDOWNLOAD_NOTICE"), new EventDelegate.Callback(VersionErrorHanle), null, false);
+                BaseWindowWrapper<SystemPromptWindow>.instance.OpenAndShowTooltip(GameMessage.GetLang("CLIENTDOWNLOAD_NOTICE"), new EventDelegate.Callback(VersionErrorHanle), null);
             }
             
         }

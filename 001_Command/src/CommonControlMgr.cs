@@ -84,4 +84,17 @@ public class CommonControlMgr : Singleton<CommonControlMgr>
         }
     }
 
+    GameObject guildWarCard;
+    public GameObject GuildWarCard
+    {
+        get
+        {
+            if (guildWarCard == null)
+            {
+                guildWarCard = Singleton<LocalAssetMgr>.Instance.Load_UIAsset<GameObject>("GuildWarCard.prefab");
+            }
+            return guildWarCard;
+        }
+    }
+
 }

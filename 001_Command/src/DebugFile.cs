@@ -13,6 +13,15 @@ public class DebugFile : MonoBehaviour
     /// </summary>
     public static bool isOpen = false;
 
+    /// <summary>
+    /// Downloads go through plain http first (the debug switch the downloader reads).
+    /// </summary>
+    public static bool UseHttpDownLoad
+    {
+        get { return LocalSave.GetBool("UseHttpDownLoad"); }
+        set { LocalSave.SetBool("UseHttpDownLoad", value); }
+    }
+
     private string toWrite = string.Empty;
     /// <summary>
     /// 测试用

@@ -31,7 +31,7 @@ public class GuildMgr : Singleton<GuildMgr>
 
             foreach (GuildMemberInfo info in memberList.Values)
             {
-                if (info.jobInfo.GuildJob == GuildJob.Presdient)
+                if (info.jobInfo.GuildJob == GuildJob.President)
                 {
                     cnt++;
                 }
@@ -760,6 +760,14 @@ public class GuildLogInfo
     public int time = 0;
     public DateTime dateTime = DateTime.Now;
     public string log = string.Empty;
+
+    /// <summary>
+    /// Newest first.
+    /// </summary>
+    public static int Sort(GuildLogInfo _a, GuildLogInfo _b)
+    {
+        return _b.time.CompareTo(_a.time);
+    }
 
     public void SetData(core.GuildLogInfo.data _data)
     {

@@ -314,7 +314,7 @@ public class GuildWarTeamData : CardTeamData
     {
         id = _id;
         position = _position;
-        teamType = TeamType.Alliance;
+        teamType = TeamType.GuildWar;
     }
     /// <summary>
     /// Cancelling drops unsaved edits by restoring the recorded team, then notifies listeners.
@@ -326,9 +326,9 @@ public class GuildWarTeamData : CardTeamData
     }
     protected override void ConfirmTeamMembers()
     {
-        // Saving reaches the server only while the war is in the Alliance state; listeners are
-        // notified either way.
-        if (Singleton<GuildWarMgr>.Instance.guildWarInfo.state == GuildWarState.Alliance)
+        // Saving reaches the server only while the war is in the Garrison (layout) state;
+        // listeners are notified either way.
+        if (Singleton<GuildWarMgr>.Instance.guildWarInfo.state == GuildWarState.Garrison)
             Singleton<GuildWarMgr>.Instance.Send_SavePointTeam(id, GetBattle(), GetReserve(), GetCheer(), position);
         EventDelegate.Execute(ChangeTeamFinish);
     }

@@ -13,7 +13,7 @@ public class GuildWarInfo
 
 	public int signupCount;
 
-	public GuildWarState state = GuildWarState.Ready;
+	public GuildWarState state = GuildWarState.Close;
 
 	public DateTime stageDueTime = DateTime.Now;
 

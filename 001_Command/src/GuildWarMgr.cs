@@ -351,10 +351,12 @@ public class GuildWarMgr : Singleton<GuildWarMgr>
 			else if (GuildPlunderPrepareWindow.type == GuildPlunderPrepareWindow.PointType.EmptyFight)
 			{
 				WindowManager.Instance.OpenAndRecordAllOpen<CombatWindow>(new BaseWindow[0]);
-				Send.SendMsg(SendType.GuildLevelFightBegin, new object[]
-				{
-					strongHoldInfo.strongHold.EmptyLevelID
-				});
+				RefLevel refl = RefLevel.GetRefLevel(strongHoldInfo.strongHold.EmptyLevelID);
+				GuildBattlePveDungeon dungeon = new GuildBattlePveDungeon();
+				dungeon.Init(refl.LevelID, refl.StaticPos, refl.BirthPos);
+				dungeon.InitExtraSkill(refl);
+				DungeonMgr.Instance.nextDungeon = dungeon;
+				StageMgr.Instance.LoadStage(GameStage.Dungeon, refl.SceneName);
 			}
 		}
 	}
@@ -506,7 +508,7 @@ public class GuildWarMgr : Singleton<GuildWarMgr>
 		}
 		else
 		{
-			BaseWindowWrapper<SystemPromptWindow>.instance.OpenAndShowTooltip(GameMessage.GetLang("CombatError"), new EventDelegate.Callback(BaseWindowWrapper<MainWindow>.instance.ReturnCityMainWindow), null, false);
+			BaseWindowWrapper<SystemPromptWindow>.instance.OpenAndShowTooltip(GameMessage.GetLang("CombatError"), new EventDelegate.Callback(BaseWindowWrapper<MainWindow>.instance.ReturnCityMainWindow), null);
 		}
 	}
 

@@ -19,7 +19,7 @@ public class LocalAssetMgr : Singleton<LocalAssetMgr>
     /// <summary>Name of the table-data package in the asset version list.</summary>
     public static string ab_refdata = "refdata.assetbundle";
     /// <summary>Version of the table data that the game wants; set from the version list.</summary>
-    public static string version_refdata = string.Empty;
+    public static int version_refdata;
 
     public bool Inited { get; private set; }
 

@@ -118,9 +118,9 @@ public class LoginMgr : Singleton<LoginMgr>
 
     public void GetToken()
     {
-        // Normal runs the account login; ReloginSDK runs a single SDK relogin and then drops to
-        // NONE, so a second call does nothing until the style is set again.
-        if (loginStyle == LoginStyle.Normal)
+        // NONE runs the account login; ReloginSDK runs a single SDK relogin and then drops back to
+        // NONE.
+        if (loginStyle == LoginStyle.NONE)
         {
             LocalSave.SetBool("ThirdPlatform_NeedReLogin", false);
             Singleton<AccountMgr>.Instance.AccountLogic.StartLogin(GetToken);
@@ -566,8 +566,8 @@ public class LoginMgr : Singleton<LoginMgr>
             this.ip = _data.domainName;
             this.port = _data.port.ToString();
             this.status = (ServerStatus)_data.status;
-            // A shut-down server always reports the CLASSIC load whatever the server sent.
-            this.load = (this.status == ServerStatus.ShutDown) ? ServerLoadState.CLASSIC : ((ServerLoadState)_data.load);
+            // A shut-down server reports no load whatever the server sent.
+            this.load = (this.status == ServerStatus.ShutDown) ? ServerLoadState.None : ((ServerLoadState)_data.load);
             // opentime is in seconds; times 1000 gives milliseconds, e.g. 1 becomes 1000.
             this.openTime = TimeUtil.FromUTC(_data.opentime * 1000L);
         }

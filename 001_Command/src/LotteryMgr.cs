@@ -344,13 +344,13 @@ public class LotteryMgr : Singleton<LotteryMgr>
                 {
                     core.FightPrize.data cardData = msg.cards [i];
 
-                    if (cardData.prizeType == (int)PrizeType.PRIZE_CARD)
+                    if (cardData.prizeType == (int)PrizeType.Card)
                     {
                         CardInfo info = new CardInfo ();
                         info.SetRefData (cardData.prizeID, 1);
                         drawCardResult.Add (info);
                     }
-                    else if (cardData.prizeType == (int)PrizeType.PRIZE_CARD_CHIP)
+                    else if (cardData.prizeType == (int)PrizeType.Cardchip)
                     {
                         CardInfo info = new CardInfo ();
                         info.SetChipData (cardData.prizeID);

@@ -9,12 +9,12 @@ using RenreVio;
 public class StoreGoods {
 
     public int goodsIdx = 0;
-    public StoreType storeType = StoreType.limitStore;
+    public StoreType storeType = StoreType.LimitedStore;
     public int gId;
     public int origPrice;
-    public PrizeType moneyType = PrizeType.prizeNone;
+    public PrizeType moneyType = PrizeType.None;
     public RewardStruct item;
-    public DiscountType discountType = DiscountType.DT_ALLDay;
+    public DiscountType discountType = DiscountType.None;
 
     int oldDiscountPrice = 0;
 
@@ -23,7 +23,7 @@ public class StoreGoods {
     /// Caches the effective non-event price: a table Discount of 0 means the goods are not
     /// discounted, so the list price is used.
     /// </summary>
-    public StoreGoods(RewardStruct _item, RefGoodsInfo _refGoods, StoreType _storeType = StoreType.limitStore, int _goodsIdx = 0)
+    public StoreGoods(RewardStruct _item, RefGoodsInfo _refGoods, StoreType _storeType = StoreType.LimitedStore, int _goodsIdx = 0)
     {
         gId = _refGoods.ID;
         goodsIdx = _goodsIdx;

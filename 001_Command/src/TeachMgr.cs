@@ -69,7 +69,8 @@ public class TeachMgr : Singleton<TeachMgr>
 
         Send.SendMsg(SendType.TeachCommandStart, curCommand);
 
-        if (curCommand.TeachCommand == TeachCommand.StartBattle)
+        // The tutorial window shows the steps it draws: a talk or a pointing hand.
+        if (curCommand.TeachCommand == TeachCommand.Talk || curCommand.TeachCommand == TeachCommand.PointToClick)
         {
             BaseWindowWrapper<TeachWindow>.instance.StartTeach(command);
         }
@@ -79,12 +80,12 @@ public class TeachMgr : Singleton<TeachMgr>
             curCommand.TeachCommand != TeachCommand.PointToClick &&
             curCommand.TeachCommand != TeachCommand.StopAttack  &&
             curCommand.TeachCommand != TeachCommand.StartAttack &&
-           curCommand.TeachCommand != TeachCommand.StartBattle)
+           curCommand.TeachCommand != TeachCommand.Talk)
         {
             Send.SendMsg(SendType.CloseTeachWindow);
         }
 
-        if (curCommand.EndType == EndType.Immediately)
+        if (curCommand.EndType == EndType.None)
         {
             EndCurCommand();
         }
@@ -106,9 +107,9 @@ public class TeachMgr : Singleton<TeachMgr>
         curCommand = null;
 
         RefTeach nextCommand = teachList[0];
-        // Immediately fires the next step now; WaitTime takes TriggerParam in ms, e.g. 1500 waits
-        // 1.5 s. Other trigger types wait for the matching event.
-        if (nextCommand.TriggerType == TriggerType.Immediately)
+        // Auto fires the next step now; WaitTime takes TriggerParam in ms, e.g. 1500 waits 1.5 s.
+        // Other trigger types wait for the matching event.
+        if (nextCommand.TriggerType == TriggerType.Auto)
         {
             ExecuteCommand();
             return;

@@ -80,11 +80,11 @@ public class TreasureKingMgr : Singleton<TreasureKingMgr>
     {
         if (ShowRedFlag())
         {
-           PluginSingleton<ActivityMgr>.Instance.AddActivityRecord((int)Sys_Operate_Type.eAT_TreasureActivity);
+           PluginSingleton<ActivityMgr>.Instance.AddActivityRecord((int)eActivityType.eAT_TreasureKing);
         }
         else
         {
-           PluginSingleton<ActivityMgr>.Instance.DelActivityRecord((int)Sys_Operate_Type.eAT_TreasureActivity);
+           PluginSingleton<ActivityMgr>.Instance.DelActivityRecord((int)eActivityType.eAT_TreasureKing);
         }
     }
 
@@ -114,7 +114,7 @@ public class TreasureKingMgr : Singleton<TreasureKingMgr>
         c2g.S_TreasureSelectCard.data data = _msg.GetPacketData<c2g.S_TreasureSelectCard.data>();
         if (data.success == false)
         {
-            BaseWindowWrapper<SystemPromptWindow>.instance.OpenAndShowTooltip(GameMessage.GetLang("TreasureKingSelectFail"), null, null, false);
+            BaseWindowWrapper<SystemPromptWindow>.instance.OpenAndShowTooltip(GameMessage.GetLang("TreasureKingSelectFail"), null, null);
         }
     }
 
@@ -131,7 +131,7 @@ public class TreasureKingMgr : Singleton<TreasureKingMgr>
         c2g.S_TreasureRefreshCard.data data = _msg.GetPacketData<c2g.S_TreasureRefreshCard.data>();
         if (data.success == false)
         {
-            BaseWindowWrapper<SystemPromptWindow>.instance.OpenAndShowTooltip(GameMessage.GetLang("TreasureKingRefreshFail"), null, null, false);
+            BaseWindowWrapper<SystemPromptWindow>.instance.OpenAndShowTooltip(GameMessage.GetLang("TreasureKingRefreshFail"), null, null);
         }
     }
 
@@ -147,7 +147,7 @@ public class TreasureKingMgr : Singleton<TreasureKingMgr>
         c2g.S_TreasureGetReward.data data = _msg.GetPacketData<c2g.S_TreasureGetReward.data>();
         if (data.success == false)
         {
-            BaseWindowWrapper<SystemPromptWindow>.instance.OpenAndShowTooltip(GameMessage.GetLang("TreasureKingGetRewardFail"), null, null, false);
+            BaseWindowWrapper<SystemPromptWindow>.instance.OpenAndShowTooltip(GameMessage.GetLang("TreasureKingGetRewardFail"), null, null);
         }
         else
         {
@@ -160,7 +160,7 @@ public class TreasureKingMgr : Singleton<TreasureKingMgr>
     {
         // The red dot shows when today's pick count differs from the configured daily total, or a
         // chest is claimable, and only once the activity is unlocked.
-        return (Singleton<DailyRefreshValueMgr>.Instance.GetDailyRefreshValue(DailyRefresh_ValueType.DCT_TreasureSelect) != PluginSingleton<GeneralDefine>.Instance.TreasureSelectTimes || HasReward()) && Singleton<PlayerInforMgr>.Instance.IsReadyOrUnlock(UnlockType.eUT_TreasureActivity, false);
+        return (Singleton<DailyRefreshValueMgr>.Instance.GetDailyRefreshValue(DailyRefresh_ValueType.TreasureSelectNum) != PluginSingleton<GeneralDefine>.Instance.TreasureSelectTimes || HasReward()) && PluginSingleton<UnlockFounctionMgr>.Instance.IsReadyOrUnlock(UnlockType.TreasureKing, false);
     }
 
     public bool HasReward()
@@ -175,7 +175,7 @@ public class TreasureKingMgr : Singleton<TreasureKingMgr>
         for (int i = rewardList.Count - 1; i >= 0; i--)
         {
             core.UniformItem.data data = rewardList[i];
-            if (curScore >= data.score && data.state == (int)Guild_Activity_State.ACTIVITY_AWARD_STATUS_READY)
+            if (curScore >= data.score && data.state == (int)FetchStatus.Can)
             {
                 return data;
             }

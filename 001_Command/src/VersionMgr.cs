@@ -184,7 +184,7 @@ public class RefAssetVersionMgr : Singleton<RefAssetVersionMgr>
 		}
 		// Result is the entry at _cdnIndex, then the platform name, then "/". Every remote URL is
 		// built on this.
-		string url = _cdnList[_cdnIndex] + CommonUtility.GetPlatFormNameByVersion() + "/";
+		string url = _cdnList[_cdnIndex] + CommonUtility.GetPlatFormName() + "/";
 		return url;
 	}
 

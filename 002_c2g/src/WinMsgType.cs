@@ -95,5 +95,7 @@ public enum WinMsgType
     ReceiveProto,
     UnlockEffectEnd,
     EnterArena,
-    EnterActivity
+    EnterActivity,
+    CrystalDrawHistory,
+    SALT_EQUIPMENT
 }

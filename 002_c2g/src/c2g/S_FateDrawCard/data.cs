@@ -12,6 +12,8 @@ namespace c2g.S_FateDrawCard
       get { return _ret; }
       set { _ret = value; }
     }
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"awardIndex", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int awardIndex { get; set; }
     private global::ProtoBuf.IExtension extensionObject;
     global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
       { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

@@ -13,6 +13,8 @@ namespace c2g.S_UpdateActivityIcon
       get { return _activity; }
       set { _activity = value; }
     }
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"ist", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public core.ProtoEnum.IconShowType ist { get; set; }
     private global::ProtoBuf.IExtension extensionObject;
     global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
       { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

@@ -29,6 +29,12 @@ namespace core.VipActivityInfo
       get { return _honorStatus; }
       set { _honorStatus = value; }
     }
+    [global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"aid", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int aid { get; set; }
+    [global::ProtoBuf.ProtoMember(5, IsRequired = false, Name=@"beginTime", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int beginTime { get; set; }
+    [global::ProtoBuf.ProtoMember(6, IsRequired = false, Name=@"endTime", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int endTime { get; set; }
     private global::ProtoBuf.IExtension extensionObject;
     global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
       { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
