@@ -26,6 +26,7 @@ namespace UnityEngine
         public int cullingMask { get; set; } = -1;
         public Color backgroundColor { get; set; }
         public RenderTexture targetTexture { get; set; }
+        public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
 
         // Half the view's height and width at distance z in front of the camera.
         Vector2 HalfSize(float z)
