@@ -151,6 +151,9 @@ namespace UnityEngine
     {
         readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
         public AnimationClip clip { get; set; }
+        // The art is blank: an animation holds no clips.
+        public AnimationClip GetClip(string name) { return null; }
+        public void RemoveClip(AnimationClip clip) { }
         public bool playAutomatically { get; set; } = true;
         public WrapMode wrapMode { get; set; }
         public AnimationCullingType cullingType { get; set; }
@@ -243,12 +246,15 @@ namespace UnityEngine
         public float baseOffset { get; set; }
         public float height { get; set; } = 2f;
         public float radius { get; set; } = 0.5f;
+        public bool updatePosition { get; set; } = true;
+        public bool updateRotation { get; set; } = true;
         public Vector3 destination { get { return target; } set { SetDestination(value); } }
         public Vector3 nextPosition { get { return transform.position; } set { transform.position = value; } }
         public float remainingDistance { get { return moving ? Vector3.Distance(transform.position, target) : 0f; } }
         public bool SetDestination(Vector3 target) { this.target = target; moving = true; return true; }
         public void Stop() { moving = false; }
         public void Resume() { moving = true; }
+        public void ResetPath() { moving = false; }
 
         internal void Move(float deltaTime)
         {

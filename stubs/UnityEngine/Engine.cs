@@ -18,7 +18,7 @@ namespace UnityEngine
         static readonly List<Invocation> invokes = new List<Invocation>();
         static readonly List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
         static readonly Dictionary<Type, Dictionary<string, MethodInfo>> methods = new Dictionary<Type, Dictionary<string, MethodInfo>>();
-        internal static string pendingScene;
+        static readonly List<KeyValuePair<string, AsyncOperation>> scenes = new List<KeyValuePair<string, AsyncOperation>>();
         internal static bool quit;
 
         // Runs one frame of deltaTime seconds (unscaled); returns false once Application.Quit was called.
@@ -44,7 +44,7 @@ namespace UnityEngine
             RunCoroutines(true);
             foreach (var d in destroys.ToList())
                 if (d.Value <= Time.time) { destroys.Remove(d); Object.DestroyImmediate(d.Key); }
-            if (pendingScene != null) LoadScene();
+            foreach (var scene in scenes.ToList()) { scenes.Remove(scene); LoadScene(scene.Key, scene.Value); }
             return !quit;
         }
 
@@ -58,12 +58,23 @@ namespace UnityEngine
                 if (mb.isActiveAndEnabled) Send(mb, method, arg);
         }
 
-        static void LoadScene()
+        // Scenes are not written: loading one (at the end of the frame) only empties the scene,
+        // unless it is added to the open one.
+        internal static AsyncOperation QueueScene(string name, bool additive)
         {
-            Application.loadedLevelName = pendingScene;
-            pendingScene = null;
-            foreach (var go in GameObject.Live())
-                if (go.transform.parent == null && !go.keepOnLoad) Object.DestroyImmediate(go);
+            var op = new AsyncOperation { additive = additive };
+            scenes.Add(new KeyValuePair<string, AsyncOperation>(name, op));
+            return op;
+        }
+        static void LoadScene(string name, AsyncOperation op)
+        {
+            if (!op.additive)
+            {
+                Application.loadedLevelName = name;
+                foreach (var go in GameObject.Live())
+                    if (go.transform.parent == null && !go.keepOnLoad) Object.DestroyImmediate(go);
+            }
+            op.isDone = true;
             SendToAll("OnLevelWasLoaded", Application.loadedLevel);
         }
 
@@ -142,6 +153,7 @@ namespace UnityEngine
                 else if (c.wait is WaitForSeconds) ready = Time.time >= c.waitUntil;
                 else if (c.wait is Coroutine other) ready = other.done;
                 else if (c.wait is WWW www) ready = www.isDone;
+                else if (c.wait is AsyncOperation op) ready = op.isDone;
                 else ready = Time.frameCount > c.waitFrame;
                 if (ready) Advance(c);
             }
@@ -198,6 +210,15 @@ namespace UnityEngine
     }
 
     public sealed class WaitForEndOfFrame : YieldInstruction { }
+
+    public class AsyncOperation : YieldInstruction
+    {
+        internal bool additive;
+        public bool isDone { get; internal set; }
+        public float progress { get { return isDone ? 1f : 0f; } }
+        public bool allowSceneActivation { get; set; } = true;
+        public int priority { get; set; }
+    }
 
     public sealed class Coroutine : YieldInstruction
     {

@@ -46,9 +46,11 @@ namespace UnityEngine
         public static string loadedLevelName { get; internal set; } = "";
         public static int loadedLevel { get; internal set; }
 
-        // Scenes are not written: a loaded scene is empty. The load happens at the end of the frame.
-        public static void LoadLevel(string name) { Engine.pendingScene = name; }
-        public static void LoadLevel(int index) { loadedLevel = index; Engine.pendingScene = index.ToString(); }
+        // Scenes are not written: a loaded scene is empty (Engine.QueueScene).
+        public static void LoadLevel(string name) { Engine.QueueScene(name, false); }
+        public static void LoadLevel(int index) { loadedLevel = index; Engine.QueueScene(index.ToString(), false); }
+        public static AsyncOperation LoadLevelAsync(string name) { return Engine.QueueScene(name, false); }
+        public static AsyncOperation LoadLevelAdditiveAsync(string name) { return Engine.QueueScene(name, true); }
         public static void Quit() { Engine.SendToAll("OnApplicationQuit", null); Engine.quit = true; }
         public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
         public static void CaptureScreenshot(string filename) { }

@@ -48,7 +48,7 @@ namespace UnityEngine
             return blank;
         }
 
-        public static void UnloadUnusedAssets() { }
+        public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
         public static void UnloadAsset(Object assetToUnload) { }
     }
 
