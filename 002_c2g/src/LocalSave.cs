@@ -15,7 +15,6 @@ public static class LocalSave
     public static void DeleteKey(string _key)
     {
         PlayerPrefs.DeleteKey(_key);
-        PlayerPrefs.Save();
     }
 
     public static bool GetBool(string _key)
@@ -36,7 +35,6 @@ public static class LocalSave
     public static void SetInt(string _key, int _value)
     {
         PlayerPrefs.SetInt(_key, _value);
-        PlayerPrefs.Save();
     }
 
     public static float GetFloat(string _key)
@@ -47,7 +45,6 @@ public static class LocalSave
     public static void SetFloat(string _key, float _value)
     {
         PlayerPrefs.SetFloat(_key, _value);
-        PlayerPrefs.Save();
     }
 
     public static string GetString(string _key)
@@ -58,7 +55,6 @@ public static class LocalSave
     public static void SetString(string _key, string _value)
     {
         PlayerPrefs.SetString(_key, _value);
-        PlayerPrefs.Save();
     }
 
     /// <summary>
