@@ -25,7 +25,7 @@ public class CardBreakInfo
         RefCardBreak refCardBreak = RefCardBreak.GetRef(breakTypeID);
         if (refCardBreak != null)
             proQuality = refCardBreak.GetQuality(proValue);
-        if (breakType == BreakType.BT_SKILL)
+        if (breakType == BreakType.NewSkill)
             refSkill = RefSkillInfo.GetRefSkillInfo(breakPro);
     }
 
@@ -37,17 +37,17 @@ public class CardBreakInfo
         string proName = string.Empty;
         switch (breakType)
         {
-            case BreakType.BT_ATTR:
+            case BreakType.AddBuff:
                 proName = RefUniformItem.GetBreakSkillAttName((BuffType)breakPro);
                 break;
-            case BreakType.BT_SKILL:
+            case BreakType.NewSkill:
                 if (refSkill != null)
                     proName = refSkill.GetSkillName();
                 break;
-            case BreakType.BT_EVOLUTION:
-            case BreakType.BT_SECRET:
-            case BreakType.BT_INJURY:
-            case BreakType.BT_INTROGATION:
+            case BreakType.AddPassive1:
+            case BreakType.AddPassive2:
+            case BreakType.AddPassive3:
+            case BreakType.AddPassive4:
                 // The title text key is built from the enum name, so renaming a BreakType value
                 // changes which text is found.
                 proName = GameMessage.GetLang(string.Format("BreakType_{0}_Title", breakType));
@@ -64,7 +64,7 @@ public class CardBreakInfo
         string breakProDetail = string.Empty;
         switch (breakType)
         {
-            case BreakType.BT_ATTR:
+            case BreakType.AddBuff:
                 BuffType buffType = (BuffType)breakPro;
                 if (GeneralDefine.IsPercentBuff(buffType))
                 {
@@ -80,7 +80,7 @@ public class CardBreakInfo
                     breakProDetail = RefUniformItem.GetAttributeName((BuffType)breakPro) + "+" + proValue;
                 }
                 break;
-            case BreakType.BT_SKILL:
+            case BreakType.NewSkill:
                 RefSkillInfo refSkillInfo = RefSkillInfo.GetRefSkillInfo(breakPro);
                 if (refSkillInfo != null)
                 {
@@ -90,10 +90,10 @@ public class CardBreakInfo
                     breakProDetail = refSkillInfo.GetSkillDesc(level);
                 }
                 break;
-            case BreakType.BT_EVOLUTION:
-            case BreakType.BT_SECRET:
-            case BreakType.BT_INJURY:
-            case BreakType.BT_INTROGATION:
+            case BreakType.AddPassive1:
+            case BreakType.AddPassive2:
+            case BreakType.AddPassive3:
+            case BreakType.AddPassive4:
                 breakProDetail = GameMessage.GetLang(string.Format("BreakType_{0}", breakType)) + "+" + proValue.ToString();
                 break;
         }
@@ -113,17 +113,17 @@ public class CardBreakInfo
         CardQuality_Type cardQulity = (CardQuality_Type)_quality;
         switch (cardQulity)
         {
-            case CardQuality_Type.CQT_WHITE:
+            case CardQuality_Type.Quality_White:
                 return RefGeneral.GetStringValue("BreakQualityColor_Quality_White", string.Empty);
-            case CardQuality_Type.CQT_GREEN:
+            case CardQuality_Type.Quality_Green:
                 return RefGeneral.GetStringValue("BreakQualityColor_Quality_Green", string.Empty);
-            case CardQuality_Type.CQT_BLUE:
+            case CardQuality_Type.Quality_Blue:
                 return RefGeneral.GetStringValue("BreakQualityColor_Quality_Blue", string.Empty);
-            case CardQuality_Type.CQT_PURPLE:
+            case CardQuality_Type.Quality_Purple:
                 return RefGeneral.GetStringValue("BreakQualityColor_Quality_Purple", string.Empty);
-            case CardQuality_Type.CQT_ORANGE:
+            case CardQuality_Type.Quality_Orange:
                 return RefGeneral.GetStringValue("BreakQualityColor_Quality_Orange", string.Empty);
-            case CardQuality_Type.CQT_RED:
+            case CardQuality_Type.Quality_Red:
                 return RefGeneral.GetStringValue("BreakQualityColor_Quality_Red", string.Empty);
             default:
                 // An unknown quality is shown in white.
@@ -135,17 +135,17 @@ public class CardBreakInfo
     {
         switch (quality)
         {
-            case CardQuality_Type.CQT_WHITE:
+            case CardQuality_Type.Quality_White:
                 return Unity.Uint2Color(0x472206FF);
-            case CardQuality_Type.CQT_GREEN:
+            case CardQuality_Type.Quality_Green:
                 return Unity.Uint2Color(0x074915FF);
-            case CardQuality_Type.CQT_BLUE:
+            case CardQuality_Type.Quality_Blue:
                 return Unity.Uint2Color(0x024042FF);
-            case CardQuality_Type.CQT_PURPLE:
+            case CardQuality_Type.Quality_Purple:
                 return Unity.Uint2Color(0x4D0550FF);
-            case CardQuality_Type.CQT_ORANGE:
+            case CardQuality_Type.Quality_Orange:
                 return Unity.Uint2Color(0x471A04FF);
-            case CardQuality_Type.CQT_RED:
+            case CardQuality_Type.Quality_Red:
                 return Unity.Uint2Color(0x441105FF);
             default:
                 // An unknown quality uses the same effect colour as white.

@@ -24,10 +24,10 @@ public class SeverInfo
         ip = _data.domainName;
         port = _data.port.ToString();
         status = (ServerStatus)_data.status;
-        // Shut-down servers always show Unimpeded, whatever load value the server reports.
+        // Shut-down servers always show no load (maintenance), whatever the server reports.
         if (status == ServerStatus.ShutDown)
         {
-            load = ServerLoadState.Unimpeded;
+            load = ServerLoadState.None;
         }
         else
         {

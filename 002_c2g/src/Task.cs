@@ -8,7 +8,7 @@ using UnityEngine;
 /// </summary>
 public class Task
 {
-    public TaskInfo.data data;
+    public core.TaskInfo.data data;
     public RefTaskInfo refData;
 
     public bool IsShow()
