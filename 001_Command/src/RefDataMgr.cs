@@ -11,6 +11,7 @@ using System.Reflection;
 public class RefDataMgr : BaseRefDataMgr<RefDataMgr>
 {
     public Dictionary<int, RefAchievement> achivement = RefAchievement.achivement;
+    public Dictionary<string, RefActNotice> actNotice = new Dictionary<string, RefActNotice>();
     public Dictionary<int, RefActivity> activity = RefActivity.activity;
     public Dictionary<int, RefAnimationEventStats> animationeventstats = new Dictionary<int, RefAnimationEventStats>();
     public Dictionary<int, RefAppStoreId> appStoreId = RefAppStoreId.appStoreId;

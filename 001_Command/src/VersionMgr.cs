@@ -20,6 +20,11 @@ public class RefAssetVersion : RefBase
 
 	public bool DelayDown;
 	
+	public string GetPath()
+	{
+		return Path;
+	}
+
 	private string url;
 	public string GetUrl()
 	{

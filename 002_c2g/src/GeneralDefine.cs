@@ -331,6 +331,11 @@ public class GeneralDefine : PluginSingleton<GeneralDefine>
 	public float enElementBossExpertFactor;
 	public List<BuffType> percentBuffList;
 
+	/// <summary>
+	/// The friend-leader switch: VersionMgr holds it as CanOpenFriendLeader.
+	/// </summary>
+	public bool OpenFriendLeader { get { return PluginSingleton<VersionMgr>.Instance.CanOpenFriendLeader; } }
+
 	public GeneralDefine()
 	{
 		// Shader.Find returns null if the shader is not included in the build. Users of
@@ -1142,6 +1147,17 @@ public class GeneralDefine : PluginSingleton<GeneralDefine>
 		}
 		
 		return "[FFFFFF]";
+	}
+
+	/// <summary>
+	/// The sub-grade shown after a card's name: "+2" for CardQuality_Blue2, nothing for a base
+	/// grade such as CardQuality_Blue.
+	/// </summary>
+	public string GetCardQualityName(int _quality)
+	{
+		string name = ((CardQuality_NewType)_quality).ToString();
+		char last = name[name.Length - 1];
+		return char.IsDigit(last) ? "+" + last : string.Empty;
 	}
 
 	public string GetCardQualityColor(int _quality)

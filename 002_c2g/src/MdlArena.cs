@@ -144,7 +144,7 @@ public class ArenaOpponentInfo : ArenaInfo
     }
 }
 
-public class ArenaRecordInfo
+public class ArenaRecordInfo : ArenaInfo
 {
     public int fightType;
     public long fightId;
@@ -169,6 +169,8 @@ public class ArenaRecordInfo
 
         // Both infos are created with the record, so they are filled in place.
         sideInfo.SetData(record.sideInfo);
+        // The record itself shows the opponent.
+        SetData(record.sideInfo);
         ourInfo.SetData(record.ourInfo);
     }
 
