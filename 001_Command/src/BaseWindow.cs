@@ -224,7 +224,7 @@ public class BaseWindow
         WindowManager.Instance.OpenRecordAndCloseAll(windowName);
     }
 
-    void OnClickEmptyCloseWindow(GameObject _obj)
+    protected virtual void OnClickEmptyCloseWindow(GameObject _obj)
     {
         OnReturn();
     }

@@ -19,8 +19,9 @@ public class UILabelEx : UILabel
         EventDelegate.Execute(UpdateCallBack);
     }
 
-    void Update()
+    public override void Update()
     {
+        base.Update();
         if (!labelInited)
         {
             labelInited = true;

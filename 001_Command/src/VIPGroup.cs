@@ -1,3 +1,5 @@
+using UnityEngine;
+
 public class VIPGroup : UIGroup
 {
     public UILabelEx lblVipLvl;
