@@ -117,7 +117,7 @@ public class ActivityCrystalDraw : ActivitySubWindow
 		EventDelegate.Add(WindowManager.Instance.onUpdate, MoveScrollNews);
 		EventDelegate.Add(WindowManager.Instance.onUpdate, RefreshTime);
 
-		if (PluginSingleton<ActivityMgr>.Instance.CheckHasActivityTODO (eActivityType.CrystalLottery)) {
+		if (PluginSingleton<ActivityMgr>.Instance.CheckHasActivityTODO (eActivityType.eAT_CrystalDraw)) {
 			PluginSingleton<ActivityMgr>.Instance.Send_OpenActivityPanel (1031);
 		}
 		PluginSingleton<ActivityMgr>.Instance.Send_C0aac_CrystalDrawPartInfo ();
@@ -383,7 +383,7 @@ public class ActivityCrystalDraw : ActivitySubWindow
 		var crystalDrawInfo = PluginSingleton<ActivityMgr>.Instance.crystalDrawInfo;
 		// The assignment inside the call passes the old pool as the start value and stores the new
 		// one as the target; both are read before the count-up starts.
-		UIGrowthValue.Begin(pondCount, pond, pond = crystalDrawInfo.pond, 15f, LabelType.CrystalDrawClient);
+		UIGrowthValue.Begin(pondCount, pond, pond = crystalDrawInfo.pond, 15f, LabelType.Type_DivineNumber);
 		lastWinner.text = crystalDrawInfo.lastWinner;
 		oncePrice.gameObject.SetActive (crystalDrawInfo.freeDrawNum <= 0);
 		freeTimes.gameObject.SetActive (crystalDrawInfo.freeDrawNum > 0);

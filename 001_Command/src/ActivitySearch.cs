@@ -120,7 +120,7 @@ public class ActivitySearch : ActivitySubWindow
 		EventDelegate.Add(WindowManager.Instance.onUpdate, RefreshTime);
         // Panel data is requested only when ActivityMgr reports the activity as pending; the
         // S_TreasureHuntPanel reply then drives Refresh.
-        if (PluginSingleton<ActivityMgr>.Instance.CheckHasActivityTODO(eActivityType.TreasureHuntRealme))
+        if (PluginSingleton<ActivityMgr>.Instance.CheckHasActivityTODO(eActivityType.eAT_TreasureHunt))
         {
             PluginSingleton<ActivityMgr>.Instance.Send_OpenActivityPanel(2001);
         }

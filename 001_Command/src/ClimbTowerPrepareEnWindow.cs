@@ -69,7 +69,7 @@ public class ClimbTowerPrepareEnWindow : BaseWindowWrapper<ClimbTowerPrepareEnWi
         this.beginFight = uiPrefab.GetChildControl<UIButton>("Btn_Fight");
         EventDelegate.Set(this.beginFight.onClick, new EventDelegate.Callback(this.EnterTheFight));
         this.cardListView.Init(uiPrefab.GetChildControl<UIPanel>("UISv_CardList/Panel"));
-        this.cardListView.viewCardType = OwnCardType.Tower;
+        this.cardListView.viewCardType = OwnCardType.EnClimbTowerActivity;
         this.cardListView.ItemClickEvent = new WrapCardListViewer<UITeamCardGroup>.CardGroupNotify(this.AddCardToTeam);
         this.cardListView.ItemWrapEnterEvent = new WrapCardListViewer<UITeamCardGroup>.CardGroupNotify(this.EnterListView);
         this.cardListView.Predicate = new Predicate<CardInfo>(PredicateCard);

@@ -55,7 +55,7 @@ public class FateSelectHeroWindow : BaseWindowWrapper<FateSelectHeroWindow>
 		this.noTip = this.uiPrefab.GetChildControl<UISprite>("Spt_NoTip");
 		this.cardSelect = this.uiPrefab.GetChildControl<UISprite>("UISv_CardList/Spt_Select");
 		this.cardListViewer.Init(this.uiPrefab.GetChildControl<UIPanel>("UISv_CardList/Panel"));
-		this.cardListViewer.viewCardType = OwnCardType.CAMP;
+		this.cardListViewer.viewCardType = OwnCardType.AllCards;
 		this.cardListViewer.Sort = new Comparison<CardInfo>(CardInfo.CompareCard);
 		this.cardListViewer.Predicate = new Predicate<CardInfo>(this.PredicateCampCard);
 		this.cardListViewer.ItemWrapOutEvent = new WrapCardListViewer<UICardGroup>.CardGroupNotify(this.CardOutListView);

@@ -16,7 +16,7 @@ public class UIGrowthValue : MonoBehaviour
     private float duration;
     private float elapsed;
 
-    public static UIGrowthValue Begin(UILabel _label, float _from, float _to, float _speed = 10f, LabelType _labelType = LabelType.Type_AddBlood)
+    public static UIGrowthValue Begin(UILabel _label, float _from, float _to, float _speed = 10f, LabelType _labelType = LabelType.Type_NormalNumber)
     {
         UIGrowthValue comp = _label.gameObject.AddMissingComponent<UIGrowthValue>();
         comp.label = _label;
