@@ -7,8 +7,8 @@ public class UIButton : MonoBehaviour
 {
     public List<EventDelegate> onClick = new List<EventDelegate>();
 
-    private bool mIsEnabled = true;
-    private string mNormalSprite;
+    [SerializeField] private bool mIsEnabled = true;
+    [SerializeField] private string mNormalSprite;
 
     /// <summary>A disabled button takes no clicks: its collider, when it has one, is switched
     /// off.</summary>

@@ -20,7 +20,7 @@ public class UIInput : MonoBehaviour
 
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
-    private string mValue = string.Empty;
+    [SerializeField] private string mValue = string.Empty;
 
     public string value
     {

@@ -1,10 +1,12 @@
 // Replacement for the NGUI interface library, written for this project: UILabel, a widget that
 // shows text.
+using UnityEngine;
+
 public class UILabel : UIWidget
 {
     public enum Overflow { ShrinkContent, ResizeFreely }
 
-    private string mText = string.Empty;
+    [SerializeField] private string mText = string.Empty;
 
     public string text { get { return mText; } set { mText = value ?? string.Empty; } }
 

@@ -18,7 +18,7 @@ public class UIPanel : MonoBehaviour
     /// <summary>Called when a scroll moves the view region.</summary>
     public OnClippingMoved onClipMove;
 
-    private Vector2 mClipOffset;
+    [SerializeField] private Vector2 mClipOffset;
 
     /// <summary>How far the view region has moved from baseClipRegion.</summary>
     public Vector2 clipOffset

@@ -9,8 +9,8 @@ public class UIProgressBar : MonoBehaviour
 
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
-    private float mValue = 1f;
-    private float mAlpha = 1f;
+    [SerializeField] private float mValue = 1f;
+    [SerializeField] private float mAlpha = 1f;
 
     public float value
     {

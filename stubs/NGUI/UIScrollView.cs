@@ -9,7 +9,7 @@ public class UIScrollView : MonoBehaviour
 
     public Movement movement = Movement.Horizontal;
 
-    private UIProgressBar mVerticalScrollBar;
+    [SerializeField] private UIProgressBar mVerticalScrollBar;
     private UIPanel mPanel;
 
     public UIProgressBar verticalScrollBar

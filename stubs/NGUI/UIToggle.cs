@@ -21,7 +21,7 @@ public class UIToggle : MonoBehaviour
 
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
-    private bool mIsActive;
+    [SerializeField] private bool mIsActive;
 
     public bool value
     {

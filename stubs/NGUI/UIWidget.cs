@@ -6,11 +6,11 @@ public class UIWidget : MonoBehaviour
 {
     public enum Pivot { TopLeft, Top, TopRight, Left, Center, Right, BottomLeft, Bottom, BottomRight }
 
-    private Color mColor = Color.white;
-    private Pivot mPivot = Pivot.Center;
-    private int mWidth = 100;
-    private int mHeight = 100;
-    private int mDepth;
+    [SerializeField] private Color mColor = Color.white;
+    [SerializeField] private Pivot mPivot = Pivot.Center;
+    [SerializeField] private int mWidth = 100;
+    [SerializeField] private int mHeight = 100;
+    [SerializeField] private int mDepth;
     private UIPanel mPanel;
 
     public Color color { get { return mColor; } set { mColor = value; } }
