@@ -11,6 +11,9 @@ public abstract class UITweener : MonoBehaviour
 
     public Method method;
 
+    /// <summary>Reshapes the eased factor when set.</summary>
+    public AnimationCurve animationCurve;
+
     /// <summary>Whether the tween runs on RealTime (the default) rather than scaled time.</summary>
     public bool ignoreTimeScale = true;
     public float delay;
@@ -74,6 +77,7 @@ public abstract class UITweener : MonoBehaviour
     {
         float f = Mathf.Clamp01(factor);
         if (method == Method.EaseInOut) f = f - Mathf.Sin(f * 2f * Mathf.PI) / (2f * Mathf.PI);
+        if (animationCurve != null) f = animationCurve.Evaluate(f);
         OnUpdate(f, isFinished);
     }
 
