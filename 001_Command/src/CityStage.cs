@@ -16,7 +16,7 @@ public class CityStage : Stage
         inst = this;
         // Client version replies are handled only while this stage exists, and OnDestroy
         // unregisters the handler.
-        Singleton<ProtolHandler>.Instance.RegisterHandler((ushort)c2a.GlobalType.CLIENT_VERSION_CTRL, (byte)c2a.CLIENT_VERSION_CTRL.R_ClientVersion, OnGetClientVersion, true);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(241, 3, OnGetClientVersion, true);
         // The first check runs after CheckAssetTime seconds and then repeats every CheckAssetTime
         // seconds.
         InvokeRepeating("RepeatCheckAssetVersion", Singleton<GeneralDefine>.Instance.CheckAssetTime, Singleton<GeneralDefine>.Instance.CheckAssetTime);
@@ -33,7 +33,7 @@ public class CityStage : Stage
     private void RepeatCheckAssetVersion()
     {
         //check client version
-        Singleton<VersionMgr>.Instance.Send_CheckClientVersion();
+        Singleton<ClientVersionMgr>.Instance.Send_CheckClientVersion();
 
         //check server const
         Singleton<ServerConstMgr>.Instance.Send_QueryDBConst();
@@ -73,7 +73,7 @@ public class CityStage : Stage
     protected override void OnDestroy()
     {
         base.OnDestroy();
-        Singleton<ProtolHandler>.Instance.UnregisterHandler((ushort)c2a.GlobalType.CLIENT_VERSION_CTRL, (byte)c2a.CLIENT_VERSION_CTRL.R_ClientVersion, OnGetClientVersion);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(241, 3, OnGetClientVersion);
     }
 
     private void OnGUI()
@@ -87,7 +87,7 @@ public class CityStage : Stage
 
         // Any difference from the known asset version prompts a restart, and confirming exits the
         // game.
-        if (!data.assetversion.Equals(Singleton<VersionMgr>.Instance.serverAssetVersion))
+        if (!data.assetversion.Equals(Singleton<ClientVersionMgr>.Instance.serverAssetVersion))
         {
             //asset version chg
             BaseWindowWrapper<SystemPromptWindow>.instance.OpenAndShowTooltip(GameMessage.GetLang("WaringRestart"), Singleton<ThirdPlatformMgr>.Instance.processExitGame, null);
