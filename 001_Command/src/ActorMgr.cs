@@ -1422,7 +1422,7 @@ public class ActorMgr : Singleton<ActorMgr>
 
         // Blood flies to the nearest attacker within MaxRange. If there is none, nothing is
         // spawned.
-        BaseFightObj nearestObj = ob.position.GetNearestObj(Singleton<ObjectControlMgr>.Instance.attackObjList, Singleton<GeneralDefine>.Instance.MaxRange);
+        BaseFightObj nearestObj = SkillUtility.GetNearestObj(ob.position, Singleton<ObjectControlMgr>.Instance.attackObjList, Singleton<GeneralDefine>.Instance.MaxRange);
         if (nearestObj == null)
         {
             return;
@@ -1454,7 +1454,7 @@ public class ActorMgr : Singleton<ActorMgr>
             return;
         }
 
-        BaseFightObj nearestObj = ob.position.GetNearestObj(Singleton<ObjectControlMgr>.Instance.attackObjList, Singleton<GeneralDefine>.Instance.MaxRange);
+        BaseFightObj nearestObj = SkillUtility.GetNearestObj(ob.position, Singleton<ObjectControlMgr>.Instance.attackObjList, Singleton<GeneralDefine>.Instance.MaxRange);
         if (nearestObj == null)
         {
             return;

@@ -336,10 +336,10 @@ public class BaseFightObj
 
         skillIdList.Clear();
         skillLvList.Clear();
-        RefSkillInfo baseAtk = RefSkillInfo.GetRefSkillInfo(normalAttackId);
-        if (baseAtk != null)
+        RefSkillInfo baseAtkSkill = RefSkillInfo.GetRefSkillInfo(normalAttackId);
+        if (baseAtkSkill != null)
         {
-            attackRange = baseAtk.CastDistance / 100f * Singleton<GeneralDefine>.Instance.FixCastDisFactor;
+            attackRange = baseAtkSkill.CastDistance / 100f * Singleton<GeneralDefine>.Instance.FixCastDisFactor;
             // Warning range is raised to at least the attack range so the unit notices any target
             // it can already hit.
             warningRange = Mathf.Max(warningRange, attackRange);

@@ -121,7 +121,7 @@ public class SkillInfoMng
             // here on every tick while ready, and CastSkill puts them back on cooldown.
             if (skillActualInfo.CanCast)
             {//能释放技能的情况下 不刷新倒计时
-                if (skillActualInfo.refSkillInfo.CastConditions == CastConditions.None || skillActualInfo.refSkillInfo.CastConditions ==(CastConditions.Halo))
+                if (skillActualInfo.refSkillInfo.CastConditions == CastConditions.Auto || skillActualInfo.refSkillInfo.CastConditions ==(CastConditions.Halo))
                 {//状态光环  被动技
                     CastPassiveSkill(skillActualInfo.refSkillInfo.SkillId, null);
                 }
@@ -274,7 +274,7 @@ public class SkillInfoMng
                 if (skillActualInfo.attackResultInfo.result == AttackResult.Critical && skillEffect.CritAttackPhase != string.Empty) attackPhaseName = skillEffect.CritAttackPhase;
                 // Non-attack passives play at once. Skills tied to the normal attack wait for the
                 // animation event.
-                EffectPlayType _effectPlayType = _attackType == AttackType.PassiveSkill && skillActualInfo.refSkillInfo.CastConditions != CastConditions.NormalAttack ? EffectPlayType.Play : EffectPlayType.WaitAnimEvent;//通用类型 先放上去看 再让动作做 不使用动画事件
+                EffectPlayType _effectPlayType = _attackType == AttackType.PassiveSkill && skillActualInfo.refSkillInfo.CastConditions != CastConditions.NormalAttack ? EffectPlayType.Immediately : EffectPlayType.WaitAnimEvent;//通用类型 先放上去看 再让动作做 不使用动画事件
                 if (skillActualInfo.refSkillInfo.CastConditions == CastConditions.Halo)
                 {
                     // Halo visuals are sent only on the first cast, because a halo skill is

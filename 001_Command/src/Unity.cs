@@ -2,19 +2,26 @@ using UnityEngine;
 
 /// <summary>
 /// Small engine helpers shared by the battle and the windows: vector component setters, packed
-/// colours, animation speeds, components and scene loading.
+/// colours, animation speeds, components and scene loading. Most can also be called as extension
+/// methods (pos.SetY(0), go.GetComponent<T>(true)).
 /// </summary>
 public static class Unity
 {
-    public static Vector3 SetX(Vector3 _vec, float _x)
+    public static Vector3 SetX(this Vector3 _vec, float _x)
     {
         _vec.x = _x;
         return _vec;
     }
 
-    public static Vector3 SetY(Vector3 _vec, float _y)
+    public static Vector3 SetY(this Vector3 _vec, float _y)
     {
         _vec.y = _y;
+        return _vec;
+    }
+
+    public static Vector3 SetZ(this Vector3 _vec, float _z)
+    {
+        _vec.z = _z;
         return _vec;
     }
 
@@ -35,6 +42,14 @@ public static class Unity
         }
     }
 
+    public static void ChangeAnimationSpeed(this Animation _anim, float _speed)
+    {
+        foreach (AnimationState state in _anim)
+        {
+            state.speed = _speed;
+        }
+    }
+
     /// <summary>
     /// Sets the speed of every clip of every Animation under _go, inactive ones included.
     /// </summary>
@@ -42,14 +57,11 @@ public static class Unity
     {
         foreach (Animation anim in _go.GetComponentsInChildren<Animation>(true))
         {
-            foreach (AnimationState state in anim)
-            {
-                state.speed = _speed;
-            }
+            anim.ChangeAnimationSpeed(_speed);
         }
     }
 
-    public static T GetComponent<T>(GameObject _go, bool _addIfMissing) where T : Component
+    public static T GetComponent<T>(this GameObject _go, bool _addIfMissing) where T : Component
     {
         T comp = _go.GetComponent<T>();
         if (comp == null && _addIfMissing)
