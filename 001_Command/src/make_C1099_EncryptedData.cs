@@ -8,7 +8,7 @@ public class make_C1099_EncryptedData : NetworkPacket
 	public static NetworkPacket Make(core.EncryptedData.data encryptedData)
 	{
 		c2g.C_EncryptedData.data data = new c2g.C_EncryptedData.data();
-		data.encryptedData = encryptedData;
+		data.content = encryptedData.content;
 		NetworkPacket packet = new make_C1099_EncryptedData();
 		packet.Opcode = 0x10;
 		packet.Subcode = 0x99;

@@ -120,9 +120,8 @@ namespace RenreVio
         {
             int allLen = (int)(_dataStream.Length + HeaderSize + HeaderSize + 2);
             MemoryStream stream = new MemoryStream(allLen);
-            // Only the first two bytes of the helper's result are written, so the frame length
-            // must fit in two bytes.
-            stream.Write(BigEndianUIntHelper.ToBytes(allLen), 0, HeaderSize);
+            // The length goes out as a two-byte big-endian short, as CrystalConnector.Send writes it.
+            stream.Write(BigEndianUIntHelper.ToBytes((short)allLen), 0, HeaderSize);
             stream.WriteByte(Opcode);
             stream.WriteByte(Subcode);
             stream.Write(BigEndianUIntHelper.ToBytes(seqnum), 0, HeaderSize);

@@ -8,13 +8,13 @@ namespace c2g.C_EncryptedData
 	{
 		public data() {}
 
-		private core.EncryptedData.data _encryptedData = null;
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name="encryptedData", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		private byte[] _content = null;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name="content", DataFormat = global::ProtoBuf.DataFormat.Default)]
 		[global::System.ComponentModel.DefaultValue(null)]
-		public core.EncryptedData.data encryptedData
+		public byte[] content
 		{
-			get { return _encryptedData; }
-			set { _encryptedData = value; }
+			get { return _content; }
+			set { _content = value; }
 		}
 
 		private global::ProtoBuf.IExtension extensionObject;
