@@ -15,9 +15,9 @@ public class make_Af158_AccountBind : RenreVio.NetworkPacket
         RenreVio.NetworkPacket packet = new make_Af158_AccountBind();
 
         ushort Opcode = 0xF1;
-        packet.Opcode = (int)Opcode;
+        packet.Opcode = (byte)Opcode;
         ushort Subcode = 0x58;
-        packet.Subcode = (int)Subcode;
+        packet.Subcode = (byte)Subcode;
 #if MJ_DEBUG
         packet.SetDebugStr(CommonUtility.GetInfoPropertys(sendData, null), "c2a.A_AccountBind.data");
 #endif

@@ -1,0 +1,24 @@
+using System;
+using System.Collections.Generic;
+using ProtoBuf;
+namespace c2g.C_GuildTD_BeginObtainMine
+{
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name="data")]
+	public class data : global::ProtoBuf.IExtensible
+	{
+		public data() {}
+
+		private int _mineId = default(int);
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name="mineId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::System.ComponentModel.DefaultValue(default(int))]
+		public int mineId
+		{
+			get { return _mineId; }
+			set { _mineId = value; }
+		}
+
+		private global::ProtoBuf.IExtension extensionObject;
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}

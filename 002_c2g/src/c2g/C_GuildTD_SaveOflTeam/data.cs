@@ -1,0 +1,22 @@
+using System;
+using System.Collections.Generic;
+using ProtoBuf;
+namespace c2g.C_GuildTD_SaveOflTeam
+{
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name="data")]
+	public class data : global::ProtoBuf.IExtensible
+	{
+		public data() {}
+
+		private readonly List<int> _cards = new List<int>();
+		[global::ProtoBuf.ProtoMember(1, Name="cards", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public List<int> cards
+		{
+			get { return _cards; }
+		}
+
+		private global::ProtoBuf.IExtension extensionObject;
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}

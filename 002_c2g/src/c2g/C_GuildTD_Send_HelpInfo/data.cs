@@ -1,0 +1,33 @@
+using System;
+using System.Collections.Generic;
+using ProtoBuf;
+namespace c2g.C_GuildTD_Send_HelpInfo
+{
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name="data")]
+	public class data : global::ProtoBuf.IExtensible
+	{
+		public data() {}
+
+		private int _mineId = default(int);
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name="mineId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::System.ComponentModel.DefaultValue(default(int))]
+		public int mineId
+		{
+			get { return _mineId; }
+			set { _mineId = value; }
+		}
+
+		private int _position = default(int);
+		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name="position", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::System.ComponentModel.DefaultValue(default(int))]
+		public int position
+		{
+			get { return _position; }
+			set { _position = value; }
+		}
+
+		private global::ProtoBuf.IExtension extensionObject;
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}
