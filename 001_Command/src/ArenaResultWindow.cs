@@ -480,6 +480,24 @@ public class ArenaResultWindow : BaseWindowWrapper<ArenaResultWindow>
     }
 
     /// <summary>
+    /// Guild war plunder result: shown as a territory attack, between the two guild war fighters.
+    /// </summary>
+    public void OpenGuildBattlePvp(bool win, System.Collections.Generic.List<core.PrizeItem.data> prize)
+    {
+        var items = new System.Collections.Generic.List<core.UniformItem.data>();
+        foreach (core.PrizeItem.data item in prize)
+        {
+            core.UniformItem.data uniform = new core.UniformItem.data();
+            uniform.itemID = item.uniformId;
+            uniform.count = item.number;
+            items.Add(uniform);
+        }
+        OpenAttackTDResultWindow(win, items);
+        this.attackName.text = Singleton<ArenaCombatMgr>.Instance.attackInfo.name;
+        this.defenderName.text = Singleton<ArenaCombatMgr>.Instance.defenderInfo.name;
+    }
+
+    /// <summary>
     /// Fills the three chest pips one at a time, every 0.3 seconds, from startCount up to gcScore.
     /// The pips wrap back to empty at each multiple of 3. The chest callback fires only when the
     /// count reaches exactly 3, so it fires at most once per run. The loop stops early if the

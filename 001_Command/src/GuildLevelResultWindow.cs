@@ -112,6 +112,28 @@ public class GuildLevelResultWindow : BaseWindowWrapper<GuildLevelResultWindow>
         UIWidgetEffect.BeginEffect(this, "UI_OverWindow", uiPrefab);
     }
 
+    /// <summary>
+    /// Guild war empty-point fight: the prizes shown as a guild level result, with the damage done
+    /// as this fight's progress.
+    /// </summary>
+    public void OpenGuildWarResult(List<core.PrizeItem.data> _prize, int _damage)
+    {
+        c2g.S_CommitFightResult.data data = new c2g.S_CommitFightResult.data();
+        foreach (core.PrizeItem.data item in _prize)
+        {
+            RefUniformItem refItem = RefUniformItem.GetRef(item.uniformId);
+            if (refItem == null)
+                continue;
+            core.FightPrize.data prize = new core.FightPrize.data();
+            prize.prizeType = (int)refItem.ItemType;
+            prize.prizeID = refItem.ItemID;
+            prize.amount = item.number;
+            data.plst.Add(prize);
+        }
+        data.curProgress = _damage;
+        OpenWindow(data);
+    }
+
     protected void RewardView(List<core.FightPrize.data> prizeList)
     {
 

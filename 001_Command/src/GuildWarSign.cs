@@ -195,11 +195,11 @@ public class GuildWarSignWindow : BaseWindowWrapper<GuildWarSignWindow>
 
 
     /// <summary>
-    /// Closes the window when a war start or end notice leaves the state at NotStart.
+    /// Closes the window when a war start or end notice leaves the state at NotOpen.
     /// </summary>
     private void RefreshWarState(RenreVio.NetworkPacket _msg)
     {
-        if (Singleton<GuildWarMgr>.Instance.guildWarInfo.state == GuildWarState.NotStart)
+        if (Singleton<GuildWarMgr>.Instance.guildWarInfo.state == GuildWarState.NotOpen)
         {
             OnReturn();
         }
