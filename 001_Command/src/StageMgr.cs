@@ -180,6 +180,15 @@ public class StageMgr : Singleton<StageMgr>
 
         Debug.LogWarning(string.Format("LoadStage_CO {0} end!!!", _sceneName));
 
+        // A scene holds the object of its stage (LoginStage in Login ...); scenes load empty here, so
+        // the stage of the state is made when the scene brought none.
+        if (null == inst)
+        {
+            Type stageType = Type.GetType(_state + "Stage");
+            if (stageType != null && typeof(Stage).IsAssignableFrom(stageType))
+                new GameObject(stageType.Name).AddComponent(stageType);
+        }
+
         if (null == inst)
         {
             Debug.LogError(string.Format("LoadStage {0}, but no StageInst registed to Run !!!", _sceneName));
