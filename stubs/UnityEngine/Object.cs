@@ -55,6 +55,8 @@ namespace UnityEngine
         public static void Destroy(Object obj, float t)
         {
             if (IsNull(obj)) return;
+            var go = obj as GameObject ?? (obj as Component)?.gameObject;
+            if (go != null && go.asset) { Debug.LogError("Destroying assets is not permitted to avoid data loss."); return; }
             Engine.ScheduleDestroy(obj, t);
         }
         public static void DestroyImmediate(Object obj) { DestroyImmediate(obj, false); }

@@ -1,6 +1,7 @@
-// Stand-in for the Unity engine (UnityEngine.dll): Debug to the console, Application, Screen,
-// PlayerPrefs kept in a file, Input (no device: nothing pressed), device and quality settings,
-// the Android bridge (does nothing here) and the attributes that scripts carry.
+// Stand-in for the Unity engine (UnityEngine.dll): Debug to the console (standard error, leaving
+// standard output to the host), Application, Screen, PlayerPrefs kept in a file, Input (no
+// device: nothing pressed), device and quality settings, the Android bridge (does nothing here)
+// and the attributes that scripts carry.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -12,9 +13,9 @@ namespace UnityEngine
     public static class Debug
     {
         public static bool isDebugBuild { get { return true; } }
-        public static void Log(object message) { Console.WriteLine(message); }
+        public static void Log(object message) { Console.Error.WriteLine(message); }
         public static void Log(object message, Object context) { Log(message); }
-        public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
+        public static void LogWarning(object message) { Console.Error.WriteLine("Warning: " + message); }
         public static void LogWarning(object message, Object context) { LogWarning(message); }
         public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
         public static void LogError(object message, Object context) { LogError(message); }
