@@ -150,7 +150,7 @@ namespace UnityEngine
                 bool ready;
                 if (c.wait is WaitForEndOfFrame) ready = endOfFrame;
                 else if (endOfFrame) ready = false;
-                else if (c.wait is WaitForSeconds) ready = Time.time >= c.waitUntil;
+                else if (c.wait is WaitForSeconds) ready = Time.frameCount > c.waitFrame && Time.time >= c.waitUntil;
                 else if (c.wait is Coroutine other) ready = other.done;
                 else if (c.wait is WWW www) ready = www.isDone;
                 else if (c.wait is AsyncOperation op) ready = op.isDone;

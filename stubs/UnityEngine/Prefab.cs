@@ -92,7 +92,8 @@ namespace UnityEngine
                 result = list;
                 return true;
             }
-            if (!vt.IsSerializable || vt.Assembly == typeof(object).Assembly) return false;
+            var lib = vt.Assembly.GetName().Name;
+            if (!vt.IsSerializable || lib == "mscorlib" || lib == "netstandard" || lib.StartsWith("System")) return false;
             result = FormatterServices.GetUninitializedObject(vt);
             CopyFields(value, result, map, depth + 1);
             return true;
