@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using RenreVio;
 
 /// <summary>
 /// 公会秘境关卡布阵窗口

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using core;
 using c2g;
+using RenreVio;
 #region MissionAndAchieveWindow
 public class MissionAndAchieveWindow : BaseWindowWrapper<MissionAndAchieveWindow>
 {

@@ -5,6 +5,7 @@ using c2g;
 using core;
 using core.ProtoEnum;
 using UnityEngine;
+using RenreVio;
 
 public class PlayerInforMgr:Singleton<PlayerInforMgr>{
 

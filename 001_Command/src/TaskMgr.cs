@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using core;
+using RenreVio;
  
 /// <summary>
 /// 任务管理器
