@@ -37,7 +37,7 @@ public class ClimbTowerRankWindow : BaseWindowWrapper<ClimbTowerRankWindow>
     {
         // The handler is registered before the query is sent, so the reply cannot arrive without a
         // listener.
-        Singleton<RenreVio.ProtolHandler>.Instance.RegisterHandler(5, 70, OnS0546_QueryEndlessRankingList);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(5, 70, OnS0546_QueryEndlessRankingList);
         Singleton<EndlessLevelMgr>.Instance.Send_QueryEndlessRankingList();
         EventDelegate.Add(Launch.OnClickReturn, DoClose);
         base.OnPreOpen();
@@ -45,7 +45,7 @@ public class ClimbTowerRankWindow : BaseWindowWrapper<ClimbTowerRankWindow>
 
     protected override void OnPreClose()
     {
-        Singleton<RenreVio.ProtolHandler>.Instance.UnregisterHandler(5, 70, OnS0546_QueryEndlessRankingList);
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(5, 70, OnS0546_QueryEndlessRankingList);
         EventDelegate.Remove(Launch.OnClickReturn, DoClose);
         base.OnPreClose();
     }
