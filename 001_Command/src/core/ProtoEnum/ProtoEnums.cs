@@ -256,24 +256,24 @@ namespace core.ProtoEnum
     [ProtoContract(Name = "GuildLogType")]
     public enum GuildLogType
     {
-        [ProtoEnum(Name = "PermmitJoin", Value = 0)]
-        PermmitJoin = 0,
-        [ProtoEnum(Name = "ExitGuild", Value = 1)]
-        ExitGuild = 1,
-        [ProtoEnum(Name = "Fire", Value = 2)]
-        Fire = 2,
-        [ProtoEnum(Name = "Job1Change", Value = 3)]
-        Job1Change = 3,
-        [ProtoEnum(Name = "Down3", Value = 4)]
-        Down3 = 4,
-        [ProtoEnum(Name = "UpGrade1", Value = 5)]
-        UpGrade1 = 5,
-        [ProtoEnum(Name = "UpGrade2", Value = 6)]
-        UpGrade2 = 6,
-        [ProtoEnum(Name = "EditDes", Value = 7)]
-        EditDes = 7,
-        [ProtoEnum(Name = "EditIcon", Value = 8)]
-        EditIcon = 8,
+        [ProtoEnum(Name = "Down3", Value = 0)]
+        Down3 = 0,
+        [ProtoEnum(Name = "EditDes", Value = 1)]
+        EditDes = 1,
+        [ProtoEnum(Name = "EditIcon", Value = 2)]
+        EditIcon = 2,
+        [ProtoEnum(Name = "Fire", Value = 3)]
+        Fire = 3,
+        [ProtoEnum(Name = "Job1Change", Value = 4)]
+        Job1Change = 4,
+        [ProtoEnum(Name = "PermmitJoin", Value = 5)]
+        PermmitJoin = 5,
+        [ProtoEnum(Name = "UpGrade1", Value = 6)]
+        UpGrade1 = 6,
+        [ProtoEnum(Name = "UpGrade2", Value = 7)]
+        UpGrade2 = 7,
+        [ProtoEnum(Name = "ExitGuild", Value = 8)]
+        ExitGuild = 8,
     }
 
     [ProtoContract(Name = "MoneyRefreshType")]
@@ -341,10 +341,10 @@ namespace core.ProtoEnum
     [ProtoContract(Name = "SettingType")]
     public enum SettingType
     {
-        [ProtoEnum(Name = "OWNLIMIT_CARD", Value = 0)]
-        OWNLIMIT_CARD = 0,
-        [ProtoEnum(Name = "OWNLIMIT_EQUIP", Value = 1)]
-        OWNLIMIT_EQUIP = 1,
+        [ProtoEnum(Name = "OWNLIMIT_CARD", Value = 3)]
+        OWNLIMIT_CARD = 3,
+        [ProtoEnum(Name = "OWNLIMIT_EQUIP", Value = 4)]
+        OWNLIMIT_EQUIP = 4,
     }
 
     [ProtoContract(Name = "ItemCompositeType")]

@@ -5,10 +5,9 @@ namespace c2g.S_ChangePlayerIcon
   {
     public data() {}
 
-    private int _ret = default(int);
-    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"ret", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    [global::System.ComponentModel.DefaultValue(default(int))]
-    public int ret
+    private core.ProtoEnum.SettingResult _ret;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"ret", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public core.ProtoEnum.SettingResult ret
     {
       get { return _ret; }
       set { _ret = value; }
