@@ -415,7 +415,7 @@ public class CombatMgr : Singleton<CombatMgr> {
 		Launch.session.Send(make_C0545_SelectFightReward.Make(levelId, skillId));
 	}
 
-	public void Send_BeginFightGuildLevel(int _levelId, GameData.MercenaryCard mercenaryCard) {
+	public void Send_BeginFightGuildLevel(int _levelId, MercenaryCard mercenaryCard) {
 		if (mercenaryCard != null) {
 			// The mercenary's equipment is queried before the fight starts, and sid 0 is sent when
 			// there is no mercenary.
@@ -428,7 +428,7 @@ public class CombatMgr : Singleton<CombatMgr> {
 	/// Every mob in the level data is reported with its current hp from the battle. Mobs that are
 	/// not found in battleMobList are reported with 0 hp.
 	/// </summary>
-	public void Send_CommitGuildDungeonFight(List<core.BaseFightObj> battleMobList, List<core.FightCheck.data> checks) {
+	public void Send_CommitGuildDungeonFight(List<BaseFightObj> battleMobList, List<core.FightCheck.data> checks) {
 		List<core.GuildLevelInfo.mobInfo> mobList = new List<core.GuildLevelInfo.mobInfo>();
 		GuildLevelInfo guildLevel = Singleton<GuildDungeonMgr>.Instance.GetDungeonLevelInfo(currentLevelID);
 		foreach (List<GuildLevelMobInfo> list in guildLevel.mobList.Values) {
@@ -440,7 +440,7 @@ public class CombatMgr : Singleton<CombatMgr> {
 				mobList.Add(mob);
 			}
 		}
-		GameData.MercenaryCard mercenaryCard = Singleton<CardTeamMgr>.Instance.guildTeam.IsExistMercenaryCard();
+		MercenaryCard mercenaryCard = Singleton<CardTeamMgr>.Instance.guildTeam.IsExistMercenaryCard();
 		int mercenaryCardId = mercenaryCard != null ? mercenaryCard.sId : 0;
 		List<int> cards = new List<int>();
 		// Battle members are listed first, then reserves.
@@ -453,9 +453,9 @@ public class CombatMgr : Singleton<CombatMgr> {
 	/// Returns the hp of the first non-null fight object with a matching refresh id, or 0 when none
 	/// matches. The hp is cast to int.
 	/// </summary>
-	public int GetMobCurHp(List<core.BaseFightObj> battleMobList, int refreshMobId) {
+	public int GetMobCurHp(List<BaseFightObj> battleMobList, int refreshMobId) {
 		for (int i = 0; i < battleMobList.Count; i++) {
-			core.BaseFightObj mob = battleMobList[i];
+			BaseFightObj mob = battleMobList[i];
 			if (mob == null) {
 				continue;
 			}

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using core;
+using RenreVio;
  
 /// <summary>
 /// 任务管理器
@@ -19,12 +20,12 @@ public class TaskMgr : Singleton<TaskMgr>
     public void Init()
     {
         Singleton<ProtolHandler>.Instance.RegisterHandler(
-           (int)GB2ICPHeader.CRYSTAL_CMD_AGENT_RESBISVR,
-           (int)GB2ICPHeader.S2G_LOAD_TASK_LIST, OnS0246_LoadTaskList, true);
+           2,
+           70, OnS0246_LoadTaskList, true);
 
         Singleton<ProtolHandler>.Instance.RegisterHandler(
-            (int)GB2ICPHeader.CRYSTAL_CMD_AGENT_RESBISVR,
-           (int)GB2ICPHeader.S2G_UPDATE_TASK_INFO, OnS0247_UpdateTaskInfo, true);
+            2,
+           71, OnS0247_UpdateTaskInfo, true);
 
         InitTestData();
     }
@@ -32,12 +33,12 @@ public class TaskMgr : Singleton<TaskMgr>
     public void Clear()
     {
         Singleton<ProtolHandler>.Instance.UnregisterHandler(
-            (int)GB2ICPHeader.CRYSTAL_CMD_AGENT_RESBISVR,
-            (int)GB2ICPHeader.S2G_LOAD_TASK_LIST, OnS0246_LoadTaskList);
+            2,
+            70, OnS0246_LoadTaskList);
 
         Singleton<ProtolHandler>.Instance.UnregisterHandler(
-        (int)GB2ICPHeader.CRYSTAL_CMD_AGENT_RESBISVR,
-        (int)GB2ICPHeader.S2G_UPDATE_TASK_INFO, OnS0247_UpdateTaskInfo);
+        2,
+        71, OnS0247_UpdateTaskInfo);
     }
     
     /// <summary>
@@ -49,7 +50,7 @@ public class TaskMgr : Singleton<TaskMgr>
         tasks.Clear();
         foreach (var refTask in Singleton<RefDataMgr>.Instance.taskInfo.Values)
         {
-            TaskInfo.data data = new TaskInfo.data();
+            core.TaskInfo.data data = new core.TaskInfo.data();
             data.taskId = refTask.ID;
             data.completeCount = 0;
             data.isCompleted = 0;
@@ -77,7 +78,7 @@ public class TaskMgr : Singleton<TaskMgr>
     /// <summary>
     /// Ids in ingnore are never added or updated; ids with no reference data are dropped.
     /// </summary>
-    private void UpdateTask(TaskInfo.data data)
+    private void UpdateTask(core.TaskInfo.data data)
     {
         if (ingnore.Contains(data.taskId))
         {
