@@ -106,7 +106,6 @@ namespace UnityEngine
     public class Light : Behaviour
     {
         public Color color { get; set; } = Color.white;
-        public float intensity { get; set; } = 1f;
     }
 
     public class AudioSource : Behaviour
@@ -223,7 +222,6 @@ namespace UnityEngine
         public void SetInt(string name, int value) { values[name] = (float)value; }
         public float GetFloat(string name) { return values.TryGetValue(name, out var v) ? (float)v : 0f; }
         public void SetVector(string name, Vector4 value) { values[name] = value; }
-        public Vector4 GetVector(string name) { return values.TryGetValue(name, out var v) ? (Vector4)v : default(Vector4); }
     }
     public class Texture : Object
     {
@@ -233,7 +231,6 @@ namespace UnityEngine
     public class RenderTexture : Texture
     {
         public static RenderTexture GetTemporary(int width, int height, int depthBuffer) { return new RenderTexture { width = width, height = height }; }
-        public static void ReleaseTemporary(RenderTexture temp) { }
         public void Release() { }
     }
 
@@ -246,11 +243,9 @@ namespace UnityEngine
         public float baseOffset { get; set; }
         public float height { get; set; } = 2f;
         public float radius { get; set; } = 0.5f;
-        public bool updatePosition { get; set; } = true;
         public bool updateRotation { get; set; } = true;
         public Vector3 destination { get { return target; } set { SetDestination(value); } }
         public Vector3 nextPosition { get { return transform.position; } set { transform.position = value; } }
-        public float remainingDistance { get { return moving ? Vector3.Distance(transform.position, target) : 0f; } }
         public bool SetDestination(Vector3 target) { this.target = target; moving = true; return true; }
         public void Stop() { moving = false; }
         public void Resume() { moving = true; }

@@ -37,7 +37,7 @@ namespace UnityEngine
 
         static GameObject CopyTree(GameObject src, Dictionary<object, object> map)
         {
-            var go = new GameObject(src.name, true) { layer = src.layer, tag = src.tag, isStatic = src.isStatic };
+            var go = new GameObject(src.name, true) { layer = src.layer, tag = src.tag };
             if (!src.activeSelf) go.SetActive(false);
             map[src] = go;
             var t = go.transform;

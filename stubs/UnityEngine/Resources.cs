@@ -49,7 +49,6 @@ namespace UnityEngine
         }
 
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
-        public static void UnloadAsset(Object assetToUnload) { }
     }
 
     public class TextAsset : Object
@@ -65,7 +64,6 @@ namespace UnityEngine
     // Asset bundles are not built here: nothing loads from one.
     public class AssetBundle : Object
     {
-        public Object mainAsset { get { return null; } }
         public Object Load(string name) { return null; }
         public Object[] LoadAll() { return new Object[0]; }
         public Object Load(string name, Type type) { return null; }
