@@ -6,6 +6,7 @@ using core;
 using core.ProtoEnum;
 using RenreVio;
 using UnityEngine;
+using RenreVio;
 
 public class PlayerInforMgr:Singleton<PlayerInforMgr>{
 
