@@ -11,6 +11,8 @@ public class CardInfo
 	public int power = 0;
 	public int quality = 0;
 	public int starLevel = 0;
+	// HP left in the event tower: the card message's currentHP.
+	public long cardHp = 0;
 	
 	public RefCard cardData = null;
 	public bool isChipData = false;
@@ -248,6 +250,7 @@ public class CardInfo
 		// Quality is kept at 1 or more, which the rune and passive-count lookups depend on.
 		quality = Mathf.Max(1, _data.quality);
 		starLevel = _data.starLevel;
+		cardHp = _data.currentHP;
 		
 		cardData = RefCard.GetCardData(_data.refId);
 		
