@@ -12,6 +12,14 @@ namespace c2g.S_FateDrawCard
       get { return _ret; }
       set { _ret = value; }
     }
+    private int _awardIndex = default(int);
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"awardIndex", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
+    public int awardIndex
+    {
+      get { return _awardIndex; }
+      set { _awardIndex = value; }
+    }
     private global::ProtoBuf.IExtension extensionObject;
     global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
       { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

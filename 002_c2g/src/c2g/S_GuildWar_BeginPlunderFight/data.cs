@@ -36,9 +36,9 @@ namespace c2g.S_GuildWar_BeginPlunderFight
       get { return _teamInfo; }
       set { _teamInfo = value; }
     }
-    private readonly global::System.Collections.Generic.List<int> _cardHpList = new global::System.Collections.Generic.List<int>();
-    [global::ProtoBuf.ProtoMember(5, Name=@"cardHpList", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public global::System.Collections.Generic.List<int> cardHpList
+    private readonly global::System.Collections.Generic.List<core.TDMineInfo.tdCardInfo> _cardHpList = new global::System.Collections.Generic.List<core.TDMineInfo.tdCardInfo>();
+    [global::ProtoBuf.ProtoMember(5, Name=@"cardHpList", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<core.TDMineInfo.tdCardInfo> cardHpList
     {
       get { return _cardHpList; }
     }

@@ -12,6 +12,14 @@ namespace c2g.S_JinBiaoSaiBeginFight
       get { return _result; }
       set { _result = value; }
     }
+    private long _fightId = default(long);
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"fightId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(long))]
+    public long fightId
+    {
+      get { return _fightId; }
+      set { _fightId = value; }
+    }
     private global::ProtoBuf.IExtension extensionObject;
     global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
       { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

@@ -20,6 +20,12 @@ namespace c2g.S_WashEquip
       get { return _sid; }
       set { _sid = value; }
     }
+    private readonly global::System.Collections.Generic.List<core.EquipWashAttr.data> _attrs = new global::System.Collections.Generic.List<core.EquipWashAttr.data>();
+    [global::ProtoBuf.ProtoMember(3, Name=@"attrs", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<core.EquipWashAttr.data> attrs
+    {
+      get { return _attrs; }
+    }
     private global::ProtoBuf.IExtension extensionObject;
     global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
       { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

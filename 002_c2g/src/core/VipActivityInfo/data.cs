@@ -29,6 +29,14 @@ namespace core.VipActivityInfo
       get { return _honorStatus; }
       set { _honorStatus = value; }
     }
+    private int _beginTime = default(int);
+    [global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"beginTime", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
+    public int beginTime
+    {
+      get { return _beginTime; }
+      set { _beginTime = value; }
+    }
     private global::ProtoBuf.IExtension extensionObject;
     global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
       { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
