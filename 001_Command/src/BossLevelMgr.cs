@@ -220,12 +220,12 @@ public class BossLevelMgr : Singleton<BossLevelMgr> {
 	/// Requests the full boss list. The reply arrives through OnGetBossLevelListMsg.
 	/// </summary>
 	public void Send_RequireBossLevelList() {
-		core.C0521_BossLevelList.data _send = make_C0521_BossLevelList.Make();
+		NetworkPacket _send = make_C0521_BossLevelList.Make();
 		Launch.session.Send(_send);
 	}
     
     public void Send_RequireBossPrizeList() {
-		core.C0527_BossLevelListForRewards.data _send = make_C0527_BossLevelListForRewards.Make();
+		NetworkPacket _send = make_C0527_BossLevelListForRewards.Make();
 		Launch.session.Send(_send);
     }
 
@@ -234,12 +234,12 @@ public class BossLevelMgr : Singleton<BossLevelMgr> {
     /// delete message.
     /// </summary>
     public void Send_ReceiveBossPrize(int _sid) {
-        core.C0526_ReceiveBossLevelRewards.data _send = make_C0526_ReceiveBossLevelRewards.Make(_sid);
+        NetworkPacket _send = make_C0526_ReceiveBossLevelRewards.Make(_sid);
 		Launch.session.Send(_send);
     }
 
     public void Send_InviteFriend(int _sid) {
-        core.C0535_InviteFriendsFightBoss.data _send = make_C0535_InviteFriendsFightBoss.Make(_sid);
+        NetworkPacket _send = make_C0535_InviteFriendsFightBoss.Make(_sid);
         Launch.session.Send(_send);
     }
 }
