@@ -1,6 +1,6 @@
 using System;
+using core.ProtoEnum;
 using UnityEngine;
-using Talritec.UI;
 
 /// <summary>
 /// The activity notice that pops up on the main screen: the first running activity that the

@@ -110,7 +110,7 @@ public class ActivityArmoryEn : ActivitySubWindow
         {
             // The purchase request is sent only after the crystal check passes, and the check uses
             // the discounted price, not the list price.
-            if (ItemMgr.CheckItemCount(PrizeType.PRIZE_CRYSTAL, data.rebatePrice, 0))
+            if (ItemMgr.CheckItemCount(PrizeType.Crystal, data.rebatePrice, 0))
                 PluginSingleton<ActivityMgr>.Instance.Send_EN_SaltEquipBuy(awardID);
         }
 
@@ -159,7 +159,7 @@ public class ActivityArmoryEn : ActivitySubWindow
 
         // A shop update message rebuilds the whole list, for example after a purchase changes a
         // status.
-        WinMsg.RegisterMsg(WinMsgType.SALT_EQUIPMENT, AwardRefresh);
+        WinMsg.RegisterMsg(WinMsgType.ArmoryEnRefreshReward, AwardRefresh);
     }
 
     protected override void OnPreClose()

@@ -85,7 +85,7 @@ public class ActivityBuy : ActivitySubWindow
     {
         // The buy request is sent only if the player holds enough diamonds; the result arrives in
         // the 248 handler.
-        if (ItemMgr.CheckItemCount(PrizeType.PrizeType_Diamond, nowPrice))
+        if (ItemMgr.CheckItemCount(PrizeType.Crystal, nowPrice))
         { 
             PluginSingleton<ActivityMgr>.Instance.Send_C0cf8_AgateActivityBuy(PluginSingleton<ActivityMgr>.Instance.agatePanel.awardAid);
         }

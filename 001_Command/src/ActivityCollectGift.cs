@@ -98,7 +98,7 @@ public class ActivityCollectGift : ActivitySubWindow
                 itemList[i].SetData(_conditon[i]);
                 itemList[i].SetCount(_conditon[i].count.ToString());
 
-                if (itemList[i].itemData.ItemType == PrizeType.PRIZE_CARD)
+                if (itemList[i].itemData.ItemType == PrizeType.Card)
                 {
                     CardManualData data = PluginSingleton<CardManualMgr>.Instance.GetCardManualData(itemList[i].itemData.ItemID);
                     // The card or equipment looked up here is captured in the click handler, so
@@ -109,7 +109,7 @@ public class ActivityCollectGift : ActivitySubWindow
                             BaseWindowWrapper<CardManualDetailWindow>.instance.OpenWindow(data, PluginSingleton<ActivityMgr>.Instance.cardManual.ToArray());
                         });
                 }
-                else if (itemList[i].itemData.ItemType == PrizeType.PRIZE_EQUIP)
+                else if (itemList[i].itemData.ItemType == PrizeType.Equip)
                 {
                     RefEquipInfo equip = RefEquipInfo.GetRefEquip(itemList[i].itemData.ItemID);
                     itemList[i].SetOnClickCall(
@@ -124,7 +124,7 @@ public class ActivityCollectGift : ActivitySubWindow
                 // every item once the reward is fetched.
                 getDone[i].SetActive(!CheckHasItem(_conditon[i]));
 
-                if (collectInfo.status == FetchStatus.FETCH_DONE)
+                if (collectInfo.status == FetchStatus.Fetched)
                 {
                     getDone[i].SetActive(false);
                 }
@@ -145,7 +145,7 @@ public class ActivityCollectGift : ActivitySubWindow
             reward.UseItemTips(UIWidget.Pivot.Left);
 
             FetchStatus status = collectInfo.status;
-            if (FetchStatus.FETCH_DONE == status)
+            if (FetchStatus.Fetched == status)
             {
                 receiveDone.SetActive(true);
                 receive.gameObject.SetActive(false);
@@ -185,11 +185,11 @@ public class ActivityCollectGift : ActivitySubWindow
             reward.UseItemTips(UIWidget.Pivot.Left);
 
             FetchStatus status = collectAchieveInfo.status;
-            receiveDone.SetActive(status == FetchStatus.FETCH_DONE ? true : false);
-            receive.gameObject.SetActive(status == FetchStatus.CAN_FETCH ? true : false);
-            progressing.gameObject.SetActive(status == FetchStatus.CANT_FETCH ? true : false);
+            receiveDone.SetActive(status == FetchStatus.Fetched ? true : false);
+            receive.gameObject.SetActive(status == FetchStatus.Can ? true : false);
+            progressing.gameObject.SetActive(status == FetchStatus.Cannot ? true : false);
             progressing.text = string.Format("{0}/{1}", _getTimes, collectAchieveInfo.needTimes);
-            parent.name = status == FetchStatus.FETCH_DONE ? "c" + collectAchieveInfo.aId.ToString("D10") : (status == FetchStatus.CAN_FETCH ? "a" + collectAchieveInfo.aId.ToString("D10") : "b" + collectAchieveInfo.aId.ToString("D10"));
+            parent.name = status == FetchStatus.Fetched ? "c" + collectAchieveInfo.aId.ToString("D10") : (status == FetchStatus.Can ? "a" + collectAchieveInfo.aId.ToString("D10") : "b" + collectAchieveInfo.aId.ToString("D10"));
         }
 
         /// <summary>
@@ -224,8 +224,8 @@ public class ActivityCollectGift : ActivitySubWindow
             }
             foreach (var item in Singleton<CardListMgr>.Instance.cardList)
             {
-                if (_reward.ItemType == PrizeType.PRIZE_CARD)
-                    _hasList.Add(RefUniformItem.GetUniformItemId(PrizeType.PRIZE_CARD, item.cardData.ID));
+                if (_reward.ItemType == PrizeType.Card)
+                    _hasList.Add(RefUniformItem.GetUniformItemId(PrizeType.Card, item.cardData.ID));
             }
 
             if (_hasList.Contains(_reward.UniformID))
@@ -272,7 +272,7 @@ public class ActivityCollectGift : ActivitySubWindow
 
         EventDelegate.Add(WindowManager.Instance.onUpdate, RefreshTime);
 
-        WinMsg.RegisterMsg(WinMsgType.UPDATE_ITEM, OnUpdateItem);
+        WinMsg.RegisterMsg(WinMsgType.UpdateUniformItem, OnUpdateItem);
     }
 
     protected override void OnPreClose()
@@ -283,7 +283,7 @@ public class ActivityCollectGift : ActivitySubWindow
 
         EventDelegate.Remove(WindowManager.Instance.onUpdate, RefreshTime);
 
-        WinMsg.UnregisterMsg(WinMsgType.UPDATE_ITEM, OnUpdateItem);
+        WinMsg.UnregisterMsg(WinMsgType.UpdateUniformItem, OnUpdateItem);
     }
 
     protected override void Refresh()

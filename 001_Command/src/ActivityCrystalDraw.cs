@@ -207,7 +207,7 @@ public class ActivityCrystalDraw : ActivitySubWindow
 			PluginSingleton<ActivityMgr>.Instance.Send_C0cab_CrystalDraw(false);
 			return;
 		}
-		if (Singleton<PlayerInforMgr>.Instance.CheckCurrency(PrizeType.PRIZE_CRYSTAL, PluginSingleton<ActivityMgr>.Instance.crystalDrawInfo.onceCrystalConsume, true))
+		if (Singleton<PlayerInforMgr>.Instance.CheckCurrency(PrizeType.Crystal, PluginSingleton<ActivityMgr>.Instance.crystalDrawInfo.onceCrystalConsume, true))
 		{
 			PluginSingleton<ActivityMgr>.Instance.Send_C0cab_CrystalDraw(false);
 		}
@@ -215,7 +215,7 @@ public class ActivityCrystalDraw : ActivitySubWindow
 
 	private void DrawTenTimes()
 	{
-		if (Singleton<PlayerInforMgr>.Instance.CheckCurrency(PrizeType.PRIZE_CRYSTAL, PluginSingleton<ActivityMgr>.Instance.crystalDrawInfo.tenCrystalConsume, true))
+		if (Singleton<PlayerInforMgr>.Instance.CheckCurrency(PrizeType.Crystal, PluginSingleton<ActivityMgr>.Instance.crystalDrawInfo.tenCrystalConsume, true))
 		{
 			PluginSingleton<ActivityMgr>.Instance.Send_C0cab_CrystalDraw(true);
 		}

@@ -92,11 +92,11 @@ public class ActivityExchangeGift : ActivitySubWindow
         PluginSingleton<ProtolHandler>.Instance.RegisterHandler(0x0c, 0x83, S0c83_ExchangeRefreshTime, false);
         PluginSingleton<ProtolHandler>.Instance.RegisterHandler(0x0c, 0x84, S0c84_UpdateExchangeRewardInfo, false);
 
-        WinMsg.RegisterMsg(WinMsgType.ITEM_COUNT_CHANGED, OnUpdateItemCout);
-        WinMsg.RegisterMsg(WinMsgType.CARD_COUNT_CHANGED, OnCardListCountChanged);
+        WinMsg.RegisterMsg(WinMsgType.UpdateUniformItem, OnUpdateItemCout);
+        WinMsg.RegisterMsg(WinMsgType.CardListCountChanged, OnCardListCountChanged);
         // RefreshTime runs every frame while open, keeping the countdowns current.
         EventDelegate.Add(WindowManager.Instance.onUpdate, RefreshTime);
-        WinMsg.RegisterMsg(WinMsgType.UPDATA_EXCHANGE_RED_TAG, UpdateExchangeRedTagState);
+        WinMsg.RegisterMsg(WinMsgType.EnUpdateExchangeRedTagState, UpdateExchangeRedTagState);
       
         // 发协议
         PluginSingleton<ActivityMgr>.Instance.Send_C0c80_ExchangePanel();
@@ -110,10 +110,10 @@ public class ActivityExchangeGift : ActivitySubWindow
         PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(0x0c, 0x81, S0c81_ExchangeAward);
         PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(0x0c, 0x83, S0c83_ExchangeRefreshTime);
         PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(0x0c, 0x84, S0c84_UpdateExchangeRewardInfo);
-        WinMsg.UnregisterMsg(WinMsgType.ITEM_COUNT_CHANGED, OnUpdateItemCout);
-        WinMsg.UnregisterMsg(WinMsgType.CARD_COUNT_CHANGED, OnCardListCountChanged);
+        WinMsg.UnregisterMsg(WinMsgType.UpdateUniformItem, OnUpdateItemCout);
+        WinMsg.UnregisterMsg(WinMsgType.CardListCountChanged, OnCardListCountChanged);
         EventDelegate.Remove(WindowManager.Instance.onUpdate, RefreshTime);
-        WinMsg.UnregisterMsg(WinMsgType.UPDATA_EXCHANGE_RED_TAG, UpdateExchangeRedTagState);
+        WinMsg.UnregisterMsg(WinMsgType.EnUpdateExchangeRedTagState, UpdateExchangeRedTagState);
         
     }
 
@@ -216,7 +216,7 @@ public class ActivityExchangeGift : ActivitySubWindow
         // The cost comes back from the label, which init set to refreshPrice; a non-numeric label
         // leaves cost at 0.
         int.TryParse(price.text, out cost);
-        bool enought = ItemMgr.CheckItemCount(PrizeType.PRIZE_ITEM, cost);
+        bool enought = ItemMgr.CheckItemCount(PrizeType.Item, cost);
 
         //如果刷新价格不够，提示红色
         price.color = enought ? Color.white : Color.red;
@@ -236,7 +236,7 @@ public class ActivityExchangeGift : ActivitySubWindow
             PluginSingleton<ActivityMgr>.Instance.DelActivityRecord(ActivityDefinite.ActivityId.EXCHANGE_GIFT);
         }
 
-        WinMsg.SendMsg(WinMsgType.ACTIVITY_ID_CHANGED);
+        WinMsg.SendMsg(WinMsgType.UpdateActivityCount);
     }
 
     //获得可兑换次数，用于红点显示
@@ -357,7 +357,7 @@ public class ActivityExchangeGift : ActivitySubWindow
         {
             var exInfo = exInfoList[idx];
             // The refresh cost is the configured factor read at init, not the label text.
-            if (ItemMgr.CheckItemCount(PrizeType.PRIZE_ITEM, this.refreshPrice, 0, true))
+            if (ItemMgr.CheckItemCount(PrizeType.Item, this.refreshPrice, 0, true))
             {
                 PluginSingleton<ActivityMgr>.Instance.Send_C0c82_ExchangeRefresh(exInfo.groupId);
                 // Blocks repeat refresh requests until the server answers.
@@ -534,7 +534,7 @@ public class ActivityExchangeGift : ActivitySubWindow
                 RewardStruct condition = this.rewardInfo.GetSecondCondition();
               
                 // 玩家没有钻石
-                if (condition.ItemType == PrizeType.PRIZE_ITEM)
+                if (condition.ItemType == PrizeType.Item)
                 {
                     if (Singleton<PlayerInforMgr>.Instance.CheckConsumeCrystal(condition.count, true))
                     {

@@ -115,7 +115,7 @@ public class ActivityFate : ActivitySubWindow
         PluginSingleton<ProtolHandler>.Instance.RegisterHandler(12, 173, S0cad_RequestFateAwardList, false);
         PluginSingleton<ProtolHandler>.Instance.RegisterHandler(12, 174, S0cae_FateDrawCard, false);
         PluginSingleton<ProtolHandler>.Instance.RegisterHandler(12, 175, S0caf_EndFateDrawCard, false);
-        WinMsg.RegisterMsg(WinMsgType.ON_SELECTED_CARD_CHANGED, OnSelectedCardChanged);
+        WinMsg.RegisterMsg(WinMsgType.UpdateFateHero, OnSelectedCardChanged);
 
         PluginSingleton<ActivityMgr>.Instance.Send_C0cb0_FateDrawInfo();
     }
@@ -127,7 +127,7 @@ public class ActivityFate : ActivitySubWindow
         PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(12, 173, S0cad_RequestFateAwardList);
         PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(12, 174, S0cae_FateDrawCard);
         PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(12, 175, S0caf_EndFateDrawCard);
-        WinMsg.UnregisterMsg(WinMsgType.ON_SELECTED_CARD_CHANGED, OnSelectedCardChanged);
+        WinMsg.UnregisterMsg(WinMsgType.UpdateFateHero, OnSelectedCardChanged);
     }
 
     void RefreshStatus()
@@ -225,7 +225,7 @@ public class ActivityFate : ActivitySubWindow
     void OnRefreshFateItem()
     {
         RefCrystalPrice crystalPrice = RefCrystalPrice.GetRefCrystalPrice(PluginSingleton<ActivityMgr>.Instance.currentRefreshNum);
-        if (Singleton<PlayerInforMgr>.Instance.CheckCurrency(PrizeType.CRYSTAL, crystalPrice.FateAwardRefresh, true))
+        if (Singleton<PlayerInforMgr>.Instance.CheckCurrency(PrizeType.Crystal, crystalPrice.FateAwardRefresh, true))
         {
             // Requests the award list again with the refresh flag; the reply plays the full turn
             // animation in TurnTheCard.
@@ -425,7 +425,7 @@ public class ActivityFate : ActivitySubWindow
                 // The draw price is looked up by how many cards have been drawn so far, so each
                 // draw may cost more than the last.
                 RefCrystalPrice crystalPrice = RefCrystalPrice.GetRefCrystalPrice(PluginSingleton<ActivityMgr>.Instance.drawNum);
-                if (Singleton<PlayerInforMgr>.Instance.CheckCurrency(PrizeType.CRYSTAL, crystalPrice.FateDrawAward, true))
+                if (Singleton<PlayerInforMgr>.Instance.CheckCurrency(PrizeType.Crystal, crystalPrice.FateDrawAward, true))
                 {
                     // Under the shown prices the first draw can be free; a free draw is sent at
                     // once, a paid one asks the player first.

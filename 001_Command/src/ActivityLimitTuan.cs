@@ -322,7 +322,7 @@ public class ActivityLimitTuan : ActivitySubWindow
 		PluginSingleton<ProtolHandler>.Instance.RegisterHandler(12, 161, new ProtolHandler.NetMessageHandler(this.GroupBuyingPurchase), false);
 		PluginSingleton<ProtolHandler>.Instance.RegisterHandler(12, 162, new ProtolHandler.NetMessageHandler(this.GroupBuyingReceiveBonus), false);
 		PluginSingleton<ProtolHandler>.Instance.RegisterHandler(12, 163, new ProtolHandler.NetMessageHandler(this.GroupBuyingCurrentSold), false);
-		OnTimeMsg.RegisterMsg(OnTimeMsgType.BroadcastEveryMinuteMsg, new BroadcastCallBack(this.UpDateGoodsSoldCount));
+		OnTimeMsg.RegisterMsg(OnTimeMsgType.Minute, new BroadcastCallBack(this.UpDateGoodsSoldCount));
 	}
 
 	protected override void OnOpen()
@@ -338,7 +338,7 @@ public class ActivityLimitTuan : ActivitySubWindow
 		PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(12, 161, new ProtolHandler.NetMessageHandler(this.GroupBuyingPurchase));
 		PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(12, 162, new ProtolHandler.NetMessageHandler(this.GroupBuyingReceiveBonus));
 		PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(12, 163, new ProtolHandler.NetMessageHandler(this.GroupBuyingCurrentSold));
-		OnTimeMsg.UnregisterMsg(OnTimeMsgType.BroadcastEveryMinuteMsg, new BroadcastCallBack(this.UpDateGoodsSoldCount));
+		OnTimeMsg.UnregisterMsg(OnTimeMsgType.Minute, new BroadcastCallBack(this.UpDateGoodsSoldCount));
 	}
 
 	protected override void Refresh()
@@ -390,7 +390,7 @@ public class ActivityLimitTuan : ActivitySubWindow
 	public void SetAndOpenBuyWindow()
 	{
 		StoreGoods storeGoods = new StoreGoods();
-		storeGoods.SetGroupBuyInfoData(this.giftPackageInShow.rewardList, this.nameArr[this.selectIndex], (long)this.giftPackageInShow.price, this.giftPackageInShow.max - this.giftPackageInShow.purchase, this.giftPackageInShow.gid, PrizeType.JEWEL, this.sprArr[this.selectIndex], this.giftPackageInShow.sold);
+		storeGoods.SetGroupBuyInfoData(this.giftPackageInShow.rewardList, this.nameArr[this.selectIndex], (long)this.giftPackageInShow.price, this.giftPackageInShow.max - this.giftPackageInShow.purchase, this.giftPackageInShow.gid, PrizeType.Crystal, this.sprArr[this.selectIndex], this.giftPackageInShow.sold);
 		// More than one pack left opens the quantity window, exactly one the confirm window, and
 		// none opens nothing.
 		if (this.giftPackageInShow.max - this.giftPackageInShow.purchase > 1)
@@ -427,7 +427,7 @@ public class ActivityLimitTuan : ActivitySubWindow
 			return;
 		}
 		// Red when the player lacks enough jewels for one pack.
-		bool flag = ItemMgr.CheckItemCount(PrizeType.JEWEL, price, 0, false);
+		bool flag = ItemMgr.CheckItemCount(PrizeType.Crystal, price, 0, false);
 		if (!flag)
 		{
 			this.lblPrice.color = Color.red;

@@ -116,7 +116,7 @@ public class ActivitySearch : ActivitySubWindow
 		PluginSingleton<ProtolHandler>.Instance.RegisterHandler(12, 151, S0c97_TreasureHuntSubmit, false);
 		PluginSingleton<ProtolHandler>.Instance.RegisterHandler(12, 152, S0c98_FetchHuntNumAward, false);
         PluginSingleton<ProtolHandler>.Instance.RegisterHandler(12, 154, S0c9a_UpdateHuntNumAwardStatus, false);
-		WinMsg.RegisterMsg(WinMsgType.ItemChanged, new BroadcastCallBack(OnUpdateItem));
+		WinMsg.RegisterMsg(WinMsgType.UpdateUniformItem, new BroadcastCallBack(OnUpdateItem));
 		EventDelegate.Add(WindowManager.Instance.onUpdate, RefreshTime);
         // Panel data is requested only when ActivityMgr reports the activity as pending; the
         // S_TreasureHuntPanel reply then drives Refresh.
@@ -135,7 +135,7 @@ public class ActivitySearch : ActivitySubWindow
 		PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(12, 154, S0c9a_UpdateHuntNumAwardStatus);
 		// A new delegate over the same target and method compares equal, so this removes the one
 		// added on open.
-		WinMsg.UnregisterMsg(WinMsgType.ItemChanged, new BroadcastCallBack(OnUpdateItem));
+		WinMsg.UnregisterMsg(WinMsgType.UpdateUniformItem, new BroadcastCallBack(OnUpdateItem));
 		EventDelegate.Remove(WindowManager.Instance.onUpdate, RefreshTime);
 	}
 	
@@ -158,7 +158,7 @@ public class ActivitySearch : ActivitySubWindow
 		for(int i = 0; i < libReward.Count; ++i)
 		{
 			RewardStruct item = libReward[i].itemData;
-			if(item.quality>=5&&item.ItemType==PrizeType.PRIZE_TYPE)
+			if(item.quality>=5&&item.ItemType==PrizeType.Equip)
 			{
 				RefEquipInfo ei= RefEquipInfo.GetRefEquip(item.ItemID);
 				if(ei.SuitID>0)
@@ -188,7 +188,7 @@ public class ActivitySearch : ActivitySubWindow
 			float stagePercent = (float)info.numAwards[i].stage / info.maxStage;
 			Vector3 pos = stageRewardList[i].parent.transform.CulculateWidgetPercentPosition(progress.foregroundWidget, stagePercent, true, false);
 			stageRewardList[i].SetGroupValue(info.numAwards[i], pos.x);
-			if (info.numAwards[i].status == FetchStatus.FS_CAN_FETCH)
+			if (info.numAwards[i].status == FetchStatus.Can)
 			{
 				UIWidgetEffect.BeginEffect(this, "UI_DragonPalace_3", stageRewardList[i].parent, true);
 			}
@@ -397,11 +397,11 @@ public class TreasureStageGroup : UIGroup
             return;
         }
         parent.transform.localPosition = parent.transform.localPosition.SetX(_xPos);
-        sptHasGet.gameObject.SetActive(stageInfo.status == FetchStatus.FS_HAD_FETCH);
+        sptHasGet.gameObject.SetActive(stageInfo.status == FetchStatus.Fetched);
         // The tween only plays while the reward can be claimed, to draw attention to it.
-        tween.enabled = stageInfo.status == FetchStatus.FS_CAN_FETCH;
-        sptCannot.gameObject.SetActive(stageInfo.status == FetchStatus.FS_CANNOT_FETCH);
-		lblCan.gameObject.SetActive(stageInfo.status == FetchStatus.FS_CAN_FETCH);
+        tween.enabled = stageInfo.status == FetchStatus.Can;
+        sptCannot.gameObject.SetActive(stageInfo.status == FetchStatus.Cannot);
+		lblCan.gameObject.SetActive(stageInfo.status == FetchStatus.Can);
         stageNum.text = _stageInfo.stage.ToString();
         // Only the first reward of the stage is shown; an empty rwdItemList would throw here.
         rewardItem.SetGroupValue(_stageInfo.rwdItemList[0]);
@@ -415,26 +415,26 @@ public class TreasureStageGroup : UIGroup
         // Not yet reachable: equipment and chips open their item-source window; other item types
         // do nothing. Claimable: sends the claim request. Otherwise (already claimed): shows a
         // notice.
-        if (stageInfo.status == FetchStatus.FS_CANNOT_FETCH)
+        if (stageInfo.status == FetchStatus.Cannot)
         {
-            if (rewardItem.itemData.ItemType == PrizeType.PT_CHIP)
+            if (rewardItem.itemData.ItemType == PrizeType.Equipchip)
             {
                 RefEquipChip chipRef = RefEquipChip.GetRef(rewardItem.itemData.ItemID);
                 BaseWindowWrapper<EquipAccessWindow>.instance.OpenTheWindow(chipRef);
             }
-            else if (rewardItem.itemData.ItemType == PrizeType.PRIZE_TYPE)
+            else if (rewardItem.itemData.ItemType == PrizeType.Equip)
             {
                 RefEquipInfo equipInfoRef = RefEquipInfo.GetRefEquip(rewardItem.itemData.ItemID);
                 BaseWindowWrapper<EquipAccessWindow>.instance.OpenTheWindow(equipInfoRef);
             }
         }
-        else if (stageInfo.status == FetchStatus.FS_CAN_FETCH)
+        else if (stageInfo.status == FetchStatus.Can)
         {
             PluginSingleton<ActivityMgr>.Instance.Send_C0c98_FetchHuntNumAward(stageInfo.stage);
         }
         else
         {
-            GameMessage.ShowSystemNotice(GameMessage.GetLang("WaringExchangeAgain"), MessageWindowType.Alert);
+            GameMessage.ShowSystemNotice(GameMessage.GetLang("WaringExchangeAgain"), MessageWindowType.Warning);
         }
 	}
 }

@@ -4,6 +4,11 @@
 /// </summary>
 public class ActivitySubWindow : BaseWindow
 {
+    /// <summary>The panel's reward list, where it has one.</summary>
+    public UIPanel rewardPanel;
+    public UITable rewardTable;
+    public UIScrollView rewardScroll;
+
     protected override void OnOpen()
     {
         base.OnOpen();

@@ -78,8 +78,8 @@ public class ActivityTreasure : ActivitySubWindow
         base.OnPreOpen();
         PluginSingleton<ProtolHandler>.Instance.RegisterHandler(12, 133, OnTreasureActivityPanel);
         PluginSingleton<ProtolHandler>.Instance.RegisterHandler(12, 134, OnTreasureSelectCard);
-        WinMsg.RegisterMsg(WinMsgType.DAILY_CHALLENGERECORD_UPDATE, OnDailyChalengeCountUpdate);
-        WinMsg.RegisterMsg(WinMsgType.ITEM_UPDATE, OnUpdateItem);
+        WinMsg.RegisterMsg(WinMsgType.DailyRefreshValueChanged, OnDailyChalengeCountUpdate);
+        WinMsg.RegisterMsg(WinMsgType.UpdateUniformItem, OnUpdateItem);
     }
 
     protected override void OnPreClose()
@@ -90,8 +90,8 @@ public class ActivityTreasure : ActivitySubWindow
         EventDelegate.Remove(WindowManager.Instance.onUpdate, OnPgsScoreUpdate);
         PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(12, 133, OnTreasureActivityPanel);
         PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(12, 134, OnTreasureSelectCard);
-        WinMsg.UnregisterMsg(WinMsgType.DAILY_CHALLENGERECORD_UPDATE, OnDailyChalengeCountUpdate);
-        WinMsg.UnregisterMsg(WinMsgType.ITEM_UPDATE, OnUpdateItem);
+        WinMsg.UnregisterMsg(WinMsgType.DailyRefreshValueChanged, OnDailyChalengeCountUpdate);
+        WinMsg.UnregisterMsg(WinMsgType.UpdateUniformItem, OnUpdateItem);
     }
 
     protected override void OnOpen()
@@ -200,7 +200,7 @@ public class ActivityTreasure : ActivitySubWindow
             return;
         }
         //探宝次数只有最后一个才自动弹窗
-        if(Singleton<DailyRefreshValueMgr>.Instance.GetDailyRefreshValue(DailyRefresh_ValueType.TreasureSelectTimes_value) == PluginSingleton<GeneralDefine>.Instance.TreasureSelectTimes)
+        if(Singleton<DailyRefreshValueMgr>.Instance.GetDailyRefreshValue(DailyRefresh_ValueType.TreasureSelectNum) == PluginSingleton<GeneralDefine>.Instance.TreasureSelectTimes)
         {
             BaseWindowWrapper<ActivityTreasureReward>.instance.DoOpen();
         }
@@ -286,7 +286,7 @@ public class ActivityTreasure : ActivitySubWindow
     {
         // Remaining picks are the configured daily limit minus today's used count; zero or less is
         // shown in the red color markup.
-        int curTimes = PluginSingleton<GeneralDefine>.Instance.TreasureSelectTimes - Singleton<DailyRefreshValueMgr>.Instance.GetDailyRefreshValue(DailyRefresh_ValueType.TreasureSelectTimes_value);
+        int curTimes = PluginSingleton<GeneralDefine>.Instance.TreasureSelectTimes - Singleton<DailyRefreshValueMgr>.Instance.GetDailyRefreshValue(DailyRefresh_ValueType.TreasureSelectNum);
         string str = curTimes > 0 ? curTimes.ToString() : PluginSingleton<GeneralDefine>.Instance.RedColor + curTimes + "[-]";
         lblCurTime.text = string.Format(RefLanguage.GetLang("$TreasureKingRemainTime"), str, PluginSingleton<GeneralDefine>.Instance.TreasureSelectTimes);
     }
@@ -352,7 +352,7 @@ public class ActivityTreasure : ActivitySubWindow
     void OnDailyChalengeCountUpdate(params object[] _objs)
     {
         DailyRefresh_ValueType type = (DailyRefresh_ValueType)_objs[0];
-        if (type == DailyRefresh_ValueType.TreasureSelectTimes_value)
+        if (type == DailyRefresh_ValueType.TreasureSelectNum)
         {
             RefreshCurTime();
         }
@@ -375,7 +375,7 @@ public class ActivityTreasure : ActivitySubWindow
 
     void OnIntroduceClick()
     {
-        BaseWindowWrapper<RuleWindow>.instance.OpenWindow(RuleType.Treasure);
+        BaseWindowWrapper<RuleWindow>.instance.OpenWindow(RuleType.TreasureKing);
     }
 
     /// <summary>
@@ -385,7 +385,7 @@ public class ActivityTreasure : ActivitySubWindow
     /// </summary>
     void OnRefreshClick()
     {
-        if(Singleton<DailyRefreshValueMgr>.Instance.GetDailyRefreshValue(DailyRefresh_ValueType.TreasureSelectTimes_value) >= PluginSingleton<GeneralDefine>.Instance.TreasureSelectTimes)
+        if(Singleton<DailyRefreshValueMgr>.Instance.GetDailyRefreshValue(DailyRefresh_ValueType.TreasureSelectNum) >= PluginSingleton<GeneralDefine>.Instance.TreasureSelectTimes)
         {
             BaseWindowWrapper<SystemPromptWindow>.instance.OpenAndShowTooltip(GameMessage.GetLang("TreasureKingNoTime"));
             return;
@@ -501,7 +501,7 @@ public class TreasureSelectProxy : UIGroup
     {
         // Same daily limit check as the refresh button, so a pick is never sent once today's picks
         // are used up.
-        if(Singleton<DailyRefreshValueMgr>.Instance.GetDailyRefreshValue(DailyRefresh_ValueType.TreasureSelectTimes_value) >= PluginSingleton<GeneralDefine>.Instance.TreasureSelectTimes)
+        if(Singleton<DailyRefreshValueMgr>.Instance.GetDailyRefreshValue(DailyRefresh_ValueType.TreasureSelectNum) >= PluginSingleton<GeneralDefine>.Instance.TreasureSelectTimes)
         {
             BaseWindowWrapper<SystemPromptWindow>.instance.OpenAndShowTooltip(GameMessage.GetLang("TreasureKingNoTime"));
             return;

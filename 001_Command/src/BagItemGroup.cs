@@ -23,9 +23,9 @@ public class BagItemGroup : ItemGroup
     /// SetGroupValue runs first so itemData is set before the count, flags and sort name that read
     /// it.
     /// </summary>
-    public void SetData(RewardStruct _info)
+    public void SetData(RewardStruct _info, bool _isShowX = false)
     {
-        SetGroupValue(_info, false);
+        SetGroupValue(_info, _isShowX);
         if (_info == null) return;
         // Equipment shows its enhance level in place of a count.
         if (itemNumber != null)

@@ -7,7 +7,7 @@ public class CardPoolManager : Singleton<CardPoolManager>
 {
 	GameObjectPool OwnCardPool = new GameObjectPool(-1);
 
-	public GameObject RequireCard(GameObject _parent, bool _resetPos)
+	public GameObject RequireCard(GameObject _parent, bool _resetPos = true)
 	{
 		GameObject result = OwnCardPool.Require(_parent, Singleton<LocalAssetMgr>.Instance.Load_UIAsset<GameObject>("OwnCard.prefab"), _resetPos);
 		// Pooled cards may come back faded, so alpha is reset on every require.

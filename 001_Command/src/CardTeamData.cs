@@ -291,7 +291,7 @@ public class CardTeamData
 	}
 	
 	// 保存改变过的队伍成员
-	public void SaveTeamMembers(EventDelegate.Callback _successCall,EventDelegate.Callback _ok,EventDelegate.Callback _cancel, bool _showWaring)
+	public void SaveTeamMembers(EventDelegate.Callback _successCall,EventDelegate.Callback _ok,EventDelegate.Callback _cancel, bool _showWaring = true)
 	{
 		//队伍无改动
 		if (!CheckTeamChanged())

@@ -101,7 +101,7 @@ public class TeamMemberProxy
     /// </summary>
     void OnClick()
     {
-        Req.SendMsg(ReqType.REQ_CHANGE_LEADER, sid);
+        Req.SendMsg(ReqType.ReqSwitchLeader, sid);
     }
 
 }

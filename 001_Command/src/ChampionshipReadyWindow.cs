@@ -284,7 +284,7 @@ public class ChampionshipReadyWindow : BaseWindowWrapper<ChampionshipReadyWindow
         EventDelegate.Set(btnClose.onClick, BaseWindowWrapper<ChampionshipReadyWindow>.Close);
         EventDelegate.Set(btnRule.onClick, () =>
         {
-            BaseWindowWrapper<RuleWindow>.instance.OpenWindow(RuleType.JBS);
+            BaseWindowWrapper<RuleWindow>.instance.OpenWindow(RuleType.Championship);
         });
 
         EventDelegate.Set(this.btnReplace.onClick, DefaultOpen.OpenArenaTeamWindow);
@@ -369,7 +369,7 @@ public class ChampionshipReadyWindow : BaseWindowWrapper<ChampionshipReadyWindow
         // window is open.
         EventDelegate.Add(this.lblTime.UpdateCallBack, RefreshLeftTime);
 
-        WinMsg.RegisterMsg(WinMsgType.APPLICATION_PAUSE, OnApplicationPauseFalse);
+        WinMsg.RegisterMsg(WinMsgType.ApplicationPauseFalse, OnApplicationPauseFalse);
         Singleton<CardTeamMgr>.Instance.Send_GetCardTeam(TeamType.JBS);
     }
 
@@ -396,7 +396,7 @@ public class ChampionshipReadyWindow : BaseWindowWrapper<ChampionshipReadyWindow
         PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(21, 24, this.S1518_JinBiaoSaiUpdateGroupNo);
 
         EventDelegate.Remove(this.lblTime.UpdateCallBack, RefreshLeftTime);
-        WinMsg.UnregisterMsg(WinMsgType.APPLICATION_PAUSE, OnApplicationPauseFalse);
+        WinMsg.UnregisterMsg(WinMsgType.ApplicationPauseFalse, OnApplicationPauseFalse);
     }
 
     protected override void OnClose()

@@ -36,7 +36,7 @@ public class ChampionshipWindow : BaseWindowWrapper<ChampionshipWindow>
         UIButtonEx btRuleEx = uiPrefab.GetChildControl<UIButtonEx>("Btn_Rule");
         EventDelegate.Set(btRuleEx.onClick, () =>
         {
-            BaseWindowWrapper<RuleWindow>.instance.OpenWindow(RuleType.ChampionShip);
+            BaseWindowWrapper<RuleWindow>.instance.OpenWindow(RuleType.Championship);
         });
 
         lblTime = uiPrefab.GetChildControl<UILabelEx>("Lbl_Time");
@@ -71,8 +71,8 @@ public class ChampionshipWindow : BaseWindowWrapper<ChampionshipWindow>
         PluginSingleton<ProtolHandler>.Instance.RegisterHandler(21, 20, S1514_JinBiaoSaiFetchReward);
        
         WinMsg.RegisterMsg((WinMsgType)WinMsgType.ApplicationPauseFalse, new BroadcastCallBack(OnApplicationPauseFalse));
-        WinMsg.RegisterMsg((WinMsgType)WinMsgType.PlayerLevelUp, new BroadcastCallBack(OnReachLevel));
-        WinMsg.RegisterMsg((WinMsgType)WinMsgType.UpdateItem, new BroadcastCallBack(OnUpdateItem));
+        WinMsg.RegisterMsg((WinMsgType)WinMsgType.ReachLevel, new BroadcastCallBack(OnReachLevel));
+        WinMsg.RegisterMsg((WinMsgType)WinMsgType.UpdateUniformItem, new BroadcastCallBack(OnUpdateItem));
 
         // The labels' update callbacks drive the per-frame countdown text; they must be removed on
         // close along with these handlers.
@@ -96,8 +96,8 @@ public class ChampionshipWindow : BaseWindowWrapper<ChampionshipWindow>
         PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(21, 20, S1514_JinBiaoSaiFetchReward);
 
         WinMsg.UnregisterMsg((WinMsgType)WinMsgType.ApplicationPauseFalse, new BroadcastCallBack(OnApplicationPauseFalse));
-        WinMsg.UnregisterMsg((WinMsgType)WinMsgType.PlayerLevelUp, new BroadcastCallBack(OnReachLevel));
-        WinMsg.UnregisterMsg((WinMsgType)WinMsgType.UpdateItem, new BroadcastCallBack(OnUpdateItem));
+        WinMsg.UnregisterMsg((WinMsgType)WinMsgType.ReachLevel, new BroadcastCallBack(OnReachLevel));
+        WinMsg.UnregisterMsg((WinMsgType)WinMsgType.UpdateUniformItem, new BroadcastCallBack(OnUpdateItem));
 
         EventDelegate.Remove(lblTime.UpdateCallBack, new EventDelegate.Callback(RefreshTime));
         EventDelegate.Remove(lblCountTime.UpdateCallBack, new EventDelegate.Callback(RefreshSignedTip));
@@ -161,7 +161,7 @@ public class ChampionshipWindow : BaseWindowWrapper<ChampionshipWindow>
         // recalculating; if parsing fails the cost is taken as 0.
         int signupCost = 0;
         int.TryParse(lblSignCost.text, out signupCost);
-        bool enough = ItemMgr.CheckItemCount(PrizeType.PRIZE_FIREWOOD, signupCost);
+        bool enough = ItemMgr.CheckItemCount(PrizeType.FlameGold, signupCost);
         lblSignCost.color = enough ? Color.white : Color.red;
     }
 
@@ -245,13 +245,13 @@ public class ChampionshipWindow : BaseWindowWrapper<ChampionshipWindow>
             GameMessage.ShowMessage("ChampionshipIsEnd");
             // An ended event makes the lobby refresh and closes this window instead of sending a
             // join request.
-            WinMsg.SendMsg((WinMsgType)WinMsgType.LobbyRefresh);
+            WinMsg.SendMsg((WinMsgType)WinMsgType.UpdateChampionshipEntry);
             Close();
             return;
         }
 
         int costValue = Singleton<ChampionshipMgr>.Instance.CalcSignupCost();
-        if(Singleton<PlayerInforMgr>.Instance.CheckCurrency(PrizeType.PRIZE_FIREWOOD, costValue, true))
+        if(Singleton<PlayerInforMgr>.Instance.CheckCurrency(PrizeType.FlameGold, costValue, true))
         {
             Singleton<ChampionshipMgr>.Instance.Send_C1505_JinBiaoSaiApplyJoin();
             // The button is disabled at once to block repeat requests; a successful reply
@@ -312,7 +312,7 @@ public class ChampionshipWindow : BaseWindowWrapper<ChampionshipWindow>
         // The first argument is expected to hold the changed item type; only fuel changes affect
         // the cost.
         PrizeType type = (PrizeType)_objs[0];
-        if(type == PrizeType.PRIZE_FIREWOOD)
+        if(type == PrizeType.FlameGold)
         {
             RefreshSignupCost();
         }

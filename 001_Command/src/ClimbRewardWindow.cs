@@ -1,4 +1,3 @@
-using Signal.shared;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -30,7 +30,7 @@ public class ClimbTowerInforJpWindow : BaseWindowWrapper<ClimbTowerInforJpWindow
         base.OnInitUIControlLogic();
         btnRule = uiPrefab.GetChildControl<UIButton>("Btn_Rule");
         EventDelegate.Set(btnRule.onClick, () => {
-            BaseWindowWrapper<RuleWindow>.instance.OpenWindow(RuleType.CLIMBTOWER);
+            BaseWindowWrapper<RuleWindow>.instance.OpenWindow(RuleType.ActivityTower);
         });
 
         time = uiPrefab.GetChildControl<UILabelEx>("Lbl_ResidueTime");
@@ -39,7 +39,7 @@ public class ClimbTowerInforJpWindow : BaseWindowWrapper<ClimbTowerInforJpWindow
         for (int i = 0; i < 5; ++i)
         {
             string path = string.Format("LevelPoint/Level{0}", i + 1);
-            LevelUIGroup levelGroup = new LevelUIGroup(this, i, TowerEntranceType.ACTIVITY);
+            LevelUIGroup levelGroup = new LevelUIGroup(this, i, TowerEntranceType.Activity);
             levelGroup.InitGroup(uiPrefab.GetChildControl<Transform>(path).gameObject);
             levelGroups[i] = levelGroup;
         }
@@ -51,11 +51,11 @@ public class ClimbTowerInforJpWindow : BaseWindowWrapper<ClimbTowerInforJpWindow
         // registered.
         PluginSingleton<ProtolHandler>.Instance.RegisterHandler(5, 128, OnS0580_QueryLevelTowerInfo);
         EventDelegate.Add(Launch.OnClickReturn, OnReturn);
-        BaseWindowWrapper<PlayerResourceBarWindow>.instance.SwitchWindow(ToggleWindow.CLIMB_TOWER);
+        BaseWindowWrapper<PlayerResourceBarWindow>.instance.SwitchWindow(ToggleWindow.ClimbTowerInforWindow);
         Singleton<ActivityTowerMgr>.Instance.Send_QueryTowerInfo();
         // When the app resumes, progress is queried again, because it may have changed while
         // paused.
-        WinMsg.RegisterMsg(WinMsgType.APPLICATION_PAUSE_FALSE, OnApplicationPauseFalse);
+        WinMsg.RegisterMsg(WinMsgType.ApplicationPauseFalse, OnApplicationPauseFalse);
         // Runs every frame while the window is open, so the countdown keeps up. It is removed in
         // OnPreClose.
         EventDelegate.Add(WindowManager.Instance.onUpdate, RefreshTime);
@@ -64,7 +64,7 @@ public class ClimbTowerInforJpWindow : BaseWindowWrapper<ClimbTowerInforJpWindow
     {
         base.OnPreClose();
         PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(5, 128, OnS0580_QueryLevelTowerInfo);
-        WinMsg.UnregisterMsg(WinMsgType.APPLICATION_PAUSE_FALSE, OnApplicationPauseFalse);
+        WinMsg.UnregisterMsg(WinMsgType.ApplicationPauseFalse, OnApplicationPauseFalse);
         EventDelegate.Remove(Launch.OnClickReturn, OnReturn);
         EventDelegate.Remove(WindowManager.Instance.onUpdate, RefreshTime);
     }
@@ -292,7 +292,7 @@ public class LevelUIGroup : UIGroup
     /// to animate.
     /// </summary>
     EndlessLevelState lstState = EndlessLevelState.Lock;
-    TowerEntranceType entrance = TowerEntranceType.ENDLESSLEVEL;
+    TowerEntranceType entrance = TowerEntranceType.Normal;
     public LevelUIGroup(BaseWindow _window, int _idx, TowerEntranceType _entrance)
     {
         window = _window;
@@ -399,7 +399,7 @@ public class LevelUIGroup : UIGroup
                 sptLose.gameObject.SetActive(false);
                 lblLevel.color = Color.yellow;
                 SetOnClickCall(() => {
-                    if(entrance == TowerEntranceType.ENDLESSLEVEL)
+                    if(entrance == TowerEntranceType.Normal)
                     {
                         // From the endless entrance, a click does nothing while sweepStatus is
                         // set.

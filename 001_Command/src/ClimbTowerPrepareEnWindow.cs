@@ -31,7 +31,7 @@ public class ClimbTowerPrepareEnWindow : BaseWindowWrapper<ClimbTowerPrepareEnWi
     private UILabelEx powerNum;
     private WrapCardListViewer<UITeamCardGroup> cardListView = new WrapCardListViewer<UITeamCardGroup>();
     private UILabelEx[] lblPassRules = new UILabelEx[3];
-    public TowerEntranceType entranceType = TowerEntranceType.TowerType_Climb;
+    public TowerEntranceType entranceType = TowerEntranceType.Normal;
 
     protected override void OnInitUIControlLogic() {
         base.OnInitUIControlLogic();
@@ -202,7 +202,7 @@ public class ClimbTowerPrepareEnWindow : BaseWindowWrapper<ClimbTowerPrepareEnWi
     protected void EnterTheFight() {
         // Fighting stops if the equipment limit check fails or the player can't pay the floor's
         // energy cost; both checks are given true, which their callers use to ask for a message.
-        if (Singleton<ItemMgr>.Instance.CheckEquipLimit(true) || !Singleton<PlayerInforMgr>.Instance.CheckCurrency(PrizeType.PRIZE_ACTIVE, this.refLevelTower.ActivityCount, true))
+        if (Singleton<ItemMgr>.Instance.CheckEquipLimit(true) || !Singleton<PlayerInforMgr>.Instance.CheckCurrency(PrizeType.Activity, this.refLevelTower.ActivityCount, true))
             return;
         // The team is saved first, and entering the tower level runs as the save callback.
         Singleton<CardTeamMgr>.Instance.towerTeam.SaveTeamMembers(new EventDelegate.Callback(Singleton<CombatMgr>.Instance.Send_EnterTowerlevel), false);
@@ -292,7 +292,7 @@ public class ClimbTowerPrepareEnWindow : BaseWindowWrapper<ClimbTowerPrepareEnWi
 
     private void OnS0580_QueryTowerInfo(RenreVio.NetworkPacket _msg) {
         // When tower info comes in, only the bonus icons are redrawn.
-        this.RefreshEndlessLevelBuf(TowerEntranceType.TowerType_Test);
+        this.RefreshEndlessLevelBuf(TowerEntranceType.Activity);
     }
 
     public class EndlessMobGroup : UIMobGroup {

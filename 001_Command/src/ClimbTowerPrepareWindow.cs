@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using CMD;
 using core;
 using System;
 using RenreVio;

@@ -161,22 +161,22 @@ public class DebugWindow : MonoBehaviour {
         if (GUI.Button(new Rect(posX, posY, width, height), "OpenAnim")) {
             // GetWindow may give null for an unknown name, and DoOpen would then throw.
             BaseWindow window = WindowManager.Instance.GetWindow(uiName.Substring(4));
-            window.DoOpen((int)WindowManager.AnimationStyle.SCALE_MID);
+            window.DoOpen(1 << Array.IndexOf(BaseWindow.animationType, "ScaleTransform"));
         }
         posY += height;
         if (GUI.Button(new Rect(posX, posY, width, height), "CloseAnim")) {
             BaseWindow window = WindowManager.Instance.GetWindow(uiName.Substring(4));
-            window.DoClose((int)WindowManager.AnimationStyle.SCALE_MID, false);
+            window.DoClose(1 << Array.IndexOf(BaseWindow.animationType, "ScaleTransform"), false);
         }
         posY += height;
         if (GUI.Button(new Rect(posX, posY, width, height), "OpenNone")) {
             BaseWindow window = WindowManager.Instance.GetWindow(uiName.Substring(4));
-            window.DoOpen((int)WindowManager.AnimationStyle.ANIM_NONE);
+            window.DoOpen(0);
         }
         posY += height;
         if (GUI.Button(new Rect(posX, posY, width, height), "CloseNone")) {
             BaseWindow window = WindowManager.Instance.GetWindow(uiName.Substring(4));
-            window.DoClose((int)WindowManager.AnimationStyle.ANIM_NONE, false);
+            window.DoClose(0, false);
         }
 
         // Second column, 200 pixels left of the first.

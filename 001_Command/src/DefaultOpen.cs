@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Talritec.UI;
 
 /// <summary>
 /// The openers of the game's screens, as buttons, prompts and jump links call them: a full

@@ -117,14 +117,14 @@ public class EquipAccessWindow : BaseWindowWrapper<EquipAccessWindow> {
         string text = itemCount > 0 ? (itemCount > needChipCount ? GameMessage.GetLang("$OwnChipNum", (object) string.Format("[00FF00]{0}[-]", (object) itemCount), (object) needChipCount) : GameMessage.GetLang("$OwnChipNum", (object) itemCount, (object) needChipCount)) : GameMessage.GetLang("$OwnChipNum", (object) string.Format("[FF0000]{0}[-]", (object) itemCount), (object) needChipCount);
         this.alreadyHas.text = text;
         this.fateGroup.SetData(this.equip.EquipId);
-        this.itemGroup.SetGroupValue(new RewardStruct(PrizeType.PRIZE_EQUIP, this.equip.EquipId, 0), false);
+        this.itemGroup.SetGroupValue(new RewardStruct(PrizeType.Equip, this.equip.EquipId, 0), false);
         this.itemGroup.itemNumber.gameObject.SetActive(false);
         this.scrollView.ResetPosition();
         // Every existing entry is hidden first, so an equipment with no ways to obtain it returns
         // below with an empty list.
         foreach (ProduceProxy approach in this.approachList)
             approach.go.SetActive(false);
-        int uniformItemId = RefUniformItem.GetUniformItemId(PrizeType.PRIZE_EQUIP, this.equip.EquipId);
+        int uniformItemId = RefUniformItem.GetUniformItemId(PrizeType.Equip, this.equip.EquipId);
         RefUniformItem refUniformItem = RefUniformItem.GetRef(uniformItemId);
         if (refUniformItem == null || refUniformItem.ProduceIdList.Count == 0)
             return;

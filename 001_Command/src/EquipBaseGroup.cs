@@ -56,7 +56,7 @@ public class EquipBaseGroup : UIGroup
         sid = 0;
     }
 
-    public virtual void SetGroupValue(EquipInfo _equip, CardInfo _card)
+    public virtual void SetGroupValue(EquipInfo _equip, CardInfo _card = null)
     {
         // Both an item and a card are needed, because the fate and set flags are judged against
         // the card.

@@ -198,13 +198,13 @@ public class EquipDetailWindow : BaseWindowWrapper<EquipDetailWindow>
 
         subUIPanels.Add(this.equipListPanel);
         subUIPanels.Add(this.detailGroup.suitView.itemPanel);
-        WinMsg.RegisterMsg(WinMsgType.CLEAR_PLAYERINFO, OnClearPlayerCache);
+        WinMsg.RegisterMsg(WinMsgType.ClearPlayerCache, OnClearPlayerCache);
     }
 
     protected override void OnPreOpen()
     {
         base.OnPreOpen();
-        BaseWindowWrapper<PlayerResourceBarWindow>.instance.SwitchWindow(ToggleWindow.EquipBagWindow);
+        BaseWindowWrapper<PlayerResourceBarWindow>.instance.SwitchWindow(ToggleWindow.EquipBag);
 
         EventDelegate.Add(Launch.OnClickReturn, OnReturn);
         // Every handler registered here must be unregistered in OnPreClose with the same message
@@ -863,7 +863,7 @@ public class EquipDetailWindow : BaseWindowWrapper<EquipDetailWindow>
             return;
         }
 
-        if (!Singleton<PlayerInforMgr>.Instance.IsReadyOrUnlock(UnlockType.EQUIPWASH_UI))
+        if (!Singleton<UnlockFounctionMgr>.Instance.IsReadyOrUnlock(UnlockType.EquipWash))
         {
             return;
         }
@@ -878,7 +878,7 @@ public class EquipDetailWindow : BaseWindowWrapper<EquipDetailWindow>
             return;
         }
 
-        if (!Singleton<PlayerInforMgr>.Instance.IsReadyOrUnlock(UnlockType.EQUIP_ENCHANTING))
+        if (!Singleton<UnlockFounctionMgr>.Instance.IsReadyOrUnlock(UnlockType.EquipChant))
         {
             return;
         }
@@ -1274,13 +1274,13 @@ public class EquipDetailWindow : BaseWindowWrapper<EquipDetailWindow>
             }
             btnEquip.gameObject.SetActive(state);
             btnUnEquip.gameObject.SetActive(!state);
-            bool isWash = Singleton<PlayerInforMgr>.Instance.IsReadyOrUnlock(UnlockType.EQUIPWASH_UI, false);
+            bool isWash = Singleton<UnlockFounctionMgr>.Instance.IsReadyOrUnlock(UnlockType.EquipWash, false);
             NGUITools.SetActive(lblWashOpenTip.gameObject, !isWash);
-            lblWashOpenTip.text = GameMessage.GetLang("OpenPositionLevel", RefUnlockFunction.GetUnlockData(UnlockType.EQUIPWASH_UI).UnlockLevel);
+            lblWashOpenTip.text = GameMessage.GetLang("OpenPositionLevel", RefUnlockFunction.GetUnlockData(UnlockType.EquipWash).UnlockLevel);
             btnWash.gameObject.SetActive(isWash);
             if (isWash)
             {
-                btnWash.isEnabled = _viewEq != null && _viewEq.CheckWashQualityRequire(EquipWashType.Sinle);
+                btnWash.isEnabled = _viewEq != null && _viewEq.CheckWashQualityRequire(EquipWashType.WashTypeNormal);
             }
         }
 

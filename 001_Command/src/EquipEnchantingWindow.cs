@@ -166,7 +166,7 @@ public class EquipEnchantingWindow : BaseWindowWrapper<EquipEnchantingWindow>
         // times the base.
         var count = 1;
 
-        RefIcon.SetSprite(sprCost, PluginSingleton<GeneralDefine>.Instance.GetCurrencyIcon(PrizeType.PrizeCrystal));
+        RefIcon.SetSprite(sprCost, PluginSingleton<GeneralDefine>.Instance.GetCurrencyIcon(PrizeType.Crystal));
         RefIcon.SetSprite(sprStoneCost, RefItem.GetRefItem(cost.CostItem).IconID);
 
         for (int i = 0; i < togLock.Length; i++)
@@ -199,7 +199,7 @@ public class EquipEnchantingWindow : BaseWindowWrapper<EquipEnchantingWindow>
         lblStoneCost.color = c ? Color.white : Color.red;
         btnStoneChant.isEnabled = c;
         lblCost.text = (cost.Crystal * count).ToString();
-        enough = ItemMgr.CheckItemCount(PrizeType.PrizeCrystal, (count * cost.Crystal)) ;
+        enough = ItemMgr.CheckItemCount(PrizeType.Crystal, (count * cost.Crystal)) ;
         lblCost.color = enough ? Color.white : Color.red;
         // After this line, enough also counts the stone route, so the crystal button is not
         // blocked when only stones are affordable.
@@ -235,7 +235,7 @@ public class EquipEnchantingWindow : BaseWindowWrapper<EquipEnchantingWindow>
         for (int i = 0; i < 4; i++)
         {
             // Quality-6 equipment uses unlock entries 5 to 8, while other qualities use 1 to 4.
-            var qf = eqInfo.refEquip.Quality == CardQuality_Type.CardQualityEquip6 ? 4 : 0;
+            var qf = eqInfo.refEquip.Quality == CardQuality_Type.Quality_Red ? 4 : 0;
             var enInfo = RefEnchantInfo.EnchantInfo(i + 1 + qf);
 
             if (enInfo.unlockLevel <= Singleton<PlayerInforMgr>.Instance.playerInfo.teamLevel)

@@ -33,7 +33,7 @@ public class EquipSlotGroup : EquipBaseGroup
         StopEffect();
     }
 
-    public override void SetGroupValue(EquipInfo _equip, CardInfo _card)
+    public override void SetGroupValue(EquipInfo _equip, CardInfo _card = null)
     {
         base.SetGroupValue(_equip, _card);
 

@@ -36,7 +36,7 @@ public class FateSelectHeroWindow : BaseWindowWrapper<FateSelectHeroWindow>
 			if (!object.ReferenceEquals(this.currentCard, value))
 			{
 				this.currentCard = value;
-				WinMsg.SendMsg(WinMsgType.On_FORMATION_CHANGE, new object[]
+				WinMsg.SendMsg(WinMsgType.UpdateFateHero, new object[]
 				{
 					this.currentCard
 				});

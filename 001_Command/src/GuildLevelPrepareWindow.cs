@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using RenreVio;
 
 /// <summary>
 /// 公会秘境关卡布阵窗口
@@ -201,7 +202,7 @@ public class GuildLevelPrepareWindow : BaseWindowWrapper<GuildLevelPrepareWindow
             _delete = mercenaryCard.hired > 0 || obj.level > Singleton<PlayerInforMgr>.Instance.playerInfo.teamLevel;
         }
 
-        return _delete || levelInfo.levelData.UseCampType != CampType.NoCondition && obj.cardData.CampType != levelInfo.levelData.UseCampType;
+        return _delete || levelInfo.levelData.UseCampType != CampType.None && obj.cardData.CampType != levelInfo.levelData.UseCampType;
     }
 
     protected override void OnPreOpen()

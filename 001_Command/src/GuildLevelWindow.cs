@@ -144,7 +144,7 @@ public class GuildLevelWindow : BaseWindowWrapper<GuildLevelWindow>
         bool isFighting = Singleton<GuildDungeonMgr>.Instance.CheckDungeonFighting(dungeonInfo, false);
         bool isUnlock = Singleton<GuildDungeonMgr>.Instance.CheckDungeonUnlock(dungeonInfo, false);
         //按钮权限判断
-        bool canOperate = Singleton<GuildMgr>.Instance.memberInfo.jobInfo.GuildJob == GuildJob.NONE || Singleton<GuildMgr>.Instance.memberInfo.jobInfo.GuildJob == GuildJob.Elder;
+        bool canOperate = Singleton<GuildMgr>.Instance.memberInfo.jobInfo.GuildJob == GuildJob.President || Singleton<GuildMgr>.Instance.memberInfo.jobInfo.GuildJob == GuildJob.Elder;
         buttonStart.gameObject.SetActive(canOperate && !isFighting && isUnlock);
         //左边:刷新和次数
         levelName.text = dungeonInfo.dungeonData.GetName();
@@ -214,7 +214,7 @@ public class GuildLevelWindow : BaseWindowWrapper<GuildLevelWindow>
 
     void OpenGuildDungeon()
     {
-        if (Singleton<GuildMgr>.Instance.memberInfo.jobInfo.GuildJob != GuildJob.NONE && Singleton<GuildMgr>.Instance.memberInfo.jobInfo.GuildJob != GuildJob.Elder)
+        if (Singleton<GuildMgr>.Instance.memberInfo.jobInfo.GuildJob != GuildJob.President && Singleton<GuildMgr>.Instance.memberInfo.jobInfo.GuildJob != GuildJob.Elder)
         {
             GameMessage.ShowMessage("OnlyPresidentUsed");
             return;
@@ -417,7 +417,7 @@ public class GuildLevelWindow : BaseWindowWrapper<GuildLevelWindow>
             percent.text = string.Format("{0:P2}", percentValue);
             finish.SetActive(_guildLevel.progress >= 10000);
 
-            if (_guildLevel.progress < 10000 && _guildLevel.state != GuildLevelState.None)
+            if (_guildLevel.progress < 10000 && _guildLevel.state != GuildLevelState.Locked)
             {
                 // Glow effects only play for an unfinished level whose state is not None;
                 // otherwise any running effect is stopped.
@@ -469,7 +469,7 @@ public class GuildLevelWindow : BaseWindowWrapper<GuildLevelWindow>
             }
             // Finished, None and occupied (Prepare or Fighting) levels ignore the tap without a
             // message.
-            if (dungeonLevelInfo.progress >= 10000 || dungeonLevelInfo.state == GuildLevelState.None
+            if (dungeonLevelInfo.progress >= 10000 || dungeonLevelInfo.state == GuildLevelState.Locked
                 || dungeonLevelInfo.state == GuildLevelState.Prepare || dungeonLevelInfo.state == GuildLevelState.Fighting)
             {
                 return;

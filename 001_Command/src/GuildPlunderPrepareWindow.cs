@@ -445,7 +445,7 @@ public class GuildPlunderPrepareWindow : BaseWindowWrapper<GuildPlunderPrepareWi
         explain.text = pointLevel.GetIntro();
         // Fighting is allowed only while today's guild war count is below the daily challenge
         // limit.
-        beginFight.isEnabled = (Singleton<DailyRefreshValueMgr>.Instance.GetDailyRefreshValue(DailyRefresh_ValueType.GUILD_WAR_COUNT) < PluginSingleton<GeneralDefine>.Instance.GuildWarDailyChallengeCount);
+        beginFight.isEnabled = (Singleton<DailyRefreshValueMgr>.Instance.GetDailyRefreshValue(DailyRefresh_ValueType.GuildWarChallenge) < PluginSingleton<GeneralDefine>.Instance.GuildWarDailyChallengeCount);
 
         List<RewardStruct> rewards = RefReward.GetRewardList(strongHoldInfo.strongHoldQuality.RewardID);
         for (int i = 0; i < rewards.Count; i++)

@@ -110,14 +110,14 @@ public class GuildWarWindow : BaseWindowWrapper<GuildWarWindow>
 		base.OnPreOpen();
 		// Every registration here is paired with an unregistration in OnPreClose. Adding one
 		// without the other leaves a handler bound after the window closes.
-		WinMsg.RegisterMsg(WinMsgType.SC_DAILY_REFRESH, OnDailyRefreshEvent);
+		WinMsg.RegisterMsg(WinMsgType.DailyRefreshValueChanged, OnDailyRefreshEvent);
 		PluginSingleton<ProtolHandler>.Instance.RegisterHandler(10, 16, UpdateGuildWarInfo);
 		PluginSingleton<ProtolHandler>.Instance.RegisterHandler(10, 17, UpdateGuildWarInfo);
 		PluginSingleton<ProtolHandler>.Instance.RegisterHandler(10, 32, GetStrongHoldList);
 		PluginSingleton<ProtolHandler>.Instance.RegisterHandler(10, 35, UpdateStrongHold);
 		PluginSingleton<ProtolHandler>.Instance.RegisterHandler(10, 48, EnterPlunderPrepare);
 		PluginSingleton<ProtolHandler>.Instance.RegisterHandler(10, 54, GetPointSignupInfo);
-		WinMsg.RegisterMsg(WinMsgType.SC_SCALE_SCROLLBG, ScaleWindowBg);
+		WinMsg.RegisterMsg(WinMsgType.GuildWarScale, ScaleWindowBg);
 		PlayerResourceBarWindow.instance.SwitchWindow(ToggleWindow.GuildWar);
 		// OnReturn is hooked onto the global return action only while the window is open.
 		EventDelegate.Add(Launch.OnClickReturn, OnReturn);
@@ -131,14 +131,14 @@ public class GuildWarWindow : BaseWindowWrapper<GuildWarWindow>
 	protected override void OnPreClose()
 	{
 		base.OnPreClose();
-		WinMsg.UnregisterMsg(WinMsgType.SC_DAILY_REFRESH, OnDailyRefreshEvent);
+		WinMsg.UnregisterMsg(WinMsgType.DailyRefreshValueChanged, OnDailyRefreshEvent);
 		PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(10, 16, UpdateGuildWarInfo);
 		PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(10, 17, UpdateGuildWarInfo);
 		PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(10, 32, GetStrongHoldList);
 		PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(10, 35, UpdateStrongHold);
 		PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(10, 48, EnterPlunderPrepare);
 		PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(10, 54, GetPointSignupInfo);
-		WinMsg.UnregisterMsg(WinMsgType.SC_SCALE_SCROLLBG, ScaleWindowBg);
+		WinMsg.UnregisterMsg(WinMsgType.GuildWarScale, ScaleWindowBg);
 		EventDelegate.Remove(Launch.OnClickReturn, OnReturn);
 	}
 
@@ -270,7 +270,7 @@ public class GuildWarWindow : BaseWindowWrapper<GuildWarWindow>
 		// three are hidden.
 		stageGarrison.SetActive(GuildWarMgr.Instance.guildWarInfo.state == GuildWarState.Garrison);
 		stagePlunder.SetActive(GuildWarMgr.Instance.guildWarInfo.state == GuildWarState.Plunder);
-		stageClose.SetActive(GuildWarMgr.Instance.guildWarInfo.state == GuildWarState.Closed);
+		stageClose.SetActive(GuildWarMgr.Instance.guildWarInfo.state == GuildWarState.Close);
 
 	}
 

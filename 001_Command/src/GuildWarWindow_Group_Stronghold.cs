@@ -40,7 +40,7 @@ public class BaseStronghold : UIGroup
 		// In the Reward state clicking does nothing.
 		switch(GuildWarMgr.Instance.guildWarInfo.state)
 		{
-		case GuildWarState.Closed:
+		case GuildWarState.Close:
 			GameMessage.ShowMessage("$GuildWar_Time3");
 			break;
 		case GuildWarState.Plunder:
@@ -250,7 +250,7 @@ public class UIStrongholdGroup : BaseStronghold
 
 		// The idle bob tween and the glow effect are turned off while the war is closed or the
 		// stronghold is being fought over.
-		if(GuildWarMgr.Instance.guildWarInfo.state == GuildWarState.Closed ||
+		if(GuildWarMgr.Instance.guildWarInfo.state == GuildWarState.Close ||
 		   strongHoldInfo.state == StrongHoldState.Plunder ||
 		   strongHoldInfo.state == StrongHoldState.Battle)
 
@@ -281,7 +281,7 @@ public class UIStrongholdGroup : BaseStronghold
 		case GuildWarState.Garrison:
 			RefreshStateInGarrison();
 			break;
-		case GuildWarState.Closed:
+		case GuildWarState.Close:
 			fighting.SetActive(false);
 			free.SetActive(true);
 			selfFlag.SetActive(false);

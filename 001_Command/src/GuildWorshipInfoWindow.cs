@@ -1,5 +1,4 @@
 using System;
-using msg;
 using UnityEngine;
 using System.Collections.Generic;
 using core;

@@ -1,4 +1,3 @@
-using msg;
 using UnityEngine;
 using core;
 using c2g;

@@ -44,7 +44,7 @@ public class ItemAccessWindow : BaseWindowWrapper<ItemAccessWindow>
         {
             lblName.text = itemData.itemName;
             int count = 0;
-            if (itemData.ItemType == PrizeType.PrizeEquip)
+            if (itemData.ItemType == PrizeType.Equip)
             {
                 // Equipment count comes from the exchangeable count; all other types use the plain
                 // item count.
@@ -81,7 +81,7 @@ public class ItemAccessWindow : BaseWindowWrapper<ItemAccessWindow>
         {
             for (int i = 0; i < stars.Length; i++)
                 stars[i].gameObject.SetActive(false);
-            if (itemData.ItemType != PrizeType.PrizeCard)
+            if (itemData.ItemType != PrizeType.Card)
                 return;
             RefCard ch = RefCard.GetCardData(itemData.ItemID);
             // StarLevel[1] is the star count shown, so fewer than two entries means no stars are

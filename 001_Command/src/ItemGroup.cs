@@ -54,7 +54,7 @@ public class ItemGroup : UIGroup
     /// UniformID 0 is treated as empty and clears the group; otherwise the parent is shown and
     /// icon, quality, count, tooltip and name are refreshed in order.
     /// </summary>
-    public virtual void SetGroupValue(RewardStruct _struct, bool isShowX)
+    public virtual void SetGroupValue(RewardStruct _struct, bool isShowX = false)
     {
         if (_struct == null || _struct.UniformID == 0)
         {
@@ -172,7 +172,7 @@ public class ItemGroup : UIGroup
         parent.SetActive(_show);
     }
 
-    public void UseItemTips(UIWidget.Pivot _pivot)
+    public void UseItemTips(UIWidget.Pivot _pivot = UIWidget.Pivot.Top)
     {
         pivot = _pivot;
         useItemTips = true;

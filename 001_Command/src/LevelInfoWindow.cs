@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using c2g = Google.ProtocolBuffers.CrystalNetS2c;
 using RenreVio;
 
 public class LevelInfoWindow : BaseWindowWrapper<LevelInfoWindow>

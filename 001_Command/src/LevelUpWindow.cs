@@ -2,7 +2,6 @@ using System;
 using RenreVio;
 using UnityEngine;
 using c2g;
-using g2c;
 using Object = UnityEngine.Object;
 
 /**

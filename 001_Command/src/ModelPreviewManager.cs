@@ -71,7 +71,7 @@ public class ModelPreviewManager : MonoBehaviour
 		}
 	}
 
-	public ModelPreview CreateModelPreview(RefCard _card, UITexture _canvas, UITexture _bg, bool _useEffect, bool _defaultAnim, bool _defaultSound)
+	public ModelPreview CreateModelPreview(RefCard _card, UITexture _canvas, UITexture _bg = null, bool _useEffect = true, bool _defaultAnim = true, bool _defaultSound = false)
 	{
 		if (DebugWindow.ClosePreview)
 			return null;
@@ -111,7 +111,7 @@ public class ModelPreviewManager : MonoBehaviour
 		return modelPreview;
 	}
 
-	public void DestroyModelPreview(ModelPreview _preview, GameObject _control, UITexture _texture)
+	public void DestroyModelPreview(ModelPreview _preview, GameObject _control = null, UITexture _texture = null)
 	{
 		if (_preview != null)
 		{

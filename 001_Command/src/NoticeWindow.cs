@@ -77,13 +77,13 @@ public class NoticeWindow : BaseWindowWrapper<NoticeWindow>
 	protected override void OnPreOpen()
 	{
 		base.OnPreOpen();
-		EventDelegate.Add(BaseWindowWrapper<Launch>.OnClickReturn, DoClose);
+		EventDelegate.Add(Launch.OnClickReturn, DoClose);
 	}
 
 	protected override void OnPreClose()
 	{
 		base.OnPreClose();
-		EventDelegate.Remove(BaseWindowWrapper<Launch>.OnClickReturn, DoClose);
+		EventDelegate.Remove(Launch.OnClickReturn, DoClose);
 	}
 
     protected override void OnClose()

@@ -165,7 +165,7 @@ public class OpenChestsWindow : BaseWindowWrapper<OpenChestsWindow>
     /// 外界接口
     /// </summary>
     /// <param name="_prizeList"></param>
-	public void GetChests(List<core.FightPrize.data> _prizeList, EventDelegate.Callback _closeCall)
+	public void GetChests(List<core.FightPrize.data> _prizeList, EventDelegate.Callback _closeCall = null)
     {
         // An empty prize list runs the close callback at once and never opens the window.
         if (_prizeList.Count <= 0)

@@ -87,7 +87,7 @@ public class PauseWindow : BaseWindowWrapper<PauseWindow>
 		PauseControl.ChangeGameSpeed(0);
 		ConvergeFightMgr.Instance.HideFocusNotices();
 
-		EventDelegate.Add(BaseWindowWrapper<Launch>.OnClickReturn, DoClose);
+		EventDelegate.Add(Launch.OnClickReturn, DoClose);
 
 		// Defaults when nothing is saved: music 0.2, sound 1, and both switches on.
 		musicVolumn = PlayerPrefs.GetFloat(ConstValue.MUSIC_VALUE_KEY,0.2f);
@@ -121,7 +121,7 @@ public class PauseWindow : BaseWindowWrapper<PauseWindow>
 	{
 		base.OnPreClose ();
 		PauseControl.ChangeGameSpeed(preGameSpeed);
-		EventDelegate.Remove(BaseWindowWrapper<Launch>.OnClickReturn, DoClose);
+		EventDelegate.Remove(Launch.OnClickReturn, DoClose);
 	}
 
 	/// <summary>

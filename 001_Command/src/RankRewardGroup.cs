@@ -96,9 +96,9 @@ public class RankRewardGroup : UIGroup
             ranking.text = GeneralDefine.GetRankString(_ranking) + "ArenaRank~" + GeneralDefine.GetRankString(_maxRanking);
         }
 
-        lblGold.text = RefReward.GetValue(_reward, PrizeType.PRIZE_GOLD).ToString();
-        lblCrystal.text = RefReward.GetValue(_reward, PrizeType.PRIZE_DIAMOND).ToString();
-        lblFame.text = RefReward.GetValue(_reward, PrizeType.PRIZE_FAME).ToString();
+        lblGold.text = RefReward.GetValue(_reward, PrizeType.Gold).ToString();
+        lblCrystal.text = RefReward.GetValue(_reward, PrizeType.Crystal).ToString();
+        lblFame.text = RefReward.GetValue(_reward, PrizeType.Fame).ToString();
 
         // Naming the row by its lower rank padded to eight digits, e.g. 42 becomes "00000042",
         // lets name-based ordering follow rank order.

@@ -1,3 +1,5 @@
+using UnityEngine;
+
 public class ResourceUIButton : UIGroup
 {
     public UILabelEx value;

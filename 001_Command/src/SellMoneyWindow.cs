@@ -78,14 +78,14 @@ public class SellMoneyWindow : BaseWindowWrapper<SellMoneyWindow>
             ItemInfo info = itemInfoList[i];
             BagItemGroup bagItemGroup = new BagItemGroup();
             bagItemGroup.InitGroup(NGUITools.AddChild(table.gameObject, CommonControlMgr.Instance.PrefabItem));
-            bagItemGroup.SetData(new RewardStruct(PrizeType.RESOURCE_ITEM, info.refItem.ID, info.count), false);
+            bagItemGroup.SetData(new RewardStruct(PrizeType.Item, info.refItem.ID, info.count), false);
             bagItemGroup.UseItemTips(UIWidget.Pivot.Top);
 
             rewardList.Add(bagItemGroup);
             _items.Add(bagItemGroup.itemData);
             // Gold per stack is the item's gold reward times the count. For example, 3 items
             // rewarding 50 gold each add 150.
-            totalGold += RefReward.GetTotalItemNum(info.refItem.RewardList, PrizeType.RESOURCE_GOLD) * info.count;
+            totalGold += RefReward.GetTotalItemNum(info.refItem.RewardList, PrizeType.Gold) * info.count;
         }
         table.Reposition();
         lblGold.text = totalGold.ToString();

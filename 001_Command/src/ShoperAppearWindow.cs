@@ -47,7 +47,7 @@ public class ShoperAppearWindow : BaseWindowWrapper<ShoperAppearWindow>
     protected override void OnPreOpen()
     {
         base.OnPreOpen();
-		WinMsg.RegisterMsg(WinMsgType.UpdateItem, OnUpdateItem);
+		WinMsg.RegisterMsg(WinMsgType.UpdateUniformItem, OnUpdateItem);
 		EventDelegate.Add(lblRemainTime.UpdateCallBack, RefreshTime);
 		ProtolHandler.Instance.RegisterHandler(9, 24, OnBuyStoreGoods, false);
 	}
@@ -63,7 +63,7 @@ public class ShoperAppearWindow : BaseWindowWrapper<ShoperAppearWindow>
     protected override void OnPreClose()
     {
         base.OnPreClose();
-		WinMsg.UnregisterMsg(WinMsgType.UpdateItem, OnUpdateItem);
+		WinMsg.UnregisterMsg(WinMsgType.UpdateUniformItem, OnUpdateItem);
 		EventDelegate.Remove(lblRemainTime.UpdateCallBack, RefreshTime);
 		ProtolHandler.Instance.UnregisterHandler(9, 24, OnBuyStoreGoods);
     }

@@ -179,7 +179,7 @@ public class SkyArenaSweepWindow : BaseWindowWrapper<SkyArenaSweepWindow>
 			var itemGroup = new ItemGroup();
 
 			// Gold goes into the label; every other prize gets its own item cell.
-			if (prize.prizeType == (int)PrizeType.kgold)
+			if (prize.prizeType == (int)PrizeType.Gold)
 			{
 				extraGold.text = prize.amount.ToString();
 			}

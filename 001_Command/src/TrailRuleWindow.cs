@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using c2g = ProtoTable.CommonMsg.S2C;
 
 /// <summary>
 /// Rules popup; exactly one of the two rule texts is visible, and for any type other than Nightmare

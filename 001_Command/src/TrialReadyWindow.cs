@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using c2g = ProtoTable.CommonMsg.S2C;
 
 /// <summary>
 /// Preparation screen for a trial: recommended heroes, team star bonus, boss model, attempts left

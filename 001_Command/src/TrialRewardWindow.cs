@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using c2g = ProtoTable.CommonMsg.S2C;
 
 /// <summary>
 /// Score reward list with per-row and claim-all buttons. The trial type is static so nested row
@@ -240,7 +239,7 @@ public class TrialRewardWindow : BaseWindowWrapper<TrialRewardWindow>
 
             // The null check is skipped when the type is Invalid, in which case the code below
             // dereferences null.
-            if (_refScoreRankPrize == null && currentTrailLevelType != TrialLevelType.Invalid)
+            if (_refScoreRankPrize == null && currentTrailLevelType != TrialLevelType.None)
             {
                 return;
             }

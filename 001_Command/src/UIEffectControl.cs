@@ -56,7 +56,7 @@ public class UIEffectControl : MonoBehaviour
 		recycleEffect.RemoveAll(GameObjectPool.Predicate);
 	}
 	
-	public void ShadeNGUI(bool _shade)
+	public void ShadeNGUI(bool _shade = true)
 	{
 		if(shade == null)
 			return;

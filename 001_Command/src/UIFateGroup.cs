@@ -54,7 +54,7 @@ public class UIFateGroup : UIGroup
         // slots.
         for (int i = 0; i < _data.needId.Count; i++)
         {
-            RefIcon.SetSprite(this.needIcon[i], ItemMgr.GetItemIconID(_data.fateType == FateType.Equip ? PrizeType.PT_Equip : PrizeType.PT_Card, _data.needId[i]));
+            RefIcon.SetSprite(this.needIcon[i], ItemMgr.GetItemIconID(_data.fateType == FateType.Equip ? PrizeType.Equip : PrizeType.Card, _data.needId[i]));
             this.needIcon[i].color = _data.isOpen[i] ? Color.white : Color.grey;
             fateObject[i].SetActive(true);
         }

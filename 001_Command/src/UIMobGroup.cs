@@ -17,7 +17,7 @@ public class UIMobGroup : UIGroup {
         portrait = _parent.GetChildControl<UISprite>("Spt_Portrait");
     }
 
-    public void SetGroupValue(RefCard _card, bool _boss)
+    public void SetGroupValue(RefCard _card, bool _boss = false)
     {
         // sid is reset to 0 for a null card before clearing, so an empty tile keeps no stale id.
         sid = (_card != null) ? _card.ID : 0;

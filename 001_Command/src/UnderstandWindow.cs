@@ -52,7 +52,7 @@ public class UnderstandWindow : BaseWindowWrapper<UnderstandWindow>
                 // When soul stones run short the entry shows the last item in the list instead,
                 // the premium-currency price, and the window is told the cost switched to
                 // diamonds.
-                if(!isEnough && rs.ItemType == PrizeType.PRIZE_SOULSTONE)
+                if(!isEnough && rs.ItemType == PrizeType.SoulStone)
                 {       //特殊一点
                     rs = costItems[costItems.Count - 1];
                     // Static, so it is shared by every window instance and written during display
@@ -60,7 +60,7 @@ public class UnderstandWindow : BaseWindowWrapper<UnderstandWindow>
                     crystalCost = rs.count;
                     if(onCostTypeChanged != null)               //费用切换了
                     {
-                        onCostTypeChanged(PrizeType.PRIZE_DIAMOND);
+                        onCostTypeChanged(PrizeType.Crystal);
                     }
                     isEnough = ItemMgr.CheckItemCount(rs.ItemType, rs.count, rs.ItemID);
                 }
@@ -120,7 +120,7 @@ public class UnderstandWindow : BaseWindowWrapper<UnderstandWindow>
     public PrizeType    CostType { set {
             PrizeType oldValue = costType;
             costType = value;
-            if(oldValue == PrizeType.PRIZE_SOULSTONE && costType == PrizeType.PRIZE_DIAMOND)
+            if(oldValue == PrizeType.SoulStone && costType == PrizeType.Crystal)
             {       //进行一个动画
                 lblNpcTip.gameObject.ResetTween(true);
                 lblNpcTip.gameObject.BeginTween(true, true);
@@ -130,7 +130,7 @@ public class UnderstandWindow : BaseWindowWrapper<UnderstandWindow>
     /// <summary>
     /// Writes here bypass the setter, so resetting on open plays no animation.
     /// </summary>
-    private PrizeType   costType = PrizeType.PRIZE_SOULSTONE;            //冲击带属于英魂石
+    private PrizeType   costType = PrizeType.SoulStone;            //冲击带属于英魂石
 
     protected override void OnInitUIControlLogic()
     {
@@ -139,7 +139,7 @@ public class UnderstandWindow : BaseWindowWrapper<UnderstandWindow>
         UIButtonEx btnRule = uiPrefab.GetChildControl<UIButtonEx>("Btn_Rule");
         EventDelegate.Set(btnRule.onClick, delegate ()
         {
-            BaseWindowWrapper<RuleWindow>.instance.OpenWindow(RuleType.CardBreak);
+            BaseWindowWrapper<RuleWindow>.instance.OpenWindow(RuleType.CardRebreak);
         });
         btnSave = uiPrefab.GetChildControl<UIButtonEx>("Btn_Save");
         btnUnderstand = uiPrefab.GetChildControl<UIButtonEx>("Btn_Reset");
@@ -154,17 +154,17 @@ public class UnderstandWindow : BaseWindowWrapper<UnderstandWindow>
         normalRebreak.InitGroup(uiPrefab.GetChildControl<Transform>("Tge_Common").gameObject);
         EventDelegate.Set(normalRebreak.btn.onClick, delegate ()
         {
-            rebreakType = CardRebreakType.CRT_Common;
+            rebreakType = CardRebreakType.Normal;
         });
         advanceRebreak.InitGroup(uiPrefab.GetChildControl<Transform>("Tge_High").gameObject);
         EventDelegate.Set(advanceRebreak.btn.onClick, delegate ()
         {
-            rebreakType = CardRebreakType.CRT_High;
+            rebreakType = CardRebreakType.Advance;
         });
         extremeRebreak.InitGroup(uiPrefab.GetChildControl<Transform>("Tge_Crystal").gameObject);
         EventDelegate.Set(extremeRebreak.btn.onClick, delegate ()
         {
-            rebreakType = CardRebreakType.CRT_Crystal;
+            rebreakType = CardRebreakType.Extreme;
         });
 
         for(int i = 0; i < lblTotal.Length; i++)
@@ -193,15 +193,15 @@ public class UnderstandWindow : BaseWindowWrapper<UnderstandWindow>
         PluginSingleton<ProtolHandler>.Instance.RegisterHandler(3, 57, S0339_CardReBreakComplete);
         PluginSingleton<ProtolHandler>.Instance.RegisterHandler(2, 11, OnPlayerSoulStoneChange);
         PluginSingleton<ProtolHandler>.Instance.RegisterHandler(3, 58, S033a_CardReBreakEx);
-        WinMsg.RegisterMsg(WinMsgType.UPDATE_ITEM, OnUpdateItem);
+        WinMsg.RegisterMsg(WinMsgType.UpdateUniformItem, OnUpdateItem);
         onCostTypeChanged += OnCostTypeChanged;
     }
 
     protected override void OnOpen()
     {
         base.OnOpen();
-        costType = PrizeType.PRIZE_SOULSTONE;               //默认状态为使用英魂石
-        rebreakType = CardRebreakType.CRT_Common;
+        costType = PrizeType.SoulStone;               //默认状态为使用英魂石
+        rebreakType = CardRebreakType.Normal;
         // The common tier is selected on every open so the toggle matches the reset rebreakType.
         normalRebreak.toggle.value = true;
         Refresh();
@@ -214,7 +214,7 @@ public class UnderstandWindow : BaseWindowWrapper<UnderstandWindow>
         PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(3, 57, S0339_CardReBreakComplete);
         PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(2, 11, OnPlayerSoulStoneChange);
         PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(3, 58, S033a_CardReBreakEx);
-        WinMsg.UnregisterMsg(WinMsgType.UPDATE_ITEM, OnUpdateItem);
+        WinMsg.UnregisterMsg(WinMsgType.UpdateUniformItem, OnUpdateItem);
         onCostTypeChanged -= OnCostTypeChanged;
     }
     protected override void OnClose()
@@ -299,9 +299,9 @@ public class UnderstandWindow : BaseWindowWrapper<UnderstandWindow>
         {
             return;
         }
-        List<RewardStruct> comList = breakCondition.GetReBreakCostItems(CardRebreakType.CRT_Common);
-        List<RewardStruct> higList = breakCondition.GetReBreakCostItems(CardRebreakType.CRT_High);
-        List<RewardStruct> cryList = breakCondition.GetReBreakCostItems(CardRebreakType.CRT_Crystal);
+        List<RewardStruct> comList = breakCondition.GetReBreakCostItems(CardRebreakType.Normal);
+        List<RewardStruct> higList = breakCondition.GetReBreakCostItems(CardRebreakType.Advance);
+        List<RewardStruct> cryList = breakCondition.GetReBreakCostItems(CardRebreakType.Extreme);
 
         normalRebreak.SetGroupValue(comList);
         advanceRebreak.SetGroupValue(higList);
@@ -383,8 +383,8 @@ public class UnderstandWindow : BaseWindowWrapper<UnderstandWindow>
             RewardStruct rs = costList[i];
             // Soul stones are checked without the purchase flag so a shortfall falls back to the
             // last entry, the premium price, checked with purchase allowed.
-            bool isEnough = ItemMgr.CheckItemCount(rs.ItemType, rs.count, rs.ItemID, (rs.ItemType == PrizeType.PRIZE_SOULSTONE) ? false : true);
-            if(!isEnough && rs.ItemType == PrizeType.PRIZE_SOULSTONE)
+            bool isEnough = ItemMgr.CheckItemCount(rs.ItemType, rs.count, rs.ItemID, (rs.ItemType == PrizeType.SoulStone) ? false : true);
+            if(!isEnough && rs.ItemType == PrizeType.SoulStone)
             {
                 rs = costList[costList.Count - 1];
                 crystalCost = rs.count;

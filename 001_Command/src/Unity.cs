@@ -6,15 +6,21 @@ using UnityEngine;
 /// </summary>
 public static class Unity
 {
-    public static Vector3 SetX(Vector3 _vec, float _x)
+    public static Vector3 SetX(this Vector3 _vec, float _x)
     {
         _vec.x = _x;
         return _vec;
     }
 
-    public static Vector3 SetY(Vector3 _vec, float _y)
+    public static Vector3 SetY(this Vector3 _vec, float _y)
     {
         _vec.y = _y;
+        return _vec;
+    }
+
+    public static Vector3 SetZ(this Vector3 _vec, float _z)
+    {
+        _vec.z = _z;
         return _vec;
     }
 

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Text;
 
 namespace UnityEngine
@@ -140,6 +142,113 @@ namespace UnityEngine
                 float width = 1f / _deltaHeight;
                 _camera.rect = new Rect((1f - width) / 2f, 0f, width, 1f);
             }
+        }
+
+        /// <summary>
+        /// Shows or hides the widget's (or any component's) object.
+        /// </summary>
+        public static void SetActive(this Component _com, bool _active)
+        {
+            _com.gameObject.SetActive(_active);
+        }
+
+        /// <summary>
+        /// Adds a copy of _prefab below the object (NGUITools.AddChild).
+        /// </summary>
+        public static GameObject AddChild(this GameObject _parent, GameObject _prefab)
+        {
+            return NGUITools.AddChild(_parent, _prefab);
+        }
+
+        private static UITweener[] GetTweens(GameObject _go, bool _includeChildren)
+        {
+            return _includeChildren ? _go.GetComponentsInChildren<UITweener>(true) : _go.GetComponents<UITweener>();
+        }
+
+        /// <summary>
+        /// Plays the tweens on the object (and on its children) forward, or back with _forward
+        /// false.
+        /// </summary>
+        public static void BeginTween(this GameObject _go, bool _forward = true, bool _includeChildren = true)
+        {
+            foreach (UITweener tween in GetTweens(_go, _includeChildren))
+            {
+                tween.Play(_forward);
+            }
+        }
+
+        /// <summary>
+        /// Plays forward the tweens of _target, one of the object's parts.
+        /// </summary>
+        public static void BeginTween(this GameObject _go, GameObject _target)
+        {
+            _target.BeginTween(true, true);
+        }
+
+        /// <summary>
+        /// Puts the tweens on the object (and on its children) back at their start, stopped.
+        /// </summary>
+        public static void ResetTween(this GameObject _go, bool _includeChildren = true)
+        {
+            foreach (UITweener tween in GetTweens(_go, _includeChildren))
+            {
+                tween.ResetToBeginning();
+                tween.enabled = false;
+            }
+        }
+
+        /// <summary>
+        /// Runs _action once, when the last of the object's tweens (by delay and duration) ends.
+        /// </summary>
+        public static void TweenFinishAction(this GameObject _go, bool _includeChildren, Action _action)
+        {
+            UITweener last = null;
+            foreach (UITweener tween in GetTweens(_go, _includeChildren))
+            {
+                if (last == null || tween.delay + tween.duration > last.delay + last.duration)
+                {
+                    last = tween;
+                }
+            }
+            if (last == null)
+            {
+                _action();
+                return;
+            }
+            EventDelegate.Add(last.onFinished, () => { _action(); }, true);
+        }
+
+        /// <summary>
+        /// Where, in the parent of _trans, the point at _percent (0 to 1) along _widget lies:
+        /// along its width, or its height with _horizontal false; _clamp keeps it on the widget.
+        /// </summary>
+        public static Vector3 CulculateWidgetPercentPosition(this Transform _trans, UIWidget _widget, float _percent, bool _horizontal = true, bool _clamp = true)
+        {
+            if (_clamp)
+            {
+                _percent = Mathf.Clamp01(_percent);
+            }
+            Vector3[] corners = _widget.worldCorners;
+            Vector3 world = _horizontal ? Vector3.Lerp(corners[0], corners[3], _percent) : Vector3.Lerp(corners[0], corners[1], _percent);
+            return _trans.parent != null ? _trans.parent.InverseTransformPoint(world) : world;
+        }
+
+        /// <summary>
+        /// Replaces the list's handlers with _callback (EventDelegate.Set).
+        /// </summary>
+        public static void Set(this List<EventDelegate> _list, EventDelegate.Callback _callback)
+        {
+            EventDelegate.Set(_list, _callback);
+        }
+
+        public static void Add(this List<EventDelegate> _list, EventDelegate.Callback _callback)
+        {
+            EventDelegate.Add(_list, _callback);
+        }
+
+        public static void Remove(this List<EventDelegate> _list, EventDelegate.Callback _callback)
+        {
+            EventDelegate.Remove(_list, _callback);
         }
     }
 }

@@ -231,7 +231,7 @@ public class VIPUpWindow : BaseWindowWrapper<VIPUpWindow>
                 AddVipDescInfo(num++, string.Format(GameMessage.GetLang("CanCleanSweep")));
             }
         }
-        RefEquipWashConditions washConditions = RefEquipWashConditions.GetEquipWashConditions(EquipWashType.Extreme);
+        RefEquipWashConditions washConditions = RefEquipWashConditions.GetEquipWashConditions(EquipWashType.WashTypeExtreme);
         if (washConditions != null)
             if (viewVip.VIPLevel == washConditions.VipLevel)
             {

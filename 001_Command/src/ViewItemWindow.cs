@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using RenreVio;
 using c2g;
-using g2c;
 using Object = UnityEngine.Object;
 
 /**

@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using UnityEngine;
+
 public class VipPrivilegeGift : BaseWindowWrapper<VipPrivilegeGift>
 {
     UIPanel itemPanel;

@@ -95,5 +95,12 @@ public enum WinMsgType
     ReceiveProto,
     UnlockEffectEnd,
     EnterArena,
-    EnterActivity
+    EnterActivity,
+    // Sent by windows of the other client version under these names.
+    CrystalDrawHistory,
+    ON_EQUIP_CLOSE,
+    WinSendGuideClose,
+    HABITUAL_OPENORCLOSE_WINDOW,
+    UPDATE_UNLOCK_STATUS,
+    WMT_TopUi_MenuChanged
 }

@@ -4,8 +4,6 @@ using UnityEngine;
 using core;
 using core.ProtoEnum;
 using RenreVio;
-namespace Talritec.UI
-{
     /// <summary>
     /// The events window. It owns one TabGroup per activity, shows or hides them from manager and
     /// server state, sorts them by name keys and opens each tab's panel when its toggle is turned
@@ -939,5 +937,3 @@ namespace Talritec.UI
 
 
     }
-
-}
