@@ -159,7 +159,7 @@ public class ActivityArmoryEn : ActivitySubWindow
 
         // A shop update message rebuilds the whole list, for example after a purchase changes a
         // status.
-        WinMsg.RegisterMsg(WinMsgType.ArmoryEnRefreshReward, AwardRefresh);
+        WinMsg.RegisterMsg(WinMsgType.SALT_EQUIPMENT, AwardRefresh);
     }
 
     protected override void OnPreClose()

@@ -96,8 +96,9 @@ public enum WinMsgType
     UnlockEffectEnd,
     EnterArena,
     EnterActivity,
-    // Sent by windows of the other client version under these names.
     CrystalDrawHistory,
+    SALT_EQUIPMENT,
+    // Sent by windows of the other client version under these names.
     ON_EQUIP_CLOSE,
     WinSendGuideClose,
     HABITUAL_OPENORCLOSE_WINDOW,
