@@ -156,56 +156,56 @@ public class MainTaskUIGroup : UIGroup
 		if (achieve == null) return;
 		switch (achieve.refData.AchieveName) 
 		{
-		case UserAchievement.Achievement.CompleteNormalLevel:
-		case UserAchievement.Achievement.CompleteRune:
-		case UserAchievement.Achievement.CompleteEliteLevel:
-		case UserAchievement.Achievement.CompleteHero:
+		case Achievement.CompleteNormalLevel:
+		case Achievement.CompleteRune:
+		case Achievement.CompleteEliteLevel:
+		case Achievement.CompleteHero:
 			// The level comes from SecondArgsList at the task's current index, so index must be
 			// within that list.
 			RefLevel refLevel=RefLevel.GetRefLevel( achieve.refData.SecondArgsList[ achieve.index]);
 			DefaultOpen.OpenLevelPrepareWindow(refLevel);
 			break;
-		case UserAchievement.Achievement.CompleteEndlessLevel:
+		case Achievement.CompleteEndlessLevel:
 			DefaultOpen.OpenClimbTowerWindow();
 			break;
-		case UserAchievement.Achievement.CompleteTestLevel:
+		case Achievement.CompleteTestLevel:
 			DefaultOpen.OpenTrialWindow();
 			break;
-		case UserAchievement.Achievement.TryArena:
+		case Achievement.TryArena:
 			DefaultOpen.OpenPvpWindow();
 			break;
-		case UserAchievement.Achievement.UpgradeTeamLevel:
+		case Achievement.UpgradeTeamLevel:
 			DefaultOpen.OpenRiskLevelWindow();
 			break;
-		case UserAchievement.Achievement.ReinforceEquipment:
+		case Achievement.ReinforceEquipment:
 			DefaultOpen.OpenEquipWindow();
 			break;
-		case UserAchievement.Achievement.QualityUpHero:
+		case Achievement.QualityUpHero:
 			DefaultOpen.OpenHeroWindow( CardDetailType.Hero);
 			break;
-		case UserAchievement.Achievement.HeroAwaken:
+		case Achievement.HeroAwaken:
 			DefaultOpen.OpenHeroWindow( CardDetailType.Awaken);
 			break;
-		case UserAchievement.Achievement.UpgradeHero:
+		case Achievement.UpgradeHero:
 			DefaultOpen.OpenHeroWindow( CardDetailType.Hero);
 			break;
-		case UserAchievement.Achievement.GainLevelStar:
+		case Achievement.GainLevelStar:
 			DefaultOpen.OpenRiskLevelWindow();
 			break;
-		case UserAchievement.Achievement.GainHero:
-		case UserAchievement.Achievement.TryAugury:
+		case Achievement.GainHero:
+		case Achievement.TryAugury:
 			DefaultOpen.OpenDivinationWindow();
 			break;
-		case UserAchievement.Achievement.FirstBlood:
+		case Achievement.FirstBlood:
 			DefaultOpen.OpenPvpWindow();
 			break;
-		case UserAchievement.Achievement.EdgeYou:
+		case Achievement.EdgeYou:
 			DefaultOpen.OpenNormalTeamWindow();
 			break;
-		case UserAchievement.Achievement.ArmedTeeth:
+		case Achievement.ArmedTeeth:
 			DefaultOpen.OpenEquipWindow();
 			break;
-		case UserAchievement.Achievement.FacebookFriends:
+		case Achievement.FacebookFriends:
 			// No bind info means the account is not bound, or is bound but not logged in; the
 			// prompt's confirm button calls the SDK config and its cancel button only closes the
 			// prompt.
@@ -309,7 +309,7 @@ public class MainTaskUIGroup : UIGroup
 		// For this task the reward shown is the initial card, using ConnectionID when the card is
 		// awakened and ID otherwise. It does not use the prize table and does not change
 		// curPrizeID.
-		if (data.refData.AchieveName == UserAchievement.Achievement.PickUpSameCard)
+		if (data.refData.AchieveName == Achievement.PickUpSameCard)
 		{
 			CardInfo cInfo = Singleton<CardListMgr>.Instance.GetInitCard();
 			if (cInfo != null)
@@ -357,25 +357,25 @@ public class MainTaskUIGroup : UIGroup
 		if (_achieve == null) return false;
 		switch (_achieve.refData.AchieveName) 
 		{
-			case UserAchievement.Achievement.CompleteNormalLevel:
-			case UserAchievement.Achievement.CompleteRune:
-			case UserAchievement.Achievement.CompleteEliteLevel:
-			case UserAchievement.Achievement.CompleteEndlessLevel:
-			case UserAchievement.Achievement.CompleteTestLevel:
-			case UserAchievement.Achievement.TryArena:
-			case UserAchievement.Achievement.UpgradeTeamLevel:
-			case UserAchievement.Achievement.ReinforceEquipment:
-			case UserAchievement.Achievement.QualityUpHero:
-			case UserAchievement.Achievement.HeroAwaken:
-			case UserAchievement.Achievement.UpgradeHero:
-			case UserAchievement.Achievement.GainLevelStar:
-			case UserAchievement.Achievement.GainHero:
-			case UserAchievement.Achievement.TryAugury:
-			case UserAchievement.Achievement.FirstBlood:
-			case UserAchievement.Achievement.CompleteHero:
-			case UserAchievement.Achievement.EdgeYou:
-			case UserAchievement.Achievement.ArmedTeeth:
-			case UserAchievement.Achievement.FacebookFriends:
+			case Achievement.CompleteNormalLevel:
+			case Achievement.CompleteRune:
+			case Achievement.CompleteEliteLevel:
+			case Achievement.CompleteEndlessLevel:
+			case Achievement.CompleteTestLevel:
+			case Achievement.TryArena:
+			case Achievement.UpgradeTeamLevel:
+			case Achievement.ReinforceEquipment:
+			case Achievement.QualityUpHero:
+			case Achievement.HeroAwaken:
+			case Achievement.UpgradeHero:
+			case Achievement.GainLevelStar:
+			case Achievement.GainHero:
+			case Achievement.TryAugury:
+			case Achievement.FirstBlood:
+			case Achievement.CompleteHero:
+			case Achievement.EdgeYou:
+			case Achievement.ArmedTeeth:
+			case Achievement.FacebookFriends:
 				return true;				
 			default:
 				return false;
