@@ -2,9 +2,9 @@ using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
-/// Ranked arena fight: both teams fight on their own until one side has no hero and no reserve
-/// left, or the time runs out, which the attacker loses. The server has already decided the
-/// winner, so the end only records it and goes back to the arena.
+/// Ranked arena fight: after the arena window's opening both teams fight on their own until one
+/// side has no hero and no reserve left, or the time runs out, which the attacker loses. The end
+/// records the winner and commits the result, whose reply opens the result window.
 /// </summary>
 public class ArenaDungeon : BaseArenaDungeon
 {
@@ -68,6 +68,7 @@ public class ArenaDungeon : BaseArenaDungeon
             defendNumber--;
             if (defendNumber <= 0)
             {
+                SetWinner(true);
                 VictoryHandle();
                 return;
             }
@@ -77,11 +78,30 @@ public class ArenaDungeon : BaseArenaDungeon
             attackNumber--;
             if (attackNumber <= 0)
             {
+                SetWinner(false);
                 FailHandle();
                 return;
             }
         }
         CreatLineup(dieObj);
+    }
+
+    protected override void LimitTimeEndHandle()
+    {
+        if (!ended)
+        {
+            SetWinner(false);
+            FailHandle();
+        }
+    }
+
+    /// <summary>
+    /// Records the winner in ArenaCombatMgr, where the end of each arena kind reads it.
+    /// </summary>
+    void SetWinner(bool _attackerWin)
+    {
+        ArenaCombatMgr.Instance.Winner = _attackerWin ? FightGroupType.Attacker : FightGroupType.Defender;
+        ArenaCombatMgr.Instance.winnerCid = _attackerWin ? (long)PlayerInforMgr.Instance.playerInfo.id : ArenaCombatMgr.Instance.defenderInfo.cid;
     }
 
     protected override void VictoryHandle()
@@ -114,7 +134,7 @@ public class ArenaDungeon : BaseArenaDungeon
     protected override void EndDungeon()
     {
         Send.UnregisterMsg(SendType.BeginFight, OnBeginFight);
-        ArenaCombatMgr.Instance.Winner = ArenaCombatMgr.Instance.winnerCid == (long)PlayerInforMgr.Instance.playerInfo.id ? FightGroupType.Attacker : FightGroupType.Defender;
-        base.EndDungeon();
+        bool win = ArenaCombatMgr.Instance.Winner == FightGroupType.Attacker;
+        ArenaCombatMgr.Instance.Send_CommitArenaFight(win ? core.ProtoEnum.FightResult.Success : core.ProtoEnum.FightResult.Fail, checks);
     }
 }

@@ -55,17 +55,12 @@ public class AttackTDDungeon : BaseArenaDungeon
         {
             // The fight waits for the camera tour, which starts once the stage has loaded.
             started = false;
-            Launch.Coroutine(StartTourCamera());
+            Launch.Coroutine(WaitLoadEnd(StartTourCamera));
         }
     }
 
-    IEnumerator StartTourCamera()
+    void StartTourCamera()
     {
-        yield return null;
-        while (Singleton<StageMgr>.Instance.isLoading)
-        {
-            yield return null;
-        }
         inTour = true;
         OrbitFollowCameraCtrl.inst.TourCamera("TD");
         LocalSave.SetBool(Singleton<PlayerInforMgr>.Instance.playerInfo.id + "AttackTDTour", true);
@@ -139,9 +134,9 @@ public class AttackTDDungeon : BaseArenaDungeon
     /// <summary>
     /// Every defender of the three squads with its hp now: a fallen one has 0.
     /// </summary>
-    public List<core.TDMineInfo.tdCardInfo> GetCardHpList()
+    public core.TDMineInfo.tdCardList GetCardHpList()
     {
-        List<core.TDMineInfo.tdCardInfo> list = new List<core.TDMineInfo.tdCardInfo>();
+        core.TDMineInfo.tdCardList list = new core.TDMineInfo.tdCardList();
         foreach (KeyValuePair<int, BaseFightObj> pair in defendObjs)
         {
             core.TDMineInfo.tdCardInfo info = new core.TDMineInfo.tdCardInfo();
@@ -149,7 +144,7 @@ public class AttackTDDungeon : BaseArenaDungeon
             info.curHp = (int)pair.Value.CurHP;
             info.maxHp = (int)pair.Value.MaxHP;
             info.curEnergy = (int)pair.Value.CurEnergy;
-            list.Add(info);
+            list.cardHp.Add(info);
         }
         return list;
     }

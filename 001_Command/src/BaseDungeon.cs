@@ -346,6 +346,23 @@ public class BaseDungeon
     }
 
     /// <summary>
+    /// Runs the handle once the stage has finished loading, for kinds that start their fight
+    /// later than their Start.
+    /// </summary>
+    protected IEnumerator WaitLoadEnd(Action _handle)
+    {
+        yield return null;
+        while (Singleton<StageMgr>.Instance.isLoading)
+        {
+            yield return null;
+        }
+        if (Singleton<DungeonMgr>.Instance.CurDungeon == this && _handle != null)
+        {
+            _handle();
+        }
+    }
+
+    /// <summary>
     /// After the fight, the fighters in extraObjList still run their commands (the walk to the
     /// victory line and the pose) until the dungeon is left.
     /// </summary>

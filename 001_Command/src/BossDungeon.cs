@@ -33,17 +33,13 @@ public class BossDungeon : NormalDungeon
         yield return CoDelegator.Coroutine(base.Start());
         // The fight waits for the boss to be shown; BossDungeonStart lets it go.
         started = false;
-        Launch.Coroutine(StartAfterLoad());
+        Launch.Coroutine(WaitLoadEnd(StartAfterLoad));
     }
 
-    IEnumerator StartAfterLoad()
+    void StartAfterLoad()
     {
-        yield return null;
-        while (Singleton<StageMgr>.Instance.isLoading)
-        {
-            yield return null;
-        }
-        if (!inShowBoss && Singleton<DungeonMgr>.Instance.CurDungeon == this)
+        // A boss level shows its boss first (ResetDefaultCamera); the others start at once.
+        if (!inShowBoss)
         {
             BossDungeonStart();
         }
@@ -128,11 +124,7 @@ public class BossDungeon : NormalDungeon
 
     IEnumerator ShowBoss()
     {
-        yield return null;
-        while (Singleton<StageMgr>.Instance.isLoading)
-        {
-            yield return null;
-        }
+        yield return CoDelegator.Coroutine(WaitLoadEnd(null));
         yield return new WaitForSeconds(Singleton<GeneralDefine>.Instance.BossShowTime);
         if (Singleton<DungeonMgr>.Instance.CurDungeon != this)
         {

@@ -12,7 +12,7 @@ public class GuildBattlePveDungeon : NormalDungeon
 	public int totalWarTimeLimit;
 	public GuildBattlePveDungeon()
 	{
-		dungeonType = DungeonType.MineCraft;
+		dungeonType = DungeonType.GuildBattlePVE;
 		limitTime = GeneralDefine.Instance.GuildWarPVEFightTime;
 		limitMobNum = 1;
 		refreshWaveDelay = GeneralDefine.Instance.TrailRefreshTime;
@@ -22,9 +22,11 @@ public class GuildBattlePveDungeon : NormalDungeon
 	{
 		yield return CoDelegator.Coroutine(base.Start());
 
-		Send.SendMsg(SendType.REFRESH_CARD_DATA, attackLineup);
-		// Set back to false after the base Start, so the fight waits for StartBattle.
+		Send.SendMsg(SendType.RefreshReserve, attackLineup, new List<CardInfo>());
+		// Set back to false after the base Start, so the fight waits for StartBattle, which runs
+		// once the stage has loaded.
 		started = false;
+		Launch.Coroutine(WaitLoadEnd(StartBattle));
 	}
 
     protected override void InitLineUp()
@@ -63,8 +65,8 @@ public class GuildBattlePveDungeon : NormalDungeon
 				int value = limitTime - currSecond;
 
 				int totalLimitValue = totalWarTimeLimit - currSecond;
-				Send.SendMsg(SendType.REFUSH_TOTALTIME, value);
-				Send.SendMsg(SendType.REFRESH_COUNT_DOWN, totalLimitValue);
+				Send.SendMsg(SendType.ChangeBattleTime, value);
+				Send.SendMsg(SendType.ChangeGuildWarTime, totalLimitValue);
 
 				if (value <= 0)
 					LimitTimeEndHandle();
@@ -73,7 +75,7 @@ public class GuildBattlePveDungeon : NormalDungeon
 		// Sends the remaining seconds until WorldBossOverLimit on every frame while that limit is
 		// not yet passed.
 		if ((int)battleTime <= GeneralDefine.Instance.WorldBossOverLimit)
-			Send.SendMsg(SendType.MONSTER_COUNTDOWNTIME_HINT, GeneralDefine.Instance.WorldBossOverLimit - (int)battleTime);
+			Send.SendMsg(SendType.ChangeWorldBossOverLimit, GeneralDefine.Instance.WorldBossOverLimit - (int)battleTime);
     }
 
     protected override void SendWinMsg()
@@ -100,7 +102,7 @@ public class GuildBattlePveDungeon : NormalDungeon
 		{
             AttackResultInfo resultInfo ;
             resultInfo = new AttackResultInfo();
-			resultInfo.result = AttackResult.kNormalDead;
+			resultInfo.result = AttackResult.Normal;
 			// The damage reported equals the current HP, so the unit dies in one hit.
 			resultInfo.resultValue = (int)attr.CurHP;
 			foreach (var skillInfo in attr.skillInfoMng.skillActualInfoList.Values)
@@ -110,7 +112,7 @@ public class GuildBattlePveDungeon : NormalDungeon
 					skillInfo.CanCast = false;
 				}
 			}
-			Send.SendMsg(SendType.REFRESH_ATTACKHP, attr.sid, resultInfo, false);
+			Send.SendMsg(SendType.CmdInjury, attr.sid, resultInfo, false);
 			attr.CurHP = 0;
 		}
 	}

@@ -47,7 +47,7 @@ public class GuildBattlePvpDungeon : ArenaDungeon
                 _defendLineup,
                 _defenseBuff)
     {
-        dungeonType = DungeonType.Guild;
+        dungeonType = DungeonType.GuildBattlePVP;
 
         // Keeps the caller's dictionary itself rather than a copy.
         hpMap = _hpMap;
@@ -110,7 +110,7 @@ public class GuildBattlePvpDungeon : ArenaDungeon
     /// </summary>
     protected override void EndDungeon(){
         // Unregistered on every call, even when the result has already been sent.
-        Send.UnregisterMsg(SendType.C1031, OnBeginFight);
+        Send.UnregisterMsg(SendType.BeginFight, OnBeginFight);
 
         // EndDungeon can be reached both from the first attacker's portal callback and from
         // ProtectTime; this flag makes sure only one commit message goes out.
@@ -230,9 +230,9 @@ public class GuildBattlePvpDungeon : ArenaDungeon
         else{
             fightObj.CurHP = tempCardHp.curHp;
             fightObj.CurEnergy = tempCardHp.curEnergy;
-            // After restoring stored energy, the change is broadcast with C1015 so listeners pick
+            // After restoring stored energy, the change is broadcast with EnergyChange so listeners pick
             // up the new value.
-            Send.SendMsg(SendType.C1015, fightObj.sid, fightObj.CurEnergy, fightObj.MaxEnergy);
+            Send.SendMsg(SendType.EnergyChange, fightObj.sid, fightObj.CurEnergy, fightObj.MaxEnergy);
         }
     }
 
@@ -240,7 +240,7 @@ public class GuildBattlePvpDungeon : ArenaDungeon
     /// 胜利处理
     /// </summary>
     protected override void VictoryHandle(){
-        Singleton<ArenaCombatMgr>.Instance.Winner = FightGroupType.attack;
+        Singleton<ArenaCombatMgr>.Instance.Winner = FightGroupType.Attacker;
 
         //让守方的召唤物消失
         DelSummon();
@@ -266,7 +266,7 @@ public class GuildBattlePvpDungeon : ArenaDungeon
             obj.commandMng.Push(new Command.Stop(0.5f));
 
             //飞行动作
-            Send.SendMsg(SendType.C1027, obj.sid, 700);
+            Send.SendMsg(SendType.SpeedChange, obj.sid, 700);
 
             //加速或正常飞向传送门
             obj.commandMng.Push(new Command.SpeedUpMove(portal.gameObject.transform.position, PluginSingleton<GeneralDefine>.Instance.AutoBattleSpeedUp));

@@ -351,7 +351,7 @@ public class GuildWarMgr : Singleton<GuildWarMgr>
 			else if (GuildPlunderPrepareWindow.type == GuildPlunderPrepareWindow.PointType.EmptyFight)
 			{
 				WindowManager.Instance.OpenAndRecordAllOpen<CombatWindow>(new BaseWindow[0]);
-				Send.SendMsg(SendType.GuildLevelFightBegin, new object[]
+				Send.SendMsg(SendType.CreatGuildBattlePve, new object[]
 				{
 					strongHoldInfo.strongHold.EmptyLevelID
 				});

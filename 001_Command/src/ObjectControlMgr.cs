@@ -176,6 +176,22 @@ public class ObjectControlMgr : Singleton<ObjectControlMgr>
 
     #endregion
 
+    /// <summary>
+    /// The hero fighting with the card of this sid, or null.
+    /// </summary>
+    public BaseFightObj GetObjectByCardSid(int _cardSid)
+    {
+        foreach (BaseFightObj item in allObjList.Values)
+        {
+            PlayerFightObj player = item as PlayerFightObj;
+            if (player != null && player.cardInfo != null && player.cardInfo.sId == _cardSid)
+            {
+                return item;
+            }
+        }
+        return null;
+    }
+
     public BaseFightObj GetObject(int _sid)
     {
         BaseFightObj result;

@@ -20,7 +20,7 @@ public class TournamentDungeon : ArenaDungeon
                 _defendLineup,
                 _defenseBuff)
     {
-        dungeonType = DungeonType.JingBiao;
+        dungeonType = DungeonType.Championship;
     }
 
     /// <summary>
@@ -28,15 +28,15 @@ public class TournamentDungeon : ArenaDungeon
     /// </summary>
     protected override void EndDungeon(){
         // There is no send-once guard here, so each call sends another commit.
-        Send.UnregisterMsg(SendType.C1031, OnBeginFight);
+        Send.UnregisterMsg(SendType.BeginFight, OnBeginFight);
 
         // Unlike the guild fight, Winner is set here from the result, for either side.
         if (Singleton<ArenaCombatMgr>.Instance.winnerCid == Singleton<PlayerInforMgr>.Instance.playerInfo.id){
-            Singleton<ArenaCombatMgr>.Instance.Winner = FightGroupType.attack;
+            Singleton<ArenaCombatMgr>.Instance.Winner = FightGroupType.Attacker;
             Singleton<ArenaCombatMgr>.Instance.Send_C1508_JinBiaoSaiCommitFight(core.ProtoEnum.FightResult.Success, checks);
         }
         else{
-            Singleton<ArenaCombatMgr>.Instance.Winner = FightGroupType.defend;
+            Singleton<ArenaCombatMgr>.Instance.Winner = FightGroupType.Defender;
             Singleton<ArenaCombatMgr>.Instance.Send_C1508_JinBiaoSaiCommitFight(core.ProtoEnum.FightResult.Fail, checks);
         }
     }

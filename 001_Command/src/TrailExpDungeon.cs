@@ -26,6 +26,7 @@ public class TrailExpDungeon : NormalDungeon
 
         //等待激活
         started = false;
+        Launch.Coroutine(WaitLoadEnd(WaitStart));
     }
 
 
