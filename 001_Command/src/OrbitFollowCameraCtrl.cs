@@ -170,8 +170,8 @@ public class OrbitFollowCameraCtrl : MonoBehaviour
         }
         destDistance = Mathf.Clamp(destDistance, Mathf.Min(minDistance, destDistance), Mathf.Max(maxDistance, destDistance));
         curCenter = Vector3.Lerp(curCenter, traceTarget.position + offset, Rate(delta, moveDampingDuration));
-        curRotUp = LerpAngle(curRotUp, destCameraRotUp, Rate(delta, rotDampingDuration));
-        curRotSide = LerpAngle(curRotSide, destCameraRotSide, Rate(delta, rotDampingDuration));
+        curRotUp = Mathf.LerpAngle(curRotUp, destCameraRotUp, Rate(delta, rotDampingDuration));
+        curRotSide = Mathf.LerpAngle(curRotSide, destCameraRotSide, Rate(delta, rotDampingDuration));
         curDistance = Mathf.Lerp(curDistance, destDistance, Rate(delta, zoomDampingDuration));
         UpdateCamera();
 
@@ -180,15 +180,6 @@ public class OrbitFollowCameraCtrl : MonoBehaviour
             checkIsArrive = false;
             Send.SendMsg(SendType.CameraMoveEnd);
         }
-    }
-
-    /// <summary>
-    /// Turns from _from toward _to the short way round, e.g. from 350 to 10 through 0.
-    /// </summary>
-    static float LerpAngle(float _from, float _to, float _t)
-    {
-        float delta = Mathf.Repeat(_to - _from + 180f, 360f) - 180f;
-        return _from + delta * Mathf.Clamp01(_t);
     }
 
     static float Rate(float _delta, float _duration)
