@@ -1,13 +1,10 @@
 /// <summary>
-/// Normal is 0 and so the default role: a hero or monster of its own, which the dungeons also call
-/// Player. A summon that is only a dummy object gets DummyObj.
+/// Normal is 0 and so the default role.
 /// </summary>
 public enum RoleType
 {
     Normal,
     Other,
     Summon,
-    Mirror,
-    DummyObj,
-    Player = Normal
+    Mirror
 }
