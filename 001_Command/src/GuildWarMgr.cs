@@ -506,7 +506,7 @@ public class GuildWarMgr : Singleton<GuildWarMgr>
 		}
 		else
 		{
-			BaseWindowWrapper<SystemPromptWindow>.instance.OpenAndShowTooltip(GameMessage.GetLang("CombatError"), new EventDelegate.Callback(BaseWindowWrapper<MainWindow>.instance.ReturnCityMainWindow), null, false);
+			BaseWindowWrapper<SystemPromptWindow>.instance.OpenAndShowTooltip(GameMessage.GetLang("CombatError"), new EventDelegate.Callback(BaseWindowWrapper<MainWindow>.instance.ReturnCityMainWindow), null);
 		}
 	}
 
