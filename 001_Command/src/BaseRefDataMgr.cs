@@ -1,15 +1,12 @@
 using System.Collections.Generic;
-using UnityEngine;
 
 /// <summary>
-/// Loads reference tables into dictionaries. A table's text is the text asset
-/// Resources/refdata/&lt;name&gt;, where the name is the row class's name without its "Ref" prefix,
-/// in lower case (RefCard reads refdata/card).
+/// Loads reference tables into dictionaries. A table is the text asset that
+/// LocalAssetMgr.Load_RefData gives for the row class's name without its "Ref" prefix, in lower
+/// case (RefCard reads "card").
 /// </summary>
 public class BaseRefDataMgr<T> : Singleton<T> where T : ISingleton, new()
 {
-    public const string RefDataPath = "refdata/";
-
     public static string GetTableName<V>() where V : RefBase
     {
         string name = typeof(V).Name;
@@ -17,21 +14,17 @@ public class BaseRefDataMgr<T> : Singleton<T> where T : ISingleton, new()
     }
 
     /// <summary>
-    /// Loads the table of V into _dict, emptying it first when _clear is set. A table with no text
-    /// asset leaves _dict as it was.
+    /// Replaces the rows of _dict with the table of V, read from the local copy of the tables when
+    /// _fromLocal is set. A table with no text leaves _dict as it was.
     /// </summary>
-    public static void LoadGeneric<K, V>(Dictionary<K, V> _dict, bool _clear) where V : RefBase, new()
+    public static void LoadGeneric<K, V>(Dictionary<K, V> _dict, bool _fromLocal) where V : RefBase, new()
     {
         string name = GetTableName<V>();
-        TextAsset text = Resources.Load<TextAsset>(RefDataPath + name);
-        if (text == null)
+        Singleton<LocalAssetMgr>.Instance.Load_RefData(name, (text) =>
         {
-            Debug.LogWarning("RefData table not found: " + name);
-            return;
-        }
-        if (_clear)
             _dict.Clear();
-        LoadByTable(_dict, D2TableMgr.LoadTableByText(name, text.text, 2, 3));
+            LoadByTable(_dict, D2TableMgr.LoadTableByText(name, text.text, 2, 3));
+        }, _fromLocal);
     }
 
     public static void LoadByTable<K, V>(Dictionary<K, V> _dict, Dictionary<string, Dictionary<string, string>> _table) where V : RefBase, new()

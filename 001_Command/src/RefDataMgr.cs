@@ -5,8 +5,9 @@ using System.Reflection;
 
 /// <summary>
 /// Holds every reference table. A table that its row class keeps in a static dictionary is that
-/// same dictionary here. InitBasic loads the tables the launch screens need before the game data
-/// is ready (texts, music, loading tips); Init loads every table, a table a frame.
+/// same dictionary here. InitBasic loads, from the local copy of the tables, those the launch
+/// screens need before the game data is downloaded (texts, music, loading tips); Init loads every
+/// table, a table a frame.
 /// </summary>
 public class RefDataMgr : BaseRefDataMgr<RefDataMgr>
 {
@@ -132,22 +133,22 @@ public class RefDataMgr : BaseRefDataMgr<RefDataMgr>
     public void InitBasic()
     {
         foreach (string name in basicTables)
-            Load(GetType().GetField(name));
+            Load(GetType().GetField(name), true);
     }
 
     public IEnumerator Init()
     {
         foreach (FieldInfo field in GetType().GetFields())
         {
-            Load(field);
+            Load(field, false);
             yield return null;
         }
     }
 
-    private void Load(FieldInfo _field)
+    private void Load(FieldInfo _field, bool _fromLocal)
     {
         Type[] types = _field.FieldType.GetGenericArguments();
         MethodInfo load = typeof(BaseRefDataMgr<RefDataMgr>).GetMethod("LoadGeneric").MakeGenericMethod(types);
-        load.Invoke(null, new object[] { _field.GetValue(this), true });
+        load.Invoke(null, new object[] { _field.GetValue(this), _fromLocal });
     }
 }
