@@ -109,9 +109,9 @@ public class ActivityCrystalDraw : ActivitySubWindow
 
 		// The draw-info and history packets share one handler; every handler registered here is
 		// unregistered in OnPreClose, so the two lists must stay paired.
-		PluginSingleton<ProtolHandler>.Instance.RegisterHandler(10, 170, RefreshCrystalDraw);
-		PluginSingleton<ProtolHandler>.Instance.RegisterHandler(10, 171, CrystalDrawResult);
-		PluginSingleton<ProtolHandler>.Instance.RegisterHandler(10, 172, RefreshCrystalDraw);
+		PluginSingleton<ProtolHandler>.Instance.RegisterHandler(12, 170, RefreshCrystalDraw);
+		PluginSingleton<ProtolHandler>.Instance.RegisterHandler(12, 171, CrystalDrawResult);
+		PluginSingleton<ProtolHandler>.Instance.RegisterHandler(12, 172, RefreshCrystalDraw);
 		WinMsg.RegisterMsg(WinMsgType.CrystalDrawHistory, OnUpdateItem);
 
 		EventDelegate.Add(WindowManager.Instance.onUpdate, MoveScrollNews);
@@ -131,9 +131,9 @@ public class ActivityCrystalDraw : ActivitySubWindow
 		base.OnPreClose();
 
 		TimerCallBack.StopTimer ("CrystalDrawPartInfo");
-		PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(10, 170, RefreshCrystalDraw);
-		PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(10, 171, CrystalDrawResult);
-		PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(10, 172, RefreshCrystalDraw);
+		PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(12, 170, RefreshCrystalDraw);
+		PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(12, 171, CrystalDrawResult);
+		PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(12, 172, RefreshCrystalDraw);
 		WinMsg.UnregisterMsg(WinMsgType.CrystalDrawHistory, OnUpdateItem);
 
 		EventDelegate.Remove(WindowManager.Instance.onUpdate, MoveScrollNews);

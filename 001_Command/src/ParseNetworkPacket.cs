@@ -240,7 +240,6 @@ public static class ParseNetworkPacket
 		{ 0x0a3e, "c2g.S_GuildWar_CommitFightRecord.data" },
 		{ 0x0a3f, "c2g.S_GuildWar_QueryRecordDetail.data" },
 		{ 0x0a41, "c2g.S_GuildWar_QueryGuildWarRankList.data" },
-		{ 0x0aab, "c2g.S_CrystalDraw.data" },
 		{ 0x0b01, "c2g.S_GiftExchange.data" },
 		{ 0x0b02, "c2g.S_ChangePlayerIcon.data" },
 		{ 0x0b03, "c2g.S_RenamePlayer.data" },
