@@ -258,7 +258,7 @@ public class ChampionshipReadyWindow : BaseWindowWrapper<ChampionshipReadyWindow
 
     List<long> cIds = new List<long>();
     Championship.RoomInfo room;
-    JBSRoomRound lastRound = JBSRoomRound.ROUND_1;
+    JBSRoomRound lastRound = JBSRoomRound.Round_8to4;
 
     protected override void OnInitUIControlLogic()
     {
@@ -423,7 +423,7 @@ public class ChampionshipReadyWindow : BaseWindowWrapper<ChampionshipReadyWindow
         this.room = Singleton<ChampionshipMgr>.Instance.roomInfo;
 
 		var isFaild = this.room.HasFailed();
-        var isLast = this.room.round == JBSRoomRound.END || isFaild;
+        var isLast = this.room.round == JBSRoomRound.Round_Over || isFaild;
         // At the end, or after losing, with a reward still to fetch, the window asks for it and
         // stops. The fetch-reward reply calls Refresh again, and the screen is drawn then.
         if (isLast && Singleton<ChampionshipMgr>.Instance.playerInfo.rewardStatus)
@@ -507,7 +507,7 @@ public class ChampionshipReadyWindow : BaseWindowWrapper<ChampionshipReadyWindow
 
         // IsChampion is checked only once the room has ended. Before that the time depends on the
         // group's status.
-        if (this.room.round == JBSRoomRound.END && this.room.IsChampion())
+        if (this.room.round == JBSRoomRound.Round_Over && this.room.IsChampion())
         {
             this.lblTime.text = GameMessage.GetLang("ChampionTip");
             return;
@@ -525,14 +525,13 @@ public class ChampionshipReadyWindow : BaseWindowWrapper<ChampionshipReadyWindow
         var time = Mathf.Max(0, Singleton<ChampionshipMgr>.Instance.GetStatusChangedRemainTime());
         switch (info.status)
         {
-            case JBSGroupStatus.WAIT_ENTER:
+            case JBSGroupStatus.Group_Ready:
                 this.lblTime.text = time > 0 ? GameMessage.GetLang("Champion_ReadyFight", time) : string.Empty;
                 break;
-            case JBSGroupStatus.ENTER:
+            case JBSGroupStatus.Group_Forestall:
                 this.lblTime.text = GameMessage.GetLang("Champion_Group_Forestall");
                 break;
-            case JBSGroupStatus.LIVING:
-            case JBSGroupStatus.BEGIN:
+            case JBSGroupStatus.Group_Fighting:
                 this.lblTime.text = time > 0 ? GameMessage.GetLang("Champion_Group_Fighting", time) : string.Empty;
                 break;
             default:
@@ -556,10 +555,10 @@ public class ChampionshipReadyWindow : BaseWindowWrapper<ChampionshipReadyWindow
 
             switch (group.round)
             {
-                case JBSRoomRound.ROUND_1:
+                case JBSRoomRound.Round_8to4:
                     this.lblSatusTip.text = GameMessage.GetLang("Champion_8to4_Dropoup");
                     break;
-                case JBSRoomRound.ROUND_2:
+                case JBSRoomRound.Round_4to2:
                     this.lblSatusTip.text = GameMessage.GetLang("Champion_4to2_Dropoup");
                     break;
                 default:
@@ -572,16 +571,16 @@ public class ChampionshipReadyWindow : BaseWindowWrapper<ChampionshipReadyWindow
             // 显示我们的状态
             switch (this.room.round)
             {
-                case JBSRoomRound.ROUND_1:
+                case JBSRoomRound.Round_8to4:
                     this.lblSatusTip.text = GameMessage.GetLang("Champion_RoomRound_8to4");
                     break;
-                case JBSRoomRound.ROUND_2:
+                case JBSRoomRound.Round_4to2:
                     this.lblSatusTip.text = GameMessage.GetLang("Champion_RoomRound_4to2");
                     break;
-                case JBSRoomRound.ROUND_3:
+                case JBSRoomRound.Round_Final:
                     this.lblSatusTip.text = GameMessage.GetLang("Champion_RoomRound_Final");
                     break;
-                case JBSRoomRound.END:
+                case JBSRoomRound.Round_Over:
                     var info = room.GetGroupInfo(JBSGroupNo.Group_Final_G);
                     var cId = Singleton<PlayerInforMgr>.Instance.playerInfo.id;
                     if (info != null)
@@ -641,7 +640,7 @@ public class ChampionshipReadyWindow : BaseWindowWrapper<ChampionshipReadyWindow
         }
 
         // room round, initial,game over
-        if (room.round == JBSRoomRound.INIT || room.round == JBSRoomRound.END)
+        if (room.round == JBSRoomRound.None || room.round == JBSRoomRound.Round_Over)
         {
             return;
         }
@@ -659,7 +658,7 @@ public class ChampionshipReadyWindow : BaseWindowWrapper<ChampionshipReadyWindow
         this.lblFightings.TryGetValue(currentInfo.groupNo, out curFightTag);
         if (curFightTag != null)
         {
-            curFightTag.gameObject.SetActive(currentInfo.status == JBSGroupStatus.LIVING);
+            curFightTag.gameObject.SetActive(currentInfo.status == JBSGroupStatus.Group_Fighting);
         }
 
         GameObject effectPlace = null;
@@ -667,7 +666,7 @@ public class ChampionshipReadyWindow : BaseWindowWrapper<ChampionshipReadyWindow
 
         if (effectPlace != null)
         {
-            if (currentInfo.status == JBSGroupStatus.LIVING)
+            if (currentInfo.status == JBSGroupStatus.Group_Fighting)
             {
                 UIWidgetEffect.BeginEffect(this, effectName_4, effectPlace.gameObject);
             }
@@ -687,19 +686,19 @@ public class ChampionshipReadyWindow : BaseWindowWrapper<ChampionshipReadyWindow
         }
 
         // The button can be pressed only in ENTER. During WAIT_ENTER it shows but stays disabled.
-        curBtn.isEnabled = currentInfo.status == JBSGroupStatus.ENTER;
+        curBtn.isEnabled = currentInfo.status == JBSGroupStatus.Group_Forestall;
 
-        if (currentInfo.status == JBSGroupStatus.ENTER)
+        if (currentInfo.status == JBSGroupStatus.Group_Forestall)
         {
             UIEffect effect = UIWidgetEffect.BeginEffect(this, effectName_6, curBtn.gameObject);
-            effect.ScaleEffect(room.round == JBSRoomRound.ROUND_3 ? 1.2f : 1f);
+            effect.ScaleEffect(room.round == JBSRoomRound.Round_Final ? 1.2f : 1f);
         }
         else
         {
             UIWidgetEffect.StopEffect(curBtn.gameObject);
         }
 
-        var needShow = currentInfo.status == JBSGroupStatus.WAIT_ENTER || currentInfo.status == JBSGroupStatus.ENTER;
+        var needShow = currentInfo.status == JBSGroupStatus.Group_Ready || currentInfo.status == JBSGroupStatus.Group_Forestall;
         if (!needShow)
         {
             curBtn.gameObject.SetActive(false);
@@ -717,22 +716,22 @@ public class ChampionshipReadyWindow : BaseWindowWrapper<ChampionshipReadyWindow
 
         switch (currentInfo.round)
         {
-            case JBSRoomRound.ROUND_1:
+            case JBSRoomRound.Round_8to4:
                 curBtn.gameObject.SetActive(true);
                 break;
-            case JBSRoomRound.ROUND_2:
+            case JBSRoomRound.Round_4to2:
                 // Only semifinal groups B and C have effect spots. For any other group place stays
                 // null, and the effect starts with no parent position.
                 GameObject place = null;
                 var eulerAngles = Vector3.zero;
-                if (currentInfo.groupNo == JBSGroupNo.Group_General_B)
+                if (currentInfo.groupNo == JBSGroupNo.Group_8to4_B)
                 {
                     // The effect for group B is mirrored by turning it 180 degrees around Y, so
                     // the same effect works for the other side.
                     eulerAngles = new Vector3(0, -180, 0);
                     place = this.effectPlace_2;
                 }
-                else if (currentInfo.groupNo == JBSGroupNo.Group_General_C)
+                else if (currentInfo.groupNo == JBSGroupNo.Group_8to4_C)
                 {
                     place = effectPlace_3;
                 }
@@ -745,7 +744,7 @@ public class ChampionshipReadyWindow : BaseWindowWrapper<ChampionshipReadyWindow
                     curBtn.gameObject.SetActive(true);
                 });
                 break;
-            case JBSRoomRound.ROUND_3:
+            case JBSRoomRound.Round_Final:
                 effectRoot = UINormalEffect.BeginEffect(this, effectName_1, this.effectPlace_1, 0f, 2f);
 
                 EventDelegate.Set(effectRoot.OnFinished, () =>
@@ -815,10 +814,10 @@ public class ChampionshipReadyWindow : BaseWindowWrapper<ChampionshipReadyWindow
         // other rounds the list is only reset and not centered.
         switch (this.room.round)
         {
-            case JBSRoomRound.ROUND_1:
+            case JBSRoomRound.Round_8to4:
                 roundIdx = 2;
                 break;
-            case JBSRoomRound.ROUND_2:
+            case JBSRoomRound.Round_4to2:
                 roundIdx = 1;
                 break;
         }
@@ -879,14 +878,14 @@ public class ChampionshipReadyWindow : BaseWindowWrapper<ChampionshipReadyWindow
         // Rounds the player has already seen animated are snapped straight to full with no
         // animation, so reopening the window or a refresh shows the finished bracket at once.
         // lastRound starts at ROUND_1, so on first open this loop does nothing.
-        for (var i = (int)JBSRoomRound.ROUND_1; i < (int)this.lastRound; i++)
+        for (var i = (int)JBSRoomRound.Round_8to4; i < (int)this.lastRound; i++)
         {
             var groups = this.room.GetRoundGroups((JBSRoomRound)i);
             this.PlayerRoundProgress(groups);
         }
 
         // 初始状态
-        if (this.room.round == JBSRoomRound.ROUND_1)
+        if (this.room.round == JBSRoomRound.Round_8to4)
         {
             this.ShowFightBtn();
             if (this.room.HasFailed() && _callBack != null)
@@ -900,7 +899,7 @@ public class ChampionshipReadyWindow : BaseWindowWrapper<ChampionshipReadyWindow
         // When no round has changed, the fight button is refreshed at once. While the group is
         // still WAIT_ENTER it is left alone here and set only by the callback after the animation.
         if (this.room.round == this.lastRound
-            && currentInfo != null && currentInfo.status != JBSGroupStatus.WAIT_ENTER)
+            && currentInfo != null && currentInfo.status != JBSGroupStatus.Group_Ready)
 
         {
             this.ShowFightBtn();
@@ -1011,106 +1010,106 @@ public class ChampionshipReadyWindow : BaseWindowWrapper<ChampionshipReadyWindow
         ProgressGroup pg = null;
 
         // 团战
-        if (!this.progressBars.ContainsKey(JBSGroupNo.Group_General_A))
+        if (!this.progressBars.ContainsKey(JBSGroupNo.Group_8to4_A))
         {
-            this.progressBars[JBSGroupNo.Group_General_A] = new List<ProgressGroup>();
+            this.progressBars[JBSGroupNo.Group_8to4_A] = new List<ProgressGroup>();
         }
 
         var left = this.uiPrefab.GetChildControl<UIProgressBarEx>("4_1_0");
         var right = this.uiPrefab.GetChildControl<UIProgressBarEx>("4_1_1");
-        pg = new ProgressGroup(JBSGroupNo.Group_General_A, 0, left, right);
-        this.progressBars[JBSGroupNo.Group_General_A].Add(pg);
+        pg = new ProgressGroup(JBSGroupNo.Group_8to4_A, 0, left, right);
+        this.progressBars[JBSGroupNo.Group_8to4_A].Add(pg);
         this.allProgressBars.Add(pg);
 
         left = this.uiPrefab.GetChildControl<UIProgressBarEx>("4_2_0");
         right = this.uiPrefab.GetChildControl<UIProgressBarEx>("4_2_1");
-        pg = new ProgressGroup(JBSGroupNo.Group_General_A, 1, left, right);
-        this.progressBars[JBSGroupNo.Group_General_A].Add(pg);
+        pg = new ProgressGroup(JBSGroupNo.Group_8to4_A, 1, left, right);
+        this.progressBars[JBSGroupNo.Group_8to4_A].Add(pg);
         this.allProgressBars.Add(pg);
 
-        if (!this.progressBars.ContainsKey(JBSGroupNo.Group_General_B))
+        if (!this.progressBars.ContainsKey(JBSGroupNo.Group_8to4_B))
         {
-            this.progressBars[JBSGroupNo.Group_General_B] = new List<ProgressGroup>();
+            this.progressBars[JBSGroupNo.Group_8to4_B] = new List<ProgressGroup>();
         }
 
         left = this.uiPrefab.GetChildControl<UIProgressBarEx>("4_3_0");
         right = this.uiPrefab.GetChildControl<UIProgressBarEx>("4_3_1");
-        pg = new ProgressGroup(JBSGroupNo.Group_General_B, 0, left, right);
-        this.progressBars[JBSGroupNo.Group_General_B].Add(pg);
+        pg = new ProgressGroup(JBSGroupNo.Group_8to4_B, 0, left, right);
+        this.progressBars[JBSGroupNo.Group_8to4_B].Add(pg);
         this.allProgressBars.Add(pg);
 
         left = this.uiPrefab.GetChildControl<UIProgressBarEx>("4_4_0");
         right = this.uiPrefab.GetChildControl<UIProgressBarEx>("4_4_1");
-        pg = new ProgressGroup(JBSGroupNo.Group_General_B, 1, left, right);
-        this.progressBars[JBSGroupNo.Group_General_B].Add(pg);
+        pg = new ProgressGroup(JBSGroupNo.Group_8to4_B, 1, left, right);
+        this.progressBars[JBSGroupNo.Group_8to4_B].Add(pg);
         this.allProgressBars.Add(pg);
 
-        if (!this.progressBars.ContainsKey(JBSGroupNo.Group_General_C))
+        if (!this.progressBars.ContainsKey(JBSGroupNo.Group_8to4_C))
         {
-            this.progressBars[JBSGroupNo.Group_General_C] = new List<ProgressGroup>();
+            this.progressBars[JBSGroupNo.Group_8to4_C] = new List<ProgressGroup>();
         }
         left = this.uiPrefab.GetChildControl<UIProgressBarEx>("4_5_0");
         right = this.uiPrefab.GetChildControl<UIProgressBarEx>("4_5_1");
-        pg = new ProgressGroup(JBSGroupNo.Group_General_C, 0, left, right);
-        this.progressBars[JBSGroupNo.Group_General_C].Add(pg);
+        pg = new ProgressGroup(JBSGroupNo.Group_8to4_C, 0, left, right);
+        this.progressBars[JBSGroupNo.Group_8to4_C].Add(pg);
         this.allProgressBars.Add(pg);
 
         left = this.uiPrefab.GetChildControl<UIProgressBarEx>("4_6_0");
         right = this.uiPrefab.GetChildControl<UIProgressBarEx>("4_6_1");
-        pg = new ProgressGroup(JBSGroupNo.Group_General_C, 1, left, right);
-        this.progressBars[JBSGroupNo.Group_General_C].Add(pg);
+        pg = new ProgressGroup(JBSGroupNo.Group_8to4_C, 1, left, right);
+        this.progressBars[JBSGroupNo.Group_8to4_C].Add(pg);
         this.allProgressBars.Add(pg);
 
-        if (!this.progressBars.ContainsKey(JBSGroupNo.Group_General_D))
+        if (!this.progressBars.ContainsKey(JBSGroupNo.Group_8to4_D))
         {
-            this.progressBars[JBSGroupNo.Group_General_D] = new List<ProgressGroup>();
+            this.progressBars[JBSGroupNo.Group_8to4_D] = new List<ProgressGroup>();
         }
 
         left = this.uiPrefab.GetChildControl<UIProgressBarEx>("4_7_0");
         right = this.uiPrefab.GetChildControl<UIProgressBarEx>("4_7_1");
-        pg = new ProgressGroup(JBSGroupNo.Group_General_D, 0, left, right);
-        this.progressBars[JBSGroupNo.Group_General_D].Add(pg);
+        pg = new ProgressGroup(JBSGroupNo.Group_8to4_D, 0, left, right);
+        this.progressBars[JBSGroupNo.Group_8to4_D].Add(pg);
         this.allProgressBars.Add(pg);
 
         left = this.uiPrefab.GetChildControl<UIProgressBarEx>("4_8_0");
         right = this.uiPrefab.GetChildControl<UIProgressBarEx>("4_8_1");
-        pg = new ProgressGroup(JBSGroupNo.Group_General_D, 1, left, right);
-        this.progressBars[JBSGroupNo.Group_General_D].Add(pg);
+        pg = new ProgressGroup(JBSGroupNo.Group_8to4_D, 1, left, right);
+        this.progressBars[JBSGroupNo.Group_8to4_D].Add(pg);
         this.allProgressBars.Add(pg);
 
         // 半决赛
-        if (!this.progressBars.ContainsKey(JBSGroupNo.Group_Semifinal_E))
+        if (!this.progressBars.ContainsKey(JBSGroupNo.Group_4to2_E))
         {
-            this.progressBars[JBSGroupNo.Group_Semifinal_E] = new List<ProgressGroup>();
+            this.progressBars[JBSGroupNo.Group_4to2_E] = new List<ProgressGroup>();
         }
 
         left = this.uiPrefab.GetChildControl<UIProgressBarEx>("2_1_0");
         right = this.uiPrefab.GetChildControl<UIProgressBarEx>("2_1_1");
-        pg = new ProgressGroup(JBSGroupNo.Group_Semifinal_E, 0, left, right);
-        this.progressBars[JBSGroupNo.Group_Semifinal_E].Add(pg);
+        pg = new ProgressGroup(JBSGroupNo.Group_4to2_E, 0, left, right);
+        this.progressBars[JBSGroupNo.Group_4to2_E].Add(pg);
         this.allProgressBars.Add(pg);
 
         left = this.uiPrefab.GetChildControl<UIProgressBarEx>("2_2_0");
         right = this.uiPrefab.GetChildControl<UIProgressBarEx>("2_2_1");
-        pg = new ProgressGroup(JBSGroupNo.Group_Semifinal_E, 1, left, right);
-        this.progressBars[JBSGroupNo.Group_Semifinal_E].Add(pg);
+        pg = new ProgressGroup(JBSGroupNo.Group_4to2_E, 1, left, right);
+        this.progressBars[JBSGroupNo.Group_4to2_E].Add(pg);
         this.allProgressBars.Add(pg);
 
-        if (!this.progressBars.ContainsKey(JBSGroupNo.Group_Semifinal_F))
+        if (!this.progressBars.ContainsKey(JBSGroupNo.Group_4to2_F))
         {
-            this.progressBars[JBSGroupNo.Group_Semifinal_F] = new List<ProgressGroup>();
+            this.progressBars[JBSGroupNo.Group_4to2_F] = new List<ProgressGroup>();
         }
 
         left = this.uiPrefab.GetChildControl<UIProgressBarEx>("2_3_0");
         right = this.uiPrefab.GetChildControl<UIProgressBarEx>("2_3_1");
-        pg = new ProgressGroup(JBSGroupNo.Group_Semifinal_F, 0, left, right);
-        this.progressBars[JBSGroupNo.Group_Semifinal_F].Add(pg);
+        pg = new ProgressGroup(JBSGroupNo.Group_4to2_F, 0, left, right);
+        this.progressBars[JBSGroupNo.Group_4to2_F].Add(pg);
         this.allProgressBars.Add(pg);
 
         left = this.uiPrefab.GetChildControl<UIProgressBarEx>("2_4_0");
         right = this.uiPrefab.GetChildControl<UIProgressBarEx>("2_4_1");
-        pg = new ProgressGroup(JBSGroupNo.Group_Semifinal_F, 1, left, right);
-        this.progressBars[JBSGroupNo.Group_Semifinal_F].Add(pg);
+        pg = new ProgressGroup(JBSGroupNo.Group_4to2_F, 1, left, right);
+        this.progressBars[JBSGroupNo.Group_4to2_F].Add(pg);
         this.allProgressBars.Add(pg);
 
         // 决赛
@@ -1131,13 +1130,13 @@ public class ChampionshipReadyWindow : BaseWindowWrapper<ChampionshipReadyWindow
 
     void OnInitFightButtons()
     {
-        this.btnFights[JBSGroupNo.Group_General_A] = this.uiPrefab.GetChildControl<UIButtonEx>("Btn_Fight1");
-        this.btnFights[JBSGroupNo.Group_General_B] = this.uiPrefab.GetChildControl<UIButtonEx>("Btn_Fight2");
-        this.btnFights[JBSGroupNo.Group_General_C] = this.uiPrefab.GetChildControl<UIButtonEx>("Btn_Fight3");
-        this.btnFights[JBSGroupNo.Group_General_D] = this.uiPrefab.GetChildControl<UIButtonEx>("Btn_Fight4");
+        this.btnFights[JBSGroupNo.Group_8to4_A] = this.uiPrefab.GetChildControl<UIButtonEx>("Btn_Fight1");
+        this.btnFights[JBSGroupNo.Group_8to4_B] = this.uiPrefab.GetChildControl<UIButtonEx>("Btn_Fight2");
+        this.btnFights[JBSGroupNo.Group_8to4_C] = this.uiPrefab.GetChildControl<UIButtonEx>("Btn_Fight3");
+        this.btnFights[JBSGroupNo.Group_8to4_D] = this.uiPrefab.GetChildControl<UIButtonEx>("Btn_Fight4");
 
-        this.btnFights[JBSGroupNo.Group_Semifinal_E] = this.uiPrefab.GetChildControl<UIButtonEx>("Btn_Fight5");
-        this.btnFights[JBSGroupNo.Group_Semifinal_F] = this.uiPrefab.GetChildControl<UIButtonEx>("Btn_Fight6");
+        this.btnFights[JBSGroupNo.Group_4to2_E] = this.uiPrefab.GetChildControl<UIButtonEx>("Btn_Fight5");
+        this.btnFights[JBSGroupNo.Group_4to2_F] = this.uiPrefab.GetChildControl<UIButtonEx>("Btn_Fight6");
 
         this.btnFights[JBSGroupNo.Group_Final_G] = this.uiPrefab.GetChildControl<UIButtonEx>("Btn_Fight7");
 
@@ -1150,18 +1149,18 @@ public class ChampionshipReadyWindow : BaseWindowWrapper<ChampionshipReadyWindow
 
     void OnInitFightingTag()
     {
-        this.lblFightings[JBSGroupNo.Group_General_A]
+        this.lblFightings[JBSGroupNo.Group_8to4_A]
             = this.uiPrefab.GetChildControl<UILabelEx>("Effect_Fight1/Lbl_Fighting");
-        this.lblFightings[JBSGroupNo.Group_General_B]
+        this.lblFightings[JBSGroupNo.Group_8to4_B]
             = this.uiPrefab.GetChildControl<UILabelEx>("Effect_Fight2/Lbl_Fighting");
-        this.lblFightings[JBSGroupNo.Group_General_C]
+        this.lblFightings[JBSGroupNo.Group_8to4_C]
             = this.uiPrefab.GetChildControl<UILabelEx>("Effect_Fight3/Lbl_Fighting");
-        this.lblFightings[JBSGroupNo.Group_General_D]
+        this.lblFightings[JBSGroupNo.Group_8to4_D]
             = this.uiPrefab.GetChildControl<UILabelEx>("Effect_Fight4/Lbl_Fighting");
 
-        this.lblFightings[JBSGroupNo.Group_Semifinal_E]
+        this.lblFightings[JBSGroupNo.Group_4to2_E]
             = this.uiPrefab.GetChildControl<UILabelEx>("Effect_Fight5/Lbl_Fighting");
-        this.lblFightings[JBSGroupNo.Group_Semifinal_F]
+        this.lblFightings[JBSGroupNo.Group_4to2_F]
             = this.uiPrefab.GetChildControl<UILabelEx>("Effect_Fight6/Lbl_Fighting");
 
         foreach (var fighting in this.lblFightings.Values)
@@ -1169,13 +1168,13 @@ public class ChampionshipReadyWindow : BaseWindowWrapper<ChampionshipReadyWindow
             fighting.gameObject.SetActive(false);
         }
 
-        this.effectPlaces[JBSGroupNo.Group_General_A] = this.uiPrefab.GetChildControl<Transform>("Effect_Fight1").gameObject;
-        this.effectPlaces[JBSGroupNo.Group_General_B] = this.uiPrefab.GetChildControl<Transform>("Effect_Fight2").gameObject;
-        this.effectPlaces[JBSGroupNo.Group_General_C] = this.uiPrefab.GetChildControl<Transform>("Effect_Fight3").gameObject;
-        this.effectPlaces[JBSGroupNo.Group_General_D] = this.uiPrefab.GetChildControl<Transform>("Effect_Fight4").gameObject;
+        this.effectPlaces[JBSGroupNo.Group_8to4_A] = this.uiPrefab.GetChildControl<Transform>("Effect_Fight1").gameObject;
+        this.effectPlaces[JBSGroupNo.Group_8to4_B] = this.uiPrefab.GetChildControl<Transform>("Effect_Fight2").gameObject;
+        this.effectPlaces[JBSGroupNo.Group_8to4_C] = this.uiPrefab.GetChildControl<Transform>("Effect_Fight3").gameObject;
+        this.effectPlaces[JBSGroupNo.Group_8to4_D] = this.uiPrefab.GetChildControl<Transform>("Effect_Fight4").gameObject;
 
-        this.effectPlaces[JBSGroupNo.Group_Semifinal_E] = this.uiPrefab.GetChildControl<Transform>("Effect_Fight5").gameObject;
-        this.effectPlaces[JBSGroupNo.Group_Semifinal_F] = this.uiPrefab.GetChildControl<Transform>("Effect_Fight6").gameObject;
+        this.effectPlaces[JBSGroupNo.Group_4to2_E] = this.uiPrefab.GetChildControl<Transform>("Effect_Fight5").gameObject;
+        this.effectPlaces[JBSGroupNo.Group_4to2_F] = this.uiPrefab.GetChildControl<Transform>("Effect_Fight6").gameObject;
     }
 
     /// <summary>
@@ -1250,7 +1249,7 @@ public class ChampionshipReadyWindow : BaseWindowWrapper<ChampionshipReadyWindow
     void OnFightButtonClick()
     {
         var info = Singleton<ChampionshipMgr>.Instance.GetCurrentGroupInfo();
-        if (info == null || info.status != JBSGroupStatus.ENTER)
+        if (info == null || info.status != JBSGroupStatus.Group_Forestall)
         {
             return;
         }
@@ -1304,7 +1303,7 @@ public class ChampionshipReadyWindow : BaseWindowWrapper<ChampionshipReadyWindow
         // Only status changes for the player's own group refresh the screen. A change into
         // WAIT_ENTER is ignored.
         if (msgData.groupNo == (int)Singleton<ChampionshipMgr>.Instance.playerInfo.groupNo
-            && msgData.newStatus != (int)JBSGroupStatus.WAIT_ENTER)
+            && msgData.newStatus != (int)JBSGroupStatus.Group_Ready)
         {
             this.Refresh();
         }
@@ -1342,7 +1341,7 @@ public class ChampionshipReadyWindow : BaseWindowWrapper<ChampionshipReadyWindow
     {
         // Leaving the room resets the bracket, so the next room starts with hidden lines and
         // animates again from round 1.
-        this.lastRound = JBSRoomRound.ROUND_1;
+        this.lastRound = JBSRoomRound.Round_8to4;
         //清空进度条的状态
         for (var i = 0; i < this.allProgressBars.Count; i++)
         {
