@@ -229,11 +229,11 @@ public class ActivityExchangeGift : ActivitySubWindow
         int canExchangeNum = this.GetCanExchangeNum();
         if (canExchangeNum > 0)
         {
-            PluginSingleton<ActivityMgr>.Instance.AddActivityRecord(ActivityDefinite.ActivityId.EXCHANGE_GIFT);
+            PluginSingleton<ActivityMgr>.Instance.AddActivityRecord((int)eActivityType.eAT_ExchangeGift);
         }
         else
         {
-            PluginSingleton<ActivityMgr>.Instance.DelActivityRecord(ActivityDefinite.ActivityId.EXCHANGE_GIFT);
+            PluginSingleton<ActivityMgr>.Instance.DelActivityRecord((int)eActivityType.eAT_ExchangeGift);
         }
 
         WinMsg.SendMsg(WinMsgType.UpdateActivityCount);

@@ -170,7 +170,7 @@ public class BagMergeWindow : BaseWindowWrapper<BagMergeWindow>
                     needCount = cardChipRef.ChipCount;
                     oneCost = cardChipRef.CostGold;
 
-                    afterItem.SetData(new RewardStruct(PrizeType.Card, cardChipRef.CardID));
+                    afterItem.SetData(new RewardStruct(PrizeType.Card, cardChipRef.CardID, 1));
                     break;
                 }
             case PrizeType.Equipchip:
@@ -182,7 +182,7 @@ public class BagMergeWindow : BaseWindowWrapper<BagMergeWindow>
                     needCount = equipChipRef.ChipCount;
                     oneCost = equipChipRef.CostGold;
 
-                    afterItem.SetData(new RewardStruct(PrizeType.Equip, equipChipRef.EquipID));
+                    afterItem.SetData(new RewardStruct(PrizeType.Equip, equipChipRef.EquipID, 1));
                     break;
                 }
             case PrizeType.Rune:
@@ -198,7 +198,7 @@ public class BagMergeWindow : BaseWindowWrapper<BagMergeWindow>
                     needCount = runeRef.GetMergeNeedCount(runeChipRef.ID);
                     oneCost = runeRef.CostGold;
 
-                    afterItem.SetData(new RewardStruct(PrizeType.Rune, runeRef.ID));
+                    afterItem.SetData(new RewardStruct(PrizeType.Rune, runeRef.ID, 1));
                     break;
                 }
         }

@@ -195,7 +195,7 @@ public class DivinationResultWindow : BaseWindowWrapper<DivinationResultWindow>
             {
                 // Sharing runs only once all cards are placed and a rare card appeared in this
                 // reveal; the flag is cleared so it fires once.
-                base.CoDelegator.Coroutine(this.EnFaceBookShare());
+                CoDelegator.Coroutine(this.EnFaceBookShare());
                 this.isRareCard = false;
             }
             WinMsg.SendMsg(WinMsgType.FocusButton, this.buttonConfirm.gameObject);

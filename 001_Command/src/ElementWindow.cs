@@ -278,7 +278,7 @@ public class ElementWindow : BaseWindowWrapper<ElementWindow>
             return;
         }
 
-        if (!Singleton<PlayerInforMgr>.Instance.CheckCurrency(Signal.shared.PrizeType.Activity, Singleton<ElementLevelMgr>.Instance.ActivityCost))
+        if (!Singleton<PlayerInforMgr>.Instance.CheckCurrency(PrizeType.Activity, Singleton<ElementLevelMgr>.Instance.ActivityCost))
         {
             return;
         }

@@ -106,7 +106,7 @@ public class EquipAccessWindow : BaseWindowWrapper<EquipAccessWindow> {
                 this.nextLvAddAttrLable[index].text = string.Format(GameMessage.GetLang("$EquipLvUpTip"), (object) this.equip.UpValue[index]);
             }
         }
-        int itemCount = ItemMgr.GetItemCount(PrizeType.PRIZE_EQUIP_CHIP, this.equip.EquipId);
+        int itemCount = ItemMgr.GetItemCount(PrizeType.Equipchip, this.equip.EquipId);
         int needChipCount = 0;
         if (_refEquipChip != null)
             needChipCount = _refEquipChip.ChipCount;
@@ -173,6 +173,6 @@ public class EquipAccessWindow : BaseWindowWrapper<EquipAccessWindow> {
         if (this.equip == null)
             return;
         BaseWindowWrapper<BagMergeWindow>.Open();
-        BaseWindowWrapper<BagMergeWindow>.instance.SetData(new RewardStruct(PrizeType.PRIZE_EQUIP_CHIP, this.equip.EquipId, Singleton<ItemMgr>.Instance.GetEquipChipCount(this.equip.EquipId)));
+        BaseWindowWrapper<BagMergeWindow>.instance.SetData(new RewardStruct(PrizeType.Equipchip, this.equip.EquipId, Singleton<ItemMgr>.Instance.GetEquipChipCount(this.equip.EquipId)));
     }
 }

@@ -842,8 +842,7 @@ public class EquipDetailWindow : BaseWindowWrapper<EquipDetailWindow>
                 strPop,
                 GameMessage.GetLang("Cancel"), GameMessage.GetLang("OK"),
                 () => { },
-                () => { Singleton<ItemMgr>.Instance.Send_0850_PutonEquipSpecial(this.viewEquip.sId, this.currentCard.sId, this.cellIndex); },
-                false);
+                () => { Singleton<ItemMgr>.Instance.Send_0850_PutonEquipSpecial(this.viewEquip.sId, this.currentCard.sId, this.cellIndex); });
         }
     }
 

@@ -610,7 +610,7 @@ public class GuildLevelPrepareWindow : BaseWindowWrapper<GuildLevelPrepareWindow
         }
 
         dueTime = DateTime.Now.AddSeconds(_guildLevel.dungeonLevelData.PrepareTime);
-        WindowManager.Instance.OpenAndRecordAllOpen(instance);
+        WindowManager.Instance.OpenAndRecordAllOpen<GuildLevelPrepareWindow>(instance);
     }
 
     #endregion

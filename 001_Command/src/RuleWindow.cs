@@ -45,4 +45,14 @@ public class RuleWindow : BaseWindowWrapper<RuleWindow>
         lblRule.text = GameMessage.GetLang(key);
         DoOpen();
     }
+
+    /// <summary>
+    /// Shows a title and rule text the caller already has (the help screen's entries).
+    /// </summary>
+    public void OpenAndShowRule(string _title, string _content)
+    {
+        lblTitle.text = _title;
+        lblRule.text = _content;
+        DoOpen();
+    }
 }

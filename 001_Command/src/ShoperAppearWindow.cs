@@ -149,21 +149,21 @@ public class ShoperAppearWindow : BaseWindowWrapper<ShoperAppearWindow>
 			int needCount = -1;
 			switch (goods.item.ItemType)
 			{
-				case PrizeType.kcard_chip:
+				case PrizeType.Cardchip:
 					{
 						var refCardChip = RefCardChip.GetRef(goods.item.ItemID);
 						if (refCardChip != null)
 							needCount = refCardChip.ChipCount;
 					}
 					break;
-				case PrizeType.kequip_chip:
+				case PrizeType.Equipchip:
 					{
 						var refEquipChip = RefEquipChip.GetRef(goods.item.ItemID);
 						if (refEquipChip != null)
 							needCount = refEquipChip.ChipCount;
 					}
 					break;
-				case PrizeType.krune_chip:
+				case PrizeType.Sparchip:
 					{
 						var refRune = RefRune.GetRef(goods.item.ItemID);
 						if (refRune != null)
@@ -220,7 +220,7 @@ public class ShoperAppearWindow : BaseWindowWrapper<ShoperAppearWindow>
 			return;
 		}
 
-		if (goods.item.ItemType == PrizeType.kequip)
+		if (goods.item.ItemType == PrizeType.Equip)
 		{
 			if (ItemMgr.Instance.CheckEquipLimit(true))
 				return;

@@ -321,7 +321,7 @@ public class UnderstandWindow : BaseWindowWrapper<UnderstandWindow>
     {
         // Asks before rolling again when the pending trait beats the current one or is legendary
         // or better; the confirm side saves the pending trait instead of rolling.
-        if(tempBreakInfo != null && (tempBreakInfo.proQuality > curBreakInfo.proQuality || tempBreakInfo.proQuality >= ProQuality.PQ_Legend))
+        if(tempBreakInfo != null && (tempBreakInfo.proQuality > curBreakInfo.proQuality || tempBreakInfo.proQuality >= CardQuality_Type.Quality_Orange))
         {
             BaseWindowWrapper<SystemPromptWindow>.instance.OpenAndShowTooltip(
                 GameMessage.GetLang("HasBetterBreakInfo", tempBreakInfo.GetBreakProName(), tempBreakInfo.GetBreakProDetail()),

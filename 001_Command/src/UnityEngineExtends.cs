@@ -8,7 +8,7 @@ namespace UnityEngine
     /// The project's extension helpers on engine and NGUI objects: child lookup by path, component
     /// search through a subtree, colour-tagged strings and camera letterboxing.
     /// </summary>
-    public static class UnityEngineExtends
+    public static partial class UnityEngineExtends
     {
         /// <summary>
         /// The component T on the child at _path ("A/B/C", relative to _parent); null, with an
@@ -113,14 +113,6 @@ namespace UnityEngine
             {
                 Object.DestroyImmediate(_obj);
             }
-        }
-
-        /// <summary>
-        /// Sets the sprite from the icon table (see RefIcon.SetSprite).
-        /// </summary>
-        public static void SetSprite(this UISprite _sprite, string _iconId)
-        {
-            RefIcon.SetSprite(_sprite, _iconId);
         }
 
         /// <summary>
@@ -249,6 +241,14 @@ namespace UnityEngine
         public static void Remove(this List<EventDelegate> _list, EventDelegate.Callback _callback)
         {
             EventDelegate.Remove(_list, _callback);
+        }
+
+        /// <summary>
+        /// The first T on the object or on one of its parents (NGUITools.FindInParents).
+        /// </summary>
+        public static T GetComponentUpwards<T>(this GameObject _go) where T : Component
+        {
+            return NGUITools.FindInParents<T>(_go);
         }
     }
 }

@@ -63,12 +63,12 @@ public class VIPUpWindow : BaseWindowWrapper<VIPUpWindow>
     {
         if (BaseWindowWrapper<ShopMarketWindow>.instance.hasOpen)
         {
-            BaseWindowWrapper<ShopMarketWindow>.instance.TogViewType = MarketTab.RechargeMarket;
+            DefaultOpen.OpenRechargeWindow();
             DoClose();
         }
         else
         {
-            DefaultOpen.OpenMarketShopWindow(MarketTab.RechargeMarket);
+            DefaultOpen.OpenRechargeWindow();
         }
     }
     private void RefreshVipDescInfo()
