@@ -47,7 +47,7 @@ public class ShoperAppearWindow : BaseWindowWrapper<ShoperAppearWindow>
     protected override void OnPreOpen()
     {
         base.OnPreOpen();
-		WinMsg.RegisterMsg(WinMsgType.UpdateItem, OnUpdateItem);
+		WinMsg.RegisterMsg(WinMsgType.UpdateUniformItem, OnUpdateItem);
 		EventDelegate.Add(lblRemainTime.UpdateCallBack, RefreshTime);
 		ProtolHandler.Instance.RegisterHandler(9, 24, OnBuyStoreGoods, false);
 	}
@@ -63,7 +63,7 @@ public class ShoperAppearWindow : BaseWindowWrapper<ShoperAppearWindow>
     protected override void OnPreClose()
     {
         base.OnPreClose();
-		WinMsg.UnregisterMsg(WinMsgType.UpdateItem, OnUpdateItem);
+		WinMsg.UnregisterMsg(WinMsgType.UpdateUniformItem, OnUpdateItem);
 		EventDelegate.Remove(lblRemainTime.UpdateCallBack, RefreshTime);
 		ProtolHandler.Instance.UnregisterHandler(9, 24, OnBuyStoreGoods);
     }
@@ -149,21 +149,21 @@ public class ShoperAppearWindow : BaseWindowWrapper<ShoperAppearWindow>
 			int needCount = -1;
 			switch (goods.item.ItemType)
 			{
-				case PrizeType.kcard_chip:
+				case PrizeType.Cardchip:
 					{
 						var refCardChip = RefCardChip.GetRef(goods.item.ItemID);
 						if (refCardChip != null)
 							needCount = refCardChip.ChipCount;
 					}
 					break;
-				case PrizeType.kequip_chip:
+				case PrizeType.Equipchip:
 					{
 						var refEquipChip = RefEquipChip.GetRef(goods.item.ItemID);
 						if (refEquipChip != null)
 							needCount = refEquipChip.ChipCount;
 					}
 					break;
-				case PrizeType.krune_chip:
+				case PrizeType.Sparchip:
 					{
 						var refRune = RefRune.GetRef(goods.item.ItemID);
 						if (refRune != null)
@@ -220,7 +220,7 @@ public class ShoperAppearWindow : BaseWindowWrapper<ShoperAppearWindow>
 			return;
 		}
 
-		if (goods.item.ItemType == PrizeType.kequip)
+		if (goods.item.ItemType == PrizeType.Equip)
 		{
 			if (ItemMgr.Instance.CheckEquipLimit(true))
 				return;

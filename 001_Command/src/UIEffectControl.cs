@@ -56,7 +56,7 @@ public class UIEffectControl : MonoBehaviour
 		recycleEffect.RemoveAll(GameObjectPool.Predicate);
 	}
 	
-	public void ShadeNGUI(bool _shade)
+	public void ShadeNGUI(bool _shade = true)
 	{
 		if(shade == null)
 			return;
@@ -187,7 +187,7 @@ public class UIEffectControl : MonoBehaviour
 	/// <param name="_duration">播放时间</param>
 	/// <param name="_call">回调函数</param>
 	/// <param name="_shade">是否激活阴影</param>
-	public void PlayEffect(string _effectName, float _duration, EventDelegate.Callback _call, bool _shade = false, bool _immediately = false)
+	public void PlayEffect(string _effectName, float _duration, EventDelegate.Callback _call = null, bool _shade = false, bool _immediately = false)
 	{
 		PlayLocateEffect(_effectName, _duration, _call, transform.position, _shade, _immediately);
 	}

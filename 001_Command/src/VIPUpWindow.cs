@@ -63,12 +63,12 @@ public class VIPUpWindow : BaseWindowWrapper<VIPUpWindow>
     {
         if (BaseWindowWrapper<ShopMarketWindow>.instance.hasOpen)
         {
-            BaseWindowWrapper<ShopMarketWindow>.instance.TogViewType = MarketTab.RechargeMarket;
+            DefaultOpen.OpenRechargeWindow();
             DoClose();
         }
         else
         {
-            DefaultOpen.OpenMarketShopWindow(MarketTab.RechargeMarket);
+            DefaultOpen.OpenRechargeWindow();
         }
     }
     private void RefreshVipDescInfo()
@@ -231,7 +231,7 @@ public class VIPUpWindow : BaseWindowWrapper<VIPUpWindow>
                 AddVipDescInfo(num++, string.Format(GameMessage.GetLang("CanCleanSweep")));
             }
         }
-        RefEquipWashConditions washConditions = RefEquipWashConditions.GetEquipWashConditions(EquipWashType.Extreme);
+        RefEquipWashConditions washConditions = RefEquipWashConditions.GetEquipWashConditions(EquipWashType.WashTypeExtreme);
         if (washConditions != null)
             if (viewVip.VIPLevel == washConditions.VipLevel)
             {

@@ -97,5 +97,11 @@ public enum WinMsgType
     EnterArena,
     EnterActivity,
     CrystalDrawHistory,
-    SALT_EQUIPMENT
+    SALT_EQUIPMENT,
+    // Sent by windows of the other client version under these names.
+    ON_EQUIP_CLOSE,
+    WinSendGuideClose,
+    HABITUAL_OPENORCLOSE_WINDOW,
+    UPDATE_UNLOCK_STATUS,
+    WMT_TopUi_MenuChanged
 }
