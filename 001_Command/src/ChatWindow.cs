@@ -167,7 +167,7 @@ public class ChatWindow : BaseWindowWrapper<ChatWindow>
             base.InitGroup(_parent);
             lblName = _parent.GetChildControl<UILabelEx>("Lbl_Name");
             lblContent = _parent.GetChildControl<UILabelEx>("Lbl_Content");
-            groupButton = _parent.GetChildControl<Transform>("Lbl_Name").gameObject.AddMissingComponent<UIEventTrigger>();
+            groupButton = NGUITools.AddMissingComponent<UIEventTrigger>(_parent.GetChildControl<Transform>("Lbl_Name").gameObject);
             EventDelegate.Set(groupButton.onClick, OnClickSender);
         }
 

@@ -413,7 +413,7 @@ public class LevelUIGroup : UIGroup
                     }
                     // This is set after the prepare window is opened. It is skipped whenever the
                     // sweep check above returns early.
-                    BaseWindowWrapper<ClimbTowerPrepareWindow>.instance.entranceType = entrance;
+                    BaseWindowWrapper<ClimbTowerPrepareEnWindow>.instance.entranceType = entrance;
                 });
                 break;
             case EndlessLevelState.Lock:

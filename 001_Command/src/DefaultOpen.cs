@@ -228,7 +228,7 @@ public static class DefaultOpen
 
     public static void OpenActivityTowerWindow()
     {
-        OpenScreen<ClimbTowerInfoJpWindow>();
+        OpenScreen<ClimbTowerInforJpWindow>();
     }
 
     public static void OpenActivityTowerPrepareWindow()

@@ -16,7 +16,7 @@ public class UICutDown : MonoBehaviour
 
     public static UICutDown Begin(UILabel _label, DateTime _dueTime, string _format)
     {
-        UICutDown comp = _label.gameObject.AddMissingComponent<UICutDown>();
+        UICutDown comp = NGUITools.AddMissingComponent<UICutDown>(_label.gameObject);
         comp.label = _label;
         comp.dueTime = _dueTime;
         comp.format = _format;

@@ -18,7 +18,7 @@ public class UIGrowthValue : MonoBehaviour
 
     public static UIGrowthValue Begin(UILabel _label, float _from, float _to, float _speed = 10f, LabelType _labelType = LabelType.Type_NormalNumber)
     {
-        UIGrowthValue comp = _label.gameObject.AddMissingComponent<UIGrowthValue>();
+        UIGrowthValue comp = NGUITools.AddMissingComponent<UIGrowthValue>(_label.gameObject);
         comp.label = _label;
         comp.from = _from;
         comp.to = _to;

@@ -250,5 +250,14 @@ namespace UnityEngine
         {
             return NGUITools.FindInParents<T>(_go);
         }
+
+        /// <summary>
+        /// The colour with its alpha set to _alpha.
+        /// </summary>
+        public static Color SetAlpha(this Color _color, float _alpha)
+        {
+            _color.a = _alpha;
+            return _color;
+        }
     }
 }

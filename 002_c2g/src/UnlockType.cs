@@ -61,5 +61,7 @@ public enum UnlockType
     EquipWash,
     TreasureKing,
     HappySevenDay,
-    EquipChant
+    EquipChant,
+    // The event tower, as ClimbTowerInfoJpWindow names it.
+    ClimbTimeActive
 }

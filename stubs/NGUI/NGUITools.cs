@@ -69,7 +69,7 @@ public static class NGUITools
     }
 
     /// <summary>go's component of type T, added when it has none.</summary>
-    public static T AddMissingComponent<T>(GameObject go) where T : Component
+    public static T AddMissingComponent<T>(this GameObject go) where T : Component
     {
         T comp = go.GetComponent<T>();
         if (comp == null) comp = go.AddComponent<T>();
@@ -77,7 +77,7 @@ public static class NGUITools
     }
 
     /// <summary>The component of type T on c's GameObject, added when it has none.</summary>
-    public static T AddMissingComponent<T>(Component c) where T : Component
+    public static T AddMissingComponent<T>(this Component c) where T : Component
     {
         return AddMissingComponent<T>(c.gameObject);
     }
