@@ -98,8 +98,8 @@ public class BagWindow : BaseWindowWrapper<BagWindow>
     {
         // Draws the guide ring on the recycle button while Rebirth or Merge is ready or unlocked
         // but its guide has not yet been shown.
-        if ((Singleton<UnlockFounctionMgr>.Instance.IsReadyOrUnlock(UnlockType.Rebirth) && !Singleton<GameGuideMgr>.Instance.AlreadyGuide((int)GuideType.Rebirth)) ||
-            (Singleton<UnlockFounctionMgr>.Instance.IsReadyOrUnlock(UnlockType.Merge) && !Singleton<GameGuideMgr>.Instance.AlreadyGuide((int)GuideType.Merge)))
+        if ((Singleton<UnlockFounctionMgr>.Instance.IsReadyOrUnlock(UnlockType.Rebirth) && !Singleton<GameGuideMgr>.Instance.AlreadyGuide(55)) ||
+            (Singleton<UnlockFounctionMgr>.Instance.IsReadyOrUnlock(UnlockType.Merge) && !Singleton<GameGuideMgr>.Instance.AlreadyGuide(56)))
         {
             UIWidgetEffect.BeginEffect(this, "UI_GuideCircle", btnRecyle.gameObject);
         }

@@ -138,7 +138,7 @@ public class GuildInfoWindow : BaseWindowWrapper<GuildInfoWindow>
 		});
 		EventDelegate.Add(donateEvent.onRelease, () =>
 		{
-			Singleton<FontToolTips>.Instance.ShowTips(null);
+			Singleton<FontToolTips>.Instance.ShowTips(null, null, UIWidget.Pivot.Center);
 		});
 		// 公会信息
 		guildIcon = uiPrefab.GetChildControl<UISprite>("GuildInfor/Spt_GuildIcon");
