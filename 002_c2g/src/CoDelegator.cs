@@ -19,6 +19,13 @@ public class CoDelegator : MonoBehaviour
              _instance = value;
          }
      }
+
+    // The first scene's object holds this component; nothing else sets Instance.
+    void Awake()
+    {
+        _instance = this;
+    }
+
     public static Coroutine Coroutine(IEnumerator routine)
     {
         return CoDelegator.Instance.StartCoroutine(routine);
