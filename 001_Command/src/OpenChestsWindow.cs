@@ -184,4 +184,22 @@ public class OpenChestsWindow : BaseWindowWrapper<OpenChestsWindow>
 
         DoOpen();
     }
+
+    /// <summary>
+    /// The treasure hunt's rewards, shown as the chest's; _type is the hunt they came from (1 for
+    /// one draw, 10 for ten).
+    /// </summary>
+    public void GetTreausreReward(List<RewardStruct> _rewards, EventDelegate.Callback _closeCall, int _type)
+    {
+        if (_rewards.Count <= 0)
+        {
+            if (_closeCall != null) _closeCall();
+            return;
+        }
+        EventDelegate.Add(OnCloseCallBack, _closeCall, true);
+        rewardList = _rewards;
+        GenerateTagetPos();
+        buttonConfirm.gameObject.SetActive(false);
+        DoOpen();
+    }
 }
