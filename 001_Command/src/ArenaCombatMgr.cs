@@ -153,7 +153,7 @@ public class ArenaCombatMgr : Singleton<ArenaCombatMgr>
     #region 军团战
     public void Send_CommitGuildWarFight(core.ProtoEnum.FightResult _result, List<core.FightCheck.data> _checks, List<core.TDMineInfo.tdCardInfo> _cardHpList)
     {
-        Launch.session.Send(c2g.make_C0a3e_GuildWar_CommitFightRecord.Make(fightID, _result, new core.FightReviewInfo.data(), _checks, _cardHpList));
+        Launch.session.Send(make_C0a3e_GuildWar_CommitFightRecord.Make(fightID, _result, new core.FightReviewInfo.data(), _checks, _cardHpList));
     }
     #endregion
 

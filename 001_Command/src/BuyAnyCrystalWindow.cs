@@ -72,8 +72,8 @@ public class BuyAnyCrystalWindow : BaseWindowWrapper<BuyAnyCrystalWindow>
 
         // Bounds are read once at init; later changes are not picked up while the window instance
         // lives.
-        inputMax = VersionMgr.Instance.GetRechargeBuyAnyMax();
-        inputMin = VersionMgr.Instance.GetRechargeBuyAnyMin();
+        inputMax = Singleton<ClientVersionMgr>.Instance.GetRechargeBuyAnyMax();
+        inputMin = Singleton<ClientVersionMgr>.Instance.GetRechargeBuyAnyMin();
     }
 
     protected override void OnOpen()

@@ -503,5 +503,21 @@ public class CardListMgr: Singleton<CardListMgr>
         Launch.session.Send(make_C0316_CardAwaken.Make(_sid));
     }
 
+    /// <summary>
+    /// Rolls a new trait for break _bid of a card; the reply (3,58) goes to the break window.
+    /// </summary>
+    public void Send_C033a_CardReBreakEx(int _cardSid, int _bid, int _rebreakType)
+    {
+        Launch.session.Send(make_C033a_CardReBreakEx.Make(_cardSid, _bid, _rebreakType));
+    }
+
+    /// <summary>
+    /// Keeps the trait last rolled for break _bid; the reply (3,57) goes to the break window.
+    /// </summary>
+    public void Send_C0339_CardReBreakComplete(long _cardSid, int _bid)
+    {
+        Launch.session.Send(make_C0339_CardReBreakComplete.Make((int)_cardSid, _bid));
+    }
+
 	#endregion
 }

@@ -26,6 +26,11 @@ public class CardTeamMgr : Singleton<CardTeamMgr>
 	/// </summary>
 	public CardTeamData guildTeam = new CardTeamData(TeamType.Guild);
 
+	/// <summary>
+	/// Event tower team (the tower's prepare window).
+	/// </summary>
+	public CardTeamData towerTeam = new CardTeamData(TeamType.LevelTower);
+
 	public CardTeamMgr()
 	{
 	}
@@ -60,6 +65,8 @@ public class CardTeamMgr : Singleton<CardTeamMgr>
 		// default.
 		case TeamType.Guild:
 			return guildTeam;
+		case TeamType.LevelTower:
+			return towerTeam;
 		default:
 			return normalTeam;
 		}
@@ -78,6 +85,9 @@ public class CardTeamMgr : Singleton<CardTeamMgr>
 			break;
 		case TeamType.EndLess:
 			team = endlessTeam;
+			break;
+		case TeamType.LevelTower:
+			team = towerTeam;
 			break;
 		default:
 			team = normalTeam;

@@ -178,7 +178,7 @@ public class ChampionshipWindow : BaseWindowWrapper<ChampionshipWindow>
 
     void RefreshTime()
     {
-        ActivityInfo info = Singleton<ChampionshipMgr>.Instance.activtyInfo;
+        Championship.ActivityInfo info = Singleton<ChampionshipMgr>.Instance.activtyInfo;
         
         DateTime refreshTime = info.refreshTime;
         double totalSeconds = refreshTime.Subtract(info.ServerTime).TotalSeconds;
@@ -190,7 +190,7 @@ public class ChampionshipWindow : BaseWindowWrapper<ChampionshipWindow>
 
     void RefreshSignedTip()
     {
-        ActivityInfo info = Singleton<ChampionshipMgr>.Instance.activtyInfo;
+        Championship.ActivityInfo info = Singleton<ChampionshipMgr>.Instance.activtyInfo;
         
         bool signed = Singleton<ChampionshipMgr>.Instance.playerInfo.applyStatus;
         // The success label and the sign-up button switch visibility together with signed status;

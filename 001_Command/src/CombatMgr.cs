@@ -47,6 +47,7 @@ public class CombatMgr : Singleton<CombatMgr> {
 		Singleton<ProtolHandler>.Instance.RegisterHandler(5, 81, new ProtolHandler.NetMessageHandler(this.OnCommitTrialFight), true);
 		Singleton<ProtolHandler>.Instance.RegisterHandler(5, 67, new ProtolHandler.NetMessageHandler(this.OnS0543_EnterEndless), true);
 		Singleton<ProtolHandler>.Instance.RegisterHandler(5, 68, new ProtolHandler.NetMessageHandler(this.OnS0544_CommitEndlessFight), true);
+		Singleton<ProtolHandler>.Instance.RegisterHandler(5, 129, new ProtolHandler.NetMessageHandler(this.OnS0581_EnterLevelTower), true);
 		Singleton<ProtolHandler>.Instance.RegisterHandler(16, 181, new ProtolHandler.NetMessageHandler(this.S10b5_BeginFightGuildLevel), true);
 		Singleton<ProtolHandler>.Instance.RegisterHandler(16, 182, new ProtolHandler.NetMessageHandler(this.S10b6_CommitFightResult), true);
 		Send.RegisterMsg(SendType.ReturnCity, OnReturnCity);
@@ -64,6 +65,7 @@ public class CombatMgr : Singleton<CombatMgr> {
 		Singleton<ProtolHandler>.Instance.UnregisterHandler(5, 81, new ProtolHandler.NetMessageHandler(this.OnCommitTrialFight));
 		Singleton<ProtolHandler>.Instance.UnregisterHandler(5, 67, new ProtolHandler.NetMessageHandler(this.OnS0543_EnterEndless));
 		Singleton<ProtolHandler>.Instance.UnregisterHandler(5, 68, new ProtolHandler.NetMessageHandler(this.OnS0544_CommitEndlessFight));
+		Singleton<ProtolHandler>.Instance.UnregisterHandler(5, 129, new ProtolHandler.NetMessageHandler(this.OnS0581_EnterLevelTower));
 		Singleton<ProtolHandler>.Instance.UnregisterHandler(16, 181, new ProtolHandler.NetMessageHandler(this.S10b5_BeginFightGuildLevel));
 		Singleton<ProtolHandler>.Instance.UnregisterHandler(16, 182, new ProtolHandler.NetMessageHandler(this.S10b6_CommitFightResult));
 		Send.UnregisterMsg(SendType.ReturnCity, OnReturnCity);
@@ -299,6 +301,22 @@ public class CombatMgr : Singleton<CombatMgr> {
 	}
 
 	/// <summary>
+	/// The event tower floor's fight runs as a level of the floor's RefLevel: no message of
+	/// either client part carries a tower fight's result.
+	/// </summary>
+	private void OnS0581_EnterLevelTower(RenreVio.NetworkPacket _msg) {
+		c2g.S_EnterLevelTower.data data = _msg.GetPacketData<c2g.S_EnterLevelTower.data>();
+		RefLevelTower refTower = RefLevelTower.GetRef(data.level);
+		if (data.res != core.ProtoEnum.EndlessResult.EndlessLEVEL_SUCCESS || refTower == null) {
+			GameMessage.ShowMessage("EndlessEnterFail");
+			return;
+		}
+		currentLevelID = refTower.LevelID;
+		WindowManager.Instance.OpenAndRecordAllOpen<CombatWindow>();
+		Send.SendMsg(SendType.CreatDungeon, RefLevel.GetRefLevel(refTower.LevelID));
+	}
+
+	/// <summary>
 	/// Unlike the other commit handlers, the end-of-dungeon check runs before the packet is read.
 	/// Win or lose is decided by the locally stored endlessResult, not by the reply.
 	/// </summary>
@@ -400,6 +418,14 @@ public class CombatMgr : Singleton<CombatMgr> {
 
 	public void Send_EnterEndlesslevel() {
 		Launch.session.Send(make_C0543_EnterEndless.Make());
+	}
+
+	/// <summary>
+	/// Enters the event tower's next floor with the tower team saved; the reply (5,129) starts
+	/// the fight.
+	/// </summary>
+	public void Send_EnterTowerlevel() {
+		Launch.session.Send(make_C0581_EnterLevelTower.Make());
 	}
 
 	public void Send_CommitEndlessFight(int _res, int _combatTime, List<core.FightCheck.data> checks, int star, int bossId, int bossHp) {

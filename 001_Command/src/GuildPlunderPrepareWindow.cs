@@ -534,7 +534,7 @@ public class GuildPlunderPrepareWindow : BaseWindowWrapper<GuildPlunderPrepareWi
     private void BeginFight()
     {
         // 布阵未满有弹窗提示
-        if (Singleton<CardTeamMgr>.Instance.normalTeam.CheckTeamNotFull())
+        if (Singleton<CardTeamMgr>.Instance.normalTeam.CheckBattleNotFull())
         {
             // A team that is not full must be confirmed first. Cancel does nothing, and Accept
             // goes on to record the fight.

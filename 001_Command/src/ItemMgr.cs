@@ -376,6 +376,20 @@ public class ItemMgr : Singleton<ItemMgr>
         return chip.count;
     }
 
+    /// <summary>
+    /// Counts the unworn equips of one reference EquipId: the ones an exchange may take.
+    /// </summary>
+    public int GetExchangeEquipCount(int _refId)
+    {
+        int retVal = 0;
+        foreach (EquipInfo info in this.equipList.Values)
+        {
+            if (info.refEquip.EquipId == _refId && info.equipCardId == 0)
+                retVal++;
+        }
+        return retVal;
+    }
+
     public EquipInfo GetEquipInfo(long _sid)
     {
         EquipInfo equip = null;
@@ -804,6 +818,17 @@ public class ItemMgr : Singleton<ItemMgr>
         }
         return 0;
     }
+    /// <summary>
+    /// How much of a prize the player can spend: worn equips are kept out, every other type
+    /// counts as held.
+    /// </summary>
+    static public int GetConsumeCount(PrizeType _type, int _id)
+    {
+        if (_type == PrizeType.Equip)
+            return Singleton<ItemMgr>.Instance.GetExchangeEquipCount(_id);
+        return GetItemCount(_type, _id);
+    }
+
     /// <summary>
     /// The wash count is the count of item 93.
     /// </summary>
@@ -1959,6 +1984,15 @@ public class ItemMgr : Singleton<ItemMgr>
     public void Send_C1111_WashEquipAccept(int _eqSid)
     {
         Launch.session.Send(make_C1111_WashEquipAccept.Make(_eqSid));
+    }
+
+    /// <summary>
+    /// Enchants an equip: _locks holds 1 for each bonus line kept and 0 for each rerolled,
+    /// _costType the currency paid; the reply (17,18) goes to the enchanting window.
+    /// </summary>
+    public void Send_C1112_WashEquip(int _eqSid, List<int> _locks, int _costType)
+    {
+        Launch.session.Send(make_C1112_EnchantEquip.Make(_eqSid, _locks, _costType));
     }
     #endregion
 }

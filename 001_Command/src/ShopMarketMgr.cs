@@ -18,6 +18,16 @@ public class ShopMarketMgr : Singleton<ShopMarketMgr>
 	private Dictionary<StoreType, int> refreshTimesTable = new Dictionary<StoreType, int>();
     Dictionary<StoreType, StoreNextRefreshTime> nextRefreshTimeTable = new Dictionary<StoreType, StoreNextRefreshTime>();
 
+	/// <summary>
+	/// Time-limited offers the server pushed (travelling merchant), by their uniqueId.
+	/// </summary>
+	private Dictionary<int, StoreGoods> limitGoodsTable = new Dictionary<int, StoreGoods>();
+
+	/// <summary>
+	/// The time-limited offer on screen; a buy of the limited store counts against it.
+	/// </summary>
+	public StoreGoods viewGoods;
+
 	public void Init()
 	{
         Singleton<ProtolHandler>.Instance.RegisterHandler(9, 16 /* S0910 */, new ProtolHandler.NetMessageHandler(OnStoreGoodsList), true); 
@@ -27,6 +37,7 @@ public class ShopMarketMgr : Singleton<ShopMarketMgr>
 		Singleton<ProtolHandler>.Instance.RegisterHandler(9, 24 /* S0918 */ ,new ProtolHandler.NetMessageHandler(OnBuyStoreGoods), true);
         Singleton<ProtolHandler>.Instance.RegisterHandler(9, 81 /* S0951 */,new ProtolHandler.NetMessageHandler(S0951_StoreRefreshTimeList), true);
         Singleton<ProtolHandler>.Instance.RegisterHandler(9, 82 /* S0952 */, new ProtolHandler.NetMessageHandler(S0952_UpdateStoreRefreshTime), true);
+        Singleton<ProtolHandler>.Instance.RegisterHandler(9, 25 /* S0919 */, new ProtolHandler.NetMessageHandler(S0919_NotifyTimeLimitGoods), true);
 	}
 
 	public void Clear()
@@ -38,6 +49,19 @@ public class ShopMarketMgr : Singleton<ShopMarketMgr>
 		Singleton<ProtolHandler>.Instance.UnregisterHandler(9, 24 /* S0918 */ ,new ProtolHandler.NetMessageHandler(OnBuyStoreGoods));
         Singleton<ProtolHandler>.Instance.UnregisterHandler(9, 81 /* S0951 */, new ProtolHandler.NetMessageHandler(S0951_StoreRefreshTimeList));
         Singleton<ProtolHandler>.Instance.UnregisterHandler(9, 82 /* S0952 */, new ProtolHandler.NetMessageHandler(S0952_UpdateStoreRefreshTime));
+        Singleton<ProtolHandler>.Instance.UnregisterHandler(9, 25 /* S0919 */, new ProtolHandler.NetMessageHandler(S0919_NotifyTimeLimitGoods));
+		limitGoodsTable.Clear();
+		viewGoods = null;
+	}
+
+	/// <summary>
+	/// The time-limited offer with this uniqueId, or null once it is gone.
+	/// </summary>
+	public StoreGoods GetLimitGoods(int _uniqueId)
+	{
+		StoreGoods goods = null;
+		limitGoodsTable.TryGetValue(_uniqueId, out goods);
+		return goods;
 	}
 
 	/// <summary>
@@ -233,6 +257,28 @@ public class ShopMarketMgr : Singleton<ShopMarketMgr>
 		}
 	}
 
+	/// <summary>
+	/// The server offers goods for a limited time: kept by uniqueId and shown by the merchant's
+	/// window when the player is in the city and no offer is on screen.
+	/// </summary>
+	private void S0919_NotifyTimeLimitGoods(NetworkPacket _msg)
+	{
+		c2g.S_NotifyTimeLimitGoods.data _data = _msg.GetPacketData<c2g.S_NotifyTimeLimitGoods.data>();
+		RefGoodsInfo _refGoods = RefGoodsInfo.GetRefGoodsInfo(_data.goodsId);
+		if (_refGoods == null)
+			return;
+		RewardStruct _reward = new RewardStruct(_refGoods.GoodsType, _refGoods.GoodsID, _data.goodsCount);
+		StoreGoods _goods = new StoreGoods(_reward, _refGoods, StoreType.LimitedStore);
+		_goods.uniqueId = _data.uniqueId;
+		_goods.endTimeMs = TimeUtil.GetNowTimeMs() + _data.timeLeft * 1000L;
+		limitGoodsTable[_goods.uniqueId] = _goods;
+		if (viewGoods == null && Singleton<StageMgr>.Instance.GameScene == GameStage.City)
+		{
+			viewGoods = _goods;
+			BaseWindowWrapper<ShoperAppearWindow>.instance.OpenWindow(_goods);
+		}
+	}
+
 	private void OnQueryStoreRefreshInfo(NetworkPacket _msg)
 	{
 		c2g.S_QueryStoreRefreshInfo.data _data = _msg.GetPacketData<c2g.S_QueryStoreRefreshInfo.data>();
@@ -258,6 +304,14 @@ public class ShopMarketMgr : Singleton<ShopMarketMgr>
 			return;
 		StoreType _type = (StoreType)_data.storeType;
 		StoreGoods _goods = GetSecretStoreGoods(_type, _data.goodsIdx);
+		if (_type == StoreType.LimitedStore && viewGoods != null)
+		{
+			// The reply names no uniqueId: the offer on screen is the one bought.
+			_goods = viewGoods;
+			_goods.item.count -= _data.goodsCount;
+			if (_goods.item.count <= 0)
+				limitGoodsTable.Remove(_goods.uniqueId);
+		}
 		if (_goods == null)
 			return;
 		RewardStruct _reward = new RewardStruct(_goods.item.ItemType, _goods.item.ItemID, _data.goodsCount);
@@ -290,9 +344,18 @@ public class ShopMarketMgr : Singleton<ShopMarketMgr>
 		Launch.session.Send(make_C0910_StoreGoodsList.Make((int)_storeType));
 	}
 
-	public void Send_BuySecretStoreGoods(StoreType _storeType, int _goodsIdx, int _buyCount)
+	/// <summary>
+	/// Buys from a store; a time-limited offer names its uniqueId. Goods of no store
+	/// (StoreType.None) are group-buying packs, whose goodsIdx is the pack id.
+	/// </summary>
+	public void Send_BuySecretStoreGoods(StoreType _storeType, int _goodsIdx, int _buyCount, int _uniqueId = 0)
 	{
-		Launch.session.Send(make_C0918_BuyStoreGoods.Make((int)_storeType, _goodsIdx, _buyCount, 0));
+		if (_storeType == StoreType.None)
+		{
+			Launch.session.Send(make_C0ca1_GroupBuyingPurchase.Make(_goodsIdx, _buyCount));
+			return;
+		}
+		Launch.session.Send(make_C0918_BuyStoreGoods.Make((int)_storeType, _goodsIdx, _buyCount, _uniqueId));
 	}
 
 	public void Send_QueryStoreRefreshInfo(StoreType _storeType)

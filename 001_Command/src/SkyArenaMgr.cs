@@ -17,6 +17,12 @@ public class SkyArenaMgr : Singleton<SkyArenaMgr>
 
     public List<core.FightPrize.data> winCountPrize = new List<core.FightPrize.data>(); // 连胜奖励
 
+    /// <summary>
+    /// Per-fight rewards of a sky arena sweep, read by the sweep window. No request or reply of
+    /// either client part sweeps the sky arena, so nothing fills it and the lists stay empty.
+    /// </summary>
+    public SkyArenaSweepReward sweepReward = new SkyArenaSweepReward();
+
     public void Init()
     {
         // Registers handlers for module 6, commands 112 to 120. Clear must unregister the same
@@ -255,4 +261,14 @@ public class SkyArenaMgr : Singleton<SkyArenaMgr>
 
         return string.Empty;
     }
+}
+
+/// <summary>
+/// A sky arena sweep's rewards, one entry per fight: its gold and one item with its count.
+/// </summary>
+public class SkyArenaSweepReward
+{
+    public List<int> golds = new List<int>();
+    public List<int> itemIds = new List<int>();
+    public List<int> itemCounts = new List<int>();
 }

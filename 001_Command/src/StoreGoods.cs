@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Collections.Generic;
 using RenreVio;
 
 
@@ -17,6 +18,63 @@ public class StoreGoods {
     public DiscountType discountType = DiscountType.None;
 
     int oldDiscountPrice = 0;
+
+    /// <summary>
+    /// A time-limited offer's id and the local time (ms) it ends; 0 for store goods.
+    /// </summary>
+    public int uniqueId;
+    public long endTimeMs;
+
+    /// <summary>
+    /// A group-buying pack's rewards, sprite and count sold; empty for store goods.
+    /// </summary>
+    public List<RewardStruct> packRewards = new List<RewardStruct>();
+    public string packIcon = string.Empty;
+    public int packSold;
+
+    public StoreGoods()
+    {
+    }
+
+    /// <summary>
+    /// Makes these goods a group-buying pack: of no store (StoreType.None, which the store's buy
+    /// call sends as a group-buying purchase), goodsIdx the pack id, item.count the packs left
+    /// to buy.
+    /// </summary>
+    public void SetGroupBuyInfoData(List<RewardStruct> _rewards, string _name, long _price, int _remain, int _gid, PrizeType _moneyType, string _icon, int _sold)
+    {
+        storeType = StoreType.None;
+        gId = _gid;
+        goodsIdx = _gid;
+        packRewards = _rewards;
+        packIcon = _icon;
+        packSold = _sold;
+        item = new RewardStruct();
+        item.ItemType = PrizeType.None;
+        item.itemName = _name;
+        item.count = _remain;
+        moneyType = _moneyType;
+        discountType = DiscountType.None;
+        origPrice = (int)_price;
+        oldDiscountPrice = origPrice;
+    }
+
+    /// <summary>
+    /// The unit price paid now.
+    /// </summary>
+    public int CurrentPrice
+    {
+        get { return DiscountPrice; }
+    }
+
+    /// <summary>
+    /// Seconds left of a time-limited offer, 0 once it has ended.
+    /// </summary>
+    public int GetRemainTime()
+    {
+        long remain = (endTimeMs - TimeUtil.GetNowTimeMs()) / 1000;
+        return remain > 0 ? (int)remain : 0;
+    }
 
 
     /// <summary>
@@ -124,6 +182,8 @@ public class StoreGoods {
     /// <returns></returns>
     public string GetIconID()
     {
+        if (!string.IsNullOrEmpty(packIcon))
+            return packIcon;
         return ItemMgr.GetItemIconID(item.ItemType, item.ItemID);
     }
 
