@@ -53,6 +53,8 @@ public class Game : Singleton<Game>
         Singleton<GuildTDMgr>.Instance.Init();
         Singleton<GuildWarMgr>.Instance.Init();
         Singleton<TreasureKingMgr>.Instance.Init();
+        Singleton<ActivityTowerMgr>.Instance.Init();
+        Singleton<ChampionshipMgr>.Instance.Init();
 	}
     public void Clear()
     {
@@ -105,5 +107,7 @@ public class Game : Singleton<Game>
         Singleton<GuildTDMgr>.Instance.Clear();
         Singleton<GuildWarMgr>.Instance.Clear();
         Singleton<TreasureKingMgr>.Instance.Clear();
+        Singleton<ActivityTowerMgr>.Instance.Clear();
+        Singleton<ChampionshipMgr>.Instance.Clear();
     }
 }
