@@ -31,6 +31,11 @@ public class CardTeamMgr : Singleton<CardTeamMgr>
 	/// </summary>
 	public CardTeamData towerTeam = new CardTeamData(TeamType.LevelTower);
 
+	/// <summary>
+	/// Championship team.
+	/// </summary>
+	public CardTeamData championTeam = new CardTeamData(TeamType.JBS);
+
 	public CardTeamMgr()
 	{
 	}
@@ -67,6 +72,8 @@ public class CardTeamMgr : Singleton<CardTeamMgr>
 			return guildTeam;
 		case TeamType.LevelTower:
 			return towerTeam;
+		case TeamType.JBS:
+			return championTeam;
 		default:
 			return normalTeam;
 		}
@@ -88,6 +95,9 @@ public class CardTeamMgr : Singleton<CardTeamMgr>
 			break;
 		case TeamType.LevelTower:
 			team = towerTeam;
+			break;
+		case TeamType.JBS:
+			team = championTeam;
 			break;
 		default:
 			team = normalTeam;

@@ -15,5 +15,8 @@ public enum TeamType
     JPTDTower_1,
     JPTDTower_2,
     JPTDTower_3,
-    LevelTower
+    LevelTower,
+    // The championship's team: the championship windows save and query it under this name;
+    // neither part writes its number, so it takes the next one.
+    JBS
 }
