@@ -18,7 +18,6 @@ public class DungeonCreatMgr : Singleton<DungeonCreatMgr>
 		Send.RegisterMsg (SendType.CreateGuildDungeon, OnCreatGuildDungeon);
 		Send.RegisterMsg (SendType.CreatTDDefenseDungeon, OnCreatTDDefense);
 		Send.RegisterMsg (SendType.CreatTDAttackDungeon, OnCreatTDAttack);
-		Send.RegisterMsg (SendType.CreatGuildBattlePve, OnCreatGuildBattlePve);
 		Send.RegisterMsg (SendType.ReturnCity,OnReturnCity);
 		Send.RegisterMsg (SendType.ReturnGuild,OnReturnGuild);
 	}
@@ -29,7 +28,6 @@ public class DungeonCreatMgr : Singleton<DungeonCreatMgr>
 		Send.UnregisterMsg (SendType.CreateGuildDungeon, OnCreatGuildDungeon);
 		Send.UnregisterMsg (SendType.CreatTDDefenseDungeon, OnCreatTDDefense);
 		Send.UnregisterMsg (SendType.CreatTDAttackDungeon, OnCreatTDAttack);
-		Send.UnregisterMsg (SendType.CreatGuildBattlePve, OnCreatGuildBattlePve);
 		Send.UnregisterMsg (SendType.CreatArena,OnCreatArena);
 		Send.UnregisterMsg (SendType.CreatBoss,OnCreatBoss);
 		Send.UnregisterMsg (SendType.CreatWorldBoss,OnCreatWorldBoss);
@@ -370,21 +368,6 @@ public class DungeonCreatMgr : Singleton<DungeonCreatMgr>
 		// Unlike the other modes, a prefix name is passed as the birth position, not
 		// refl.BirthPos.
 		dungeon.Init (refl.LevelID, refl.StaticPos, birthPosPrefix);
-		dungeon.InitExtraSkill (refl);
-		DungeonMgr.Instance.nextDungeon = dungeon;
-		StageMgr.Instance.LoadStage (GameStage.Dungeon, refl.SceneName);
-	}
-
-	// 军团战空据点(pve)关卡
-	void OnCreatGuildBattlePve (object[] _params)
-	{
-		int levelId = (int)_params [0];
-		RefLevel refl = RefLevel.GetRefLevel (levelId);
-		if (refl == null) {
-			return;
-		}
-		GuildBattlePveDungeon dungeon = new GuildBattlePveDungeon ();
-		dungeon.Init (refl.LevelID, refl.StaticPos, refl.BirthPos);
 		dungeon.InitExtraSkill (refl);
 		DungeonMgr.Instance.nextDungeon = dungeon;
 		StageMgr.Instance.LoadStage (GameStage.Dungeon, refl.SceneName);

@@ -351,19 +351,12 @@ public class GuildWarMgr : Singleton<GuildWarMgr>
 			else if (GuildPlunderPrepareWindow.type == GuildPlunderPrepareWindow.PointType.EmptyFight)
 			{
 				WindowManager.Instance.OpenAndRecordAllOpen<CombatWindow>(new BaseWindow[0]);
-<<<<<<< HEAD
-				Send.SendMsg(SendType.CreatGuildBattlePve, new object[]
-				{
-					strongHoldInfo.strongHold.EmptyLevelID
-				});
-=======
 				RefLevel refl = RefLevel.GetRefLevel(strongHoldInfo.strongHold.EmptyLevelID);
 				GuildBattlePveDungeon dungeon = new GuildBattlePveDungeon();
 				dungeon.Init(refl.LevelID, refl.StaticPos, refl.BirthPos);
 				dungeon.InitExtraSkill(refl);
 				DungeonMgr.Instance.nextDungeon = dungeon;
 				StageMgr.Instance.LoadStage(GameStage.Dungeon, refl.SceneName);
->>>>>>> main
 			}
 		}
 	}
