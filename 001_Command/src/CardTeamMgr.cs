@@ -26,6 +26,16 @@ public class CardTeamMgr : Singleton<CardTeamMgr>
 	/// </summary>
 	public CardTeamData guildTeam = new CardTeamData(TeamType.Guild);
 
+	/// <summary>
+	/// Event tower team (the tower's prepare window).
+	/// </summary>
+	public CardTeamData towerTeam = new CardTeamData(TeamType.LevelTower);
+
+	/// <summary>
+	/// Championship team.
+	/// </summary>
+	public CardTeamData championTeam = new CardTeamData(TeamType.JBS);
+
 	public CardTeamMgr()
 	{
 	}
@@ -60,6 +70,10 @@ public class CardTeamMgr : Singleton<CardTeamMgr>
 		// default.
 		case TeamType.Guild:
 			return guildTeam;
+		case TeamType.LevelTower:
+			return towerTeam;
+		case TeamType.JBS:
+			return championTeam;
 		default:
 			return normalTeam;
 		}
@@ -78,6 +92,12 @@ public class CardTeamMgr : Singleton<CardTeamMgr>
 			break;
 		case TeamType.EndLess:
 			team = endlessTeam;
+			break;
+		case TeamType.LevelTower:
+			team = towerTeam;
+			break;
+		case TeamType.JBS:
+			team = championTeam;
 			break;
 		default:
 			team = normalTeam;
