@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Radial blur on the camera image, used while the camera closes in on a killed boss. Fadeout
-/// lowers the blur to nothing and then switches the effect off.
+/// Radial blur on the camera image, used while the camera closes in on a killed boss. The blur's
+/// strength and centre go to the effect's material, which the renderer draws the image with;
+/// Fadeout lowers the strength to nothing and then switches the effect off.
 /// </summary>
 [AddComponentMenu("")]
 public class CC_RadialBlur : CC_Base
@@ -11,13 +12,10 @@ public class CC_RadialBlur : CC_Base
     public Vector2 center = new Vector2(0.5f, 0.5f);
     public float fadeTime = 0.5f;
 
-    // The blur in use, strength when open and falling to 0 while fading out.
-    private float amount;
-
     public void IsOpen(bool _open)
     {
         StopCoroutine("FadeoutCO");
-        amount = strength;
+        SetAmount(strength);
         enabled = _open;
     }
 
@@ -36,16 +34,19 @@ public class CC_RadialBlur : CC_Base
         float start = Time.time;
         while (Time.time - start < fadeTime)
         {
-            amount = strength * (1f - (Time.time - start) / fadeTime);
+            SetAmount(strength * (1f - (Time.time - start) / fadeTime));
             yield return null;
         }
         enabled = false;
     }
 
-    protected virtual void OnRenderImage(RenderTexture _source, RenderTexture _destination)
+    void SetAmount(float _amount)
     {
-        material.SetFloat("_Amount", amount);
+        if (shader == null)
+        {
+            return;
+        }
+        material.SetFloat("_Amount", _amount);
         material.SetVector("_Center", new Vector4(center.x, center.y, 0f, 0f));
-        Graphics.Blit(_source, _destination, material);
     }
 }
