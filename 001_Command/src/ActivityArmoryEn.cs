@@ -110,7 +110,7 @@ public class ActivityArmoryEn : ActivitySubWindow
         {
             // The purchase request is sent only after the crystal check passes, and the check uses
             // the discounted price, not the list price.
-            if (ItemMgr.CheckItemCount(PrizeType.PRIZE_CRYSTAL, data.rebatePrice, 0))
+            if (ItemMgr.CheckItemCount(PrizeType.Crystal, data.rebatePrice, 0))
                 PluginSingleton<ActivityMgr>.Instance.Send_EN_SaltEquipBuy(awardID);
         }
 

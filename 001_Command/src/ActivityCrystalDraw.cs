@@ -109,9 +109,9 @@ public class ActivityCrystalDraw : ActivitySubWindow
 
 		// The draw-info and history packets share one handler; every handler registered here is
 		// unregistered in OnPreClose, so the two lists must stay paired.
-		PluginSingleton<ProtolHandler>.Instance.RegisterHandler(10, 170, RefreshCrystalDraw);
-		PluginSingleton<ProtolHandler>.Instance.RegisterHandler(10, 171, CrystalDrawResult);
-		PluginSingleton<ProtolHandler>.Instance.RegisterHandler(10, 172, RefreshCrystalDraw);
+		PluginSingleton<ProtolHandler>.Instance.RegisterHandler(12, 170, RefreshCrystalDraw);
+		PluginSingleton<ProtolHandler>.Instance.RegisterHandler(12, 171, CrystalDrawResult);
+		PluginSingleton<ProtolHandler>.Instance.RegisterHandler(12, 172, RefreshCrystalDraw);
 		WinMsg.RegisterMsg(WinMsgType.CrystalDrawHistory, OnUpdateItem);
 
 		EventDelegate.Add(WindowManager.Instance.onUpdate, MoveScrollNews);
@@ -131,9 +131,9 @@ public class ActivityCrystalDraw : ActivitySubWindow
 		base.OnPreClose();
 
 		TimerCallBack.StopTimer ("CrystalDrawPartInfo");
-		PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(10, 170, RefreshCrystalDraw);
-		PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(10, 171, CrystalDrawResult);
-		PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(10, 172, RefreshCrystalDraw);
+		PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(12, 170, RefreshCrystalDraw);
+		PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(12, 171, CrystalDrawResult);
+		PluginSingleton<ProtolHandler>.Instance.UnregisterHandler(12, 172, RefreshCrystalDraw);
 		WinMsg.UnregisterMsg(WinMsgType.CrystalDrawHistory, OnUpdateItem);
 
 		EventDelegate.Remove(WindowManager.Instance.onUpdate, MoveScrollNews);
@@ -207,7 +207,7 @@ public class ActivityCrystalDraw : ActivitySubWindow
 			PluginSingleton<ActivityMgr>.Instance.Send_C0cab_CrystalDraw(false);
 			return;
 		}
-		if (Singleton<PlayerInforMgr>.Instance.CheckCurrency(PrizeType.PRIZE_CRYSTAL, PluginSingleton<ActivityMgr>.Instance.crystalDrawInfo.onceCrystalConsume, true))
+		if (Singleton<PlayerInforMgr>.Instance.CheckCurrency(PrizeType.Crystal, PluginSingleton<ActivityMgr>.Instance.crystalDrawInfo.onceCrystalConsume, true))
 		{
 			PluginSingleton<ActivityMgr>.Instance.Send_C0cab_CrystalDraw(false);
 		}
@@ -215,7 +215,7 @@ public class ActivityCrystalDraw : ActivitySubWindow
 
 	private void DrawTenTimes()
 	{
-		if (Singleton<PlayerInforMgr>.Instance.CheckCurrency(PrizeType.PRIZE_CRYSTAL, PluginSingleton<ActivityMgr>.Instance.crystalDrawInfo.tenCrystalConsume, true))
+		if (Singleton<PlayerInforMgr>.Instance.CheckCurrency(PrizeType.Crystal, PluginSingleton<ActivityMgr>.Instance.crystalDrawInfo.tenCrystalConsume, true))
 		{
 			PluginSingleton<ActivityMgr>.Instance.Send_C0cab_CrystalDraw(true);
 		}

@@ -106,7 +106,7 @@ public class EquipAccessWindow : BaseWindowWrapper<EquipAccessWindow> {
                 this.nextLvAddAttrLable[index].text = string.Format(GameMessage.GetLang("$EquipLvUpTip"), (object) this.equip.UpValue[index]);
             }
         }
-        int itemCount = ItemMgr.GetItemCount(PrizeType.PRIZE_EQUIP_CHIP, this.equip.EquipId);
+        int itemCount = ItemMgr.GetItemCount(PrizeType.Equipchip, this.equip.EquipId);
         int needChipCount = 0;
         if (_refEquipChip != null)
             needChipCount = _refEquipChip.ChipCount;
@@ -117,14 +117,14 @@ public class EquipAccessWindow : BaseWindowWrapper<EquipAccessWindow> {
         string text = itemCount > 0 ? (itemCount > needChipCount ? GameMessage.GetLang("$OwnChipNum", (object) string.Format("[00FF00]{0}[-]", (object) itemCount), (object) needChipCount) : GameMessage.GetLang("$OwnChipNum", (object) itemCount, (object) needChipCount)) : GameMessage.GetLang("$OwnChipNum", (object) string.Format("[FF0000]{0}[-]", (object) itemCount), (object) needChipCount);
         this.alreadyHas.text = text;
         this.fateGroup.SetData(this.equip.EquipId);
-        this.itemGroup.SetGroupValue(new RewardStruct(PrizeType.PRIZE_EQUIP, this.equip.EquipId, 0), false);
+        this.itemGroup.SetGroupValue(new RewardStruct(PrizeType.Equip, this.equip.EquipId, 0), false);
         this.itemGroup.itemNumber.gameObject.SetActive(false);
         this.scrollView.ResetPosition();
         // Every existing entry is hidden first, so an equipment with no ways to obtain it returns
         // below with an empty list.
         foreach (ProduceProxy approach in this.approachList)
             approach.go.SetActive(false);
-        int uniformItemId = RefUniformItem.GetUniformItemId(PrizeType.PRIZE_EQUIP, this.equip.EquipId);
+        int uniformItemId = RefUniformItem.GetUniformItemId(PrizeType.Equip, this.equip.EquipId);
         RefUniformItem refUniformItem = RefUniformItem.GetRef(uniformItemId);
         if (refUniformItem == null || refUniformItem.ProduceIdList.Count == 0)
             return;
@@ -173,6 +173,6 @@ public class EquipAccessWindow : BaseWindowWrapper<EquipAccessWindow> {
         if (this.equip == null)
             return;
         BaseWindowWrapper<BagMergeWindow>.Open();
-        BaseWindowWrapper<BagMergeWindow>.instance.SetData(new RewardStruct(PrizeType.PRIZE_EQUIP_CHIP, this.equip.EquipId, Singleton<ItemMgr>.Instance.GetEquipChipCount(this.equip.EquipId)));
+        BaseWindowWrapper<BagMergeWindow>.instance.SetData(new RewardStruct(PrizeType.Equipchip, this.equip.EquipId, Singleton<ItemMgr>.Instance.GetEquipChipCount(this.equip.EquipId)));
     }
 }

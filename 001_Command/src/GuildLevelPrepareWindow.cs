@@ -202,7 +202,7 @@ public class GuildLevelPrepareWindow : BaseWindowWrapper<GuildLevelPrepareWindow
             _delete = mercenaryCard.hired > 0 || obj.level > Singleton<PlayerInforMgr>.Instance.playerInfo.teamLevel;
         }
 
-        return _delete || levelInfo.levelData.UseCampType != CampType.NoCondition && obj.cardData.CampType != levelInfo.levelData.UseCampType;
+        return _delete || levelInfo.levelData.UseCampType != CampType.None && obj.cardData.CampType != levelInfo.levelData.UseCampType;
     }
 
     protected override void OnPreOpen()
@@ -610,7 +610,7 @@ public class GuildLevelPrepareWindow : BaseWindowWrapper<GuildLevelPrepareWindow
         }
 
         dueTime = DateTime.Now.AddSeconds(_guildLevel.dungeonLevelData.PrepareTime);
-        WindowManager.Instance.OpenAndRecordAllOpen(instance);
+        WindowManager.Instance.OpenAndRecordAllOpen<GuildLevelPrepareWindow>(instance);
     }
 
     #endregion

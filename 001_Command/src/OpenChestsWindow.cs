@@ -165,7 +165,7 @@ public class OpenChestsWindow : BaseWindowWrapper<OpenChestsWindow>
     /// 外界接口
     /// </summary>
     /// <param name="_prizeList"></param>
-	public void GetChests(List<core.FightPrize.data> _prizeList, EventDelegate.Callback _closeCall)
+	public void GetChests(List<core.FightPrize.data> _prizeList, EventDelegate.Callback _closeCall = null)
     {
         // An empty prize list runs the close callback at once and never opens the window.
         if (_prizeList.Count <= 0)
@@ -182,6 +182,24 @@ public class OpenChestsWindow : BaseWindowWrapper<OpenChestsWindow>
 
         buttonConfirm.gameObject.SetActive (false);
 
+        DoOpen();
+    }
+
+    /// <summary>
+    /// The treasure hunt's rewards, shown as the chest's; _type is the hunt they came from (1 for
+    /// one draw, 10 for ten).
+    /// </summary>
+    public void GetTreausreReward(List<RewardStruct> _rewards, EventDelegate.Callback _closeCall, int _type)
+    {
+        if (_rewards.Count <= 0)
+        {
+            if (_closeCall != null) _closeCall();
+            return;
+        }
+        EventDelegate.Add(OnCloseCallBack, _closeCall, true);
+        rewardList = _rewards;
+        GenerateTagetPos();
+        buttonConfirm.gameObject.SetActive(false);
         DoOpen();
     }
 }
