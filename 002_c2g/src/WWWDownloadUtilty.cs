@@ -64,6 +64,12 @@ public class WWWDownloadUtilty : MonoBehaviour {
         set { _instance = value; }
     }
 
+    // The first scene's object holds this component; nothing else sets Instance.
+    void Awake()
+    {
+        _instance = this;
+    }
+
     public static string ChangeResourcePath(string _path)
     {
         string fileName = Path.GetFileName(_path);
