@@ -1,18 +1,22 @@
 // The start: does Unity's part and no more. Unity loads the first scene, whose GameObject holds
 // Launch, and runs frames; here Main makes that GameObject, runs frames through the engine
-// stand-in, prints the open windows' active widgets as text, and takes typed commands:
+// stand-in in real time, prints the open windows' active widgets as text whenever they change,
+// and takes typed commands, a line each:
 //   <path>            touches the widget at that path (UICamera.Click)
 //   <path> = <text>   types the text into the input at that path (its UIInput value)
-//   an empty line     lets the game run on
 //   quit              ends
 using System;
+using System.Collections.Generic;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using UnityEngine;
 
 static class Program
 {
     const float Frame = 1f / 30f;
+    // The colour marks NGUI draws text with: [rrggbb] ... [-].
+    static readonly Regex Colourless = new Regex(@"\[([0-9a-fA-F]{6}|-)\]");
 
     static void Main()
     {
@@ -20,37 +24,43 @@ static class Program
         first.AddComponent<CoDelegator>();
         first.AddComponent<WWWDownloadUtilty>();
         first.AddComponent<Launch>();
-        Console.WriteLine("Type a widget's path to touch it, <path> = <text> to type into an input, an empty line to wait, quit to end.");
-        string shown = null;
-        while (Run(1f))
+        Console.WriteLine("Type a widget's path to touch it, <path> = <text> to type into an input, quit to end.");
+
+        Queue<string> typed = new Queue<string>();
+        Thread reader = new Thread(() =>
         {
+            string line;
+            while ((line = Console.ReadLine()) != null) lock (typed) typed.Enqueue(line);
+            lock (typed) typed.Enqueue("quit");
+        });
+        reader.IsBackground = true;
+        reader.Start();
+
+        string shown = null;
+        while (Engine.Step(Frame))
+        {
+            Thread.Sleep((int)(Frame * 1000));
+            string line = null;
+            lock (typed) if (typed.Count > 0) line = typed.Dequeue().Trim();
+            if (line == "quit") return;
+            if (line != null) Do(line);
             string screen = Show();
-            if (screen != shown) Console.Write(shown = screen);
-            Console.Write("> ");
-            string line = Console.ReadLine();
-            if (line == null || line.Trim() == "quit") return;
-            int eq = line.IndexOf('=');
-            if (eq > 0)
-            {
-                GameObject go = GameObject.Find(line.Substring(0, eq).Trim());
-                UIInput input = go == null ? null : go.GetComponent<UIInput>();
-                if (input == null) Console.WriteLine("no input there");
-                else input.value = line.Substring(eq + 1).Trim();
-            }
-            else if (line.Trim().Length > 0 && !UICamera.Click(line.Trim()))
-                Console.WriteLine("nothing to touch there");
+            if (screen != shown) Console.Write((shown = screen) + "----\n");
         }
     }
 
-    // Frames for the given seconds, in real time, so that what the network brings arrives.
-    static bool Run(float seconds)
+    static void Do(string line)
     {
-        for (float t = 0f; t < seconds; t += Frame)
+        int eq = line.IndexOf('=');
+        if (eq > 0)
         {
-            if (!Engine.Step(Frame)) return false;
-            Thread.Sleep((int)(Frame * 1000));
+            GameObject go = GameObject.Find(line.Substring(0, eq).Trim());
+            UIInput input = go == null ? null : go.GetComponent<UIInput>();
+            if (input == null) Console.WriteLine("no input there");
+            else input.value = line.Substring(eq + 1).Trim();
         }
-        return true;
+        else if (line.Length > 0 && !UICamera.Click(line))
+            Console.WriteLine("nothing to touch there");
     }
 
     // Each open window under the UI root, with its active widgets.
@@ -78,7 +88,7 @@ static class Program
             UILabel label = child.GetComponent<UILabel>();
             UISprite sprite = child.GetComponent<UISprite>();
             if (input != null) text.AppendLine("  " + at + " = " + input.value);
-            else if (label != null) text.AppendLine("  " + at + " \"" + label.text + "\"");
+            else if (label != null) text.AppendLine("  " + at + " \"" + Colourless.Replace(label.text, "") + "\"");
             else if (sprite != null && !string.IsNullOrEmpty(sprite.spriteName)) text.AppendLine("  " + at + " (" + sprite.spriteName + ")");
             else if (child.GetComponent<UIButton>() != null || child.GetComponent<UIEventTrigger>() != null) text.AppendLine("  " + at);
             Widgets(child, at, text);
