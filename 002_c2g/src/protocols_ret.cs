@@ -1141,16 +1141,6 @@ public enum GuildWarState
     /// NotOpen was added after Pause, so values are not ordered by the war's progression.
     /// </summary>
     NotOpen = 4,
-
-    // The names the guild war windows of the other design read the war's status by: plunder is
-    // the fighting (after the match-up), garrison the time teams are placed and changed, pause
-    // the settling after plunder, and before the war opens the defence slots are empty.
-    COMBATING = Plunder,
-    MatchingOver = Plunder,
-    Battle = Garrison,
-    COMBAT_END = Garrison,
-    Reward = Pause,
-    ReadyIF = NotOpen,
 }
 public enum ItemUseType
 {
