@@ -74,6 +74,8 @@ public class CardTeamMgr : Singleton<CardTeamMgr>
 			return towerTeam;
 		case TeamType.JBS:
 			return championTeam;
+		case TeamType.GuildWar:
+			return Singleton<GuildWarMgr>.Instance.viewTeamData;
 		default:
 			return normalTeam;
 		}

@@ -163,14 +163,14 @@ public class DefendTeamGroup : UIGroup
 
     public void RefreshTips(bool _hasSignup)
     {
-        // Outside ReadyIF the tip reads "has signup" or "signup" depending on whether the player
+        // Outside Plunder the tip reads "has signup" or "signup" depending on whether the player
         // already holds a slot.
-        signup.text = Singleton<GuildWarMgr>.Instance.guildWarInfo.state == GuildWarState.ReadyIF ? GameMessage.GetLang("PointTeam_Emty") : _hasSignup ? GameMessage.GetLang("PointTeam_HasSignup") : GameMessage.GetLang("PointTeam_Signup");
+        signup.text = Singleton<GuildWarMgr>.Instance.guildWarInfo.state == GuildWarState.Plunder ? GameMessage.GetLang("PointTeam_Emty") : _hasSignup ? GameMessage.GetLang("PointTeam_HasSignup") : GameMessage.GetLang("PointTeam_Signup");
 
         // Tapping the empty card only signs up when the player has no slot yet, the slot is empty
-        // and the war is in Battle; otherwise the handler is removed so a reused row cannot keep
+        // and the war is in Garrison; otherwise the handler is removed so a reused row cannot keep
         // it.
-        if (!_hasSignup && sid == 0 && Singleton<GuildWarMgr>.Instance.guildWarInfo.state == GuildWarState.Battle)
+        if (!_hasSignup && sid == 0 && Singleton<GuildWarMgr>.Instance.guildWarInfo.state == GuildWarState.Garrison)
         {
             EventDelegate.Add(signupEvent.onClick, SignupPoint);
         }
@@ -188,8 +188,8 @@ public class DefendTeamGroup : UIGroup
         rotateSort.ResetToBeginning();
         select.SetActive(false);
         sorting.gameObject.SetActive(true);
-        // Change is offered only in index mode, on the player's own team, during Battle.
-        changeTeam.gameObject.SetActive(viewMode == DefendTeamGroup.ViewMode.ViewIndex && sid == Singleton<PlayerInforMgr>.Instance.playerInfo.id && Singleton<GuildWarMgr>.Instance.guildWarInfo.state == GuildWarState.Battle);
+        // Change is offered only in index mode, on the player's own team, during Garrison.
+        changeTeam.gameObject.SetActive(viewMode == DefendTeamGroup.ViewMode.ViewIndex && sid == Singleton<PlayerInforMgr>.Instance.playerInfo.id && Singleton<GuildWarMgr>.Instance.guildWarInfo.state == GuildWarState.Garrison);
         // In fire mode empty slots keep their number because there is nothing to dismiss.
         index.gameObject.SetActive(viewMode == DefendTeamGroup.ViewMode.ViewIndex || (viewMode == DefendTeamGroup.ViewMode.ViewFire && sid == 0));
         fireTeam.gameObject.SetActive(viewMode == DefendTeamGroup.ViewMode.ViewFire && sid != 0);
@@ -200,7 +200,7 @@ public class DefendTeamGroup : UIGroup
         BaseWindowWrapper<SystemPromptWindow>.instance.OpenAndShowTooltip(GameMessage.GetLang("PointTeam_Fire", pointTeamInfo.name), () =>
         {
             Singleton<GuildWarMgr>.Instance.Send_KickOutPointTeam(pointTeamInfo.id, pointTeamInfo.cid);
-        }, UnityEngineExtends.DoNothing, false);
+        }, UnityEngineExtends.DoNothing);
     }
 
     /// <summary>
@@ -252,7 +252,7 @@ public class DefendTeamGroup : UIGroup
         BaseWindowWrapper<SystemPromptWindow>.instance.OpenAndShowTooltip(GameMessage.GetLang("PointTeam_ChangeTips"), GameMessage.GetLang("PointTeam_Exit"), GameMessage.GetLang("PointTeam_Change"), () =>
         {
             Singleton<GuildWarMgr>.Instance.Send_KickOutPointTeam(pointTeamInfo.id, pointTeamInfo.cid);
-        }, SignupPoint, true);
+        }, SignupPoint);
     }
 
     private void SignupPoint()
@@ -262,7 +262,7 @@ public class DefendTeamGroup : UIGroup
         if (viewMode == DefendTeamGroup.ViewMode.ViewIndex)
         {
             Singleton<GuildWarMgr>.Instance.viewTeamData = pointTeamInfo.teamData;
-            BaseWindowWrapper<CardTeamWindow>.instance.OpenTeamWindow((CardTeamData)pointTeamInfo.teamData, pointTeamInfo.PredicateOther);
+            BaseWindowWrapper<CardTeamWindow>.instance.OpenTeamWindow(TeamType.GuildWar);
         }
     }
 }

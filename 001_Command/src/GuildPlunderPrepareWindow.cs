@@ -607,8 +607,8 @@ public class GuildPlunderPrepareWindow : BaseWindowWrapper<GuildPlunderPrepareWi
     /// </summary>
     private void RefreshWarState(NetworkPacket _msg)
     {
-        // The window closes by itself when either war state packet reports that combat has ended.
-        if (Singleton<GuildWarMgr>.Instance.guildWarInfo.state == GuildWarState.COMBAT_END)
+        // The window closes by itself when either war state packet reports that the Plunder stage has ended.
+        if (Singleton<GuildWarMgr>.Instance.guildWarInfo.state != GuildWarState.Plunder)
         {
             OnReturn();
         }
@@ -636,7 +636,7 @@ public class GuildPlunderPrepareWindow : BaseWindowWrapper<GuildPlunderPrepareWi
             // OnOpen reads them.
             WindowManager.Instance.OpenAndRecordAllOpen<GuildPlunderPrepareWindow>(instance);
         }
-        else if (strongHoldInfo.state == StrongHoldState.Normal || strongHoldInfo.garrisonCount <= 0)
+        else if (strongHoldInfo.state == StrongHoldState.Empty || strongHoldInfo.garrisonCount <= 0)
         {
             type = PointType.EmptyFight;
             WindowManager.Instance.OpenAndRecordAllOpen<GuildPlunderPrepareWindow>(instance);

@@ -283,15 +283,15 @@ public class GuildWarDefendWindow : BaseWindowWrapper<GuildWarDefendWindow>
     /// </summary>
     private void RefreshPointInfo(NetworkPacket _msg)
     {
-        // While combat has ended, the sort and fire buttons depend on the member's job
-        // permissions; during combat both are hidden. In any other state their visibility is left
+        // During the layout (Garrison) stage the sort and fire buttons depend on the member's job
+        // permissions; during Plunder both are hidden. In any other state their visibility is left
         // as it was.
-        if (Singleton<GuildWarMgr>.Instance.guildWarInfo.state == GuildWarState.COMBAT_END)
+        if (Singleton<GuildWarMgr>.Instance.guildWarInfo.state == GuildWarState.Garrison)
         {
             sorting.gameObject.SetActive(Singleton<GuildMgr>.Instance.memberInfo.jobInfo.SortPointTeam > 0);
             fire.gameObject.SetActive(Singleton<GuildMgr>.Instance.memberInfo.jobInfo.FirePointTeam > 0);
         }
-        else if (Singleton<GuildWarMgr>.Instance.guildWarInfo.state == GuildWarState.COMBATING)
+        else if (Singleton<GuildWarMgr>.Instance.guildWarInfo.state == GuildWarState.Plunder)
         {
             sorting.gameObject.SetActive(false);
             fire.gameObject.SetActive(false);

@@ -224,9 +224,9 @@ public class GuildWarWindow : BaseWindowWrapper<GuildWarWindow>
 			{
 				signupList.Add(strongHoldInfo);
 			}
-			// Any stronghold in the Normal state counts as unowned, whatever its guildID is. The
+			// Any stronghold in the Empty state counts as unowned, whatever its guildID is. The
 			// owner is compared only for the other states.
-			if(strongHoldInfo.state == StrongHoldState.Normal)
+			if(strongHoldInfo.state == StrongHoldState.Empty)
 			{
 				emptyList.Add(strongHoldInfo);
 			}
@@ -266,7 +266,7 @@ public class GuildWarWindow : BaseWindowWrapper<GuildWarWindow>
 		}
 
 		score.text = GameMessage.GetLang("$Win_Act_Divination_Score") + ":" + GuildWarMgr.Instance.guildWarInfo.score;
-		// Exactly one stage banner shows for Garrison, Plunder or Closed. In the Reward state all
+		// Exactly one stage banner shows for Garrison, Plunder or Closed. In any other state all
 		// three are hidden.
 		stageGarrison.SetActive(GuildWarMgr.Instance.guildWarInfo.state == GuildWarState.Garrison);
 		stagePlunder.SetActive(GuildWarMgr.Instance.guildWarInfo.state == GuildWarState.Plunder);

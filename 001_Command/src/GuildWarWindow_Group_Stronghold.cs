@@ -37,7 +37,7 @@ public class BaseStronghold : UIGroup
 
 	protected void ViewStrongHold()
 	{
-		// In the Reward state clicking does nothing.
+		// In the Pause state clicking does nothing.
 		switch(GuildWarMgr.Instance.guildWarInfo.state)
 		{
 		case GuildWarState.Close:
@@ -49,7 +49,7 @@ public class BaseStronghold : UIGroup
 		case GuildWarState.Garrison:
 			ViewStrongHoldInGarrison();
 			break;
-		case GuildWarState.Reward:
+		case GuildWarState.Pause:
 			break;
 		}
 	}
@@ -59,7 +59,7 @@ public class BaseStronghold : UIGroup
 		// This is the time left in the current stage, measured against the local clock.
 		TimeSpan time = GuildWarMgr.Instance.guildWarInfo.stageDueTime.Subtract(System.DateTime.Now);
 		int curGuildId = GuildMgr.Instance.guildInfo.sid;
-		if(strongHoldInfo.state == StrongHoldState.Normal)
+		if(strongHoldInfo.state == StrongHoldState.Empty)
 		{
 			// In the final 3 minutes of the stage, challenges are refused and a settlement message
 			// is shown.
@@ -76,7 +76,7 @@ public class BaseStronghold : UIGroup
 				GameMessage.ShowMessage("Stronghold_NotSignup");
 			}
 		}
-		else if(strongHoldInfo.state == StrongHoldState.Lock)
+		else if(strongHoldInfo.state == StrongHoldState.Taken2)
 		{
 			GameMessage.ShowMessage("Stronghold_Token2");
 		}
@@ -87,9 +87,9 @@ public class BaseStronghold : UIGroup
 		}
 		else if(strongHoldInfo.signGuildList.Contains(curGuildId))
 		{
-			// A signed-up guild can challenge only while the stronghold is Able. Other states give
+			// A signed-up guild can challenge only while the stronghold is Taken. Other states give
 			// no feedback.
-			if(strongHoldInfo.state == StrongHoldState.Able)
+			if(strongHoldInfo.state == StrongHoldState.Taken)
 			{
 				if(time.TotalMinutes < 3)
 				{
@@ -154,7 +154,7 @@ public class UIFastStronghold : BaseStronghold
 		// and id breaks ties.
 		parent.name = (int.MaxValue - (int)strongHoldInfo.strongHold.Quality).ToString("D4") + strongHoldInfo.id.ToString("D4");
 
-		if(strongHoldInfo.state == StrongHoldState.Normal)
+		if(strongHoldInfo.state == StrongHoldState.Empty)
 		{
 			strongholdName.text = strongHoldInfo.strongHold.GetName();
 		}
@@ -238,7 +238,7 @@ public class UIStrongholdGroup : BaseStronghold
 		for(int i=0; i<rewardList.Count; i++)
 		{
 			RewardStruct reward = rewardList[i];
-			RefIcon.SetSprite(rewardIcon, RefUniformItem.GetItemIconID((_ProtoType.ItemType)reward.ItemType, reward.ItemID));
+			RefIcon.SetSprite(rewardIcon, RefUniformItem.GetItemIconID((PrizeType)reward.ItemType, reward.ItemID));
 			rewardCount.text = reward.count.ToString();
 			break;
 		}
@@ -251,8 +251,8 @@ public class UIStrongholdGroup : BaseStronghold
 		// The idle bob tween and the glow effect are turned off while the war is closed or the
 		// stronghold is being fought over.
 		if(GuildWarMgr.Instance.guildWarInfo.state == GuildWarState.Close ||
-		   strongHoldInfo.state == StrongHoldState.Plunder ||
-		   strongHoldInfo.state == StrongHoldState.Battle)
+		   strongHoldInfo.state == StrongHoldState.FightReady ||
+		   strongHoldInfo.state == StrongHoldState.Fighting)
 
 		{
 			tween.enabled = false;
@@ -274,8 +274,8 @@ public class UIStrongholdGroup : BaseStronghold
 		switch(GuildWarMgr.Instance.guildWarInfo.state)
 		{
 		case GuildWarState.Plunder:
-		// The Reward state reuses the Plunder layout.
-		case GuildWarState.Reward:
+		// The Pause state reuses the Plunder layout.
+		case GuildWarState.Pause:
 			RefreshStateInPlunder();
 			break;
 		case GuildWarState.Garrison:
@@ -297,7 +297,7 @@ public class UIStrongholdGroup : BaseStronghold
 		bool isMeOwnPoint = strongHoldInfo.guildID == GuildMgr.Instance.guildInfo.sid;
 		
 		string stateName = string.Empty;
-		if(strongHoldInfo.state == StrongHoldState.Normal)
+		if(strongHoldInfo.state == StrongHoldState.Empty)
 		{
 			// This mirrors the click rule in ViewStrongHoldInPlunder, so the Able icon appears
 			// exactly where a click would enter the fight.
@@ -312,25 +312,25 @@ public class UIStrongholdGroup : BaseStronghold
 		}
 		else if(isMeOwnPoint)
 		{
-			if(strongHoldInfo.state == StrongHoldState.Lock)
+			if(strongHoldInfo.state == StrongHoldState.Taken2)
 			{
 				stateName = "GuildWarHold_End";
 			}
 		}
 		else if(isPointSignup)
 		{
-			if(strongHoldInfo.state == StrongHoldState.Able)
+			if(strongHoldInfo.state == StrongHoldState.Taken)
 			{
 					stateName = "GuildWarHold_Able";
 			}
-			else if(strongHoldInfo.state == StrongHoldState.Lock)
+			else if(strongHoldInfo.state == StrongHoldState.Taken2)
 			{
 				stateName = "GuildWarHold_End";
 			}
 		}
 		else
 		{
-			if(strongHoldInfo.state == StrongHoldState.Lock)
+			if(strongHoldInfo.state == StrongHoldState.Taken2)
 			{
 				stateName = "GuildWarHold_End";
 			}
@@ -344,13 +344,13 @@ public class UIStrongholdGroup : BaseStronghold
 		
 		pointName.text = strongHoldInfo.guildID > 0 ? strongHoldInfo.ownerGuildName : strongHoldInfo.strongHold.GetName();
 		
-		// Both Battle and Plunder count as fighting. The challenger panel replaces the free panel.
-		bool isBattle = strongHoldInfo.state == StrongHoldState.Battle || strongHoldInfo.state == StrongHoldState.Plunder;
+		// Both FightReady and Fighting count as fighting. The challenger panel replaces the free panel.
+		bool isBattle = strongHoldInfo.state == StrongHoldState.Fighting || strongHoldInfo.state == StrongHoldState.FightReady;
 		fighting.SetActive(isBattle);
 		free.SetActive(!isBattle);
 		showCount.gameObject.SetActive(false);
-		// The own-guild flag is hidden on Normal strongholds even when guildID matches.
-		selfFlag.SetActive(isMeOwnPoint && strongHoldInfo.state != StrongHoldState.Normal);
+		// The own-guild flag is hidden on Empty strongholds even when guildID matches.
+		selfFlag.SetActive(isMeOwnPoint && strongHoldInfo.state != StrongHoldState.Empty);
 		
 		if(isBattle)
 		{

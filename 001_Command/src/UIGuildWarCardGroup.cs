@@ -35,11 +35,11 @@ public class UIGuildWarCardGroup : UIBaseCardGroup
                 return;
             }
             GuildWarCardInfo gwInfo = _card as GuildWarCardInfo;
-            hpPercent.gameObject.SetActive(Singleton<GuildWarMgr>.Instance.guildWarInfo.state == GuildWarState.MatchingOver);
+            hpPercent.gameObject.SetActive(Singleton<GuildWarMgr>.Instance.guildWarInfo.state == GuildWarState.Plunder);
             // A negative current HP shows a full bar.
             hpPercent.value = gwInfo.curHp < 0 ? 1 : (float)gwInfo.curHp / (float)gwInfo.maxHp;
-            // The defeated mark needs both exactly zero HP and the MatchingOver state.
-            deadFlag.SetActive(gwInfo.curHp == 0 && Singleton<GuildWarMgr>.Instance.guildWarInfo.state == GuildWarState.MatchingOver);
+            // The defeated mark needs both exactly zero HP and the Plunder state.
+            deadFlag.SetActive(gwInfo.curHp == 0 && Singleton<GuildWarMgr>.Instance.guildWarInfo.state == GuildWarState.Plunder);
         }
     }
 }
