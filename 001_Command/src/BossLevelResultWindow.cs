@@ -256,8 +256,11 @@ public class BossLevelResultWindow : BaseWindowWrapper<BossLevelResultWindow> {
     void OnGuideNext(object[] _objs) {
         // The first message argument is the guide step id.
         int id = (int)_objs[0];
-        // 引导到该窗口下一步
-        if (id == (int)GuideType.BossNextGuide || id == (int)GuideType.BossNextGuideSecond) {
+        // 引导到该窗口下一步: this version names no guide step in code, so the ended step's next one
+        // in the guide table tells whether the guide goes on in this window.
+        RefGuide guide = RefGuide.GetGuide(id);
+        RefGuide next = guide != null ? RefGuide.GetGuide(guide.NextID) : null;
+        if (next != null && next.ClickWindow == GetType().Name) {
             UIWidgetEffect.BeginEffect(this, "UI_GuideCircle", this.btn_Next.gameObject);
         }
     }

@@ -75,7 +75,7 @@ public class ChampionshipLogWindow : BaseWindowWrapper<ChampionshipLogWindow> {
         }
 
         public void SetGroupValue(Championship.FightRecordInfo _record) {
-            sid = _record == null ? 0 : _record.fightId;
+            sid = _record == null ? 0 : (int)_record.fightId;
             record = _record;
             // A null record hides the row and clears it, and sid falls back to 0.
             parent.SetActive( _record != null );
@@ -88,7 +88,7 @@ public class ChampionshipLogWindow : BaseWindowWrapper<ChampionshipLogWindow> {
             // Renames this row after its groupNo, overwriting the fightId name set by the round
             // group just after this call returns; a larger groupNo gives a smaller number, so
             // groupNo 5 becomes "999999999999995".
-            parent.name = ( 1000000000000000 - _record.groupNo ).ToString() ;
+            parent.name = ( 1000000000000000 - (long)_record.groupNo ).ToString() ;
         }
 
         public void ViewReport() {

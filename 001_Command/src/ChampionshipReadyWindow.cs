@@ -70,7 +70,7 @@ public class ChampionshipReadyWindow : BaseWindowWrapper<ChampionshipReadyWindow
                 GuiCurve.StartCurve("CC_Music_FadeOut_" + this.tag, "MusicFadeOut", from, to, delay, (float f) =>
                 {
                     progressBar.value = f;
-                });
+                }, null);
 
                 // Waiting the full curve time before the next line starts makes the two lines of a
                 // group draw in sequence.

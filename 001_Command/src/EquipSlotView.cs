@@ -27,29 +27,28 @@ public class EquipSlotView : UIGroup
             {
                 case 0:
                     slotStr = "Tge_Arm";
-                    // cellIndex is 1-based: the equip type's value plus one, which matches
-                    // EquipInfo.cellIndex.
-                    cellIndex = (int)Equip_Type.EEquipTypeWeapon + 1;
+                    // cellIndex is 1-based: the gear position, which matches EquipInfo.cellIndex.
+                    cellIndex = (int)RefEquip.Position.RoleWeapon;
                     break;
                 case 1:
                     slotStr = "Tge_Cloth";
-                    cellIndex = (int)Equip_Type.EEquipTypeCoat + 1;
+                    cellIndex = (int)RefEquip.Position.RoleBody;
                     break;
                 case 2:
                     slotStr = "Tge_Head";
-                    cellIndex = (int)Equip_Type.EEquipTypeHead + 1;
+                    cellIndex = (int)RefEquip.Position.RoleBangle;
                     break;
                 case 3:
                     slotStr = "Tge_Leg";
-                    cellIndex = (int)Equip_Type.EEquipTypegLove + 1;
+                    cellIndex = (int)RefEquip.Position.RoleOrnament;
                     break;
                 case 4:
                     slotStr = "Tge_Special1";
-                    cellIndex = (int)Equip_Type.EEquipTypeRing + 1;
+                    cellIndex = (int)RefEquip.Position.RoleShoes;
                     break;
                 case 5:
                     slotStr = "Tge_Special2";
-                    cellIndex = (int)Equip_Type.EEquipTypeNecklace + 1;
+                    cellIndex = (int)RefEquip.Position.RoleTrinket;
                     break;
             }
             tgeSlot[i] = _parent.GetChildControl<UIToggle>(slotStr);

@@ -186,6 +186,14 @@ public class OpenChestsWindow : BaseWindowWrapper<OpenChestsWindow>
     }
 
     /// <summary>
+    /// Rewards already read from the reward table (the championship's reward ids).
+    /// </summary>
+    public void GetChests(List<RewardStruct> _rewards, EventDelegate.Callback _closeCall = null)
+    {
+        GetTreausreReward(_rewards, _closeCall, 0);
+    }
+
+    /// <summary>
     /// The treasure hunt's rewards, shown as the chest's; _type is the hunt they came from (1 for
     /// one draw, 10 for ten).
     /// </summary>

@@ -21,6 +21,8 @@ public class SkyArenaWindow : BaseWindowWrapper<SkyArenaWindow>
     private UILabel addGold;
     private int rewardGold;
     private bool firstRefeshGold;
+    // Cleared by the sweep window once a sweep's rewards have been shown.
+    public bool isSweeped;
     private UILabel allWinNumLabel;
 
     private bool initWinNum;

@@ -19,6 +19,14 @@ namespace c2g.S_CleanSweeping
     {
       get { return _sweepPrizeList; }
     }
+    private bool _sucess = default(bool);
+    [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"sucess", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue(default(bool))]
+    public bool sucess
+    {
+      get { return _sucess; }
+      set { _sucess = value; }
+    }
     private global::ProtoBuf.IExtension extensionObject;
     global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
       { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
