@@ -1,8 +1,8 @@
 // J01 Start: Launch, run by the engine stand-in's frame loop, loads the tables, initialises every
 // manager through Game.Init and enters the Login stage.
 //
-// The body compiles once Launch, Game, the stages and the managers are in the build: define
-// LAUNCH_BUILT in Game.Tests.csproj then. It needs the lead's Resources/: Config/Config.asset,
+// The body compiles once Launch, Game, the stages and the managers are in the build:
+// Game.Tests.csproj defines LAUNCH_BUILT then. It needs the lead's Resources/: Config/Config.asset,
 // engine/launch/UI Root (with the window manager) and Sound, the tables the RefDataMgr loads and
 // the EnterGame window's layout.
 #if LAUNCH_BUILT
@@ -16,6 +16,9 @@ using System.Reflection;
 using System.Threading;
 using UnityEngine;
 using Xunit;
+
+// Tests that run the engine stand-in share its one scene and frame loop, so none run at once.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 public class LaunchTests
 {
@@ -63,7 +66,10 @@ public class LaunchTests
 			cfg.release_serverPort = ((IPEndPoint)listener.LocalEndpoint).Port.ToString();
 			LocalSave.SetString("Version", "not " + cfg.version);
 
+			// The first scene's object, as Start/Program.cs makes it.
 			GameObject go = new GameObject("Launch");
+			go.AddComponent<CoDelegator>();
+			go.AddComponent<WWWDownloadUtilty>();
 			go.AddComponent<Launch>();
 
 			DateTime end = DateTime.Now.AddSeconds(60);
@@ -83,6 +89,7 @@ public class LaunchTests
 			Assert.Empty(Managers.Where(t => !owners.Contains(t)));
 			Assert.Equal(GameStage.Login, Singleton<StageMgr>.Instance.GameScene);
 			Assert.NotNull(LoginStage.inst);
+			Assert.True(BaseWindowWrapper<GameLoginWindow>.instance.hasOpen, "the login window is not open");
 		}
 		finally
 		{

@@ -14,12 +14,9 @@ public class WindowTests
 
     static void EnsureWindowManager()
     {
+        // The interface root the launch makes; a test that ran the launch already has it.
         if (WindowManager.Instance != null) return;
-        GameObject root = new GameObject("UIRoot");
-        GameObject camera = new GameObject("Camera");
-        camera.transform.parent = root.transform;
-        camera.AddComponent<Camera>();
-        root.AddComponent<WindowManager>();
+        Object.Instantiate(Resources.Load("engine/launch/UI Root")).name = "UI Root";
     }
 
     [Fact]
@@ -32,13 +29,13 @@ public class WindowTests
 
         ElementRuleWindow window = BaseWindowWrapper<ElementRuleWindow>.instance;
         Assert.True(window.hasOpen);
-        GameObject prefab = GameObject.Find("UIRoot/ElementRuleWindow");
+        GameObject prefab = GameObject.Find("UI Root/ElementRuleWindow");
         Assert.NotNull(prefab);
         Assert.True(prefab.activeSelf);
         Assert.Same(prefab.GetComponent<BaseWindowInfo>(), window.uiWindow);
 
         // The window set Btn_Out to close it.
-        Assert.True(UICamera.Click("UIRoot/ElementRuleWindow/Btn_Out"));
+        Assert.True(UICamera.Click("UI Root/ElementRuleWindow/Btn_Out"));
         Frames(5);
 
         Assert.False(window.hasOpen);
