@@ -17,9 +17,6 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-// Tests that run the engine stand-in share its one scene and frame loop, so none run at once.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 public class LaunchTests
 {
 	// Managers whose Init registers reply handlers: one handler of each shows its Init ran.
@@ -86,7 +83,7 @@ public class LaunchTests
 			Assert.True(Singleton<RefDataMgr>.Instance.language.Count > 0, "the language table did not load");
 			Assert.True(Launch.isInited, "Game.Init did not run");
 			HashSet<Type> owners = HandlerOwners();
-			Assert.Empty(Managers.Where(t => !owners.Contains(t)));
+			Assert.All(Managers, t => Assert.Contains(t, owners));
 			Assert.Equal(GameStage.Login, Singleton<StageMgr>.Instance.GameScene);
 			Assert.NotNull(LoginStage.inst);
 			Assert.True(BaseWindowWrapper<GameLoginWindow>.instance.hasOpen, "the login window is not open");
