@@ -1,8 +1,8 @@
 // J01 Start: Launch, run by the engine stand-in's frame loop, loads the tables, initialises every
 // manager through Game.Init and enters the Login stage.
 //
-// The body compiles once Launch, Game, the stages and the managers are in the build: define
-// LAUNCH_BUILT in Game.Tests.csproj then. It needs the lead's Resources/: Config/Config.asset,
+// The body compiles once Launch, Game, the stages and the managers are in the build:
+// Game.Tests.csproj defines LAUNCH_BUILT then. It needs the lead's Resources/: Config/Config.asset,
 // engine/launch/UI Root (with the window manager) and Sound, the tables the RefDataMgr loads and
 // the EnterGame window's layout.
 #if LAUNCH_BUILT
@@ -63,7 +63,10 @@ public class LaunchTests
 			cfg.release_serverPort = ((IPEndPoint)listener.LocalEndpoint).Port.ToString();
 			LocalSave.SetString("Version", "not " + cfg.version);
 
+			// The first scene's object, as Start/Program.cs makes it.
 			GameObject go = new GameObject("Launch");
+			go.AddComponent<CoDelegator>();
+			go.AddComponent<WWWDownloadUtilty>();
 			go.AddComponent<Launch>();
 
 			DateTime end = DateTime.Now.AddSeconds(60);
@@ -80,9 +83,10 @@ public class LaunchTests
 			Assert.True(Singleton<RefDataMgr>.Instance.language.Count > 0, "the language table did not load");
 			Assert.True(Launch.isInited, "Game.Init did not run");
 			HashSet<Type> owners = HandlerOwners();
-			Assert.Empty(Managers.Where(t => !owners.Contains(t)));
+			Assert.All(Managers, t => Assert.Contains(t, owners));
 			Assert.Equal(GameStage.Login, Singleton<StageMgr>.Instance.GameScene);
 			Assert.NotNull(LoginStage.inst);
+			Assert.True(BaseWindowWrapper<GameLoginWindow>.instance.hasOpen, "the login window is not open");
 		}
 		finally
 		{
