@@ -142,9 +142,9 @@ public class ActivitySearch : ActivitySubWindow
 	protected override void Refresh()
 	{
         TreasureInfo info = PluginSingleton<ActivityMgr>.Instance.treasurePanelInfo;
-		// This version's VIP table has no treasure-hunt perk, so the tenfold button is shown to
-		// every player and its crystal cost is checked on the click.
-		tenTimes.gameObject.SetActive(true);
+		// The tenfold button is shown only to players passing the VIP check; Reposition then
+		// closes the gap in the grid.
+		tenTimes.gameObject.SetActive(Singleton<PlayerInforMgr>.Instance.CheckConsumeVipLimit((int)VipFunctionIndex.more_treasurehunt));
 		searchGrid.Reposition();
 		drawTimes.text = GameMessage.GetLang("Activity_SearchCount",info.huntedNum);
 		// Clamped to 1 so counts past the last stage keep the bar full, e.g. 150 draws with
