@@ -220,12 +220,14 @@ Btn_Pause
             Directory.CreateDirectory(Path.GetDirectoryName(layout));
             File.WriteAllText(layout, CombatLayout);
         }
+        // The launch's object runs the coroutines; the interface root is the one the launch makes
+        // (a test that ran the launch already has it).
+        CoDelegator launchDelegator = CoDelegator.Instance;
         GameObject host = new GameObject("BattleHost");
-        CoDelegator.Instance = host.AddComponent<CoDelegator>();
+        host.AddComponent<CoDelegator>();
         host.AddComponent<OrbitFollowCameraCtrl>();
-        GameObject uiRoot = new GameObject("UIRoot");
-        new GameObject("UICamera").AddComponent<Camera>().transform.parent = uiRoot.transform;
-        uiRoot.AddComponent<WindowManager>();
+        if (WindowManager.Instance == null)
+            Object.Instantiate(Resources.Load("engine/launch/UI Root")).name = "UI Root";
 
         // The server is a socket on this machine; the fight's result arrives there.
         TcpListener server = new TcpListener(IPAddress.Loopback, 0);
@@ -272,7 +274,11 @@ Btn_Pause
         {
             client.Close();
             server.Stop();
+            Launch.session.Logout();
+            Launch.session = null;
             DungeonMgr.Instance.Clear();
+            Object.Destroy(host);
+            CoDelegator.Instance = launchDelegator;
         }
     }
 
