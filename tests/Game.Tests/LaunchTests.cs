@@ -1,11 +1,7 @@
 // J01 Start: Launch, run by the engine stand-in's frame loop, loads the tables, initialises every
 // manager through Game.Init and enters the Login stage.
-//
-// The body compiles once Launch, Game, the stages and the managers are in the build:
-// Game.Tests.csproj defines LAUNCH_BUILT then. It needs the lead's Resources/: Config/Config.asset,
-// engine/launch/UI Root (with the window manager) and Sound, the tables the RefDataMgr loads and
-// the EnterGame window's layout.
-#if LAUNCH_BUILT
+// It reads the shipped Resources/: Config/Config.asset, engine/launch/UI Root (with the window
+// manager) and Sound, the tables RefDataMgr loads and the EnterGame and GameLogin layouts.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -95,14 +91,3 @@ public class LaunchTests
 		}
 	}
 }
-#else
-using Xunit;
-
-public class LaunchTests
-{
-	[Fact(Skip = "Launch, Game and the stages are not in the build yet (they wait on the windows DefaultOpen opens); define LAUNCH_BUILT once they are")]
-	public void LaunchLoadsTablesInitialisesEveryManagerAndEntersLogin()
-	{
-	}
-}
-#endif
