@@ -212,16 +212,16 @@ public class AchievementInfo
 		int precount = refData.ConditionPreLevelId.Count;
 		if (precount > 0 && index < precount) {
 			int preLevelId = refData.ConditionPreLevelId [index];
-			preLevelClear = (PluginSingleton<PluginPlayerMgr>.Instance.GetLevelProgress (preLevelId) != null);
+			preLevelClear = (Singleton<LevelMgr>.Instance.GetLevelProgress (preLevelId) != null);
 		}
 
 		bool haslevel = false;
 		// A single-entry ConditionList applies one level to every tier. Otherwise it is indexed by
 		// tier and must cover index.
 		if (refData.ConditionList.Count >= 2) {
-			haslevel = PluginSingleton<PluginPlayerMgr>.Instance.playerInfo.teamLevel >= refData.ConditionList [index];
+			haslevel = Singleton<PlayerInforMgr>.Instance.playerInfo.teamLevel >= refData.ConditionList [index];
 		} else {
-			haslevel = PluginSingleton<PluginPlayerMgr>.Instance.playerInfo.teamLevel >= refData.ConditionList [0];
+			haslevel = Singleton<PlayerInforMgr>.Instance.playerInfo.teamLevel >= refData.ConditionList [0];
 		}
 
 		return preLevelClear && haslevel;

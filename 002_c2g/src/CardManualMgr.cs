@@ -342,7 +342,7 @@ public class CardManualMgr : PluginSingleton<CardManualMgr>
         List<CardManualData> allCards = GetTargetElementCardList(ElementType.None);
         foreach (var item in allCards)
         {
-            string key = string.Format(Local_Save_Key, PluginSingleton<PluginPlayerMgr>.Instance.playerInfo.id, item.card.ID);
+            string key = string.Format(Local_Save_Key, Singleton<PlayerInforMgr>.Instance.playerInfo.id, item.card.ID);
             if (LocalSave.HasKey(key))
             {
                 AddNewCardRecord(item.card);
@@ -374,7 +374,7 @@ public class CardManualMgr : PluginSingleton<CardManualMgr>
         {
             newCardRecord[element].Add(_newCard.ID);
 
-            string key = string.Format(Local_Save_Key, PluginSingleton<PluginPlayerMgr>.Instance.playerInfo.id, _newCard.ID);
+            string key = string.Format(Local_Save_Key, Singleton<PlayerInforMgr>.Instance.playerInfo.id, _newCard.ID);
             LocalSave.SetInt(key, _newCard.ID);
         }
     }
@@ -395,7 +395,7 @@ public class CardManualMgr : PluginSingleton<CardManualMgr>
 
         newCardRecord[element].Remove(_refId);
 
-        string key = string.Format(Local_Save_Key, PluginSingleton<PluginPlayerMgr>.Instance.playerInfo.id, _refId);
+        string key = string.Format(Local_Save_Key, Singleton<PlayerInforMgr>.Instance.playerInfo.id, _refId);
         LocalSave.DeleteKey(key);
 
         if (onDelNewCardRecord != null)

@@ -72,14 +72,14 @@ public class SceneRewardInfo
             starAmount = 0;
             for (int i = 0; i < scene.NormalLevelList.Count; i++)
             {
-                LevelProgressInfo progressInfo = PluginSingleton<PluginPlayerMgr>.Instance.GetLevelProgress(scene.NormalLevelList[i]);
+                LevelProgressInfo progressInfo = Singleton<LevelMgr>.Instance.GetLevelProgress(scene.NormalLevelList[i]);
                 // Only progress on levels whose type is not NORMAL adds stars. Levels without
                 // progress add 0.
                 starAmount += (progressInfo != null && progressInfo.refData.LevelType != LevelType.NORMAL) ? progressInfo.evaluate : 0;
             }
             for (int i = 0; i < scene.DifficultLevelList.Count; i++)
             {
-                LevelProgressInfo progressInfo = PluginSingleton<PluginPlayerMgr>.Instance.GetLevelProgress(scene.DifficultLevelList[i]);
+                LevelProgressInfo progressInfo = Singleton<LevelMgr>.Instance.GetLevelProgress(scene.DifficultLevelList[i]);
                 starAmount += (progressInfo != null && progressInfo.refData.LevelType != LevelType.NORMAL) ? progressInfo.evaluate : 0;
             }
             // Boxes only move up to NotOpen; a claimed box stays NotExist. A later drop in stars

@@ -63,7 +63,7 @@ public class Task
 
     public bool CheckShowCondition()
     {
-        return PluginSingleton<PluginPlayerMgr>.Instance.playerInfo.teamLevel >= refData.Condition;
+        return Singleton<PlayerInforMgr>.Instance.playerInfo.teamLevel >= refData.Condition;
     }
 
     public bool IsGiverPowerTask()

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine.dll): Debug to the console (standard error, leaving
 // standard output to the host), Application, Screen, PlayerPrefs kept in a file, Input (no
-// device: nothing pressed), device and quality settings, the Android bridge (does nothing here)
-// and the attributes that scripts carry.
+// device: nothing pressed), device and quality settings, the Android bridge (to the classes that
+// a platform SDK's stand-in declares) and the attributes that scripts carry.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -155,16 +155,41 @@ namespace UnityEngine
         public static bool PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode) { return true; }
     }
 
-    // The Android bridge does nothing here: calls return the default value (a Java object field,
-    // such as the current activity, is an object whose calls do the same).
+    // The Android bridge: a Java class is the loaded type of that full name (a platform SDK's
+    // stand-in declares it) and its calls run that type's public members by reflection. A class or
+    // member that no assembly holds does nothing and returns the default value (a Java object
+    // field, such as the current activity, is then an object whose calls do the same).
     public class AndroidJavaObject : IDisposable
     {
-        public AndroidJavaObject(string className, params object[] args) { }
-        public void Call(string methodName, params object[] args) { }
-        public T Call<T>(string methodName, params object[] args) { return default(T); }
-        public T CallStatic<T>(string methodName, params object[] args) { return default(T); }
-        public T Get<T>(string fieldName) { return default(T); }
-        public T GetStatic<T>(string fieldName) { return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(fieldName) : default(T); }
+        readonly Type type;
+        readonly object target;
+        AndroidJavaObject(Type type, object target) { this.type = type; this.target = target; }
+        public AndroidJavaObject(string className, params object[] args)
+        {
+            type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(className)).FirstOrDefault(t => t != null);
+            if (type != null && !(this is AndroidJavaClass)) target = Activator.CreateInstance(type, args);
+        }
+        object Run(string name, object[] args, bool isStatic)
+        {
+            var method = type?.GetMethods().FirstOrDefault(m => m.Name == name && m.IsStatic == isStatic && m.GetParameters().Length == args.Length);
+            return method?.Invoke(target, args);
+        }
+        object Read(string name, bool isStatic)
+        {
+            var flags = System.Reflection.BindingFlags.Public | (isStatic ? System.Reflection.BindingFlags.Static : System.Reflection.BindingFlags.Instance);
+            var field = type?.GetField(name, flags);
+            return field != null ? field.GetValue(target) : type?.GetProperty(name, flags)?.GetValue(target, null);
+        }
+        static T As<T>(object value)
+        {
+            if (typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject(value?.GetType(), value);
+            return value is T t ? t : default(T);
+        }
+        public void Call(string methodName, params object[] args) { Run(methodName, args, false); }
+        public T Call<T>(string methodName, params object[] args) { return As<T>(Run(methodName, args, false)); }
+        public T CallStatic<T>(string methodName, params object[] args) { return As<T>(Run(methodName, args, true)); }
+        public T Get<T>(string fieldName) { return As<T>(Read(fieldName, false)); }
+        public T GetStatic<T>(string fieldName) { return As<T>(Read(fieldName, true)); }
         public void Dispose() { }
     }
 

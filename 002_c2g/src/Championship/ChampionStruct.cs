@@ -169,7 +169,7 @@ namespace Championship
         /// <returns></returns>
         public long GetDefenderCid()
         {
-            long selfCid = PluginSingleton<PluginPlayerMgr>.Instance.playerInfo.id;
+            long selfCid = Singleton<PlayerInforMgr>.Instance.playerInfo.id;
             return leftCid == selfCid ? rightCid : leftCid;
         }
 
@@ -179,8 +179,8 @@ namespace Championship
         /// <returns></returns>
         public bool IsSelfGroup()
         {
-            return leftCid == PluginSingleton<PluginPlayerMgr>.Instance.playerInfo.id
-                || rightCid == PluginSingleton<PluginPlayerMgr>.Instance.playerInfo.id;
+            return leftCid == Singleton<PlayerInforMgr>.Instance.playerInfo.id
+                || rightCid == Singleton<PlayerInforMgr>.Instance.playerInfo.id;
         }
     }
 
@@ -311,7 +311,7 @@ namespace Championship
                 return false;
             }
 
-            long myCid = PluginSingleton<PluginPlayerMgr>.Instance.playerInfo.id;
+            long myCid = Singleton<PlayerInforMgr>.Instance.playerInfo.id;
             if (round == JBSRoomRound.Round_Over)
             {
                 GroupInfo _finalInfo = GetGroupInfo(JBSGroupNo.Group_Final_G);
@@ -354,7 +354,7 @@ namespace Championship
                 return false;
             }
 
-            long myCid = PluginSingleton<PluginPlayerMgr>.Instance.playerInfo.id;
+            long myCid = Singleton<PlayerInforMgr>.Instance.playerInfo.id;
             if (round == JBSRoomRound.Round_Over)
             {
                 GroupInfo _finalInfo = GetGroupInfo(JBSGroupNo.Group_Final_G);
@@ -404,7 +404,7 @@ namespace Championship
                 return false;
             }
 
-            if (finalInfo.winCid != PluginSingleton<PluginPlayerMgr>.Instance.playerInfo.id)
+            if (finalInfo.winCid != Singleton<PlayerInforMgr>.Instance.playerInfo.id)
             {
                 return false;
             }

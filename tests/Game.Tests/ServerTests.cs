@@ -1,0 +1,29 @@
+// J03 Pick a server and enter the game: the server list from the centre (Af100 -> (241,0)), a
+// server picked in SeverListWindow, the login button, the game server's handshake (C1401 ->
+// (20,1), C1402 -> (20,2)), the entry with the centre's session (C0200 -> (2,0)), then the
+// protocol version (C0102) and the role list (C0201).
+using Xunit;
+
+public class ServerTests
+{
+	[Fact]
+	public void PickedServerIsEnteredWithTheCentresSession()
+	{
+		Job.Script(81);
+		LocalSave.SetString(LoginMgr.LocalKey_LastServerId, "");
+		Job.Start();
+		Assert.True(Job.Until(() => Job.Text("GameLoginWindow/Lbl_ServerName").Contains("Two")), "the newest server is not shown");
+
+		Job.Click("GameLoginWindow/Btn_ChangeSever");
+		Job.Click("SeverListWindow/UISv_NewName/Panel/UIGrid/server" + (int.MaxValue - 1));
+		Assert.Contains("One", Job.Text("GameLoginWindow/Lbl_ServerName"));
+		Job.Click("GameLoginWindow/Btn_Login");
+
+		Assert.True(Job.Until(() => Job.Game.Got<c2g.C_RoleList.data>(0x02, 0x01) != null), "the role list was not asked for");
+		c2g.C_EnterGame.data enter = Job.Game.Got<c2g.C_EnterGame.data>(0x02, 0x00);
+		Assert.Equal(81, enter.uid);
+		Assert.Equal("s81", enter.sessionCode);
+		Assert.Equal(1, Singleton<LoginMgr>.Instance.serverID);
+		Assert.Equal("2,1", LocalSave.GetString(LoginMgr.LocalKey_LastServerId));
+	}
+}
