@@ -53,11 +53,13 @@ public class ActivityMgr : Singleton<ActivityMgr>
     public ActivityTimeInfo accumRechargeInfo = new ActivityTimeInfo();
     public ActivityTimeInfo arGetCardInfo = new ActivityTimeInfo();
     public core.ORActivityInfo.data onceRechargeInfo = new core.ORActivityInfo.data();
+    public List<OnceRechargeRwdInfo> onceRechargeAwards = new List<OnceRechargeRwdInfo>();
     public core.RSActivityInfo.data rebateStoreInfo = new core.RSActivityInfo.data();
     public core.TDrawActivityInfo.data timeDivineInfo = new core.TDrawActivityInfo.data();
     public ActivityTimeInfo rechargeDrawInfo = new ActivityTimeInfo();
     public ActivityTimeInfo consumeDrawInfo = new ActivityTimeInfo();
     public core.NS7ActivityInfo.data serverSevenDayInfo = new core.NS7ActivityInfo.data();
+    public List<NewServerTaskInfo> serverSevenDayAwards = new List<NewServerTaskInfo>();
     public string playerReturnName = string.Empty;
     public core.FestivalCollectPannelInfo.data fcPannelInfo = new core.FestivalCollectPannelInfo.data();
     public core.FGActivityInfo.data flameGoldInfo = new core.FGActivityInfo.data();
@@ -113,7 +115,7 @@ public class ActivityMgr : Singleton<ActivityMgr>
     public List<core.SEActivityAward.data> saltEquipReward = new List<core.SEActivityAward.data>();
 
     private RebateStoreInfo rebateStore = new RebateStoreInfo();
-    private List<core.ConsumeActivityInfo.data> consumeRewards = new List<core.ConsumeActivityInfo.data>();
+    public List<core.ConsumeActivityInfo.data> consumeRewards = new List<core.ConsumeActivityInfo.data>();
     #endregion
 
     public void Init()
@@ -424,12 +426,29 @@ public class ActivityMgr : Singleton<ActivityMgr>
 
     void S0c41_OnceRechargePanel(NetworkPacket _msg)
     {
-        onceRechargeInfo = _msg.GetPacketData<c2g.S_OnceRechargePanel.data>().info;
+        c2g.S_OnceRechargePanel.data data = _msg.GetPacketData<c2g.S_OnceRechargePanel.data>();
+        onceRechargeInfo = data.info;
+        onceRechargeAwards.Clear();
+        foreach (core.ORActivityAward.data award in data.awards)
+        {
+            OnceRechargeRwdInfo info = new OnceRechargeRwdInfo();
+            info.SetData(award);
+            onceRechargeAwards.Add(info);
+        }
     }
 
     void S0c42_NewServer7DayPanel(NetworkPacket _msg)
     {
-        serverSevenDayInfo = _msg.GetPacketData<c2g.S_NewServer7DayPanel.data>().info;
+        c2g.S_NewServer7DayPanel.data data = _msg.GetPacketData<c2g.S_NewServer7DayPanel.data>();
+        serverSevenDayInfo = data.info;
+        serverSevenDayAwards.Clear();
+        foreach (core.NS7ActivityAward.data award in data.awards)
+        {
+            NewServerTaskInfo info = new NewServerTaskInfo();
+            info.SetData(award);
+            serverSevenDayAwards.Add(info);
+        }
+        serverSevenDayAwards.Sort(NewServerTaskInfo.Sort);
     }
 
     void S0c43_QueryConsumeActivity(NetworkPacket _msg)

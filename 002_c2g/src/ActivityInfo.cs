@@ -612,13 +612,13 @@ public class LimitGetInfo : ActivityInfo
 
         title = _data.awards.title;
 
-        beginTime = TimeUtil.FromUTC(_data.awards.beginTime * 1000);
+        beginTime = TimeUtil.FromUTC(_data.awards.beginTime * 1000L);
 
-        endTime = TimeUtil.FromUTC(_data.awards.endTime * 1000);
+        endTime = TimeUtil.FromUTC(_data.awards.endTime * 1000L);
 
-        rewardGetBegin = TimeUtil.FromUTC(_data.awards.acceptBeginTime * 1000);
+        rewardGetBegin = TimeUtil.FromUTC(_data.awards.acceptBeginTime * 1000L);
 
-        rewardGetEnd = TimeUtil.FromUTC(_data.awards.acceptEndTime * 1000);
+        rewardGetEnd = TimeUtil.FromUTC(_data.awards.acceptEndTime * 1000L);
 
         itemList = RefReward.GetRewardList(_data.awards.awards);
 
