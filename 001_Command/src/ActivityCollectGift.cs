@@ -297,7 +297,7 @@ public class ActivityCollectGift : ActivitySubWindow
     {
         // endTime is multiplied by 1000 before conversion, so it appears to be in seconds while
         // FromUTC takes milliseconds.
-        endTime = TimeUtil.FromUTC(PluginSingleton<ActivityMgr>.Instance.collectPanelInfo.endTime * 1000);
+        endTime = TimeUtil.FromUTC(PluginSingleton<ActivityMgr>.Instance.collectPanelInfo.endTime * 1000L);
         TimeSpan ts = endTime - DateTime.Now;
         // Once the end time has passed, the label is no longer updated and keeps its last text.
         if (ts.TotalSeconds > 0d)
@@ -321,7 +321,7 @@ public class ActivityCollectGift : ActivitySubWindow
 
         core.CollectPannelInfo.data reward = PluginSingleton<ActivityMgr>.Instance.collectPanelInfo;
 
-        endTime = TimeUtil.FromUTC(reward.endTime * 1000);
+        endTime = TimeUtil.FromUTC(reward.endTime * 1000L);
         TimeSpan ts = endTime - DateTime.Now;
         if (ts.TotalSeconds > 0d)
         {

@@ -776,7 +776,7 @@ public class GuildLogInfo
         // The server time is in seconds; it is multiplied by 1000 because FromUTC takes
         // milliseconds, e.g. 1,000,000 s becomes 1,000,000,000 ms. The cast to long comes first so
         // the product does not overflow int.
-        dateTime = TimeUtil.FromUTC(((long)_data.time) * 1000);
+        dateTime = TimeUtil.FromUTC(((long)_data.time) * 1000L);
 
         // Each known log type maps to a system-message key and is filled with the three
         // parameters; any other type falls through to the default text.

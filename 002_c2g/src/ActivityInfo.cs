@@ -578,9 +578,9 @@ public class OpenServer7DayInfo : ActivityInfo
 
         // Server times arrive in seconds and are multiplied by 1000 because TimeUtil.FromUTC is
         // given milliseconds. For example, 1700000000 becomes 1700000000000.
-        beginTime = TimeUtil.FromUTC(_data.beginTime * 1000);
+        beginTime = TimeUtil.FromUTC(_data.beginTime * 1000L);
 
-        endTime = TimeUtil.FromUTC(_data.endTime * 1000);
+        endTime = TimeUtil.FromUTC(_data.endTime * 1000L);
 
         day = _data.day;
 
@@ -737,9 +737,9 @@ public class TreasureInfo : ActivityInfo
 
         title = _data.title;
 
-        beginTime = TimeUtil.FromUTC(_data.beginTime * 1000);
+        beginTime = TimeUtil.FromUTC(_data.beginTime * 1000L);
 
-        endTime = TimeUtil.FromUTC(_data.endTime * 1000);
+        endTime = TimeUtil.FromUTC(_data.endTime * 1000L);
 
 
 
@@ -855,9 +855,9 @@ public class CrystalDrawInfo : ActivityInfo
 
         title = _data.title;
 
-        beginTime = TimeUtil.FromUTC(_data.beginTime * 1000);
+        beginTime = TimeUtil.FromUTC(_data.beginTime * 1000L);
 
-        endTime = TimeUtil.FromUTC(_data.endTime * 1000);
+        endTime = TimeUtil.FromUTC(_data.endTime * 1000L);
 
         pond = _data.pond;
 
@@ -1026,9 +1026,9 @@ public class RankActivityInfo : ActivityInfo
 
     {
 
-        beginTime = TimeUtil.FromUTC(data.startTime * 1000);
+        beginTime = TimeUtil.FromUTC(data.startTime * 1000L);
 
-        endTime = TimeUtil.FromUTC(data.endTime * 1000);
+        endTime = TimeUtil.FromUTC(data.endTime * 1000L);
 
         myRank = data.rank;
 
@@ -1090,9 +1090,9 @@ public class RankActivityInfo : ActivityInfo
 
     {
 
-        beginTime = TimeUtil.FromUTC(data.startTime * 1000);
+        beginTime = TimeUtil.FromUTC(data.startTime * 1000L);
 
-        endTime = TimeUtil.FromUTC(data.endTime * 1000);
+        endTime = TimeUtil.FromUTC(data.endTime * 1000L);
 
         myRank = data.rank;
 
@@ -1178,15 +1178,15 @@ public class RebateStoreInfo : ActivityInfo
 
         title = _data.title;
 
-        beginTime = TimeUtil.FromUTC(_data.beginTime * 1000);
+        beginTime = TimeUtil.FromUTC(_data.beginTime * 1000L);
 
-        endTime = TimeUtil.FromUTC(_data.endTime * 1000);
+        endTime = TimeUtil.FromUTC(_data.endTime * 1000L);
 
 
 
-        beginRebate = TimeUtil.FromUTC(_data.beginRebate * 1000);
+        beginRebate = TimeUtil.FromUTC(_data.beginRebate * 1000L);
 
-        endRebate = TimeUtil.FromUTC(_data.endRebate * 1000);
+        endRebate = TimeUtil.FromUTC(_data.endRebate * 1000L);
 
 
 
@@ -1239,7 +1239,7 @@ public class LimitGroupInfo : ActivityInfo
     {
 
         // Only endTime is set here, so beginTime keeps its construction-time default.
-        endTime = TimeUtil.FromUTC(_endTime * 1000);
+        endTime = TimeUtil.FromUTC(_endTime * 1000L);
 
         // This activity has no per-event title from the server, so a localized fixed name is used
         // instead.
