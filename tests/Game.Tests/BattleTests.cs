@@ -232,6 +232,7 @@ Btn_Pause
         // The server is a socket on this machine; the fight's result arrives there.
         TcpListener server = new TcpListener(IPAddress.Loopback, 0);
         server.Start();
+        Session launchSession = Launch.session;
         Launch.session = new Session(false, "battle");
         Launch.session.Login("127.0.0.1", ((IPEndPoint)server.LocalEndpoint).Port.ToString());
         Socket client = server.AcceptSocket();
@@ -275,7 +276,7 @@ Btn_Pause
             client.Close();
             server.Stop();
             Launch.session.Logout();
-            Launch.session = null;
+            Launch.session = launchSession;
             DungeonMgr.Instance.Clear();
             Object.Destroy(host);
             CoDelegator.Instance = launchDelegator;
