@@ -9,18 +9,7 @@ public class CityTests
 	public void PlayerEntersTheCityWithTheirNameLevelAndResources()
 	{
 		Job.Script(101);
-		c2g.S_RoleList.data roles = new c2g.S_RoleList.data { success = true };
-		roles.roles.Add(new core.RoleInfo.data { id = 5, name = "Hero", teamLevel = 5, money = 3456, crystal = 78, activity = 40 });
-		c2g.S_LoadAchieveList.data achieves = new c2g.S_LoadAchieveList.data();
-		achieves.achieveList.Add(new core.AchieveInfo.data { achieveId = 1008 });
-		Job.Game.On(0x02, 0x01, (0x02, 0x01, roles))
-			.On(0x02, 0x49, (0x02, 0x49, achieves))
-			.On(0x02, 0x70, (0x02, 0x70, new c2g.S_LoadSignInInfo.data { isSignIned = 1 }))
-			.On(0x05, 0x40, (0x05, 0x40, new c2g.S_QueryEndlessInfo.data { info = new core.EndlessLevelInfo.data() }));
-		Job.Start();
-		Job.EnterServer();
-
-		Assert.True(Job.Until(() => Singleton<StageMgr>.Instance.GameScene == GameStage.City && Job.Open<MainWindow>()), "the city did not open");
+		Job.EnterCity();
 		Assert.True(Job.Open<PlayerResourceBarWindow>());
 		Assert.Equal("Hero", Job.Text("PlayerResourceBarWindow/Container_Main/Upper_BGone/Lbl_Name") + Job.Text("PlayerResourceBarWindow/Container_Main/Upper_BGone/Lbl_NameExtra"));
 		Assert.Equal("5", Job.Text("PlayerResourceBarWindow/Container_Main/Upper_BGone/Lbl_Level"));

@@ -220,4 +220,22 @@ public static class Job
             .On(0x02, 0x00, (0x02, 0x00, new c2g.S_EnterGame.data { result = core.ProtoEnum.LoginResult.SUCCESS }))
             .On(0x01, 0x02, (0x01, 0x02, new c2g.S_ServerVersion.data { rev = 1, time = (long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalMilliseconds }));
     }
+
+    // After Script: logs in with a role (id 5, "Hero", level 5) and runs frames until the city and its main
+    // window are open: the start of every job the player begins in the city. More replies (of the
+    // login data load, or later) can be scripted on Game between the two.
+    public static void EnterCity()
+    {
+        c2g.S_RoleList.data roles = new c2g.S_RoleList.data { success = true };
+        roles.roles.Add(new core.RoleInfo.data { id = 5, name = "Hero", teamLevel = 5, money = 3456, crystal = 78, activity = 40 });
+        c2g.S_LoadAchieveList.data achieves = new c2g.S_LoadAchieveList.data();
+        achieves.achieveList.Add(new core.AchieveInfo.data { achieveId = 1008 });
+        Game.On(0x02, 0x01, (0x02, 0x01, roles))
+            .On(0x02, 0x49, (0x02, 0x49, achieves))
+            .On(0x02, 0x70, (0x02, 0x70, new c2g.S_LoadSignInInfo.data { isSignIned = 1 }))
+            .On(0x05, 0x40, (0x05, 0x40, new c2g.S_QueryEndlessInfo.data { info = new core.EndlessLevelInfo.data() }));
+        Start();
+        EnterServer();
+        Assert.True(Until(() => Singleton<StageMgr>.Instance.GameScene == GameStage.City && Open<MainWindow>()), "the city did not open");
+    }
 }
