@@ -5,6 +5,25 @@
 using UnityEngine;
 using Xunit;
 
+// The social jobs' start: the city entered once no stage load of an earlier test runs (a load
+// under way refuses the logout's), and left when its own load has ended.
+static class Social
+{
+	public static void EnterCity()
+	{
+		Job.Until(() => !Singleton<StageMgr>.Instance.isLoading);
+		Job.EnterCity();
+		Assert.True(Job.Until(() => !Singleton<StageMgr>.Instance.isLoading), "the city's load did not end");
+	}
+
+	// A window opened by a touch shows its data and takes its replies from the frame after (its
+	// OnOpen runs at the frame's end).
+	public static void Frames(int n = 2)
+	{
+		for (int i = 0; i < n; i++) Engine.Step(0.05f);
+	}
+}
+
 public class FriendTests
 {
 	const string Friends = "FriendsWindow/Content_Friends/";
@@ -19,10 +38,11 @@ public class FriendTests
 		c2g.S_FriendRequestList.data requests = new c2g.S_FriendRequestList.data();
 		requests.requests.Add(new core.FriendInfo.data { name = "Bob", teamLevel = 3 });
 		Job.Game.On(0x02, 0x50, (0x02, 0x50, friends)).On(0x02, 0x52, (0x02, 0x52, requests));
-		Job.EnterCity();
-		Assert.True(Job.Until(() => !Singleton<StageMgr>.Instance.isLoading && Singleton<FriendMgr>.Instance.friendReqList.Count == 1), "the friend lists were not loaded");
+		Social.EnterCity();
+		Assert.True(Job.Until(() => Singleton<FriendMgr>.Instance.friendReqList.Count == 1), "the friend lists were not loaded");
 		Job.Click("MainWindow/Tge_Function/PanelHorizontal/Function/Btn_Friend");
 		Assert.True(Job.Until(() => Job.Open<FriendsWindow>()), "the friends window did not open");
+		Social.Frames();
 	}
 
 	static Transform Row(string list)
