@@ -185,8 +185,15 @@ public class StageMgr : Singleton<StageMgr>
         if (null == inst)
         {
             Type stageType = Type.GetType(_state + "Stage");
-            if (stageType != null && typeof(Stage).IsAssignableFrom(stageType))
+            if (stageType != null && typeof(Stage).IsAssignableFrom(stageType) && _state != GameStage.Dungeon)
                 new GameObject(stageType.Name).AddComponent(stageType);
+            // The dungeon scene's main camera, and its stage object with the fight camera and input
+            // controls that are enabled below.
+            if (_state == GameStage.Dungeon)
+            {
+                new GameObject("Main Camera", typeof(Camera)).tag = "MainCamera";
+                new GameObject("DungeonStage", typeof(OrbitFollowCameraCtrlEx), typeof(PlayerInputListenerEx), typeof(DungeonStageEx));
+            }
         }
 
         if (null == inst)

@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine (UnityEngine.dll): components and assets that the code only
-// holds (cameras, renderers, animation, sound, particles, lights, colliders, materials): there
+// holds (cameras, renderers, animators, sound, particles, lights, colliders, materials): there
 // is no renderer or mixer, so they keep the values set on them. Art is a blank placeholder, so
-// clips, sounds and particles have no length: none of them is ever playing or alive.
+// sounds and particles have no length: none of them is ever playing or alive. Animation and its
+// clips are in Animation.cs.
 // NavMeshAgent walks its transform straight toward its destination each frame at its speed.
 using System;
 using System.Collections;
@@ -143,48 +144,6 @@ namespace UnityEngine
         public float height { get; set; } = 2f;
     }
 
-    public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8, Clamp = 1 }
-    public enum AnimationCullingType { AlwaysAnimate, BasedOnRenderers }
-
-    public class Animation : Behaviour, IEnumerable
-    {
-        readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-        public AnimationClip clip { get; set; }
-        // The art is blank: an animation holds no clips.
-        public AnimationClip GetClip(string name) { return null; }
-        public void RemoveClip(AnimationClip clip) { }
-        public bool playAutomatically { get; set; } = true;
-        public WrapMode wrapMode { get; set; }
-        public AnimationCullingType cullingType { get; set; }
-        public AnimationState this[string name]
-        {
-            get
-            {
-                if (!states.TryGetValue(name, out var s)) states[name] = s = new AnimationState { name = name };
-                return s;
-            }
-        }
-        public bool isPlaying { get { return false; } }
-        public bool IsPlaying(string name) { return false; }
-        public bool Play() { return true; }
-        public bool Play(string animation) { this[animation].time = 0f; return true; }
-        public void CrossFade(string animation) { Play(animation); }
-        public void CrossFade(string animation, float fadeLength) { Play(animation); }
-        public void Rewind() { foreach (var s in states.Values) s.time = 0f; }
-        public void Rewind(string name) { this[name].time = 0f; }
-        public void Stop() { }
-        public void Stop(string name) { }
-        public IEnumerator GetEnumerator() { return states.Values.ToList().GetEnumerator(); }
-    }
-    public class AnimationState
-    {
-        public string name { get; set; }
-        public float speed { get; set; } = 1f;
-        public float weight { get; set; }
-        public float time { get; set; }
-        public float length { get { return 0f; } }
-        public WrapMode wrapMode { get; set; }
-    }
     public class Animator : Behaviour
     {
         readonly HashSet<string> triggers = new HashSet<string>();
@@ -193,10 +152,6 @@ namespace UnityEngine
     }
 
     public class AudioClip : Object
-    {
-        public float length { get { return 0f; } }
-    }
-    public class AnimationClip : Object
     {
         public float length { get { return 0f; } }
     }

@@ -9,8 +9,8 @@ using System.Reflection;
 namespace UnityEngine
 {
     // Not a Unity type: the host's entry point. Each Step runs one frame: Start for new
-    // behaviours, Update, Invoke calls that are due, coroutines, LateUpdate, end-of-frame
-    // coroutines, then due Destroy calls and a pending scene load.
+    // behaviours, Update, Invoke calls that are due, coroutines, animations (with their events),
+    // LateUpdate, end-of-frame coroutines, then due Destroy calls and a pending scene load.
     public static class Engine
     {
         sealed class Invocation { public MonoBehaviour owner; public string method; public float due, repeat; }
@@ -39,6 +39,8 @@ namespace UnityEngine
                 if (!inv.owner.destroyed) Send(inv.owner, inv.method, null); else invokes.Remove(inv);
             }
             RunCoroutines(false);
+            foreach (var anim in GameObject.Live().SelectMany(g => g.components.OfType<Animation>()).ToList())
+                if (anim.isActiveAndEnabled && !anim.destroyed) anim.Advance(Time.deltaTime);
             foreach (var mb in behaviours)
                 if (mb.started && mb.isActiveAndEnabled) Send(mb, "LateUpdate", null);
             RunCoroutines(true);

@@ -200,6 +200,9 @@ namespace UnityEngine
                 return type == typeof(GameObject) ? go : (object)go.GetComponent(type);
             }
             if (type == typeof(string)) return text.Replace("\\n", "\n");
+            if (type == typeof(AnimationClip)) return AnimationClip.Parse(text);
+            if (typeof(Object).IsAssignableFrom(type) && !typeof(Component).IsAssignableFrom(type) && type != typeof(GameObject))
+                return Resources.Load(text, type);
             if (type.IsEnum) return Enum.Parse(type, text, true);
             float[] f = typeof(ValueType).IsAssignableFrom(type) && !type.IsPrimitive
                 ? text.Split(',').Select(s => float.Parse(s.Trim(), inv)).Concat(new float[4]).ToArray() : null;
