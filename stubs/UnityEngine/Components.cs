@@ -172,7 +172,8 @@ namespace UnityEngine
         public Texture mainTexture { get; set; }
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public void SetColor(string name, Color value) { values[name] = value; }
-        public Color GetColor(string name) { return values.TryGetValue(name, out var v) ? (Color)v : default(Color); }
+        // A colour property set as a vector reads back as a colour.
+        public Color GetColor(string name) { return !values.TryGetValue(name, out var v) ? default(Color) : v is Vector4 w ? new Color(w.x, w.y, w.z, w.w) : (Color)v; }
         public void SetFloat(string name, float value) { values[name] = value; }
         public void SetInt(string name, int value) { values[name] = (float)value; }
         public float GetFloat(string name) { return values.TryGetValue(name, out var v) ? (float)v : 0f; }

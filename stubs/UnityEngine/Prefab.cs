@@ -108,7 +108,7 @@ namespace UnityEngine
             var root = new GameObject(name, true);
             GameObject node = root;
             object target = root;
-            ScriptableObject asset = null;
+            Object asset = null;
             var refs = new List<Action>();
             int n = 0;
             foreach (var raw in File.ReadAllLines(file))
@@ -122,7 +122,7 @@ namespace UnityEngine
                 if (eq < 0)
                 {
                     var type = FindType(line) ?? throw new InvalidDataException(file + ":" + n + ": no type " + line);
-                    if (typeof(ScriptableObject).IsAssignableFrom(type)) target = asset = (ScriptableObject)Activator.CreateInstance(type, true);
+                    if (typeof(ScriptableObject).IsAssignableFrom(type) || type == typeof(Material)) target = asset = (Object)Activator.CreateInstance(type, true);
                     else target = node.GetComponent(type) ?? node.AddComponent(type, true);
                     continue;
                 }

@@ -148,61 +148,6 @@ public class BattleTests
         Assert.Null(ObjectControlMgr.Instance.GetObject(target.sid));
     }
 
-    // The minimal combat screen the fight opens; a shipped layout of the window is used instead.
-    const string CombatLayout = @".
-    BaseWindowInfo
-        groupType = Center
-Container_Skill/Skill1/UIPrg_Hp
-    UIProgressBar
-Container_Skill/Skill1/UIPrg_Energy
-    UIProgressBar
-Container_Skill/Skill1/Spt_Portrait
-    UISprite
-Container_Skill/Skill1/Spt_Quality
-    UISprite
-Container_Skill/Skill2/UIPrg_Hp
-    UIProgressBar
-Container_Skill/Skill2/UIPrg_Energy
-    UIProgressBar
-Container_Skill/Skill2/Spt_Portrait
-    UISprite
-Container_Skill/Skill2/Spt_Quality
-    UISprite
-Container_Skill/Skill3/UIPrg_Hp
-    UIProgressBar
-Container_Skill/Skill3/UIPrg_Energy
-    UIProgressBar
-Container_Skill/Skill3/Spt_Portrait
-    UISprite
-Container_Skill/Skill3/Spt_Quality
-    UISprite
-Container_Skill/Skill4/UIPrg_Hp
-    UIProgressBar
-Container_Skill/Skill4/UIPrg_Energy
-    UIProgressBar
-Container_Skill/Skill4/Spt_Portrait
-    UISprite
-Container_Skill/Skill4/Spt_Quality
-    UISprite
-Spt_FirstClick
-Tge_AutoCombat
-    UIToggle
-Tge_AutoSkill
-    UIToggle
-Container_Gold/Spt_GoldIcon
-    UISprite
-Container_Gold/Lbl_Gold
-    UILabelEx
-Lbl_Wave
-    UILabelEx
-Lbl_Score
-    UILabelEx
-Lbl_Time
-    UILabelEx
-Btn_Pause
-    UIButton
-";
-
     static void Run(float seconds)
     {
         for (float t = 0; t < seconds; t += 0.05f)
@@ -214,12 +159,6 @@ Btn_Pause
     [Fact]
     public void NormalFightEndsWhenTheBossDiesWithAStarLessPerDeath()
     {
-        string layout = Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Resources/UIPrefab/Win_CombatWindow.asset");
-        if (!File.Exists(layout))
-        {
-            Directory.CreateDirectory(Path.GetDirectoryName(layout));
-            File.WriteAllText(layout, CombatLayout);
-        }
         // The launch's object runs the coroutines; the interface root is the one the launch makes
         // (a test that ran the launch already has it).
         CoDelegator launchDelegator = CoDelegator.Instance;
