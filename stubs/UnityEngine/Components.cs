@@ -89,13 +89,15 @@ namespace UnityEngine
         public float playbackSpeed { get; set; } = 1f;
         public float startSize { get; set; } = 1f;
         public float startSpeed { get; set; } = 5f;
-        public bool isPlaying { get { return false; } }
-        public bool IsAlive() { return false; }
-        public bool IsAlive(bool withChildren) { return false; }
-        public void Play() { }
-        public void Play(bool withChildren) { }
-        public void Stop() { }
-        public void Stop(bool withChildren) { }
+        // A looping system stays alive until stopped or its loop is turned off; any other ends at once.
+        private bool stopped;
+        public bool isPlaying { get { return loop && !stopped; } }
+        public bool IsAlive() { return isPlaying; }
+        public bool IsAlive(bool withChildren) { return isPlaying; }
+        public void Play() { stopped = false; }
+        public void Play(bool withChildren) { stopped = false; }
+        public void Stop() { stopped = true; }
+        public void Stop(bool withChildren) { stopped = true; }
         public void Clear() { }
         public void Clear(bool withChildren) { }
     }
