@@ -17,7 +17,7 @@ public class BattleCollection
 /// through the table loader.
 /// </summary>
 [Collection("Battle")]
-public class BattleTests
+public class BattleTests : System.IDisposable
 {
     const int Caster = 9101, Target = 9102, Critter = 9103, Parrier = 9104, Armored = 9105, Boss = 9106;
     const int Level = 9001;
@@ -28,13 +28,26 @@ public class BattleTests
         return "notes\n" + string.Join("\n", rows);
     }
 
-    static void Load<K, V>(Dictionary<K, V> dict, string name, string text) where V : RefBase, new()
+    // The shipped tables' rows come back after each test, for the job tests that run later.
+    readonly List<System.Action> restore = new List<System.Action>();
+
+    void Load<K, V>(Dictionary<K, V> dict, string name, string text) where V : RefBase, new()
     {
+        Dictionary<K, V> shipped = new Dictionary<K, V>(dict);
+        restore.Add(() => { dict.Clear(); foreach (var row in shipped) dict[row.Key] = row.Value; });
         BaseRefDataMgr<RefDataMgr>.LoadByTable(dict, D2TableMgr.LoadTableByText(name, text, 2, 3));
+    }
+
+    public void Dispose()
+    {
+        restore.ForEach(undo => undo());
     }
 
     public BattleTests()
     {
+        // The fighters are made in the launched program, as the job tests make theirs.
+        Job.Centre.Reset();
+        Job.Start();
         Load(RefDataMgr.Instance.card, "card", Table(
             "ID\tCardLevel\tAttack\tDefense\tMaxHp\tElementID\tBaseSkillID\tCritRate\tCriticalDamage\tParry\tDodge\tModelID\tStarLevel",
             Caster + "\t10\t1000\t0\t5000\tFire\t" + Strike + "\t0\t5000\t0\t0\t1\t1;5",
@@ -62,6 +75,12 @@ public class BattleTests
         // The factors of the damage rule (table RefFactor): no random spread, damage at least a
         // tenth of the attack, parry halves, a crit at least 1.2 times.
         GeneralDefine rules = GeneralDefine.Instance;
+        float[] shippedRules = { rules.DamageRangeFactor, rules.MinAttackDamageFactor, rules.ParryFactor, rules.ProbabilitySumFactor, rules.MinCriticalDamageFactor, rules.MinDefensePer };
+        restore.Add(() =>
+        {
+            rules.DamageRangeFactor = shippedRules[0]; rules.MinAttackDamageFactor = shippedRules[1]; rules.ParryFactor = shippedRules[2];
+            rules.ProbabilitySumFactor = shippedRules[3]; rules.MinCriticalDamageFactor = shippedRules[4]; rules.MinDefensePer = shippedRules[5];
+        });
         rules.DamageRangeFactor = 0f;
         rules.MinAttackDamageFactor = 0.1f;
         rules.ParryFactor = 0.5f;
@@ -71,6 +90,8 @@ public class BattleTests
         UnityEngine.Random.seed = 7;
 
         ObjectControlMgr.Instance.Clear();
+        BaseDungeon shippedDungeon = DungeonMgr.Instance.CurDungeon;
+        restore.Add(() => { ObjectControlMgr.Instance.Clear(); DungeonMgr.Instance.CurDungeon = shippedDungeon; });
         DungeonMgr.Instance.CurDungeon = new NormalDungeon();
     }
 
@@ -182,6 +203,8 @@ public class BattleTests
             // Game.Init readies the camp skills that every card's stats read.
             CardManualMgr.Instance.Init();
             CardTeamData team = CardTeamMgr.Instance.normalTeam;
+            List<CardInfo> shippedTeam = team.recordBattle;
+            restore.Add(() => team.recordBattle = shippedTeam);
             team.recordBattle = new List<CardInfo> { Card(Caster), Card(Target), Card(Critter), null };
             NormalDungeon dungeon = new NormalDungeon();
             dungeon.Init(Level, string.Empty, "p0");

@@ -35,7 +35,7 @@ public class CardTests
 		EnterWithCards(121, 3456, 0, Card(1, 101, 2), Card(2, 102));
 		Job.Click("MainWindow/Tge_Function/PanelVertical/Function/Btn_Cultivate");
 		Assert.True(Job.Until(() => Job.Open<UpgradeWindow>()), "the upgrade window did not open");
-		Assert.True(Job.Until(() => Job.Text(Upgrade + "BeforCardInfo/Lbl_RoleLevel") == "2", 5), "the leader is not chosen");
+		Assert.True(Job.Until(() => Job.Text(Upgrade + "BeforCardInfo/Lbl_RoleLevel") == "2"), "the leader is not chosen");
 		Job.Click("UpgradeWindow/UISv_CardList/Panel/UIWrap/Item0");
 		Assert.Equal("1/10", Job.Text(Upgrade + "Container_UseCard/Lbl_CardNumber"));
 		Job.Game.On(0x03, 0x11, (0x03, 0x11, new c2g.S_CardRankUp.data { result = core.ProtoEnum.RankUpResult.RANK_UP_SUCCESS, sId = 1 }),
@@ -58,7 +58,7 @@ public class CardTests
 	{
 		EnterWithCards(122, 250, 150, Card(1, 101, 2), Card(2, 102), Card(3, 102));
 		Job.Click("MainWindow/Tge_Function/PanelVertical/Function/Btn_Cultivate");
-		Assert.True(Job.Until(() => Job.Open<UpgradeWindow>() && Job.Text(Upgrade + "BeforCardInfo/Lbl_RoleLevel") == "2", 5), "the leader is not chosen");
+		Assert.True(Job.Until(() => Job.Open<UpgradeWindow>() && Job.Text(Upgrade + "BeforCardInfo/Lbl_RoleLevel") == "2"), "the leader is not chosen");
 		Job.Click("UpgradeWindow/UISv_CardList/Panel/UIWrap/Item0");
 		Job.Click("UpgradeWindow/UISv_CardList/Panel/UIWrap/Item1");
 		Job.Click(Upgrade + "Container_UseCard/Btn_Upgrade");

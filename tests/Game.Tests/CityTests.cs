@@ -17,9 +17,12 @@ public class CityTests
 		Assert.Equal("78", Job.Text("PlayerResourceBarWindow/Container_Main/Group_CryStal/Lbl_Value"));
 		Assert.All(new[] { 0x0301, 0x0801, 0x0501, 0x0219, 0x0230, 0x0246, 0x0249 }, n => Assert.True(Job.Game.Asked(n >> 8, n & 0xff), n.ToString("x4")));
 
-		// The city checks the client version with the centre every CheckAssetTime seconds.
-		Job.Centre.On(0xf1, 0x03, (0xf1, 0x03, new c2a.R_ClientVersion.data { clientVer = "9.8.7", assetversion = "" }));
+		// The city checks the client version with the centre every CheckAssetTime seconds: a newer
+		// build of the same version passes.
+		string build = Config.GetConfig("Config").version + ".7";
+		Job.Centre.On(0xf1, 0x03, (0xf1, 0x03, new c2a.R_ClientVersion.data { clientVer = build, assetversion = "" }));
 		UnityEngine.Engine.Step(Singleton<GeneralDefine>.Instance.CheckAssetTime);
-		Assert.True(Job.Until(() => Singleton<ClientVersionMgr>.Instance.remoteVersion == "9.8.7"), "the version check was not answered");
+		Assert.True(Job.Until(() => Singleton<ClientVersionMgr>.Instance.remoteVersion == build), "the version check was not answered");
+		Assert.True(Singleton<ClientVersionMgr>.Instance.versionSuccess);
 	}
 }
