@@ -66,10 +66,12 @@ public class ActivityPanelTests
 				BaseWindowWrapper<ActivityWindow>.Open();
 				Frames(5);
 
-				// Consume sorts before the always-shown sign-in ("a" keys before "b"), so it is the
-				// first tab and the window selects it.
+				// Consume sorts before the always-shown sign-in ("a" keys before "b"); the invite tab,
+				// where the version shows it, sorts before both, so consume is chosen when not first.
 				string tabs = Root + "ActivityWindow/UISv_ActivityList/Panel/UITable/";
 				string consumeTab = tabs + "a" + (int.MaxValue - 1).ToString("D10") + "eAT_ConsumeReward";
+				if (!GameObject.Find(consumeTab).GetComponent<UIToggle>().value) Assert.True(UICamera.Click(consumeTab));
+				Frames(5);
 				Assert.True(GameObject.Find(consumeTab).GetComponent<UIToggle>().value);
 				ActivityConsumeGift panel = (ActivityConsumeGift)WindowManager.Instance.GetWindow("ActivityConsumeGift");
 				Assert.True(panel.hasOpen);

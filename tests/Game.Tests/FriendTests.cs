@@ -16,6 +16,14 @@ static class Social
 		Assert.True(Job.Until(() => !Singleton<StageMgr>.Instance.isLoading), "the city's load did not end");
 	}
 
+	// The reward popup a claim opens, closed by its OK (a logout leaves it open).
+	public static void CloseRewards()
+	{
+		Assert.True(Job.Until(() => Job.Open<GetRewardWindow>()), "the rewards were not shown");
+		Job.Click("GetRewardWindow/Btn_OK");
+		Assert.True(Job.Until(() => !Job.Open<GetRewardWindow>()), "the rewards stayed open");
+	}
+
 	// A window opened by a touch shows its data and takes its replies from the frame after (its
 	// OnOpen runs at the frame's end).
 	public static void Frames(int n = 2)

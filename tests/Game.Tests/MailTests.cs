@@ -42,5 +42,6 @@ public class MailTests
 		Assert.True(Job.Until(() => Singleton<MailMgr>.Instance.GetRemainMail() == 0), "the claim was not answered");
 		Assert.Equal(2, Job.Game.Got<c2g.C_PickUpMail.data>(0x02, 0x32).sid);
 		Assert.True(Job.Until(() => !Job.Open<ActivityRewardWindow>()), "the gift stayed open");
+		Social.CloseRewards();
 	}
 }

@@ -40,6 +40,7 @@ public class TaskTests
 		Assert.True(Job.Until(() => Singleton<TaskMgr>.Instance.tasks[101].GetState() == TaskStateType.Recieved), "the claim was not answered");
 		Assert.Equal(101, Job.Game.Got<c2g.C_PickUpTaskPrize.data>(0x02, 0x48).taskID);
 		Assert.Equal(0, Singleton<TaskMgr>.Instance.GetReachCnt());
+		Social.CloseRewards();
 	}
 
 	[Fact]
@@ -56,5 +57,6 @@ public class TaskTests
 		Assert.True(Job.Until(() => Singleton<AchivementMgr>.Instance.achieves[2001].indexState == TaskStateType.Recieved), "the claim was not answered");
 		Assert.Equal(77, Job.Game.Got<c2g.C_PickUpAchievePrize.data>(0x02, 0x4c).prizeSid);
 		Assert.Empty(Singleton<AchivementMgr>.Instance.achievePrizes);
+		Social.CloseRewards();
 	}
 }
