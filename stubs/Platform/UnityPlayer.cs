@@ -4,7 +4,9 @@
 // the game a signed-in account as the SDK does, by a Unity message to the bridge object
 // (ThirdPlatformAccess) that calls OnLoginCallBack with the account's token, here the account
 // name in the SDK_ACCOUNT setting (an environment variable), or this device's id when it is unset.
-// The centre server judges that token. Every other call of the activity does nothing.
+// The centre server judges that token. Facebook sharing is not rebuilt either: the share dialog
+// (configuration key 15_7_...) reports the post shared to OnFBShareViewCallBack. Every other call
+// of the activity does nothing, and a configuration key it does not serve reads as null.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -42,6 +44,13 @@ namespace com.unity3d.player
         public void processSDKReLogin(int isSwitchAccount)
         {
             processSDKLogin();
+        }
+
+        public string getSDKConfig(string config)
+        {
+            if (config.StartsWith("15_7_"))
+                UnityPlayer.UnitySendMessage("ThirdPlatformAccess", "OnFBShareViewCallBack", "1");
+            return null;
         }
     }
 }

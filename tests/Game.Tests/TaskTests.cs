@@ -3,6 +3,9 @@
 // the server's reply and update mark it taken; a task not reached shows its progress and a go
 // button. J51 Achievements: the achievement tab shows an achievement with a prize waiting (the
 // prize list of the login, C024b) and its claim button sends C024c with the prize's id.
+// J49 Share through Facebook: the share task's go button asks the platform SDK for the share
+// dialog; the SDK's report of the post shared is sent on (C1300) and the server's task update
+// makes the task claimable.
 using UnityEngine;
 using Xunit;
 
@@ -58,5 +61,18 @@ public class TaskTests
 		Assert.Equal(77, Job.Game.Got<c2g.C_PickUpAchievePrize.data>(0x02, 0x4c).prizeSid);
 		Assert.Empty(Singleton<AchivementMgr>.Instance.achievePrizes);
 		Social.CloseRewards();
+	}
+
+	[Fact]
+	public void ShareTaskSharesThroughTheSdk()
+	{
+		OpenTasks(491);
+		string row = "MissionAndAchieveWindow/Container_Daily/UISv_DailyTask/Panel/UIGrid/";
+		c2g.S_UpdateTaskInfo.data shared = new c2g.S_UpdateTaskInfo.data { success = true, taskInfo = new core.TaskInfo.data { taskId = 103, completeCount = 1 } };
+		Job.Game.On(0x13, 0x00, (0x13, 0x00, null), (0x02, 0x47, shared));
+		Job.Click(row + "1_0000000003/Prefab_Mission/Btn_Go");
+		Assert.True(Job.Until(() => Singleton<TaskMgr>.Instance.tasks[103].GetState() == TaskStateType.Reach), "the share was not reported");
+		Assert.True(Job.Game.Asked(0x13, 0x00));
+		Assert.True(Job.Until(() => UnityEngine.GameObject.Find("UI Root/" + row + "0_0000000003/Prefab_Mission/Btn_Get") != null), "the share task is not claimable");
 	}
 }
