@@ -196,7 +196,7 @@ public class ShopItemGroup : UIGroup
             return;
         }
 
-        bool check = ItemMgr.CheckItemCount(goods.moneyType, price);
+        bool check = ItemMgr.CheckItemCount(goods.moneyType, price, 0, false);
 
         if (!check)
         {

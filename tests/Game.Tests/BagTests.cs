@@ -12,6 +12,8 @@ public class BagTests
 	// opens the bag from the main window.
 	static void OpenBag()
 	{
+		// A stage still loading from an earlier test would refuse the way back to the login.
+		Job.Until(() => !Singleton<StageMgr>.Instance.isLoading);
 		Job.Script(119);
 		c2g.S_ItemList.data items = new c2g.S_ItemList.data();
 		items.list.Add(new core.ItemInfo.data { itemId = 1901, count = 3 });
@@ -49,8 +51,7 @@ public class BagTests
 		Assert.Equal(3, use.count);
 		Transform currency = Job.Widget("GetRewardWindow/AttachmentExample/CurrencyGrid").transform;
 		Assert.Equal("300", currency.GetChild(0).GetChildControl<UILabel>("Lbl_Num").text);
-		Assert.False(Singleton<ItemMgr>.Instance.itemList.ContainsKey(1901));
-		Assert.False(Cell(1).activeSelf);
+		Assert.True(Job.Until(() => !Singleton<ItemMgr>.Instance.itemList.ContainsKey(1901) && !Cell(1).activeSelf), "the used stack is still in the bag");
 		Job.Click("GetRewardWindow/Btn_OK");
 	}
 
