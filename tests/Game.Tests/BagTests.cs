@@ -6,23 +6,29 @@ using Xunit;
 
 public class BagTests
 {
-	const string Detail = "BagWindow/Container_ItemDetial/";
+	internal const string Detail = "BagWindow/Container_ItemDetial/";
 
-	// Logs in with the potion (1901, three) and the sealed chest (1902, level 30) in the bag and
-	// opens the bag from the main window.
-	static void OpenBag()
+	// Logs in as uid with the login replies script adds, and once loaded holds, opens the bag from
+	// the main window with its first entry, count of them, picked.
+	internal static void OpenBag(int uid, System.Action script, System.Func<bool> loaded, int count)
 	{
 		// A stage still loading from an earlier test would refuse the way back to the login.
 		Job.Until(() => !Singleton<StageMgr>.Instance.isLoading);
-		Job.Script(119);
+		Job.Script(uid);
+		script();
+		Job.EnterCity();
+		Assert.True(Job.Until(() => loaded() && !Singleton<StageMgr>.Instance.isLoading), "the bag's contents did not come");
+		Job.Click("MainWindow/Tge_Function/PanelHorizontal/Function/Btn_Bag");
+		Assert.True(Job.Until(() => Job.Open<BagWindow>() && Job.Text(Detail + "Lbl_Num").EndsWith(" " + count)), "the bag did not open");
+	}
+
+	// The potion (1901, three) and the sealed chest (1902, level 30) in the bag.
+	static void OpenBag()
+	{
 		c2g.S_ItemList.data items = new c2g.S_ItemList.data();
 		items.list.Add(new core.ItemInfo.data { itemId = 1901, count = 3 });
 		items.list.Add(new core.ItemInfo.data { itemId = 1902, count = 1 });
-		Job.Game.On(0x08, 0x01, (0x08, 0x01, items));
-		Job.EnterCity();
-		Assert.True(Job.Until(() => Singleton<ItemMgr>.Instance.itemList.Count == 2 && !Singleton<StageMgr>.Instance.isLoading), "the items did not come");
-		Job.Click("MainWindow/Tge_Function/PanelHorizontal/Function/Btn_Bag");
-		Assert.True(Job.Until(() => Job.Open<BagWindow>() && Job.Text(Detail + "Lbl_Num") != ""), "the bag did not open");
+		OpenBag(119, () => Job.Game.On(0x08, 0x01, (0x08, 0x01, items)), () => Singleton<ItemMgr>.Instance.itemList.Count == 2, 3);
 	}
 
 	static GameObject Cell(int index)
