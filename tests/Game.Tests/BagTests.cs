@@ -71,4 +71,29 @@ public class BagTests
 		Assert.True(Job.Until(() => Job.Open<SystemPromptWindow>()), "no prompt");
 		Assert.False(Job.Game.Asked(0x08, 0x05));
 	}
+
+	// A chest to choose from opens its prizes; the one picked is sent (C0806) and the server's
+	// prize comes out of the opened chest.
+	[Fact]
+	public void ChestGivesThePrizeChosenFromIt()
+	{
+		c2g.S_ItemList.data items = new c2g.S_ItemList.data();
+		items.list.Add(new core.ItemInfo.data { itemId = 1903, count = 1 });
+		OpenBag(119, () => Job.Game.On(0x08, 0x01, (0x08, 0x01, items)), () => Singleton<ItemMgr>.Instance.itemList.ContainsKey(1903), 1);
+		c2g.S_SelectItem.data chosen = new c2g.S_SelectItem.data();
+		chosen.prizeList.Add(new core.FightPrize.data { prizeType = (int)PrizeType.Item, prizeID = 1901, amount = 2 });
+		Job.Game.On(0x08, 0x06, (0x08, 0x06, chosen));
+
+		Job.Click(Detail + "Grid/Btn_Use");
+		Transform prizes = Job.Widget("SelectItemWindow/AttachmentExample/ItemGrid").transform;
+		Assert.Equal(2, prizes.childCount);
+		Assert.True(UICamera.Click(prizes.GetChild(1).gameObject));
+		Job.Click("SelectItemWindow/Btn_OK");
+
+		Assert.True(Job.Until(() => Job.Open<OpenChestsWindow>() && Job.Widget("OpenChestsWindow").transform.Find("Btn_Confirm").gameObject.activeSelf), "the chest did not open");
+		c2g.C_SelectItem.data select = Job.Game.Got<c2g.C_SelectItem.data>(0x08, 0x06);
+		Assert.Equal(1903, select.chestId);
+		Assert.Equal(new[] { 19901 }, select.items);
+		Job.Click("OpenChestsWindow/Btn_Confirm");
+	}
 }
