@@ -1,0 +1,55 @@
+// J33 Daily counters and recovery timers: the login data load asks for the daily values (C0401 ->
+// (4,1)) and the recovery timers (C0412 -> (4,18)); DailyRefreshValueMgr holds them, the challenge
+// window's element badge shows the attempts left from them, and a value the server pushes ((4,2))
+// changes the badge while the window is open.
+using Xunit;
+
+public class DailyRefreshTests
+{
+	[Fact]
+	public void DailyValuesFromTheLoginShowAsAttemptsLeftAndFollowThePush()
+	{
+		Job.Script(331);
+		// The all-values list is zero-based: entry i is the value of type i + 1.
+		c2g.S_AllRefreshDailyValue.data all = new c2g.S_AllRefreshDailyValue.data();
+		for (int i = 1; i <= (int)DailyRefresh_ValueType.ElementLevelCount_Fire; i++)
+			all.values.Add(i == (int)DailyRefresh_ValueType.Buy_Power_Times ? 2 : i == (int)DailyRefresh_ValueType.ElementLevelCount_Earth ? 1 : 0);
+		c2g.S_QuerySpecialMoneyRefreshInfo.data timers = new c2g.S_QuerySpecialMoneyRefreshInfo.data();
+		timers.list.Add(new core.SpecialMoneyRefreshInfo.data { type = core.ProtoEnum.MoneyRefreshType.MoneyRefreshType_Activity, buyTimes = 2, nextRefeshTimeRemainSec = 300, refreshInternalSec = 360 });
+		// Earth and fire are open today: one attempt each for VIP 0, and earth's is used.
+		c2g.S_QueryElemLevelInfo.data elements = new c2g.S_QueryElemLevelInfo.data { group = 1 };
+		elements.elements.Add((int)ElementType.Earth);
+		elements.elements.Add((int)ElementType.Fire);
+		Job.Game.On(0x04, 0x12, (0x04, 0x12, timers)).On(0x05, 0x60, (0x05, 0x60, elements))
+			.On(0x04, 0x01, (0x04, 0x01, all));
+		Levels.EnterCity();
+		Assert.True(Job.Until(() => Singleton<DailyRefreshValueMgr>.Instance.GetDailyRefreshValue(DailyRefresh_ValueType.ElementLevelCount_Earth) == 1), "the daily values were not taken");
+		DailyRefreshValueMgr daily = Singleton<DailyRefreshValueMgr>.Instance;
+		Assert.Equal(2, daily.GetDailyRefreshValue(DailyRefresh_ValueType.Buy_Power_Times));
+		Assert.Equal(2, daily.powerRecoverRefreshInfo.buyTimes);
+		Assert.Equal(360, daily.powerRecoverRefreshInfo.refreshInternalSec);
+		Assert.InRange((daily.powerRecoverRefreshInfo.nextRefreshTimeRemain - System.DateTime.Now).TotalSeconds, 200, 300);
+
+		Job.Click("MainWindow/Tge_Function/PanelHorizontal/Function/Btn_Challenge");
+		string badge = "ChallengeWindow/UISv_Select/Panel/Container_Element/Lbl_TipTimes";
+		Assert.True(Job.Until(() => Job.Text(badge) == "1", 5), "the badge shows " + Job.Text(badge) + ", left " + Singleton<ElementLevelMgr>.Instance.TotalLeftCount + " of " + Singleton<ElementLevelMgr>.Instance.TotalChallengeCount);
+
+		// The server counts the fire attempt (index = the type, one-based): no attempt is left.
+		Job.Game.On(0x04, 0x01, (0x04, 0x02, new c2g.S_RefreshDailyValue.data { index = (int)DailyRefresh_ValueType.ElementLevelCount_Fire, value = 1 }));
+		daily.Send_C0401_AllRefreshDailyValue();
+		Assert.True(Job.Until(() => UnityEngine.GameObject.Find("UI Root/" + badge) == null), "the badge did not follow the pushed value");
+		Assert.Equal(0, Singleton<ElementLevelMgr>.Instance.TotalLeftCount);
+	}
+}
+
+// The levels jobs' helpers.
+public static class Levels
+{
+	// Job.EnterCity, and the city stage's load run to its end, so that the next test's Job.Start
+	// can load the login stage.
+	public static void EnterCity()
+	{
+		Job.EnterCity();
+		Assert.True(Job.Until(() => !Singleton<StageMgr>.Instance.isLoading), "the city's load did not end");
+	}
+}
