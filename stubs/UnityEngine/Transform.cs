@@ -47,7 +47,7 @@ namespace UnityEngine
         public Transform Find(string path)
         {
             var t = this;
-            foreach (var part in path.Split('/'))
+            foreach (var part in path.TrimEnd('/').Split('/'))
             {
                 Transform hit = null;
                 foreach (var c in t.children) if (c.name == part) { hit = c; break; }

@@ -30,7 +30,7 @@ public class DailyRefreshTests
 		Assert.Equal(360, daily.powerRecoverRefreshInfo.refreshInternalSec);
 		Assert.InRange((daily.powerRecoverRefreshInfo.nextRefreshTimeRemain - System.DateTime.Now).TotalSeconds, 200, 300);
 
-		Job.Click("MainWindow/Tge_Function/PanelHorizontal/Function/Btn_Challenge");
+		Levels.Click("MainWindow/Tge_Function/PanelHorizontal/Function/Btn_Challenge");
 		string badge = "ChallengeWindow/UISv_Select/Panel/Container_Element/Lbl_TipTimes";
 		Assert.True(Job.Until(() => Job.Text(badge) == "1", 5), "the badge shows " + Job.Text(badge) + ", left " + Singleton<ElementLevelMgr>.Instance.TotalLeftCount + " of " + Singleton<ElementLevelMgr>.Instance.TotalChallengeCount);
 
@@ -51,5 +51,29 @@ public static class Levels
 	{
 		Job.EnterCity();
 		Assert.True(Job.Until(() => !Singleton<StageMgr>.Instance.isLoading), "the city's load did not end");
+	}
+
+	// The fight's stage (its scene, fighters and combat window) is the fight's own part, not these
+	// jobs': a load under way refuses a new one, so the dungeon stage DungeonCreatMgr asks for is
+	// held off from here until LeaveDungeon.
+	public static void HoldStageLoads()
+	{
+		Singleton<StageMgr>.Instance.isLoading = true;
+	}
+
+	public static void LeaveDungeon()
+	{
+		Singleton<StageMgr>.Instance.isLoading = false;
+		Singleton<DungeonMgr>.Instance.nextDungeon = null;
+	}
+
+	// Touches the widget once the window it belongs to (the path's first name) has opened: its
+	// OnOpen runs at the end of the frame it opens in.
+	public static void Click(string path)
+	{
+		string name = path.Split('/')[0];
+		Assert.True(Job.Until(() => WindowManager.Instance.GetWindow(name) != null && WindowManager.Instance.GetWindow(name).hasOpen, 10), name + " did not open");
+		UnityEngine.Engine.Step(0.05f);
+		Job.Click(path);
 	}
 }
