@@ -2,6 +2,7 @@
 // (4,1)) and the recovery timers (C0412 -> (4,18)); DailyRefreshValueMgr holds them, the challenge
 // window's element badge shows the attempts left from them, and a value the server pushes ((4,2))
 // changes the badge while the window is open.
+using System;
 using Xunit;
 
 public class DailyRefreshTests
@@ -45,26 +46,33 @@ public class DailyRefreshTests
 // The levels jobs' helpers.
 public static class Levels
 {
-	// Job.EnterCity, and the city stage's load run to its end, so that the next test's Job.Start
-	// can load the login stage.
+	// Job.EnterCity with no card on the team's field (the card list and the team are answered),
+	// and the city stage's load run to its end, so that the next test's Job.Start can load the
+	// login stage.
 	public static void EnterCity()
 	{
+		c2g.S_GetCardTeam.data team = new c2g.S_GetCardTeam.data { ret = core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS, teamType = (int)TeamType.Normal };
+		team.battleCards.AddRange(new[] { 0, 0, 0, 0 });
+		Job.Game.On(0x03, 0x01, (0x03, 0x01, new c2g.S_CardList.data { success = true })).On(0x03, 0x08, (0x03, 0x08, team));
 		Job.EnterCity();
 		Assert.True(Job.Until(() => !Singleton<StageMgr>.Instance.isLoading), "the city's load did not end");
 	}
 
 	// The fight's stage (its scene, fighters and combat window) is the fight's own part, not these
-	// jobs': a load under way refuses a new one, so the dungeon stage DungeonCreatMgr asks for is
-	// held off from here until LeaveDungeon.
-	public static void HoldStageLoads()
+	// jobs': a load under way refuses a new one, so the dungeon stage that DungeonCreatMgr asks for
+	// while the touches run is held off; the dungeon it made is dropped after.
+	public static void HoldingStageLoads(Action touches)
 	{
 		Singleton<StageMgr>.Instance.isLoading = true;
-	}
-
-	public static void LeaveDungeon()
-	{
-		Singleton<StageMgr>.Instance.isLoading = false;
-		Singleton<DungeonMgr>.Instance.nextDungeon = null;
+		try
+		{
+			touches();
+		}
+		finally
+		{
+			Singleton<StageMgr>.Instance.isLoading = false;
+			Singleton<DungeonMgr>.Instance.nextDungeon = null;
+		}
 	}
 
 	// Touches the widget once the window it belongs to (the path's first name) has opened: its

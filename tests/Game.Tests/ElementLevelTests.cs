@@ -34,15 +34,16 @@ public class ElementLevelTests
 		Levels.Click("ElementSelectDiffcultWindow/UISv_Diffcult/Panel/UITable/00000000");
 		Assert.Equal("1", Job.Text("ElementWindow/Lbl_HowMany"));
 		Assert.Equal("6", Job.Text("ElementWindow/Lbl_PowerNum"));
-		Levels.HoldStageLoads();
-		Levels.Click("ElementWindow/Btn_Fight");
-		// The team has no card on the field: the warning's accept sends the entry.
-		Levels.Click("SystemPromptWindow/Grid_Btn/2Button_Accept");
-		Assert.True(Job.Until(() => Job.Game.Got<c2g.C_EnterElemLevel.data>(0x05, 0x61) != null), "the entry was not sent");
-		Assert.Equal(3601, Job.Game.Got<c2g.C_EnterElemLevel.data>(0x05, 0x61).id);
-		Assert.True(Job.Until(() => Singleton<DungeonMgr>.Instance.nextDungeon is ElementDungeon), "no element dungeon was created");
-		Assert.Equal(3601, Singleton<ElementLevelMgr>.Instance.curElementLevelID);
-		Levels.LeaveDungeon();
+		Levels.HoldingStageLoads(() =>
+		{
+			Levels.Click("ElementWindow/Btn_Fight");
+			// The team has no card on the field: the warning's accept sends the entry.
+			Levels.Click("SystemPromptWindow/Grid_Btn/2Button_Accept");
+			Assert.True(Job.Until(() => Job.Game.Got<c2g.C_EnterElemLevel.data>(0x05, 0x61) != null), "the entry was not sent");
+			Assert.Equal(3601, Job.Game.Got<c2g.C_EnterElemLevel.data>(0x05, 0x61).id);
+			Assert.True(Job.Until(() => Singleton<DungeonMgr>.Instance.nextDungeon is ElementDungeon), "no element dungeon was created");
+			Assert.Equal(3601, Singleton<ElementLevelMgr>.Instance.curElementLevelID);
+		});
 	}
 
 	[Fact]
