@@ -108,7 +108,7 @@ namespace UnityEngine
             var root = new GameObject(name, true);
             GameObject node = root;
             object target = root;
-            ScriptableObject asset = null;
+            Object asset = null;
             var refs = new List<Action>();
             int n = 0;
             foreach (var raw in File.ReadAllLines(file))
@@ -122,7 +122,7 @@ namespace UnityEngine
                 if (eq < 0)
                 {
                     var type = FindType(line) ?? throw new InvalidDataException(file + ":" + n + ": no type " + line);
-                    if (typeof(ScriptableObject).IsAssignableFrom(type)) target = asset = (ScriptableObject)Activator.CreateInstance(type, true);
+                    if (typeof(ScriptableObject).IsAssignableFrom(type) || type == typeof(Material)) target = asset = (Object)Activator.CreateInstance(type, true);
                     else target = node.GetComponent(type) ?? node.AddComponent(type, true);
                     continue;
                 }
@@ -200,6 +200,9 @@ namespace UnityEngine
                 return type == typeof(GameObject) ? go : (object)go.GetComponent(type);
             }
             if (type == typeof(string)) return text.Replace("\\n", "\n");
+            if (type == typeof(AnimationClip)) return AnimationClip.Parse(text);
+            if (typeof(Object).IsAssignableFrom(type) && !typeof(Component).IsAssignableFrom(type) && type != typeof(GameObject))
+                return Resources.Load(text, type);
             if (type.IsEnum) return Enum.Parse(type, text, true);
             float[] f = typeof(ValueType).IsAssignableFrom(type) && !type.IsPrimitive
                 ? text.Split(',').Select(s => float.Parse(s.Trim(), inv)).Concat(new float[4]).ToArray() : null;
