@@ -46,14 +46,16 @@ public class DailyRefreshTests
 // The levels jobs' helpers.
 public static class Levels
 {
-	// Job.EnterCity with no card on the team's field (the card list and the team are answered),
-	// and the city stage's load run to its end, so that the next test's Job.Start can load the
+	// Job.EnterCity with no card on the team's field (the card list and the team are answered) and
+	// room in the bag (the server sends the bag limits: equipment, type 4, 100 places), and the city stage's load run to its end, so that the next test's Job.Start can load the
 	// login stage.
 	public static void EnterCity()
 	{
 		c2g.S_GetCardTeam.data team = new c2g.S_GetCardTeam.data { ret = core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS, teamType = (int)TeamType.Normal };
 		team.battleCards.AddRange(new[] { 0, 0, 0, 0 });
-		Job.Game.On(0x03, 0x01, (0x03, 0x01, new c2g.S_CardList.data { success = true })).On(0x03, 0x08, (0x03, 0x08, team));
+		c2g.S_SettingList.data settings = new c2g.S_SettingList.data();
+		settings.lst.Add(new core.SettingInfo.data { type = 4, extend = 100 });
+		Job.Game.On(0x03, 0x01, (0x03, 0x01, new c2g.S_CardList.data { success = true }), (0x0b, 0x0f, settings)).On(0x03, 0x08, (0x03, 0x08, team));
 		Job.EnterCity();
 		Assert.True(Job.Until(() => !Singleton<StageMgr>.Instance.isLoading), "the city's load did not end");
 	}

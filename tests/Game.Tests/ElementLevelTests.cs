@@ -16,10 +16,7 @@ public class ElementLevelTests
 		c2g.S_AllRefreshDailyValue.data daily = new c2g.S_AllRefreshDailyValue.data();
 		for (int i = 1; i <= (int)DailyRefresh_ValueType.ElementLevelCount_Earth; i++)
 			daily.values.Add(i == (int)DailyRefresh_ValueType.ElementLevelCount_Earth ? earthUsed : 0);
-		// The server sends the bag limits at login (equipment: type 4, 100 places).
-		c2g.S_SettingList.data settings = new c2g.S_SettingList.data();
-		settings.lst.Add(new core.SettingInfo.data { type = 4, extend = 100 });
-		Job.Game.On(0x05, 0x60, (0x05, 0x60, info)).On(0x04, 0x01, (0x04, 0x01, daily), (0x0b, 0x0f, settings))
+		Job.Game.On(0x05, 0x60, (0x05, 0x60, info)).On(0x04, 0x01, (0x04, 0x01, daily))
 			.On(0x05, 0x61, (0x05, 0x61, new c2g.S_EnterElemLevel.data { success = true, id = 3601 }));
 		Levels.EnterCity();
 		Levels.Click("MainWindow/Tge_Function/PanelHorizontal/Function/Btn_Challenge");
