@@ -36,6 +36,13 @@ public sealed class FightStart : IDisposable
 
 public class ArenaTests
 {
+	// Runs frames until every request sent has its reply, so that the next test's logout is not
+	// held by a request still waiting.
+	public static void Settle()
+	{
+		Assert.True(Job.Until(() => Singleton<ReConnectTimer>.Instance.WaitListExist() == null), "a request is still waiting");
+	}
+
 	// The server's push of the player's grid settings (equipment room 50) after the card list (C0301).
 	public static void Room(int op, int sub, int equips)
 	{
@@ -78,6 +85,7 @@ public class ArenaTests
 			Assert.Equal(900, Singleton<ArenaCombatMgr>.Instance.fightID);
 			Assert.Equal(7201, ((List<CardInfo>)fight.Teams[3])[0].sId);
 		}
+		Settle();
 	}
 
 	// The cooldown reset costs the price of today's reset tier and is sent only when the player's
@@ -100,6 +108,7 @@ public class ArenaTests
 		Job.Click("SystemPromptWindow/Grid_Btn/2Button_Accept");
 		Job.Until(() => false, 1);
 		Assert.False(Job.Game.Asked(6, 0x31), "a reset at 100 crystals was sent with 78");
+		Settle();
 	}
 
 	// With no fights left the count button shows; VIP 0 may buy none a day, so nothing is sent.
@@ -114,5 +123,6 @@ public class ArenaTests
 		Job.Until(() => false, 1);
 		Assert.False(Job.Open<SystemPromptWindow>());
 		Assert.False(Job.Game.Asked(6, 0x32));
+		Settle();
 	}
 }

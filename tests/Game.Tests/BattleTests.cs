@@ -217,6 +217,7 @@ public class BattleTests
             Launch.session.Logout();
             Launch.session = launchSession;
             DungeonMgr.Instance.Clear();
+            CardTeamMgr.Instance.normalTeam.recordBattle = new List<CardInfo> { null, null, null, null };
             Object.Destroy(host);
             CoDelegator.Instance = launchDelegator;
         }

@@ -39,6 +39,7 @@ public class GuildTests
 		Assert.True(Job.Until(() => Job.Game.Got<c2g.C_RequestJoinGuild.data>(0x10, 0x12) != null), "the request to join was not sent");
 		Assert.Equal(41, Job.Game.Got<c2g.C_RequestJoinGuild.data>(0x10, 0x12).sid);
 		Assert.True(Job.Until(() => !Job.Widget(Row(2) + "Btn_ApplyJoin").GetComponent<UIButton>().isEnabled), "the asked guild's button is still on");
+		ArenaTests.Settle();
 	}
 
 	// A full guild is not asked; a guild name must be 2 to 15 letters when the input is left, and
@@ -75,5 +76,6 @@ public class GuildTests
 		Assert.Equal("Knights", create.name);
 		Assert.Equal(badges.childCount - 1, create.icon);
 		Singleton<GuildMgr>.Instance.guildInfo = new GuildInfo();
+		ArenaTests.Settle();
 	}
 }
