@@ -4,19 +4,19 @@
 using UnityEngine;
 using Xunit;
 
-public class GuildTests
+public class GuildHallTests
 {
 	const string List = "GuildQueryWindow/Container_Join/Container_JoinList/Table/";
 
-	// The city with the guild list that the server answers C1001 with: "Lions" (id 41, level 2, 5
-	// members) and "Wolves" (id 42, level 1, full at 20).
+	// The city with the guild list that the server answers C1001 with: "Lions" (id 41, level 3, 5
+	// members) and "Wolves" (id 42, level 2, full at 25).
 	static void EnterWithGuildList(int uid)
 	{
 		Job.Script(uid);
 		Job.EnterCity();
 		c2g.S_QueryAllGuildShortInfo.data list = new c2g.S_QueryAllGuildShortInfo.data();
-		list.infos.Add(new core.GuildJoinInfo.data { sid = 42, lv = 1, name = "Wolves", memberCnt = 20, masterName = "Fang" });
-		list.infos.Add(new core.GuildJoinInfo.data { sid = 41, lv = 2, name = "Lions", memberCnt = 5, masterName = "Leo" });
+		list.infos.Add(new core.GuildJoinInfo.data { sid = 42, lv = 2, name = "Wolves", memberCnt = 25, masterName = "Fang" });
+		list.infos.Add(new core.GuildJoinInfo.data { sid = 41, lv = 3, name = "Lions", memberCnt = 5, masterName = "Leo" });
 		Job.Game.On(0x10, 0x01, (0x10, 0x01, list));
 		Job.Click("MainWindow/Tge_Function/PanelHorizontal/Function/Btn_Guild");
 		Assert.True(Job.Until(() => Job.Open<GuildQueryWindow>()), "the guild finder did not open");
@@ -31,14 +31,14 @@ public class GuildTests
 	public void PlayerAsksToJoinAListedGuild()
 	{
 		EnterWithGuildList(371);
-		Assert.True(Job.Until(() => Job.Text(Row(2) + "Lbl_MasterName") == "Leo"));
-		Assert.Equal("(5/25)", Job.Text(Row(2) + "Lbl_GuildMember"));
+		Assert.True(Job.Until(() => Job.Text(Row(3) + "Lbl_MasterName") == "Leo"));
+		Assert.Equal("(5/35)", Job.Text(Row(3) + "Lbl_GuildMember"));
 
 		Job.Game.On(0x10, 0x12, (0x10, 0x12, new c2g.S_RequestJoinGuild.data { result = core.ProtoEnum.GuildJoinResult.Success, guildID = 41 }));
-		Job.Click(Row(2) + "Btn_ApplyJoin");
+		Job.Click(Row(3) + "Btn_ApplyJoin");
 		Assert.True(Job.Until(() => Job.Game.Got<c2g.C_RequestJoinGuild.data>(0x10, 0x12) != null), "the request to join was not sent");
 		Assert.Equal(41, Job.Game.Got<c2g.C_RequestJoinGuild.data>(0x10, 0x12).sid);
-		Assert.True(Job.Until(() => !Job.Widget(Row(2) + "Btn_ApplyJoin").GetComponent<UIButton>().isEnabled), "the asked guild's button is still on");
+		Assert.True(Job.Until(() => !Job.Widget(Row(3) + "Btn_ApplyJoin").GetComponent<UIButton>().isEnabled), "the asked guild's button is still on");
 		ArenaTests.Settle();
 	}
 
@@ -49,7 +49,7 @@ public class GuildTests
 	public void FullGuildIsNotAskedAndOnlyAGoodNameCreatesAGuild()
 	{
 		EnterWithGuildList(372);
-		Job.Click(Row(1) + "Btn_ApplyJoin");
+		Job.Click(Row(2) + "Btn_ApplyJoin");
 		Job.Until(() => false, 1);
 		Assert.False(Job.Game.Asked(0x10, 0x12), "a full guild was asked");
 
@@ -63,7 +63,7 @@ public class GuildTests
 		Job.Until(() => false, 1);
 		Assert.False(Job.Game.Asked(0x10, 0x11), "a bad name was sent");
 
-		c2g.S_QueryGuildInfo.data mine = new c2g.S_QueryGuildInfo.data { guildInfo = new core.GuildInfo.data { sid = 43, lv = 1, name = "Knights" } };
+		c2g.S_QueryGuildInfo.data mine = new c2g.S_QueryGuildInfo.data { guildInfo = new core.GuildInfo.data { sid = 43, lv = 2, name = "Knights" } };
 		Job.Game.On(0x10, 0x11, (0x10, 0x11, new c2g.S_CreateGuild.data())).On(0x10, 0x13, (0x10, 0x13, mine));
 		// The last badge (GeneralDefine reads the list once, when it is first used).
 		Transform badges = Job.Widget("GuildQueryWindow/Container_Create/UISv_SocietyBadge/Panel/UIGrid").transform;
