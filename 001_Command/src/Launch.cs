@@ -186,6 +186,8 @@ public class Launch : MonoBehaviour {
         Debug.LogWarning(string.Format("{0} RefDataMgr Init Start", CommTime.GetNowTimeString()));
         yield return Coroutine(Singleton<RefDataMgr>.Instance.Init());
         Debug.LogWarning(string.Format("{0} RefDataMgr Init End", CommTime.GetNowTimeString()));
+        // The version switches take their local defaults from the table just loaded.
+        PluginSingleton<VersionMgr>.Instance.SetAllValue();
 
         // 根据编辑器需求初始化
         Singleton<Game>.Instance.Init();

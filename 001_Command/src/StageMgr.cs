@@ -182,6 +182,23 @@ public class StageMgr : Singleton<StageMgr>
 
         // A scene holds the object of its stage (LoginStage in Login ...); scenes load empty here, so
         // the stage of the state is made when the scene brought none.
+        // The guild scene's camera rig, and the buildings BD_00..BD_06 that GuildStage takes from
+        // its colliders, each with the Name point its label follows.
+        if (null == inst && _state == GameStage.Guild)
+        {
+            GameObject camera = new GameObject("Camera", typeof(Camera));
+            camera.tag = "MainCamera";
+            camera.transform.parent = new GameObject("GuildCamera").transform;
+            GameObject hub = new GameObject("GuildStage");
+            for (int i = 0; i < 7; i++)
+            {
+                GameObject building = new GameObject("BD_0" + i, typeof(BoxCollider));
+                building.transform.parent = hub.transform;
+                new GameObject("Name").transform.parent = building.transform;
+                building.transform.position = Quaternion.Euler(0f, 100f + 25f * i, 0f) * Vector3.forward * 20f;
+            }
+            hub.AddComponent<GuildStage>();
+        }
         if (null == inst)
         {
             Type stageType = Type.GetType(_state + "Stage");
