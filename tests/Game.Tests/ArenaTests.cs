@@ -36,11 +36,11 @@ public sealed class FightStart : IDisposable
 
 public class ArenaTests
 {
-	// Runs frames until every request sent has its reply, so that the next test's logout is not
-	// held by a request still waiting.
+	// Runs frames until every request sent has its reply and no stage is loading, so that the next
+	// test's logout is neither held by a waiting request nor refused during a load.
 	public static void Settle()
 	{
-		Assert.True(Job.Until(() => Singleton<ReConnectTimer>.Instance.WaitListExist() == null), "a request is still waiting");
+		Assert.True(Job.Until(() => Singleton<ReConnectTimer>.Instance.WaitListExist() == null && !Singleton<StageMgr>.Instance.isLoading), "a request is still waiting");
 	}
 
 	// The server's push of the player's grid settings (equipment room 50) after the card list (C0301).

@@ -1,3 +1,6 @@
+// J38 Guild info, members, leave: a member enters the guild's grounds from the city's guild
+// button and the hall (building BD_04) opens GuildInfo with the guild (C1013) and its members
+// (C1018); leaving (C1023) takes the player back to the city without a guild.
 // J37 Find, create or join a guild: a player with no guild opens GuildQuery from the city's guild
 // button; its list (C1001) shows the guilds, higher levels first, and a row's apply button sends
 // C1012 with the guild's id; the success reply marks the guild as asked.
@@ -13,7 +16,9 @@ public class GuildHallTests
 	static void EnterWithGuildList(int uid)
 	{
 		Job.Script(uid);
+		Job.Game.On(0x10, 0x13, (0x10, 0x13, new c2g.S_QueryGuildInfo.data { guildInfo = new core.GuildInfo.data() }));
 		Job.EnterCity();
+		Assert.True(Job.Until(() => Job.Game.Asked(0x10, 0x13) && Singleton<GuildMgr>.Instance.guildInfo.sid == 0), "the player's guild was not asked for");
 		c2g.S_QueryAllGuildShortInfo.data list = new c2g.S_QueryAllGuildShortInfo.data();
 		list.infos.Add(new core.GuildJoinInfo.data { sid = 42, lv = 2, name = "Wolves", memberCnt = 25, masterName = "Fang" });
 		list.infos.Add(new core.GuildJoinInfo.data { sid = 41, lv = 3, name = "Lions", memberCnt = 5, masterName = "Leo" });
@@ -77,5 +82,74 @@ public class GuildHallTests
 		Assert.Equal(badges.childCount - 1, create.icon);
 		Singleton<GuildMgr>.Instance.guildInfo = new GuildInfo();
 		ArenaTests.Settle();
+	}
+
+	const string Hall = "GuildInfoWindow/";
+
+	// Logs in as a member (of the job given) of guild "Seven" (id 7, level 2), enters the guild's
+	// grounds from the city's guild button and touches the hall; the hall asks for the members:
+	// the player (120 donation left) and "Boss", the president, at level 30.
+	static void EnterHall(int uid, int job, c2g.S_QueryRequestInfo.data requests = null)
+	{
+		Job.Script(uid);
+		if (requests != null)
+			Job.Game.On(0x10, 0x16, (0x10, 0x16, requests));
+		c2g.S_QueryGuildMemberList.data members = new c2g.S_QueryGuildMemberList.data();
+		members.members.Add(new core.GuildMemberInfo.data { cid = 5, lv = 5, job = job, name = "Hero", leftDonate = 120 });
+		members.members.Add(new core.GuildMemberInfo.data { cid = 61, lv = 30, job = 1, name = "Boss" });
+		Job.Game.On(0x10, 0x13, (0x10, 0x13, new c2g.S_QueryGuildInfo.data { guildInfo = new core.GuildInfo.data { sid = 7, lv = 2, name = "Seven", rank = 3, historiDonate = 1500 } }))
+			.On(0x10, 0x18, (0x10, 0x18, members));
+		Job.EnterCity();
+		Assert.True(Job.Until(() => Singleton<GuildMgr>.Instance.guildInfo.sid == 7 && !Singleton<StageMgr>.Instance.isLoading), "the player's guild was not asked for");
+		Job.Click("MainWindow/Tge_Function/PanelHorizontal/Function/Btn_Guild");
+		Assert.True(Job.Until(() => Singleton<StageMgr>.Instance.GameScene == GameStage.Guild && !Singleton<StageMgr>.Instance.isLoading && Job.Open<GuildStageWindow>()), "the guild's grounds did not open");
+		Assert.True(UICamera.Click(GameObject.Find("GuildStage/BD_04")));
+		Assert.True(Job.Until(() => Job.Open<GuildInfoWindow>()), "the hall did not open");
+	}
+
+	[Fact]
+	public void MemberSeesTheHallAndLeavesTheGuild()
+	{
+		EnterHall(381, 3);
+		Assert.Equal("7", Job.Text(Hall + "GuildInfor/Lbl_GuildID"));
+		Assert.True(Job.Until(() => Job.Text(Hall + "GuildInfor/Lbl_GuildMemNum") == "2/25"), "the members were not counted");
+		Assert.Equal("Boss", Job.Text(Hall + "UISv_Member/Panel/UIGrid/00001" + (int.MaxValue - 30) + "/Lbl_Name"));
+		Assert.Equal("120", Job.Text(Hall + "Group_Donate/Lbl_Value"));
+		Assert.Null(GameObject.Find("UI Root/" + Hall + "GuildNotice/Panel/UIGrid/Btn_Manage"));
+
+		Job.Game.On(0x10, 0x23, (0x10, 0x23, new c2g.S_LeaveGuild.data { success = true }))
+			.On(0x10, 0x13, (0x10, 0x13, new c2g.S_QueryGuildInfo.data { guildInfo = new core.GuildInfo.data() }));
+		Job.Click(Hall + "GuildNotice/Panel/UIGrid/Btn_Out");
+		Job.Click("SystemPromptWindow/Grid_Btn/2Button_Accept");
+		Assert.True(Job.Until(() => Singleton<StageMgr>.Instance.GameScene == GameStage.City && !Singleton<StageMgr>.Instance.isLoading && Job.Open<MainWindow>()), "the player did not go back to the city");
+		Assert.Equal(0, Singleton<GuildMgr>.Instance.guildInfo.sid);
+		ArenaTests.Settle();
+	}
+
+	// The president may not leave, and may not disband a guild with other members in it; the
+	// join requests (C1016) are answered from the management window (C1021).
+	[Fact]
+	public void PresidentManagesRequestsAndCannotLeaveOrDisbandAGuildWithMembers()
+	{
+		c2g.S_QueryRequestInfo.data requests = new c2g.S_QueryRequestInfo.data();
+		requests.requests.Add(new core.GuildRequestInfo.data { cid = 62, lv = 8, name = "Newbie" });
+		EnterHall(382, 1, requests);
+		Assert.True(Job.Until(() => Job.Text(Hall + "GuildInfor/Lbl_GuildMemNum") == "2/25"), "the members were not counted");
+		Assert.Null(GameObject.Find("UI Root/" + Hall + "GuildNotice/Panel/UIGrid/Btn_Out"));
+
+		Job.Click(Hall + "GuildNotice/Panel/UIGrid/Btn_Manage");
+		Job.Click("GuildManageWindow/Btn_DismissGuild");
+		Job.Until(() => false, 1);
+		Assert.False(Job.Open<SystemPromptWindow>(), "disbanding a guild with members was offered");
+
+		Job.Click("GuildManageWindow/Btn_JoinAudit");
+		Assert.Equal("Newbie", Job.Text("GuildRequestWindow/UISv_Member/Panel/UIGrid/GuildMemberTemp/Lbl_Name"));
+		Job.Click("GuildRequestWindow/UISv_Member/Panel/UIGrid/GuildMemberTemp/Btn_Agree");
+		Assert.True(Job.Until(() => Job.Game.Got<c2g.C_AcceptRequest.data>(0x10, 0x21) != null), "the answer was not sent");
+		Assert.Equal(62, Job.Game.Got<c2g.C_AcceptRequest.data>(0x10, 0x21).playerId);
+		Assert.True(Job.Game.Got<c2g.C_AcceptRequest.data>(0x10, 0x21).pass);
+		Assert.False(Job.Game.Asked(0x10, 0x24));
+		ArenaTests.Settle();
+		Singleton<GuildMgr>.Instance.guildInfo = new GuildInfo();
 	}
 }
