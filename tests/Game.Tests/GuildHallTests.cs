@@ -1,6 +1,9 @@
 // J38 Guild info, members, leave: a member enters the guild's grounds from the city's guild
 // button and the hall (building BD_04) opens GuildInfo with the guild (C1013) and its members
 // (C1018); leaving (C1023) takes the player back to the city without a guild.
+// J39 Guild worship: a higher member's worship button opens GuildWorship, whose gold worship is
+// sent (C1028) with the member and the kind; the worship info (C1029) shows what the player was
+// given, which is collected (C1030).
 // J37 Find, create or join a guild: a player with no guild opens GuildQuery from the city's guild
 // button; its list (C1001) shows the guilds, higher levels first, and a row's apply button sends
 // C1012 with the guild's id; the success reply marks the guild as asked.
@@ -92,6 +95,11 @@ public class GuildHallTests
 	static void EnterHall(int uid, int job, c2g.S_QueryRequestInfo.data requests = null)
 	{
 		Job.Script(uid);
+		// The daily counters at login: nothing worshipped yet today.
+		c2g.S_AllRefreshDailyValue.data daily = new c2g.S_AllRefreshDailyValue.data();
+		for (int i = 0; i <= (int)DailyRefresh_ValueType.GuildBuy; i++)
+			daily.values.Add(0);
+		Job.Game.On(0x04, 0x01, (0x04, 0x01, daily));
 		if (requests != null)
 			Job.Game.On(0x10, 0x16, (0x10, 0x16, requests));
 		c2g.S_QueryGuildMemberList.data members = new c2g.S_QueryGuildMemberList.data();
@@ -149,6 +157,57 @@ public class GuildHallTests
 		Assert.Equal(62, Job.Game.Got<c2g.C_AcceptRequest.data>(0x10, 0x21).playerId);
 		Assert.True(Job.Game.Got<c2g.C_AcceptRequest.data>(0x10, 0x21).pass);
 		Assert.False(Job.Game.Asked(0x10, 0x24));
+		ArenaTests.Settle();
+		Singleton<GuildMgr>.Instance.guildInfo = new GuildInfo();
+	}
+
+	const string Worship = "GuildWorshipWindow/";
+
+	[Fact]
+	public void MemberWorshipsTheirPresidentAndCollectsWhatTheyWereGiven()
+	{
+		EnterHall(391, 3);
+		Job.Game.On(0x10, 0x28, (0x10, 0x28, new c2g.S_GuildWorship.data { reason = core.ProtoEnum.GuildWorshipResult.WORSHIP_SUCCESS }));
+		Job.Click(Hall + "UISv_Member/Panel/UIGrid/00001" + (int.MaxValue - 30) + "/Btn_Worship");
+		Assert.Equal("1000", Job.Text(Worship + "Container_Worship2/Lbl_Price"));
+		Job.Click(Worship + "Container_Worship2");
+		Assert.True(Job.Until(() => Job.Game.Got<c2g.C_GuildWorship.data>(0x10, 0x28) != null), "the worship was not sent");
+		Assert.Equal(61, Job.Game.Got<c2g.C_GuildWorship.data>(0x10, 0x28).cid);
+		Assert.Equal(RewardActivityType.Gold, Job.Game.Got<c2g.C_GuildWorship.data>(0x10, 0x28).type);
+		Assert.True(Job.Until(() => !Job.Open<GuildWorshipWindow>()), "the worship window stayed open");
+
+		c2g.S_GuildWorshipRewardInfo.data given = new c2g.S_GuildWorshipRewardInfo.data();
+		given.items.Add(new core.UniformItem.data { itemID = 3901, count = 500 });
+		Job.Game.On(0x10, 0x29, (0x10, 0x29, given)).On(0x10, 0x30, (0x10, 0x30, new c2g.S_ReceiveGuildWorshipReward.data { succ = true }));
+		Job.Click(Hall + "GuildNotice/Panel/UIGrid/Btn_Worship");
+		Assert.True(Job.Until(() => Job.Text("GuildWorshipInfoWindow/Lbl_Reward") == "500"), "the worships given are not shown");
+		Job.Click("GuildWorshipInfoWindow/Btn_Confirm");
+		Assert.True(Job.Until(() => Job.Text("GuildWorshipInfoWindow/Lbl_Reward") == "0"), "the reward was not collected");
+		Assert.True(Job.Game.Asked(0x10, 0x30));
+		ArenaTests.Settle();
+		Singleton<GuildMgr>.Instance.guildInfo = new GuildInfo();
+	}
+
+	// A worship is sent only with its price in hand (the crystal one costs 100 of 78) and while
+	// today's worships (counted by the server) are below the VIP level's one a day.
+	[Fact]
+	public void WorshipsNeedTheirPriceAndStopAtTheDailyCount()
+	{
+		EnterHall(392, 3);
+		Job.Click(Hall + "UISv_Member/Panel/UIGrid/00001" + (int.MaxValue - 30) + "/Btn_Worship");
+		Job.Click(Worship + "Container_Worship3");
+		Job.Until(() => false, 1);
+		Assert.False(Job.Game.Asked(0x10, 0x28), "a crystal worship was sent without the crystals");
+
+		Job.Game.On(0x10, 0x28, (0x10, 0x28, new c2g.S_GuildWorship.data { reason = core.ProtoEnum.GuildWorshipResult.WORSHIP_SUCCESS }),
+			(0x04, 0x02, new c2g.S_RefreshDailyValue.data { index = (int)DailyRefresh_ValueType.GuildBuy, value = 1 }));
+		Job.Click(Worship + "Container_Worship1");
+		Assert.True(Job.Until(() => Singleton<DailyRefreshValueMgr>.Instance.GetDailyRefreshValue(DailyRefresh_ValueType.GuildBuy) == 1), "the free worship was not sent");
+		Job.Game.Reset();
+		Job.Click(Hall + "UISv_Member/Panel/UIGrid/00001" + (int.MaxValue - 30) + "/Btn_Worship");
+		Job.Click(Worship + "Container_Worship1");
+		Job.Until(() => false, 1);
+		Assert.False(Job.Game.Asked(0x10, 0x28), "a second worship was sent on a day of one");
 		ArenaTests.Settle();
 		Singleton<GuildMgr>.Instance.guildInfo = new GuildInfo();
 	}
