@@ -240,6 +240,7 @@ public class BattleTests : System.IDisposable
             Launch.session.Logout();
             Launch.session = launchSession;
             DungeonMgr.Instance.Clear();
+            CardTeamMgr.Instance.normalTeam.recordBattle = new List<CardInfo> { null, null, null, null };
             Object.Destroy(host);
             CoDelegator.Instance = launchDelegator;
         }
