@@ -17,7 +17,7 @@ public class BattleCollection
 /// through the table loader.
 /// </summary>
 [Collection("Battle")]
-public class BattleTests
+public class BattleTests : System.IDisposable
 {
     const int Caster = 9101, Target = 9102, Critter = 9103, Parrier = 9104, Armored = 9105, Boss = 9106;
     const int Level = 9001;
@@ -62,6 +62,7 @@ public class BattleTests
         // The factors of the damage rule (table RefFactor): no random spread, damage at least a
         // tenth of the attack, parry halves, a crit at least 1.2 times.
         GeneralDefine rules = GeneralDefine.Instance;
+        tableRules = new[] { rules.DamageRangeFactor, rules.MinAttackDamageFactor, rules.ParryFactor, rules.ProbabilitySumFactor, rules.MinCriticalDamageFactor, rules.MinDefensePer };
         rules.DamageRangeFactor = 0f;
         rules.MinAttackDamageFactor = 0.1f;
         rules.ParryFactor = 0.5f;
@@ -72,6 +73,22 @@ public class BattleTests
 
         ObjectControlMgr.Instance.Clear();
         DungeonMgr.Instance.CurDungeon = new NormalDungeon();
+    }
+
+    readonly float[] tableRules;
+
+    // The fighters made here leave the fight and the factors are the table's again, so that a later
+    // fight starts with its own fighters and rules.
+    public void Dispose()
+    {
+        ObjectControlMgr.Instance.Clear();
+        GeneralDefine rules = GeneralDefine.Instance;
+        rules.DamageRangeFactor = tableRules[0];
+        rules.MinAttackDamageFactor = tableRules[1];
+        rules.ParryFactor = tableRules[2];
+        rules.ProbabilitySumFactor = tableRules[3];
+        rules.MinCriticalDamageFactor = tableRules[4];
+        rules.MinDefensePer = tableRules[5];
     }
 
     static MobFightObj Fighter(int cardId, FightGroupType group)
