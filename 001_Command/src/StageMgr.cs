@@ -185,6 +185,14 @@ public class StageMgr : Singleton<StageMgr>
         if (null == inst)
         {
             Type stageType = Type.GetType(_state + "Stage");
+            // The character creation scene's places of the four heroes and the points its camera
+            // turns to, which its stage finds on waking.
+            if (_state == GameStage.CharacterCreation)
+                for (int i = 1; i <= 4; i++)
+                {
+                    new GameObject("PlaceholderCharacter_" + i);
+                    new GameObject("PlaceholderLookat_" + i).transform.position = Quaternion.Euler(0, 90 * i, 0) * Vector3.forward;
+                }
             if (stageType != null && typeof(Stage).IsAssignableFrom(stageType) && _state != GameStage.Dungeon)
                 new GameObject(stageType.Name).AddComponent(stageType);
             // The dungeon scene's main camera, and its stage object with the fight camera and input

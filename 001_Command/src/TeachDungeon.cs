@@ -57,6 +57,8 @@ public class TeachDungeon : NormalDungeon
         //注册事件
         Send.RegisterMsg(SendType.TeachCommandStart, OnTeachCommandStart);
         Send.RegisterMsg(SendType.TeachCommandEnd, OnTeachCommandEnd);
+        // The camera tour starts once the stage has loaded; its end starts the tutorial's steps.
+        Launch.Coroutine(WaitLoadEnd(StartTourCamera));
 
 
 

@@ -15,7 +15,7 @@ public class CityTests
 		Assert.Equal("5", Job.Text("PlayerResourceBarWindow/Container_Main/Upper_BGone/Lbl_Level"));
 		Assert.Equal("3456", Job.Text("PlayerResourceBarWindow/Container_Main/Group_Gold/Lbl_Value"));
 		Assert.Equal("78", Job.Text("PlayerResourceBarWindow/Container_Main/Group_CryStal/Lbl_Value"));
-		Assert.All(new[] { 0x0301, 0x0801, 0x0501, 0x0219, 0x0230, 0x0246, 0x0249 }, n => Assert.True(Job.Game.Asked(n >> 8, n & 0xff), n.ToString("x4")));
+		Assert.All(new[] { 0x0301, 0x0801, 0x0501, 0x0219, 0x0230, 0x0246, 0x0249 }, n => Assert.True(Job.Until(() => Job.Game.Asked(n >> 8, n & 0xff), 5), n.ToString("x4")));
 
 		// The city checks the client version with the centre every CheckAssetTime seconds.
 		Job.Centre.On(0xf1, 0x03, (0xf1, 0x03, new c2a.R_ClientVersion.data { clientVer = "9.8.7", assetversion = "" }));

@@ -1,7 +1,8 @@
 // J25 Story and elite levels: from the city the level map opens, a level opens its prepare screen,
 // its fight button enters the level (C0505 -> (5,5)); the fight runs on its own through the
 // fighters' placeholder models and their clips' events to the boss's death, the result goes out
-// (C0510) and the reply (5,16) opens the win window with the stars and the gold won.
+// (C0510) and the reply (5,16) opens the win window with the stars and the gold won; its next
+// button takes the player back to the city.
 using Xunit;
 
 public class FightTests
@@ -50,5 +51,8 @@ public class FightTests
 		Assert.True(Job.Until(() => Job.Open<WinWindow>()), "the win window did not open");
 		Assert.All(new[] { 0, 1, 2 }, i => Assert.True(Job.Widget("WinWindow/Grid_Score/" + i).GetComponent<UISprite>().enabled));
 		Assert.True(Job.Until(() => Job.Text("WinWindow/Container_Gold/Lbl_Gold").EndsWith("120")), "the gold won is not shown");
+		Assert.True(Job.Until(() => Job.Widget("WinWindow/Container_Btn/Btn_NextLevel").GetComponent<UIButton>().isEnabled), "the win window keeps its buttons off");
+		Job.Click("WinWindow/Container_Btn/Btn_NextLevel");
+		Assert.True(Job.Until(() => Singleton<StageMgr>.Instance.GameScene == GameStage.City && !Singleton<StageMgr>.Instance.isLoading), "the city did not open");
 	}
 }

@@ -1,0 +1,38 @@
+// J04 Create a character and play the tutorial fight: a role list with no role takes the player to
+// the CharacterCreation stage, CreateRoleWindow sends the typed name and the picked hero (C0202),
+// and the reply (2,2) starts the tutorial dungeon 50000 led by the picked hero's tutorial card;
+// TeachMgr runs its steps, and once the boss is killed the last step asks for the role list again,
+// which now holds the new role and takes the player to the city.
+using core.ProtoEnum;
+using Xunit;
+
+public class CreateRoleTests
+{
+	[Fact]
+	public void NewPlayerCreatesARoleAndPlaysTheTutorialFight()
+	{
+		Job.Script(91);
+		Job.Game.On(0x02, 0x01, (0x02, 0x01, new c2g.S_RoleList.data { success = true }))
+			.On(0x02, 0x02, (0x02, 0x02, new c2g.S_CreateRole.data { result = CreateRoleResult.CREATE_SUCCESS }));
+		Job.Start();
+		Job.EnterServer();
+		Assert.True(Job.Until(() => Job.Open<CreateRoleWindow>() && !Singleton<StageMgr>.Instance.isLoading && !CharacterCreationStage.inst.isCameraMoving), "the role is not asked for");
+
+		Job.Click("CreateRoleWindow/Tge_Role2");
+		Job.Type("CreateRoleWindow/Ipt_Name", "Hero");
+		Job.Click("CreateRoleWindow/Btn_Create");
+
+		Assert.True(Job.Until(() => Job.Game.Got<c2g.C_CreateRole.data>(0x02, 0x02) != null), "the role was not sent");
+		c2g.C_CreateRole.data role = Job.Game.Got<c2g.C_CreateRole.data>(0x02, 0x02);
+		Assert.Equal("Hero", role.name);
+		Assert.Equal(1029, role.selectCard);
+		Assert.True(Job.Until(() => DungeonMgr.Instance.CurDungeon is TeachDungeon && DungeonMgr.Instance.CurDungeon.IsStart()), "the tutorial fight did not start");
+		Assert.Equal(5001, ((TeachDungeon)DungeonMgr.Instance.CurDungeon).playerFightObj.cardId);
+
+		c2g.S_RoleList.data roles = new c2g.S_RoleList.data { success = true };
+		roles.roles.Add(new core.RoleInfo.data { id = 91, name = "Hero", teamLevel = 1 });
+		Job.Game.Reset().On(0x02, 0x01, (0x02, 0x01, roles));
+		Assert.True(Job.Until(() => Job.Game.Asked(0x02, 0x01), 60), "the tutorial did not end");
+		Assert.True(Job.Until(() => Singleton<StageMgr>.Instance.GameScene == GameStage.City && !Singleton<StageMgr>.Instance.isLoading), "the city did not open");
+	}
+}
