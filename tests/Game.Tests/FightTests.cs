@@ -55,4 +55,30 @@ public class FightTests
 		Job.Click("WinWindow/Container_Btn/Btn_NextLevel");
 		Assert.True(Job.Until(() => Singleton<StageMgr>.Instance.GameScene == GameStage.City && !Singleton<StageMgr>.Instance.isLoading), "the city did not open");
 	}
+
+	// The entry's rules: an elite level (90002, energy 60) is not entered on the player's 40
+	// energy, and a refused entry reply starts no fight.
+	[Fact]
+	public void LevelIsNotEnteredWithoutEnergyNorFoughtOnARefusal()
+	{
+		Job.Script(126);
+		ScriptTeamAndLevels();
+		Job.EnterCity();
+		Assert.True(Job.Until(() => !Singleton<StageMgr>.Instance.isLoading), "the city is still loading");
+		Job.Click("MainWindow/Btn_GuanQia");
+		Job.Click("RiskLevelsWindow/Tge_Difficult");
+		Job.Click("RiskLevelsWindow/UISv_Map/Panel_Difficult/Scene_1/Level_90002");
+		Assert.True(Job.Until(() => Job.Open<LevelInfoWindow>()), "the elite level's prepare screen did not open");
+		Job.Click("LevelInfoWindow/Btn_Fight");
+		Job.Until(() => false, 1);
+		Assert.False(Job.Game.Asked(0x05, 0x05));
+
+		BaseWindowWrapper<LevelInfoWindow>.instance.OpenLevelInfoWindow(RefLevel.GetRefLevel(90001));
+		Job.Game.On(0x05, 0x05, (0x05, 0x05, new c2g.S_EnterLevel.data { res = core.ProtoEnum.GeneralErrorResult.LOW_VIP_LEVEL, levelID = 90001 }));
+		Job.Click("LevelInfoWindow/Btn_Fight");
+		Assert.True(Job.Until(() => Job.Game.Asked(0x05, 0x05)), "the level was not asked for");
+		Assert.True(Job.Until(() => Job.Open<SystemPromptWindow>()), "the refusal is not shown");
+		Assert.False(Job.Open<CombatWindow>());
+		Assert.Equal(GameStage.City, Singleton<StageMgr>.Instance.GameScene);
+	}
 }
