@@ -172,7 +172,6 @@ namespace UnityEngine
         public float weight { get; set; }
         public float time { get { return timeValue; } set { timeValue = value; fromTime = true; version++; } }
         public float length { get { return clip.length; } }
-        public float normalizedTime { get { return length > 0f ? time / length : 0f; } set { time = value * length; } }
         public WrapMode wrapMode { get; set; }
 
         internal void Begin()
