@@ -35,4 +35,33 @@ public class CreateRoleTests
 		Assert.True(Job.Until(() => Job.Game.Asked(0x02, 0x01), 60), "the tutorial did not end");
 		Assert.True(Job.Until(() => Singleton<StageMgr>.Instance.GameScene == GameStage.City && !Singleton<StageMgr>.Instance.isLoading), "the city did not open");
 	}
+
+	// The name rules: one letter or more than RoleNameLength (12) letters is not sent; a taken name
+	// refused by the server is shown and starts no tutorial.
+	[Fact]
+	public void BadNamesAreNotSentAndARefusedRoleStartsNoTutorial()
+	{
+		Job.Script(92);
+		Job.Game.On(0x02, 0x01, (0x02, 0x01, new c2g.S_RoleList.data { success = true }))
+			.On(0x02, 0x02, (0x02, 0x02, new c2g.S_CreateRole.data { result = CreateRoleResult.NAME_EXISTS }));
+		Job.Start();
+		Job.EnterServer();
+		Assert.True(Job.Until(() => Job.Open<CreateRoleWindow>() && !Singleton<StageMgr>.Instance.isLoading && !CharacterCreationStage.inst.isCameraMoving), "the role is not asked for");
+
+		foreach (string name in new[] { "H", "HeroOfTheNorth" })
+		{
+			Job.Type("CreateRoleWindow/Ipt_Name", name);
+			Job.Click("CreateRoleWindow/Btn_Create");
+		}
+		Job.Until(() => false, 1);
+		Assert.False(Job.Game.Asked(0x02, 0x02));
+
+		Job.Type("CreateRoleWindow/Ipt_Name", "Hero");
+		Job.Click("CreateRoleWindow/Btn_Create");
+		Assert.True(Job.Until(() => Job.Open<SystemPromptWindow>()), "the refusal is not shown");
+		Assert.True(Job.Game.Asked(0x02, 0x02));
+		Job.Until(() => false, 1);
+		Assert.Equal(GameStage.CharacterCreation, Singleton<StageMgr>.Instance.GameScene);
+		Assert.False(DungeonMgr.Instance.nextDungeon is TeachDungeon || DungeonMgr.Instance.CurDungeon is TeachDungeon);
+	}
 }
