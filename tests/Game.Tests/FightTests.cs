@@ -81,4 +81,26 @@ public class FightTests
 		Assert.False(Job.Open<CombatWindow>());
 		Assert.Equal(GameStage.City, Singleton<StageMgr>.Instance.GameScene);
 	}
+
+	// A fight the boss wins (level 90003, boss card 70003) is committed as lost, and the reply
+	// opens the lose window.
+	[Fact]
+	public void LostFightIsCommittedAsLostAndShowsTheLoseWindow()
+	{
+		Job.Script(127);
+		ScriptTeamAndLevels();
+		Job.EnterCity();
+		Assert.True(Job.Until(() => !Singleton<StageMgr>.Instance.isLoading), "the city is still loading");
+		BaseWindowWrapper<LevelInfoWindow>.instance.OpenLevelInfoWindow(RefLevel.GetRefLevel(90003));
+		Job.Game.On(0x05, 0x05, (0x05, 0x05, new c2g.S_EnterLevel.data { res = core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS, levelID = 90003 }))
+			.On(0x05, 0x10, (0x05, 0x10, new c2g.S_CommitFight.data { sucess = true, res = 1, levelID = 90003 }));
+		Job.Click("LevelInfoWindow/Btn_Fight");
+
+		Assert.True(Job.Until(() => Job.Game.Asked(0x05, 0x10), 120), "the fight's result was not committed");
+		Assert.Equal(1, Job.Game.Got<c2g.C_CommitFight.data>(0x05, 0x10).res);
+		Assert.True(Job.Until(() => Job.Open<LoseWindow>()), "the lose window did not open");
+		Assert.False(Job.Open<WinWindow>());
+		Job.Click("LoseWindow/Container_Btn/Btn_Return");
+		Assert.True(Job.Until(() => Singleton<StageMgr>.Instance.GameScene == GameStage.City && !Singleton<StageMgr>.Instance.isLoading), "the city did not open");
+	}
 }
