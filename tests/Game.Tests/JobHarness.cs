@@ -153,7 +153,11 @@ public static class Job
             first.AddComponent<Launch>();
         }
         else
+        {
+            // A stage still loading refuses the load of another.
+            Until(() => !Singleton<StageMgr>.Instance.isLoading);
             Singleton<ReConnectTimer>.Instance.EndRetry();
+        }
         Assert.True(Until(() => Launch.isInited && Singleton<StageMgr>.Instance.GameScene == GameStage.Login
             && !Singleton<StageMgr>.Instance.isLoading && Open<GameLoginWindow>()), "the login window did not open");
     }
@@ -244,6 +248,6 @@ public static class Job
             .On(0x05, 0x40, (0x05, 0x40, new c2g.S_QueryEndlessInfo.data { info = new core.EndlessLevelInfo.data() }));
         Start();
         EnterServer();
-        Assert.True(Until(() => Singleton<StageMgr>.Instance.GameScene == GameStage.City && Open<MainWindow>()), "the city did not open");
+        Assert.True(Until(() => Singleton<StageMgr>.Instance.GameScene == GameStage.City && !Singleton<StageMgr>.Instance.isLoading && Open<MainWindow>()), "the city did not open");
     }
 }
