@@ -6,6 +6,9 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
+// J35 Sky arena: the challenge window's sky arena opens SkyArena with the run the server pushed;
+// its fight button opens the opponents (C0671), and a challenge (C0672) starts the manual arena
+// fight against the opponent's team (C0634) with the combat window.
 // Holds the fights of one kind that the game starts, in place of their dungeon (the battle
 // views, which load a scene), and gives the dungeon back when disposed.
 public sealed class FightStart : IDisposable
@@ -43,20 +46,30 @@ public class ArenaTests
 		Assert.True(Job.Until(() => Singleton<ReConnectTimer>.Instance.WaitListExist() == null && !Singleton<StageMgr>.Instance.isLoading), "a request is still waiting");
 	}
 
-	// The server's push of the player's grid settings (equipment room 50) after the card list (C0301).
-	public static void Room(int op, int sub, int equips)
+	// After Job.Script: once no stage is loading, the city entered with an empty card list and team (another test's cards
+	// left in the team would be drawn), the server's push of the player's grid settings (room for
+	// 50 unworn equips) and any more pushes after the bag (C0801); runs frames until the city's
+	// load has ended.
+	public static void EnterCity(params (int op, int sub, object body)[] pushes)
 	{
+		c2g.S_GetCardTeam.data team = new c2g.S_GetCardTeam.data { ret = core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS, teamType = (int)TeamType.Normal };
+		team.battleCards.AddRange(new[] { 0, 0, 0, 0 });
 		c2g.S_SettingList.data settings = new c2g.S_SettingList.data();
-		settings.lst.Add(new core.SettingInfo.data { type = 4, extend = equips });
-		Job.Game.On(op, sub, (op, sub, null), (11, 15, settings));
+		settings.lst.Add(new core.SettingInfo.data { type = 4, extend = 50 });
+		List<(int, int, object)> afterBag = new List<(int, int, object)> { (8, 1, null), (11, 15, settings) };
+		afterBag.AddRange(pushes);
+		Job.Game.On(3, 1, (3, 1, new c2g.S_CardList.data { success = true })).On(3, 8, (3, 8, team)).On(8, 1, afterBag.ToArray());
+		// A stage load that an earlier test left running would refuse the logout to the login.
+		Job.Until(() => !Singleton<StageMgr>.Instance.isLoading);
+		Job.EnterCity();
+		Assert.True(Job.Until(() => !Singleton<StageMgr>.Instance.isLoading), "the city's load did not end");
 	}
 
 	[Fact]
 	public void ArenaShowsOpponentsAndChallengeStartsTheFight()
 	{
 		Job.Script(301);
-		Room(3, 1, 50);
-		Job.EnterCity();
+		EnterCity();
 		c2g.S_RefreshArenaDefenders.data defenders = new c2g.S_RefreshArenaDefenders.data { refreshCount = 1 };
 		defenders.defenders.Add(new core.PlayerRankInfo.data { cid = 71, name = "Rival", teamLevel = 9, score = 1200, rank = 4 });
 		defenders.defenders.Add(new core.PlayerRankInfo.data { cid = 72, name = "Weak", teamLevel = 3, score = 100, rank = 40 });
@@ -94,7 +107,7 @@ public class ArenaTests
 	public void CooldownResetIsSentOnlyWhenTheCrystalsCoverItsPrice()
 	{
 		Job.Script(302);
-		Job.EnterCity();
+		EnterCity();
 		Job.Game.On(6, 1, (6, 1, new c2g.S_QueryPlayerArenaInfo.data { cId = 5, todayFightCount = 2, cdtime = 60000, resetCDTimes = 1 }))
 			.On(6, 0x31, (6, 0x31, new c2g.S_ResetArenaFightCooldown.data()), (6, 1, new c2g.S_QueryPlayerArenaInfo.data { cId = 5, todayFightCount = 2, cdtime = 60000, resetCDTimes = 2 }));
 		Job.Click("MainWindow/Tge_Function/PanelHorizontal/Function/Btn_Pvp");
@@ -116,13 +129,69 @@ public class ArenaTests
 	public void FightsAreNotSoldPastTheVipLimit()
 	{
 		Job.Script(303);
-		Job.EnterCity();
+		EnterCity();
 		Job.Game.On(6, 1, (6, 1, new c2g.S_QueryPlayerArenaInfo.data { cId = 5 }));
 		Job.Click("MainWindow/Tge_Function/PanelHorizontal/Function/Btn_Pvp");
 		Job.Click("ArenaPrepareWindow/Btn_ResetCount");
 		Job.Until(() => false, 1);
 		Assert.False(Job.Open<SystemPromptWindow>());
 		Assert.False(Job.Game.Asked(6, 0x32));
+		Settle();
+	}
+
+	// The city, with the server's push of the sky arena's run after the bag (C0801). The runs of
+	// these tests have the same wins, as a change of wins plays its animation over the next frames.
+	static void EnterWithSkyRun(int uid, core.TJArenaInfo.data run)
+	{
+		Job.Script(uid);
+		EnterCity((6, 0x70, new c2g.S_RefreshTJArenaPanel.data { arena = run }));
+		Assert.True(Job.Until(() => Singleton<SkyArenaMgr>.Instance.skyArenaData.winTotal == run.winTotal && !Singleton<StageMgr>.Instance.isLoading), "the sky arena's run was not pushed");
+		Job.Click("MainWindow/Tge_Function/PanelHorizontal/Function/Btn_Challenge");
+		Assert.True(Job.Until(() => Job.Open<ChallengeWindow>()));
+		Job.Click("ChallengeWindow/UISv_Select/Panel/Container_SkyArena");
+		Assert.True(Job.Until(() => Job.Open<SkyArenaWindow>()), "the sky arena did not open");
+	}
+
+	[Fact]
+	public void SkyArenaChallengeStartsTheFightAgainstThePickedOpponent()
+	{
+		EnterWithSkyRun(351, new core.TJArenaInfo.data { remain = 3, winTotal = 12, win = 2, grade = 1 });
+		Assert.Equal("12", Job.Text("SkyArenaWindow/Panel_Win/Lbl_AllWinNum"));
+		Assert.Equal("3", Job.Text("SkyArenaWindow/Lbl_FightTime"));
+
+		c2g.S_GetTJArenaDefenders.data defenders = new c2g.S_GetTJArenaDefenders.data();
+		defenders.defenders.Add(new core.TJArenaDefender.data { cid = 81, name = "Sky", grade = 2, score = 300 });
+		c2g.S_QueryArenaTeamInfo.data team = new c2g.S_QueryArenaTeamInfo.data { success = true, cId = 81, teamIndex = (int)TeamType.Arena, guildPVPLv = -1 };
+		team.arenaInfo.Add(new core.PlayerRankInfo.data { cid = 81, name = "Sky" });
+		team.cards.Add(new core.CardInfo.data { sId = 8101, cid = 81, refId = 3401, level = 3 });
+		Job.Game.On(6, 0x71, (6, 0x71, defenders)).On(6, 0x34, (6, 0x34, team))
+			.On(6, 0x72, (6, 0x72, new c2g.S_BeginTJArenaFight.data { fightId = 77, defenderCid = 81 }));
+		Job.Click("SkyArenaWindow/Btn_Fight");
+		Assert.True(Job.Until(() => Job.Open<SkyArenaSelectWindow>()));
+		Assert.True(Job.Until(() => Job.Text("SkyArenaSelectWindow/Spt_Opponent1/Lbl_Name") == "Sky"), "the opponents are not shown");
+		BroadcastCallBack manualArena = (BroadcastCallBack)Delegate.CreateDelegate(typeof(BroadcastCallBack), Singleton<DungeonCreatMgr>.Instance,
+			typeof(DungeonCreatMgr).GetMethod("OnCreatManualArena", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic));
+		using (FightStart fight = new FightStart(SendType.CreatManualArena, manualArena))
+		{
+			Job.Click("SkyArenaSelectWindow/Spt_Opponent1/Btn_Challenge");
+			Assert.True(Job.Until(() => fight.Teams != null), "the sky arena fight did not start");
+			Assert.Equal(81, Job.Game.Got<c2g.C_BeginTJArenaFight.data>(6, 0x72).defenderCid);
+			Assert.Equal(8101, ((List<CardInfo>)fight.Teams[3])[0].sId);
+			// The fight's combat window (the fight's views, not these jobs' part) is closed again.
+			BaseWindowWrapper<CombatWindow>.Close();
+		}
+		Settle();
+	}
+
+	// With no run under way and no fight left today, the fight button opens no opponents.
+	[Fact]
+	public void SkyArenaRefusesAFightWhenNoneIsLeft()
+	{
+		EnterWithSkyRun(352, new core.TJArenaInfo.data { remain = 0, winTotal = 4, win = 2, grade = 1 });
+		Job.Click("SkyArenaWindow/Btn_Fight");
+		Job.Until(() => false, 1);
+		Assert.False(Job.Open<SkyArenaSelectWindow>());
+		Assert.False(Job.Game.Asked(6, 0x71));
 		Settle();
 	}
 }

@@ -20,7 +20,7 @@ public class GuildHallTests
 	{
 		Job.Script(uid);
 		Job.Game.On(0x10, 0x13, (0x10, 0x13, new c2g.S_QueryGuildInfo.data { guildInfo = new core.GuildInfo.data() }));
-		Job.EnterCity();
+		ArenaTests.EnterCity();
 		Assert.True(Job.Until(() => Job.Game.Asked(0x10, 0x13) && Singleton<GuildMgr>.Instance.guildInfo.sid == 0), "the player's guild was not asked for");
 		c2g.S_QueryAllGuildShortInfo.data list = new c2g.S_QueryAllGuildShortInfo.data();
 		list.infos.Add(new core.GuildJoinInfo.data { sid = 42, lv = 2, name = "Wolves", memberCnt = 25, masterName = "Fang" });
@@ -107,7 +107,7 @@ public class GuildHallTests
 		members.members.Add(new core.GuildMemberInfo.data { cid = 61, lv = 30, job = 1, name = "Boss" });
 		Job.Game.On(0x10, 0x13, (0x10, 0x13, new c2g.S_QueryGuildInfo.data { guildInfo = new core.GuildInfo.data { sid = 7, lv = 2, name = "Seven", rank = 3, historiDonate = 1500 } }))
 			.On(0x10, 0x18, (0x10, 0x18, members));
-		Job.EnterCity();
+		ArenaTests.EnterCity();
 		Assert.True(Job.Until(() => Singleton<GuildMgr>.Instance.guildInfo.sid == 7 && !Singleton<StageMgr>.Instance.isLoading), "the player's guild was not asked for");
 		Job.Click("MainWindow/Tge_Function/PanelHorizontal/Function/Btn_Guild");
 		Assert.True(Job.Until(() => Singleton<StageMgr>.Instance.GameScene == GameStage.Guild && !Singleton<StageMgr>.Instance.isLoading && Job.Open<GuildStageWindow>()), "the guild's grounds did not open");
