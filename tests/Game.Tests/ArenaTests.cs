@@ -124,6 +124,32 @@ public class ArenaTests
 		Settle();
 	}
 
+	// The records button is flagged for a defence the player lost (result 1 of a defence, type 1)
+	// newer than the last one flagged, whose time is kept with the player's settings: at the next
+	// login that defence and a newer one the player won leave it unflagged.
+	[Fact]
+	public void RecordsAreFlaggedOnlyForANewLostDefence()
+	{
+		long now = (long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalMilliseconds;
+		c2g.S_QueryArenaFightReviewList.data records = new c2g.S_QueryArenaFightReviewList.data { cId = 5 };
+		records.reviews.Add(new core.FightReviewInfo.summary { fightId = 2, fightType = 1, result = 1, saveTime = now,
+			sideInfo = new core.FightReviewInfo.summarySideInfo { cid = 72, name = "Weak" }, ourInfo = new core.FightReviewInfo.summarySideInfo { cid = 5, name = "Hero" } });
+		// The next login's records add a newer defence that the player won.
+		foreach (bool flagged in new[] { true, false })
+		{
+			Job.Script(304);
+			EnterCity();
+			Job.Game.On(6, 0x11, (6, 0x11, records));
+			Job.Click("MainWindow/Tge_Function/PanelHorizontal/Function/Btn_Pvp");
+			Assert.True(Job.Until(() => Job.Open<ArenaPrepareWindow>() && Job.Game.Asked(6, 0x11) && Singleton<ReConnectTimer>.Instance.WaitListExist() == null));
+			Engine.Step(0.05f);
+			Assert.Equal(flagged, GameObject.Find("UI Root/ArenaPrepareWindow/Btn_Record/Spt_Flag") != null);
+			records.reviews.Add(new core.FightReviewInfo.summary { fightId = 1, fightType = 1, result = 0, saveTime = now + 1000,
+				sideInfo = new core.FightReviewInfo.summarySideInfo { cid = 71, name = "Rival" }, ourInfo = new core.FightReviewInfo.summarySideInfo { cid = 5, name = "Hero" } });
+			Settle();
+		}
+	}
+
 	// With no fights left the count button shows; VIP 0 may buy none a day, so nothing is sent.
 	[Fact]
 	public void FightsAreNotSoldPastTheVipLimit()
