@@ -1,6 +1,7 @@
 // J38 Guild info, members, leave: a member enters the guild's grounds from the city's guild
 // button and the hall (building BD_04) opens GuildInfo with the guild (C1013) and its members
-// (C1018); leaving (C1023) takes the player back to the city without a guild.
+// (C1018) and the ranking (C103B); leaving (C1023) takes the player back to the city without a
+// guild.
 // J39 Guild worship: a higher member's worship button opens GuildWorship, whose gold worship is
 // sent (C1028) with the member and the kind; the worship info (C1029) shows what the player was
 // given, which is collected (C1030).
@@ -124,6 +125,18 @@ public class GuildHallTests
 		Assert.Equal("Boss", Job.Text(Hall + "UISv_Member/Panel/UIGrid/00001" + (int.MaxValue - 30) + "/Lbl_Name"));
 		Assert.Equal("120", Job.Text(Hall + "Group_Donate/Lbl_Value"));
 		Assert.Null(GameObject.Find("UI Root/" + Hall + "GuildNotice/Panel/UIGrid/Btn_Manage"));
+
+		// The guilds' ranking (C103B), first rank first.
+		c2g.S_QueryGuildRankList.data ranks = new c2g.S_QueryGuildRankList.data();
+		ranks.guilds.Add(new core.GuildInfo.data { sid = 7, lv = 2, name = "Seven", rank = 2 });
+		ranks.guilds.Add(new core.GuildInfo.data { sid = 9, lv = 3, name = "Alpha", rank = 1 });
+		Job.Game.On(0x10, 0x3b, (0x10, 0x3b, ranks));
+		Job.Click(Hall + "GuildInfor/Btn_Check");
+		Assert.True(Job.Until(() => Job.Open<GuildRankWindow>()), "the ranking did not open");
+		Transform rows = Job.Widget("GuildRankWindow/UISv_RankList/Panel/UIGrid").transform;
+		Assert.Equal("Alpha", rows.GetChild(0).GetChildControl<UILabelEx>("Lbl_PlayerName").text);
+		Assert.Equal("Seven", rows.GetChild(1).GetChildControl<UILabelEx>("Lbl_PlayerName").text);
+		Job.Click("GuildRankWindow/Btn_Return");
 
 		Job.Game.On(0x10, 0x23, (0x10, 0x23, new c2g.S_LeaveGuild.data { success = true }))
 			.On(0x10, 0x13, (0x10, 0x13, new c2g.S_QueryGuildInfo.data { guildInfo = new core.GuildInfo.data() }));
