@@ -1,6 +1,7 @@
 // J34 Ranked arena: the arena button opens ArenaPrepare, whose requests (C0601, C0621) fill the
-// player's grade and rank and the opponents sorted by score; a challenge sends C0630 with the
-// opponent's id, the reply starts the fight once the opponent's team (C0634) is known.
+// player's grade and rank and the opponents sorted by score; the ranking (C0605) lists the best;
+// a challenge sends C0630 with the opponent's id, the reply starts the fight once the opponent's
+// team (C0634) is known.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -81,6 +82,19 @@ public class ArenaTests
 		Assert.Equal("Weak", Job.Text("ArenaPrepareWindow/Spt_Opponent1/Lbl_Name"));
 		Assert.Equal("Rival", Job.Text("ArenaPrepareWindow/Spt_Opponent2/Lbl_Name"));
 		Assert.Equal("III", Job.Text("ArenaPrepareWindow/Lbl_Grade"));
+
+		// The ranking (C0605): this season's first ten, with the player's own row marked.
+		c2g.S_QueryArenaRankingList.data ranks = new c2g.S_QueryArenaRankingList.data();
+		ranks.current.Add(new core.PlayerRankInfo.data { cid = 71, name = "Rival", score = 1200 });
+		ranks.current.Add(new core.PlayerRankInfo.data { cid = 5, name = "Hero", score = 500 });
+		Job.Game.On(6, 5, (6, 5, ranks));
+		Job.Click("ArenaPrepareWindow/Btn_Rank");
+		Assert.True(Job.Until(() => Job.Open<ArenaRankWindow>() && Job.Widget("ArenaRankWindow/UISv_RankList/Panel/UIGrid").transform.childCount == 2), "the ranking is not shown");
+		Transform rows = Job.Widget("ArenaRankWindow/UISv_RankList/Panel/UIGrid").transform;
+		Assert.Equal("Hero", rows.GetChild(1).GetChildControl<UILabelEx>("Lbl_PlayerName").text);
+		Assert.True(rows.GetChild(1).Find("Spt_SignMe").gameObject.activeSelf);
+		Assert.False(rows.GetChild(0).Find("Spt_SignMe").gameObject.activeSelf);
+		Job.Click("ArenaRankWindow/Btn_Out");
 
 		c2g.S_QueryArenaTeamInfo.data team = new c2g.S_QueryArenaTeamInfo.data { success = true, cId = 72, teamIndex = (int)TeamType.Arena };
 		team.arenaInfo.Add(defenders.defenders[1]);
