@@ -1,6 +1,7 @@
 // J38 Guild info, members, leave: a member enters the guild's grounds from the city's guild
 // button and the hall (building BD_04) opens GuildInfo with the guild (C1013) and its members
-// (C1018); leaving (C1023) takes the player back to the city without a guild.
+// (C1018) and the ranking (C103B); leaving (C1023) takes the player back to the city without a
+// guild.
 // J39 Guild worship: a higher member's worship button opens GuildWorship, whose gold worship is
 // sent (C1028) with the member and the kind; the worship info (C1029) shows what the player was
 // given, which is collected (C1030).
@@ -20,7 +21,7 @@ public class GuildHallTests
 	{
 		Job.Script(uid);
 		Job.Game.On(0x10, 0x13, (0x10, 0x13, new c2g.S_QueryGuildInfo.data { guildInfo = new core.GuildInfo.data() }));
-		Job.EnterCity();
+		ArenaTests.EnterCity();
 		Assert.True(Job.Until(() => Job.Game.Asked(0x10, 0x13) && Singleton<GuildMgr>.Instance.guildInfo.sid == 0), "the player's guild was not asked for");
 		c2g.S_QueryAllGuildShortInfo.data list = new c2g.S_QueryAllGuildShortInfo.data();
 		list.infos.Add(new core.GuildJoinInfo.data { sid = 42, lv = 2, name = "Wolves", memberCnt = 25, masterName = "Fang" });
@@ -107,7 +108,7 @@ public class GuildHallTests
 		members.members.Add(new core.GuildMemberInfo.data { cid = 61, lv = 30, job = 1, name = "Boss" });
 		Job.Game.On(0x10, 0x13, (0x10, 0x13, new c2g.S_QueryGuildInfo.data { guildInfo = new core.GuildInfo.data { sid = 7, lv = 2, name = "Seven", rank = 3, historiDonate = 1500 } }))
 			.On(0x10, 0x18, (0x10, 0x18, members));
-		Job.EnterCity();
+		ArenaTests.EnterCity();
 		Assert.True(Job.Until(() => Singleton<GuildMgr>.Instance.guildInfo.sid == 7 && !Singleton<StageMgr>.Instance.isLoading), "the player's guild was not asked for");
 		Job.Click("MainWindow/Tge_Function/PanelHorizontal/Function/Btn_Guild");
 		Assert.True(Job.Until(() => Singleton<StageMgr>.Instance.GameScene == GameStage.Guild && !Singleton<StageMgr>.Instance.isLoading && Job.Open<GuildStageWindow>()), "the guild's grounds did not open");
@@ -124,6 +125,18 @@ public class GuildHallTests
 		Assert.Equal("Boss", Job.Text(Hall + "UISv_Member/Panel/UIGrid/00001" + (int.MaxValue - 30) + "/Lbl_Name"));
 		Assert.Equal("120", Job.Text(Hall + "Group_Donate/Lbl_Value"));
 		Assert.Null(GameObject.Find("UI Root/" + Hall + "GuildNotice/Panel/UIGrid/Btn_Manage"));
+
+		// The guilds' ranking (C103B), first rank first.
+		c2g.S_QueryGuildRankList.data ranks = new c2g.S_QueryGuildRankList.data();
+		ranks.guilds.Add(new core.GuildInfo.data { sid = 7, lv = 2, name = "Seven", rank = 2 });
+		ranks.guilds.Add(new core.GuildInfo.data { sid = 9, lv = 3, name = "Alpha", rank = 1 });
+		Job.Game.On(0x10, 0x3b, (0x10, 0x3b, ranks));
+		Job.Click(Hall + "GuildInfor/Btn_Check");
+		Assert.True(Job.Until(() => Job.Open<GuildRankWindow>()), "the ranking did not open");
+		Transform rows = Job.Widget("GuildRankWindow/UISv_RankList/Panel/UIGrid").transform;
+		Assert.Equal("Alpha", rows.GetChild(0).GetChildControl<UILabelEx>("Lbl_PlayerName").text);
+		Assert.Equal("Seven", rows.GetChild(1).GetChildControl<UILabelEx>("Lbl_PlayerName").text);
+		Job.Click("GuildRankWindow/Btn_Return");
 
 		Job.Game.On(0x10, 0x23, (0x10, 0x23, new c2g.S_LeaveGuild.data { success = true }))
 			.On(0x10, 0x13, (0x10, 0x13, new c2g.S_QueryGuildInfo.data { guildInfo = new core.GuildInfo.data() }));
