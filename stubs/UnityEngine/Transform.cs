@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine.dll): Transform, the node of the scene tree, with
 // local position, rotation and scale and the world values composed through its parents.
+using System;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -47,7 +48,7 @@ namespace UnityEngine
         public Transform Find(string path)
         {
             var t = this;
-            foreach (var part in path.TrimEnd('/').Split('/'))
+            foreach (var part in path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 Transform hit = null;
                 foreach (var c in t.children) if (c.name == part) { hit = c; break; }
