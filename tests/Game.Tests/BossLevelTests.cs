@@ -1,0 +1,74 @@
+// J27 Boss levels: the login lists the player's bosses (C0521 -> (5,33)) and the prizes to take
+// (C0527 -> (5,39)); the main window's boss button opens them; a friend is invited to the chosen
+// boss (C0535 -> (5,53)), a prize is taken (C0526 -> (5,38)) and shown, and the boss's
+// preparation sends the entry (C0524 -> (5,36)) with the damage ranking's request (C052a), whose
+// reply has DungeonCreatMgr create the boss dungeon.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class BossLevelTests
+{
+	// Logs in (40 energy, one friend) with the player's boss 11 of level row as given, and prize 21;
+	// then opens the boss levels.
+	static void OpenBossLevels(int uid, int refId)
+	{
+		Job.Script(uid);
+		c2g.S_BossLevelList.data bosses = new c2g.S_BossLevelList.data();
+		bosses.infos.Add(new core.BossLevelInfo.data { sId = 11, ownerId = 5, attempts = 1, bossGrade = 1, hp = 5000, expiredTime = 3600000, refId = refId });
+		c2g.S_BossLevelListForRewards.data prizes = new c2g.S_BossLevelListForRewards.data();
+		prizes.infos.Add(new core.BossLevelInfoForPrize.data { sId = 21, ownerId = 5, bossGrade = 1, expiredTime = 3600000, refId = 3701 });
+		c2g.S_FriendList.data friends = new c2g.S_FriendList.data();
+		friends.friends.Add(new core.FriendInfo.data());
+		c2g.S_TrialWeeklyHeroRefresh.data heroes = new c2g.S_TrialWeeklyHeroRefresh.data();
+		heroes.trialHeros.Add(new core.TrialHeroInfo.data());
+		Job.Game.On(0x05, 0x21, (0x05, 0x21, bosses)).On(0x05, 0x27, (0x05, 0x27, prizes)).On(0x02, 0x50, (0x02, 0x50, friends))
+			.On(0x05, 0x52, (0x05, 0x52, new c2g.S_RefreshTrialChallengeCount.data { trialTypeId = 1 }), (0x05, 0x54, heroes));
+		Levels.EnterCity();
+		Levels.Click("MainWindow/Btn_Boss");
+		Assert.True(Job.Until(() => Job.Open<BossLevelWindow>() && Job.Text("BossLevelWindow/Lbl_BossLevel") == "Lv.1"), "the boss is not chosen");
+	}
+
+	[Fact]
+	public void FriendIsInvitedPrizeTakenAndTheBossEntered()
+	{
+		OpenBossLevels(271, 3701);
+		Job.Game.On(0x05, 0x35, (0x05, 0x35, new c2g.S_InviteFriendsFightBoss.data { success = true }));
+		Levels.Click("BossLevelWindow/Btn_InviteFriends");
+		Job.Widget("BossLevelWindow/Spt_InviteFriendDone");
+		Assert.Equal(11, Job.Game.Got<c2g.C_InviteFriendsFightBoss.data>(0x05, 0x35).sid);
+		Levels.Click("SystemPromptWindow/Grid_Btn/2Button_Accept");
+
+		c2g.S_ReceiveBossLevelRewards.data taken = new c2g.S_ReceiveBossLevelRewards.data { success = true, sId = 21 };
+		taken.prizeList.Add(new core.FightPrize.data { prizeType = (int)PrizeType.Gold, amount = 300 });
+		Job.Game.On(0x05, 0x26, (0x05, 0x26, taken), (0x05, 0x29, new c2g.S_DelBossLevelInfoForPrize.data { sId = 21 }));
+		Transform rows = Job.Widget("BossLevelWindow/UISv_MySelf/Panel/UIGrid").transform;
+		Transform prize = rows.Cast<Transform>().First(row => row.name.StartsWith("a"));
+		Assert.True(UICamera.Click(prize.Find("Btn_Receive").gameObject));
+		Assert.True(Job.Until(() => Job.Open<GetRewardWindow>()), "the prize is not shown");
+		Assert.Equal(21, Job.Game.Got<c2g.C_ReceiveBossLevelRewards.data>(0x05, 0x26).sid);
+		Assert.True(Job.Until(() => Singleton<BossLevelMgr>.Instance.PrizeCount == 0), "the prize was not dropped");
+
+		Job.Game.On(0x05, 0x24, (0x05, 0x24, new c2g.S_EnterBossLevel.data { res = core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS, sId = 11, bossHp = 5000, bossGrade = 1 }));
+		BaseWindowWrapper<GetRewardWindow>.Close();
+		Levels.Click("BossLevelWindow/Btn_Fight");
+		Assert.True(Job.Until(() => Job.Open<BossLevelInfoWindow>() && Job.Text("BossLevelInfoWindow/Lbl_PowerNum") == "8"), "the boss's preparation is not shown");
+		Levels.HoldingStageLoads(() =>
+		{
+			Levels.Click("BossLevelInfoWindow/Btn_Fight");
+			Assert.True(Job.Until(() => Singleton<DungeonMgr>.Instance.nextDungeon is BossDungeon), "no boss dungeon was created");
+			Assert.Equal(11, Job.Game.Got<c2g.C_EnterBossLevel.data>(0x05, 0x24).sid);
+			Assert.True(Job.Game.Asked(0x05, 0x2a));
+		});
+	}
+
+	[Fact]
+	public void BossNeedingMoreEnergyIsNotEntered()
+	{
+		OpenBossLevels(272, 3702);
+		Levels.Click("BossLevelWindow/Btn_Fight");
+		Levels.Click("BossLevelInfoWindow/Btn_Fight");
+		Job.Until(() => false, 0.5f);
+		Assert.False(Job.Game.Asked(0x05, 0x24));
+	}
+}
