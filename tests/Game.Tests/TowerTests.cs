@@ -1,16 +1,22 @@
 // J28 Endless tower: the challenge window's tower entry opens the tower with the player's progress
 // (C0540 -> (5,64)); a reset (C054a -> (5,74)) takes the tower back to its first level, and a
-// sweep (C0547 -> (5,71)), for a VIP tier that sweeps, runs from there.
+// sweep (C0547 -> (5,71)), for a VIP tier that sweeps, runs from there; the next level's
+// preparation sends the entry (C0543 -> (5,67)), whose reply has DungeonCreatMgr create the
+// level's endless dungeon.
 using Xunit;
 
 public class TowerTests
 {
 	// Logs in, the server tells the VIP tier; opens the tower: level 5 done of a best of 10, the
-	// resets left as given.
+	// resets left as given. The player has one card (level 30), the endless team's leader.
 	static void OpenTower(int uid, int vip, int resets)
 	{
 		Job.Script(uid);
-		Levels.EnterCity();
+		c2g.S_CardList.data cards = new c2g.S_CardList.data { success = true };
+		cards.cards.Add(new core.CardInfo.data { sId = 901, refId = 93201, level = 30, starLevel = 1, quality = 1 });
+		c2g.S_GetCardTeam.data endless = new c2g.S_GetCardTeam.data { ret = core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS, teamType = (int)TeamType.EndLess };
+		endless.battleCards.AddRange(new[] { 901, 0, 0, 0 });
+		Levels.EnterCity((0x03, 0x01, cards), (0x03, 0x08, endless));
 		c2g.S_QueryEndlessInfo.data progress = new c2g.S_QueryEndlessInfo.data { info = new core.EndlessLevelInfo.data { currentLevel = 5, level = 10, resetCount = resets } };
 		Job.Game.On(0x05, 0x40, (0x02, 0x07, new c2g.S_PlayerVipChange.data { vipLvl = vip }), (0x05, 0x40, progress));
 		Levels.Click("MainWindow/Tge_Function/PanelHorizontal/Function/Btn_Challenge");
@@ -47,5 +53,22 @@ public class TowerTests
 		Assert.False(Job.Open<SystemPromptWindow>());
 		Assert.False(Job.Game.Asked(0x05, 0x47));
 		Assert.False(Job.Game.Asked(0x05, 0x4a));
+	}
+
+	[Fact]
+	public void NextLevelIsEnteredAndItsDungeonCreated()
+	{
+		OpenTower(283, 0, 1);
+		Job.Game.On(0x05, 0x43, (0x05, 0x43, new c2g.S_EnterEndless.data { res = core.ProtoEnum.EndlessResult.EndlessLEVEL_SUCCESS, level = 6 }));
+		// Level 6 opens the second group of five: its first place, once its door shows open.
+		Job.Widget("ClimbTowerInforWindow/LevelPoint/Level1/Spt_Open");
+		Levels.Click("ClimbTowerInforWindow/LevelPoint/Level1");
+		Assert.True(Job.Until(() => Job.Open<ClimbTowerPrepareWindow>() && Job.Text("ClimbTowerPrepareWindow/Lbl_TitleLevel") != ""), "the level's preparation is not shown");
+		Levels.HoldingStageLoads(() =>
+		{
+			Levels.Click("ClimbTowerPrepareWindow/Btn_Fight");
+			Assert.True(Job.Until(() => Singleton<DungeonMgr>.Instance.nextDungeon is EndlessDungeon), "no endless dungeon was created");
+			Assert.True(Job.Game.Asked(0x05, 0x43));
+		});
 	}
 }
