@@ -50,6 +50,10 @@ public class BossLevelTests
 		Assert.True(Job.Until(() => Singleton<BossLevelMgr>.Instance.PrizeCount == 0), "the prize was not dropped");
 
 		Job.Game.On(0x05, 0x24, (0x05, 0x24, new c2g.S_EnterBossLevel.data { res = core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS, sId = 11, bossHp = 5000, bossGrade = 1 }));
+		c2g.S_BossLevelDamageList.data ranking = new c2g.S_BossLevelDamageList.data();
+		ranking.infos.Add(new core.BossLevelDamageInfo.data { damage = 900 });
+		ranking.infos.Add(new core.BossLevelDamageInfo.data { damage = 500 });
+		Job.Game.On(0x05, 0x2a, (0x05, 0x2a, ranking));
 		BaseWindowWrapper<GetRewardWindow>.Close();
 		Levels.Click("BossLevelWindow/Btn_Fight");
 		Assert.True(Job.Until(() => Job.Open<BossLevelInfoWindow>() && Job.Text("BossLevelInfoWindow/Lbl_PowerNum") == "8"), "the boss's preparation is not shown");
@@ -58,7 +62,9 @@ public class BossLevelTests
 			Levels.Click("BossLevelInfoWindow/Btn_Fight");
 			Assert.True(Job.Until(() => Singleton<DungeonMgr>.Instance.nextDungeon is BossDungeon), "no boss dungeon was created");
 			Assert.Equal(11, Job.Game.Got<c2g.C_EnterBossLevel.data>(0x05, 0x24).sid);
-			Assert.True(Job.Game.Asked(0x05, 0x2a));
+			// The damage ranking the fight shows, lowest first.
+			Assert.True(Job.Until(() => Singleton<CombatMgr>.Instance.bossDamage.Count == 2), "the damage ranking was not taken");
+			Assert.Equal(new[] { 500, 900 }, Singleton<CombatMgr>.Instance.bossDamage.Select(d => d.damage));
 		});
 	}
 
