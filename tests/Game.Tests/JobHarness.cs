@@ -158,15 +158,23 @@ public static class Job
             && !Singleton<StageMgr>.Instance.isLoading && Open<GameLoginWindow>()), "the login window did not open");
     }
 
-    // Runs frames (a twentieth of a second each) until the condition holds or the time is up.
+    // Runs frames (a twentieth of a second each, or the time passed while a reply is awaited)
+    // until the condition holds or the time is up.
     public static bool Until(Func<bool> done, float seconds = 30)
     {
         DateTime end = DateTime.Now.AddSeconds(seconds);
+        DateTime last = DateTime.Now;
         while (!done())
         {
             if (DateTime.Now > end) return false;
-            Engine.Step(0.05f);
             Thread.Sleep(2);
+            // While a request waits for its reply, frames follow the clock, so that the wait
+            // does not run out sooner than on a device however busy this machine is.
+            float dt = 0.05f;
+            if (Singleton<ReConnectTimer>.Instance.WaitListExist() != null)
+                dt = Math.Min(dt, (float)(DateTime.Now - last).TotalSeconds);
+            last = DateTime.Now;
+            Engine.Step(dt);
         }
         return true;
     }
