@@ -47,13 +47,14 @@ public class DailyRefreshTests
 public static class Levels
 {
 	// Job.EnterCity with no card on the team's field (the card list and the team are answered) and
-	// room in the bag (the server sends the bag limits: equipment, type 4, 100 places), and the city stage's load run to its end, so that the next test's Job.Start can load the
+	// room in the bags (the server sends the bag limits: cards, type 3, and equipment, type 4, 100 places), and the city stage's load run to its end, so that the next test's Job.Start can load the
 	// login stage.
 	public static void EnterCity(params (int op, int sub, object body)[] more)
 	{
 		c2g.S_GetCardTeam.data team = new c2g.S_GetCardTeam.data { ret = core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS, teamType = (int)TeamType.Normal };
 		team.battleCards.AddRange(new[] { 0, 0, 0, 0 });
 		c2g.S_SettingList.data settings = new c2g.S_SettingList.data();
+		settings.lst.Add(new core.SettingInfo.data { type = 3, extend = 100 });
 		settings.lst.Add(new core.SettingInfo.data { type = 4, extend = 100 });
 		Job.Game.On(0x03, 0x01, (0x03, 0x01, new c2g.S_CardList.data { success = true }), (0x0b, 0x0f, settings)).On(0x03, 0x08, (0x03, 0x08, team));
 		// More: a card list (3,1) in place of the empty one, a team other than the normal one (3,8).

@@ -1,0 +1,59 @@
+// J26 Sweep levels: a level won with three stars (the level progress, C0501 -> (5,1)) shows the
+// sweep buttons on its prepare screen; a sweep past the VIP tier's free sweeps is paid in crystals
+// after the player agrees, and is sent (C0512 -> (5,18)); the reply's prizes show a row a sweep
+// and the extra row.
+using Xunit;
+
+public class SweepTests
+{
+	// Logs in with level 90001 won with the stars given, and opens its prepare screen.
+	static void OpenLevel(int uid, int stars, c2g.S_CleanSweeping.data swept)
+	{
+		Job.Script(uid);
+		c2g.S_LevelProgressList.data progress = new c2g.S_LevelProgressList.data();
+		progress.infos.Add(new core.LevelInfo.data { refId = 90001, evaluate = stars });
+		Job.Game.On(0x05, 0x01, (0x05, 0x01, progress)).On(0x05, 0x13, (0x05, 0x13, new c2g.S_TripleStarAwardList.data()))
+			.On(0x05, 0x12, (0x05, 0x12, swept));
+		Levels.EnterCity();
+		Levels.Click("MainWindow/Btn_GuanQia");
+		Levels.Click("RiskLevelsWindow/UISv_Map/Panel_Normal/Scene_1/Level_90001");
+		Assert.True(Job.Until(() => Job.Open<LevelInfoWindow>()), "the level's prepare screen did not open");
+	}
+
+	[Fact]
+	public void ThreeStarLevelIsSweptForCrystalsPastTheFreeSweeps()
+	{
+		c2g.S_CleanSweeping.data swept = new c2g.S_CleanSweeping.data { sucess = true, addExp = 20 };
+		core.CleanSweepingPrize.data first = new core.CleanSweepingPrize.data { sweepingIndex = 0 };
+		first.prizeList.Add(new core.FightPrize.data { prizeType = (int)PrizeType.Gold, amount = 100 });
+		swept.sweepPrizeList.Add(first);
+		swept.sweepPrizeList.Add(new core.CleanSweepingPrize.data { sweepingIndex = 1 });
+		OpenLevel(261, 3, swept);
+		// VIP 0 has no free sweep: the sweep asks for the crystals first.
+		Levels.Click("LevelInfoWindow/Btn_Sweeping");
+		Levels.Click("SystemPromptWindow/Grid_Btn/2Button_Accept");
+		Assert.True(Job.Until(() => Job.Game.Got<c2g.C_CleanSweeping.data>(0x05, 0x12) != null), "the sweep was not sent");
+		c2g.C_CleanSweeping.data sweep = Job.Game.Got<c2g.C_CleanSweeping.data>(0x05, 0x12);
+		Assert.Equal(90001, sweep.levelID);
+		Assert.Equal(1, sweep.count);
+		// Rows are named from the largest number down, the first sweep first.
+		Assert.True(Job.Until(() => Job.Open<SweepResultWindow>()), "the sweep's result is not shown");
+		Assert.Equal("100", Job.Text("SweepResultWindow/Panel/Table/" + int.MaxValue.ToString("D10") + "/Lbl_Gold"));
+		Assert.Equal("20", Job.Text("SweepResultWindow/Panel/Table/" + (int.MaxValue - 1).ToString("D10") + "/Lbl_Exp"));
+	}
+
+	[Fact]
+	public void NoSweepBelowThreeStarsNorManySweepsBelowTheVipTier()
+	{
+		OpenLevel(262, 2, new c2g.S_CleanSweeping.data());
+		Job.Until(() => false, 0.5f);
+		Assert.Null(UnityEngine.GameObject.Find("UI Root/LevelInfoWindow/Btn_Sweeping"));
+
+		// Won with three stars: the many-sweep asks for a VIP tier that sweeps, which VIP 0 is not.
+		OpenLevel(263, 3, new c2g.S_CleanSweeping.data());
+		Levels.Click("LevelInfoWindow/Btn_ManySweeping");
+		Job.Until(() => false, 0.5f);
+		Assert.False(Job.Open<SystemPromptWindow>());
+		Assert.False(Job.Game.Asked(0x05, 0x12));
+	}
+}
