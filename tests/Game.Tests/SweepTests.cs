@@ -1,7 +1,7 @@
 // J26 Sweep levels: a level won with three stars (the level progress, C0501 -> (5,1)) shows the
 // sweep buttons on its prepare screen; a sweep past the VIP tier's free sweeps is paid in crystals
 // after the player agrees, and is sent (C0512 -> (5,18)); the reply's prizes show a row a sweep
-// and the extra row.
+// and the extra row. Sweeps bought (C0515 -> (5,21), the count pushed (5,22)) are free sweeps.
 using Xunit;
 
 public class SweepTests
@@ -55,5 +55,21 @@ public class SweepTests
 		Job.Until(() => false, 0.5f);
 		Assert.False(Job.Open<SystemPromptWindow>());
 		Assert.False(Job.Game.Asked(0x05, 0x12));
+	}
+
+	[Fact]
+	public void BoughtSweepsAreSweptWithoutCrystals()
+	{
+		OpenLevel(264, 3, new c2g.S_CleanSweeping.data { sucess = true });
+		Job.Game.On(0x05, 0x15, (0x05, 0x15, null), (0x05, 0x16, new c2g.S_UpdateBuySweepTimes.data { buyTimes = 5 }));
+		Levels.Click("LevelInfoWindow/Container_SweepTime/Btn_BuySweepTimes");
+		Levels.Click("SystemPromptWindow/Grid_Btn/2Button_Accept");
+		Assert.True(Job.Until(() => Singleton<PlayerInforMgr>.Instance.playerInfo.buySweepAttempts == 5), "the bought sweeps were not taken");
+		Assert.Equal(5, Job.Game.Got<c2g.C_BuySweepTimes.data>(0x05, 0x15).times);
+
+		Job.Until(() => !Job.Open<SystemPromptWindow>(), 2);
+		Levels.Click("LevelInfoWindow/Btn_Sweeping");
+		Assert.True(Job.Until(() => Job.Game.Asked(0x05, 0x12)), "the sweep was not sent");
+		Assert.False(Job.Open<SystemPromptWindow>());
 	}
 }
