@@ -1,16 +1,18 @@
 // J40 Guild buildings: donate, welfare (GulidDonate, Donate; GuildDonateMgr; C1200-C1203).
+// J41 Guild dungeon: GuildDungeon, GuildLevel, GuildLevelPrepare; GuildDungeonMgr; C10a0-C10b5, up
+// to the fight's start: the server's go (10,b5) loads the fight, which rests on the battle views.
 using UnityEngine;
 using Xunit;
 using GeneralErrorResult = core.ProtoEnum.GeneralErrorResult;
 
-public class GuildTests
+public class GuildHubTests
 {
 	const int Arena = (int)GuildBuildingType.GBType_ArenaSchool;
 
 	// Logs in as a member of guild 7 and enters the guild hub from the city's guild button; the hub
 	// asks for the buildings (the arena school at level 1 with 40 donated, gold donated goldToday
 	// times today).
-	static void EnterGuild(int uid, int goldToday = 0)
+	static void EnterGuild(int uid, int goldToday = 0, System.Action script = null)
 	{
 		// GeneralDefine reads the tables when it is first used; a test that used it before the
 		// launch loaded them leaves it empty, so it is made again from the loaded tables.
@@ -20,6 +22,10 @@ public class GuildTests
 		Job.Game.On(0x10, 0x13, (0x10, 0x13, new c2g.S_QueryGuildInfo.data { guildInfo = new core.GuildInfo.data { sid = 7, lv = 1, name = "Seven" } }))
 			.On(0x12, 0x00, (0x12, 0x00, Buildings(40)))
 			.On(0x12, 0x02, (0x12, 0x02, new c2g.S_GuildBuilding_DonateTimes.data { times = { new core.GuildBuildingDonateTimes.data { buildingType = Arena, donateGoldCount = goldToday } } }));
+		c2g.S_CardList.data cards = new c2g.S_CardList.data { success = true };
+		cards.cards.Add(new core.CardInfo.data { sId = 3911, cid = 5, refId = 3901, level = 5 });
+		Job.Game.On(0x03, 0x01, (0x03, 0x01, cards));
+		if (script != null) script();
 		Job.EnterCity();
 		Assert.True(Job.Until(() => Singleton<GuildMgr>.Instance.guildInfo.sid == 7), "the guild info was not asked for");
 		Assert.True(Job.Until(() => !Singleton<StageMgr>.Instance.isLoading), "the city is still loading");
@@ -79,5 +85,57 @@ public class GuildTests
 		Job.Until(() => false, 1);
 		Assert.False(Job.Game.Asked(0x12, 0x01));
 		BaseWindowWrapper<GuildDonateWindow>.Close();
+	}
+
+	// The guild's dungeon 1 is open, its level 9001 free; the boss level 9002 is locked.
+	static void ScriptDungeon() { ScriptDungeon(0); }
+
+	static void ScriptDungeon(int attempts)
+	{
+		c2g.S_QueryGuildDungeonList.data dungeons = new c2g.S_QueryGuildDungeonList.data();
+		dungeons.dungeonList.Add(new core.GuildDungeon.data { refId = 1, state = (int)GuildDungeonState.Open, remainTime = 3600, progress = 2500, attempts = attempts });
+		c2g.S_QueryGuildLevelList.data levels = new c2g.S_QueryGuildLevelList.data();
+		foreach (int id in new[] { 9001, 9002 })
+			levels.levelList.Add(new core.GuildLevelInfo.data { refId = id, state = (int)(id == 9001 ? GuildLevelState.Free : GuildLevelState.Locked), progress = 2500, leftSec = 3600, challenger = new core.PlayerRankInfo.data() });
+		Job.Game.On(0x10, 0xa0, (0x10, 0xa0, dungeons)).On(0x10, 0xa5, (0x10, 0xa5, levels));
+	}
+
+	[Fact]
+	public void GuildDungeonLevelIsEnteredAndItsFightBegunWithTheChosenCard()
+	{
+		EnterGuild(411, 0, ScriptDungeon);
+		Touch("BD_00");
+		Assert.True(Job.Until(() => Job.Open<GuildDungeonWindow>()), "the dungeon list did not open");
+		Job.Click("GuildDungeonWindow/UISv_Level/Panel/UIGrid/0001/Btn_Go");
+		Assert.True(Job.Until(() => Job.Open<GuildLevelWindow>()), "the dungeon did not open");
+		Assert.True(Job.Until(() => Job.Text("GuildLevelWindow/Lbl_ResidueTime") == "[FFFFFF]3[-]/3"), "the attempts left are not shown");
+
+		Job.Game.On(0x10, 0xb1, (0x10, 0xb1, new c2g.S_EnterGuildLevel.data { result = GeneralErrorResult.GENERAL_SUCCESS, levelId = 9001 }))
+			.On(0x10, 0xb5);
+		Job.Click("GuildLevelWindow/LevelPoint/Level1");
+		Assert.True(Job.Until(() => Job.Open<GuildLevelPrepareWindow>()), "the level's preparation did not open");
+		Assert.Equal(9001, Job.Game.Got<c2g.C_EnterGuildLevel.data>(0x10, 0xb1).levelId);
+		Job.Click("GuildLevelPrepareWindow/UISv_CardList/PanelSelf/UIWrap/Card0");
+		Assert.Same(Singleton<CardListMgr>.Instance.GetPlayerCardInfo(3911), Singleton<CardTeamMgr>.Instance.guildTeam.recordBattle[0]);
+		Job.Click("GuildLevelPrepareWindow/Btn_Fight");
+		Job.Click("SystemPromptWindow/Grid_Btn/2Button_Accept");
+		Assert.True(Job.Until(() => Job.Game.Asked(0x10, 0xb5)), "the fight was not asked for");
+		Assert.Equal(9001, Job.Game.Got<c2g.C_BeginFightGuildLevel.data>(0x10, 0xb5).levelId);
+	}
+
+	// A level is entered only while the dungeon has attempts left today (DayRepeat 3), and not while
+	// it is locked (the boss level).
+	[Fact]
+	public void GuildLevelsAreNotEnteredLockedOrWithNoAttemptsLeft()
+	{
+		EnterGuild(412, 0, () => ScriptDungeon(3));
+		Touch("BD_00");
+		Job.Click("GuildDungeonWindow/UISv_Level/Panel/UIGrid/0001/Btn_Go");
+		Assert.True(Job.Until(() => Job.Text("GuildLevelWindow/Lbl_ResidueTime") == "[FF0000]0[-]/3"), "no attempts left is not shown");
+		Job.Click("GuildLevelWindow/LevelPoint/Level1");
+		Job.Click("GuildLevelWindow/LevelPoint/Boss");
+		Job.Until(() => false, 1);
+		Assert.False(Job.Game.Asked(0x10, 0xb1));
+		WindowManager.Instance.CloseAllWindow();
 	}
 }
