@@ -1,6 +1,7 @@
 // J40 Guild buildings: donate, welfare (GulidDonate, Donate; GuildDonateMgr; C1200-C1203).
 // J41 Guild dungeon: GuildDungeon, GuildLevel, GuildLevelPrepare; GuildDungeonMgr; C10a0-C10b5, up
 // to the fight's start: the server's go (10,b5) loads the fight, which rests on the battle views.
+// J42 Guild mercenaries: GuildMercenary, GuildSelectMercenary; GuildMercenaryMgr; C1130-C1133.
 using UnityEngine;
 using Xunit;
 using GeneralErrorResult = core.ProtoEnum.GeneralErrorResult;
@@ -136,6 +137,53 @@ public class GuildHubTests
 		Job.Click("GuildLevelWindow/LevelPoint/Boss");
 		Job.Until(() => false, 1);
 		Assert.False(Job.Game.Asked(0x10, 0xb1));
+		WindowManager.Instance.CloseAllWindow();
+	}
+
+	// Enters the guild's home (the guild hall, BD_04) and its mercenaries.
+	static void OpenMercenaries()
+	{
+		Touch("BD_04");
+		Job.Click("GuildInfoWindow/GuildNotice/Panel/UIGrid/Btn_Friend");
+		Assert.True(Job.Until(() => Job.Open<GuildMercenaryWindow>() && Job.Game.Asked(0x11, 0x30)), "the mercenaries did not open");
+	}
+
+	static core.MercenaryCardInfo.data Mercenary(int pastSeconds)
+	{
+		return new core.MercenaryCardInfo.data { cardSid = 3911, cid = 5, refId = 3901, level = 5, income = 120, garrPastTime = pastSeconds };
+	}
+
+	[Fact]
+	public void CardSentToTheGuildAsMercenaryFillsAPlace()
+	{
+		EnterGuild(421);
+		OpenMercenaries();
+		Assert.True(Job.Until(() => Job.Text("GuildMercenaryWindow/Container_My/Lbl_Num") == "[FFFFFF]0[-]/3"), "the free places are not shown");
+
+		Job.Game.On(0x11, 0x31, (0x11, 0x33, new c2g.S_GuildMercenaryCardAddOrUpdate.data { card = Mercenary(0) }),
+			(0x11, 0x31, new c2g.S_GuildMercenaryGarrison.data { result = GeneralErrorResult.GENERAL_SUCCESS }));
+		Job.Click("GuildMercenaryWindow/Container_My/Btn_Send");
+		Job.Click("GuildSelectMercenaryWindow/UISv_CardList/Panel/UIWrap/Card0");
+		Job.Click("SystemPromptWindow/Grid_Btn/2Button_Accept");
+		Assert.True(Job.Until(() => Job.Text("GuildMercenaryWindow/Container_My/Lbl_Num") == "[FFFFFF]1[-]/3"), "the sent card does not fill a place");
+		Assert.Equal(3911, Job.Game.Got<c2g.C_GuildMercenaryGarrison.data>(0x11, 0x31).sid);
+		Assert.Equal("120", Job.Text("GuildMercenaryWindow/Container_My/UISv_Friend/Panel/UIGrid/Prefab_Temp/Working/Lbl_Gold"));
+	}
+
+	// A mercenary comes back only after GarrisonMinReturnTime (1800 s) in the guild.
+	[Fact]
+	public void MercenaryDoesNotComeBackBeforeItsTime()
+	{
+		EnterGuild(422, 0, () =>
+		{
+			c2g.S_GuildMercenaryList.data list = new c2g.S_GuildMercenaryList.data();
+			list.cards.Add(Mercenary(60));
+			Job.Game.On(0x11, 0x30, (0x11, 0x30, list));
+		});
+		OpenMercenaries();
+		Job.Click("GuildMercenaryWindow/Container_My/UISv_Friend/Panel/UIGrid/Prefab_Temp/Working/Btn_Back");
+		Job.Until(() => false, 1);
+		Assert.False(Job.Game.Asked(0x11, 0x32));
 		WindowManager.Instance.CloseAllWindow();
 	}
 }
