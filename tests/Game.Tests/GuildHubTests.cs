@@ -2,6 +2,7 @@
 // J41 Guild dungeon: GuildDungeon, GuildLevel, GuildLevelPrepare; GuildDungeonMgr; C10a0-C10b5, up
 // to the fight's start: the server's go (10,b5) loads the fight, which rests on the battle views.
 // J42 Guild mercenaries: GuildMercenary, GuildSelectMercenary; GuildMercenaryMgr; C1130-C1133.
+// J44 Guild mines (TD): TDInfo; GuildTDMgr; C1210, C1217 (search for a mine to occupy).
 using UnityEngine;
 using Xunit;
 using GeneralErrorResult = core.ProtoEnum.GeneralErrorResult;
@@ -184,6 +185,47 @@ public class GuildHubTests
 		Job.Click("GuildMercenaryWindow/Container_My/UISv_Friend/Panel/UIGrid/Prefab_Temp/Working/Btn_Back");
 		Job.Until(() => false, 1);
 		Assert.False(Job.Game.Asked(0x11, 0x32));
+		WindowManager.Instance.CloseAllWindow();
+	}
+
+	// Opens the guild mines from the city's challenge hub; the player has searched times mines today
+	// and holds none.
+	static void OpenMines(int uid, int times)
+	{
+		Job.Script(uid);
+		Job.Game.On(0x12, 0x10, (0x12, 0x10, new c2g.S_GuildTDInfo.data { result = GeneralErrorResult.GENERAL_SUCCESS, info = new core.TDPageInfo.data { times = times } }));
+		Job.EnterCity();
+		Assert.True(Job.Until(() => !Singleton<StageMgr>.Instance.isLoading), "the city is still loading");
+		Job.Click("MainWindow/Tge_Function/PanelHorizontal/Function/Btn_Challenge");
+		Job.Click("ChallengeWindow/UISv_Select/Panel/Container_TD");
+		Assert.True(Job.Until(() => Job.Open<TDInfoWindow>()), "the mines did not open");
+	}
+
+	[Fact]
+	public void SearchForAMineShowsTheMineFound()
+	{
+		OpenMines(441, 0);
+		Assert.True(Job.Until(() => Job.Text("TDInfoWindow/Find/Lbl_Cost") == "1000"), "the search's price is not shown");
+		Job.Game.On(0x12, 0x17, (0x12, 0x17, new c2g.S_GuildTD_SearchOpenMine.data { result = GeneralErrorResult.GENERAL_SUCCESS, info = new core.TDMineInfo.data { mineID = 61, refid = 1, timeleft = 3600 } }));
+		Job.Click("TDInfoWindow/Find/Btn_Find");
+		Assert.True(Job.Until(() => Job.Text("TDInfoWindow/Find/Lbl_LevelName") == RefLevel.GetRefLevel(9001).GetName()), "the mine found is not shown");
+		Assert.False(Job.Game.Got<c2g.C_GuildTD_SearchOpenMine.data>(0x12, 0x17).reload);
+		Assert.Equal("500", Job.Text("TDInfoWindow/Find/Lbl_Resource"));
+		Assert.True(Job.Widget("TDInfoWindow/MineInfo/Btn_Fight").activeSelf);
+	}
+
+	// A search costs TD_SearchMineCost_Base (1000) gold and TD_SearchMineCost_Adv (1000) more for
+	// each search made today; after three searches the 4000 asked is more than the player's 3456.
+	[Fact]
+	public void SearchIsNotSentWhenThePlayerCannotPay()
+	{
+		OpenMines(442, 3);
+		Assert.True(Job.Until(() => Job.Text("TDInfoWindow/Find/Lbl_Cost") == "4000"), "the search's price is not shown");
+		Job.Click("TDInfoWindow/Find/Btn_Find");
+		Job.Until(() => false, 1);
+		// Only the manager's own search on its first mine info (reload) may have been sent.
+		c2g.C_GuildTD_SearchOpenMine.data sent = Job.Game.Got<c2g.C_GuildTD_SearchOpenMine.data>(0x12, 0x17);
+		Assert.True(sent == null || sent.reload);
 		WindowManager.Instance.CloseAllWindow();
 	}
 }
