@@ -49,7 +49,7 @@ public class BagTests
 		Assert.Equal(3, use.count);
 		Transform currency = Job.Widget("GetRewardWindow/AttachmentExample/CurrencyGrid").transform;
 		Assert.Equal("300", currency.GetChild(0).GetChildControl<UILabel>("Lbl_Num").text);
-		Assert.False(Singleton<ItemMgr>.Instance.itemList.ContainsKey(1901));
+		Assert.True(Job.Until(() => !Singleton<ItemMgr>.Instance.itemList.ContainsKey(1901)), "the used stack stayed in the bag");
 		Assert.False(Cell(1).activeSelf);
 		Job.Click("GetRewardWindow/Btn_OK");
 	}

@@ -2,7 +2,8 @@
 // J41 Guild dungeon: GuildDungeon, GuildLevel, GuildLevelPrepare; GuildDungeonMgr; C10a0-C10b5, up
 // to the fight's start: the server's go (10,b5) loads the fight, which rests on the battle views.
 // J42 Guild mercenaries: GuildMercenary, GuildSelectMercenary; GuildMercenaryMgr; C1130-C1133.
-// J44 Guild mines (TD): TDInfo; GuildTDMgr; C1210, C1217 (search for a mine to occupy).
+// J44 Guild mines (TD): TDInfo, TDTeam; GuildTDMgr; C1210, C1217, C1227: a mine searched and its
+// occupation's fight asked for (the server's go (12,27) starts the fight on the battle views).
 using UnityEngine;
 using Xunit;
 using GeneralErrorResult = core.ProtoEnum.GeneralErrorResult;
@@ -24,9 +25,7 @@ public class GuildHubTests
 		Job.Game.On(0x10, 0x13, (0x10, 0x13, new c2g.S_QueryGuildInfo.data { guildInfo = new core.GuildInfo.data { sid = 7, lv = 1, name = "Seven" } }))
 			.On(0x12, 0x00, (0x12, 0x00, Buildings(40)))
 			.On(0x12, 0x02, (0x12, 0x02, new c2g.S_GuildBuilding_DonateTimes.data { times = { new core.GuildBuildingDonateTimes.data { buildingType = Arena, donateGoldCount = goldToday } } }));
-		c2g.S_CardList.data cards = new c2g.S_CardList.data { success = true };
-		cards.cards.Add(new core.CardInfo.data { sId = 3911, cid = 5, refId = 3901, level = 5 });
-		Job.Game.On(0x03, 0x01, (0x03, 0x01, cards));
+		ScriptCards();
 		if (script != null) script();
 		Job.EnterCity();
 		Assert.True(Job.Until(() => Singleton<GuildMgr>.Instance.guildInfo.sid == 7), "the guild info was not asked for");
@@ -34,6 +33,14 @@ public class GuildHubTests
 		Job.Click("MainWindow/Tge_Function/PanelHorizontal/Function/Btn_Guild");
 		Assert.True(Job.Until(() => Singleton<StageMgr>.Instance.GameScene == GameStage.Guild && !Singleton<StageMgr>.Instance.isLoading && Job.Open<GuildStageWindow>()), "the guild hub did not open");
 		Assert.True(Job.Until(() => Singleton<GuildDonateMgr>.Instance.GetDonateTimes(GuildBuildingType.GBType_ArenaSchool)?.donateGoldCount == goldToday), "the buildings were not asked for");
+	}
+
+	// The player's card 3911 (a Guard, level 5) in the login's card list.
+	static void ScriptCards()
+	{
+		c2g.S_CardList.data cards = new c2g.S_CardList.data { success = true };
+		cards.cards.Add(new core.CardInfo.data { sId = 3911, cid = 5, refId = 3901, level = 5 });
+		Job.Game.On(0x03, 0x01, (0x03, 0x01, cards));
 	}
 
 	static c2g.S_GuildBuildingInfo.data Buildings(int donate)
@@ -193,6 +200,7 @@ public class GuildHubTests
 	static void OpenMines(int uid, int times)
 	{
 		Job.Script(uid);
+		ScriptCards();
 		Job.Game.On(0x12, 0x10, (0x12, 0x10, new c2g.S_GuildTDInfo.data { result = GeneralErrorResult.GENERAL_SUCCESS, info = new core.TDPageInfo.data { times = times } }));
 		Job.EnterCity();
 		Assert.True(Job.Until(() => !Singleton<StageMgr>.Instance.isLoading), "the city is still loading");
@@ -211,7 +219,19 @@ public class GuildHubTests
 		Assert.True(Job.Until(() => Job.Text("TDInfoWindow/Find/Lbl_LevelName") == RefLevel.GetRefLevel(9001).GetName()), "the mine found is not shown");
 		Assert.False(Job.Game.Got<c2g.C_GuildTD_SearchOpenMine.data>(0x12, 0x17).reload);
 		Assert.Equal("500", Job.Text("TDInfoWindow/Find/Lbl_Resource"));
-		Assert.True(Job.Widget("TDInfoWindow/MineInfo/Btn_Fight").activeSelf);
+
+		Job.Game.On(0x12, 0x27);
+		Job.Click("TDInfoWindow/MineInfo/Btn_Fight");
+		Assert.True(Job.Until(() => Job.Open<TDTeamWindow>()), "the team for the mine did not open");
+		Job.Click("TDTeamWindow/Btn_EnterFight");
+		Job.Until(() => false, 1);
+		Assert.False(Job.Game.Asked(0x12, 0x27));
+		Job.Click("TDTeamWindow/UISv_CardList/Panel/UIWrap/Card0");
+		Job.Click("TDTeamWindow/Btn_EnterFight");
+		Assert.True(Job.Until(() => Job.Game.Asked(0x12, 0x27)), "the occupation's fight was not asked for");
+		Assert.Equal(61, Job.Game.Got<c2g.C_GuildTD_BeginObtainMine.data>(0x12, 0x27).mineId);
+		Assert.Same(Singleton<CardListMgr>.Instance.GetPlayerCardInfo(3911), Singleton<GuildTDMgr>.Instance.teamDatas_Temp[0].recordBattle[0]);
+		WindowManager.Instance.CloseAllWindow();
 	}
 
 	// A search costs TD_SearchMineCost_Base (1000) gold and TD_SearchMineCost_Adv (1000) more for
