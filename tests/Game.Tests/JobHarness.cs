@@ -152,7 +152,8 @@ public static class Job
             first.AddComponent<WWWDownloadUtilty>();
             first.AddComponent<Launch>();
         }
-        else
+        // A stage still loading (a test may end before its load does) refuses the login's load.
+        else if (Until(() => !Singleton<StageMgr>.Instance.isLoading))
             Singleton<ReConnectTimer>.Instance.EndRetry();
         Assert.True(Until(() => Launch.isInited && Singleton<StageMgr>.Instance.GameScene == GameStage.Login
             && !Singleton<StageMgr>.Instance.isLoading && Open<GameLoginWindow>()), "the login window did not open");
