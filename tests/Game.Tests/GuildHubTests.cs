@@ -1,0 +1,251 @@
+// J40 Guild buildings: donate, welfare (GulidDonate, Donate; GuildDonateMgr; C1200-C1203).
+// J41 Guild dungeon: GuildDungeon, GuildLevel, GuildLevelPrepare; GuildDungeonMgr; C10a0-C10b5, up
+// to the fight's start: the server's go (10,b5) loads the fight, which rests on the battle views.
+// J42 Guild mercenaries: GuildMercenary, GuildSelectMercenary; GuildMercenaryMgr; C1130-C1133.
+// J44 Guild mines (TD): TDInfo, TDTeam; GuildTDMgr; C1210, C1217, C1227: a mine searched and its
+// occupation's fight asked for (the server's go (12,27) starts the fight on the battle views).
+using UnityEngine;
+using Xunit;
+using GeneralErrorResult = core.ProtoEnum.GeneralErrorResult;
+
+public class GuildHubTests
+{
+	const int Arena = (int)GuildBuildingType.GBType_ArenaSchool;
+
+	// Logs in as a member of guild 7 and enters the guild hub from the city's guild button; the hub
+	// asks for the buildings (the arena school at level 1 with 40 donated, gold donated goldToday
+	// times today).
+	static void EnterGuild(int uid, int goldToday = 0, System.Action script = null)
+	{
+		// GeneralDefine reads the tables when it is first used; a test that used it before the
+		// launch loaded them leaves it empty, so it is made again from the loaded tables.
+		if (Singleton<GeneralDefine>.Instance.DailyGoldDonateTimes == 0)
+			typeof(Singleton<GeneralDefine>).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+		Job.Script(uid);
+		Job.Game.On(0x10, 0x13, (0x10, 0x13, new c2g.S_QueryGuildInfo.data { guildInfo = new core.GuildInfo.data { sid = 7, lv = 1, name = "Seven" } }))
+			.On(0x12, 0x00, (0x12, 0x00, Buildings(40)))
+			.On(0x12, 0x02, (0x12, 0x02, new c2g.S_GuildBuilding_DonateTimes.data { times = { new core.GuildBuildingDonateTimes.data { buildingType = Arena, donateGoldCount = goldToday } } }));
+		ScriptCards();
+		if (script != null) script();
+		Job.EnterCity();
+		Assert.True(Job.Until(() => Singleton<GuildMgr>.Instance.guildInfo.sid == 7), "the guild info was not asked for");
+		Assert.True(Job.Until(() => !Singleton<StageMgr>.Instance.isLoading), "the city is still loading");
+		Job.Click("MainWindow/Tge_Function/PanelHorizontal/Function/Btn_Guild");
+		Assert.True(Job.Until(() => Singleton<StageMgr>.Instance.GameScene == GameStage.Guild && !Singleton<StageMgr>.Instance.isLoading && Job.Open<GuildStageWindow>()), "the guild hub did not open");
+		Assert.True(Job.Until(() => Singleton<GuildDonateMgr>.Instance.GetDonateTimes(GuildBuildingType.GBType_ArenaSchool)?.donateGoldCount == goldToday), "the buildings were not asked for");
+	}
+
+	// The player's card 3911 (a Guard, level 5) in the login's card list.
+	static void ScriptCards()
+	{
+		c2g.S_CardList.data cards = new c2g.S_CardList.data { success = true };
+		cards.cards.Add(new core.CardInfo.data { sId = 3911, cid = 5, refId = 3901, level = 5 });
+		Job.Game.On(0x03, 0x01, (0x03, 0x01, cards));
+	}
+
+	static c2g.S_GuildBuildingInfo.data Buildings(int donate)
+	{
+		return new c2g.S_GuildBuildingInfo.data { result = GeneralErrorResult.GENERAL_SUCCESS, infos = { new core.GuildBuildingInfo.data { buildingType = Arena, buildingLevel = 1, donate = donate } } };
+	}
+
+	// A touch on a building of the guild scene; the view turns to it, then enters it.
+	static void Touch(string building)
+	{
+		Assert.True(UICamera.Click(GameObject.Find("GuildStage/" + building)));
+	}
+
+	const string Donate = "GuildDonateWindow/Container_Donate/";
+
+	[Fact]
+	public void GoldDonatedToTheArenaSchoolIsSentAndItsTotalShown()
+	{
+		EnterGuild(401);
+		// The welfare chest over the welfare house (in view as the hub opens), not yet taken today.
+		Job.Click("GuildStageWindow/BD_03/Btn_Get");
+		Assert.True(Job.Until(() => Job.Game.Asked(0x12, 0x03)), "the welfare was not asked for");
+
+		Touch("BD_06");
+		Assert.True(Job.Until(() => Job.Open<GuildDonateWindow>()), "the donate window did not open");
+		Assert.Equal("[FFFFFF]2[-]/2", Job.Text(Donate + "Container_Gold/Btn_Donate/Lbl_T"));
+		Assert.Equal("[FFFFFF]40[-]/1000", Job.Text(Donate + "UIPrg_Level/Lbl_Content"));
+
+		Job.Game.On(0x12, 0x01, (0x12, 0x00, Buildings(140)),
+			(0x12, 0x02, new c2g.S_GuildBuilding_DonateTimes.data { times = { new core.GuildBuildingDonateTimes.data { buildingType = Arena, donateGoldCount = 1 } } }),
+			(0x12, 0x01, new c2g.S_GuildBuilding_Donate.data { result = GeneralErrorResult.GENERAL_SUCCESS, donate = 100 }));
+		Job.Click(Donate + "Container_Gold/Btn_Donate");
+		Assert.True(Job.Until(() => Job.Text(Donate + "UIPrg_Level/Lbl_Content") == "[FFFFFF]140[-]/1000"), "the new total is not shown");
+		c2g.C_GuildBuilding_Donate.data sent = Job.Game.Got<c2g.C_GuildBuilding_Donate.data>(0x12, 0x01);
+		Assert.Equal(Arena, sent.buildingType);
+		Assert.Equal((int)PrizeType.Gold, sent.itemType);
+		Assert.Equal("[FFFFFF]1[-]/2", Job.Text(Donate + "Container_Gold/Btn_Donate/Lbl_T"));
+	}
+
+	// Gold is donated at most DailyGoldDonateTimes (2) a day, and crystal only when the player holds
+	// DonateCrystalNum (100; the player has 78).
+	[Fact]
+	public void DonationsStopAtTheDailyCountAndWhenThePlayerCannotPay()
+	{
+		EnterGuild(402, 2);
+		Touch("BD_06");
+		Assert.True(Job.Until(() => Job.Open<GuildDonateWindow>()), "the donate window did not open");
+		Assert.Equal("[FF0000]0[-]/2", Job.Text(Donate + "Container_Gold/Btn_Donate/Lbl_T"));
+		Assert.False(UICamera.Click(Job.Widget(Donate + "Container_Gold/Btn_Donate")));
+		Job.Click(Donate + "Container_Crystal/Btn_Donate");
+		Job.Until(() => false, 1);
+		Assert.False(Job.Game.Asked(0x12, 0x01));
+		BaseWindowWrapper<GuildDonateWindow>.Close();
+	}
+
+	// The guild's dungeon 1 is open, its level 9001 free; the boss level 9002 is locked.
+	static void ScriptDungeon() { ScriptDungeon(0); }
+
+	static void ScriptDungeon(int attempts)
+	{
+		c2g.S_QueryGuildDungeonList.data dungeons = new c2g.S_QueryGuildDungeonList.data();
+		dungeons.dungeonList.Add(new core.GuildDungeon.data { refId = 1, state = (int)GuildDungeonState.Open, remainTime = 3600, progress = 2500, attempts = attempts });
+		c2g.S_QueryGuildLevelList.data levels = new c2g.S_QueryGuildLevelList.data();
+		foreach (int id in new[] { 9001, 9002 })
+			levels.levelList.Add(new core.GuildLevelInfo.data { refId = id, state = (int)(id == 9001 ? GuildLevelState.Free : GuildLevelState.Locked), progress = 2500, leftSec = 3600, challenger = new core.PlayerRankInfo.data() });
+		Job.Game.On(0x10, 0xa0, (0x10, 0xa0, dungeons)).On(0x10, 0xa5, (0x10, 0xa5, levels));
+	}
+
+	[Fact]
+	public void GuildDungeonLevelIsEnteredAndItsFightBegunWithTheChosenCard()
+	{
+		EnterGuild(411, 0, ScriptDungeon);
+		Touch("BD_00");
+		Assert.True(Job.Until(() => Job.Open<GuildDungeonWindow>()), "the dungeon list did not open");
+		Job.Click("GuildDungeonWindow/UISv_Level/Panel/UIGrid/0001/Btn_Go");
+		Assert.True(Job.Until(() => Job.Open<GuildLevelWindow>()), "the dungeon did not open");
+		Assert.True(Job.Until(() => Job.Text("GuildLevelWindow/Lbl_ResidueTime") == "[FFFFFF]3[-]/3"), "the attempts left are not shown");
+
+		Job.Game.On(0x10, 0xb1, (0x10, 0xb1, new c2g.S_EnterGuildLevel.data { result = GeneralErrorResult.GENERAL_SUCCESS, levelId = 9001 }))
+			.On(0x10, 0xb5);
+		Job.Click("GuildLevelWindow/LevelPoint/Level1");
+		Assert.True(Job.Until(() => Job.Open<GuildLevelPrepareWindow>()), "the level's preparation did not open");
+		Assert.Equal(9001, Job.Game.Got<c2g.C_EnterGuildLevel.data>(0x10, 0xb1).levelId);
+		Job.Click("GuildLevelPrepareWindow/UISv_CardList/PanelSelf/UIWrap/Card0");
+		Assert.Same(Singleton<CardListMgr>.Instance.GetPlayerCardInfo(3911), Singleton<CardTeamMgr>.Instance.guildTeam.recordBattle[0]);
+		Job.Click("GuildLevelPrepareWindow/Btn_Fight");
+		Job.Click("SystemPromptWindow/Grid_Btn/2Button_Accept");
+		Assert.True(Job.Until(() => Job.Game.Asked(0x10, 0xb5)), "the fight was not asked for");
+		Assert.Equal(9001, Job.Game.Got<c2g.C_BeginFightGuildLevel.data>(0x10, 0xb5).levelId);
+	}
+
+	// A level is entered only while the dungeon has attempts left today (DayRepeat 3), and not while
+	// it is locked (the boss level).
+	[Fact]
+	public void GuildLevelsAreNotEnteredLockedOrWithNoAttemptsLeft()
+	{
+		EnterGuild(412, 0, () => ScriptDungeon(3));
+		Touch("BD_00");
+		Job.Click("GuildDungeonWindow/UISv_Level/Panel/UIGrid/0001/Btn_Go");
+		Assert.True(Job.Until(() => Job.Text("GuildLevelWindow/Lbl_ResidueTime") == "[FF0000]0[-]/3"), "no attempts left is not shown");
+		Job.Click("GuildLevelWindow/LevelPoint/Level1");
+		Job.Click("GuildLevelWindow/LevelPoint/Boss");
+		Job.Until(() => false, 1);
+		Assert.False(Job.Game.Asked(0x10, 0xb1));
+		WindowManager.Instance.CloseAllWindow();
+	}
+
+	// Enters the guild's home (the guild hall, BD_04) and its mercenaries.
+	static void OpenMercenaries()
+	{
+		Touch("BD_04");
+		Job.Click("GuildInfoWindow/GuildNotice/Panel/UIGrid/Btn_Friend");
+		Assert.True(Job.Until(() => Job.Open<GuildMercenaryWindow>() && Job.Game.Asked(0x11, 0x30)), "the mercenaries did not open");
+	}
+
+	static core.MercenaryCardInfo.data Mercenary(int pastSeconds)
+	{
+		return new core.MercenaryCardInfo.data { cardSid = 3911, cid = 5, refId = 3901, level = 5, income = 120, garrPastTime = pastSeconds };
+	}
+
+	[Fact]
+	public void CardSentToTheGuildAsMercenaryFillsAPlace()
+	{
+		EnterGuild(421);
+		OpenMercenaries();
+		Assert.True(Job.Until(() => Job.Text("GuildMercenaryWindow/Container_My/Lbl_Num") == "[FFFFFF]0[-]/3"), "the free places are not shown");
+
+		Job.Game.On(0x11, 0x31, (0x11, 0x33, new c2g.S_GuildMercenaryCardAddOrUpdate.data { card = Mercenary(0) }),
+			(0x11, 0x31, new c2g.S_GuildMercenaryGarrison.data { result = GeneralErrorResult.GENERAL_SUCCESS }));
+		Job.Click("GuildMercenaryWindow/Container_My/Btn_Send");
+		Job.Click("GuildSelectMercenaryWindow/UISv_CardList/Panel/UIWrap/Card0");
+		Job.Click("SystemPromptWindow/Grid_Btn/2Button_Accept");
+		Assert.True(Job.Until(() => Job.Text("GuildMercenaryWindow/Container_My/Lbl_Num") == "[FFFFFF]1[-]/3"), "the sent card does not fill a place");
+		Assert.Equal(3911, Job.Game.Got<c2g.C_GuildMercenaryGarrison.data>(0x11, 0x31).sid);
+		Assert.Equal("120", Job.Text("GuildMercenaryWindow/Container_My/UISv_Friend/Panel/UIGrid/Prefab_Temp/Working/Lbl_Gold"));
+	}
+
+	// A mercenary comes back only after GarrisonMinReturnTime (1800 s) in the guild.
+	[Fact]
+	public void MercenaryDoesNotComeBackBeforeItsTime()
+	{
+		EnterGuild(422, 0, () =>
+		{
+			c2g.S_GuildMercenaryList.data list = new c2g.S_GuildMercenaryList.data();
+			list.cards.Add(Mercenary(60));
+			Job.Game.On(0x11, 0x30, (0x11, 0x30, list));
+		});
+		OpenMercenaries();
+		Job.Click("GuildMercenaryWindow/Container_My/UISv_Friend/Panel/UIGrid/Prefab_Temp/Working/Btn_Back");
+		Job.Until(() => false, 1);
+		Assert.False(Job.Game.Asked(0x11, 0x32));
+		WindowManager.Instance.CloseAllWindow();
+	}
+
+	// Opens the guild mines from the city's challenge hub; the player has searched times mines today
+	// and holds none.
+	static void OpenMines(int uid, int times)
+	{
+		Job.Script(uid);
+		ScriptCards();
+		Job.Game.On(0x12, 0x10, (0x12, 0x10, new c2g.S_GuildTDInfo.data { result = GeneralErrorResult.GENERAL_SUCCESS, info = new core.TDPageInfo.data { times = times } }));
+		Job.EnterCity();
+		Assert.True(Job.Until(() => !Singleton<StageMgr>.Instance.isLoading), "the city is still loading");
+		Job.Click("MainWindow/Tge_Function/PanelHorizontal/Function/Btn_Challenge");
+		Job.Click("ChallengeWindow/UISv_Select/Panel/Container_TD");
+		Assert.True(Job.Until(() => Job.Open<TDInfoWindow>()), "the mines did not open");
+	}
+
+	[Fact]
+	public void SearchForAMineShowsTheMineFound()
+	{
+		OpenMines(441, 0);
+		Assert.True(Job.Until(() => Job.Text("TDInfoWindow/Find/Lbl_Cost") == "1000"), "the search's price is not shown");
+		Job.Game.On(0x12, 0x17, (0x12, 0x17, new c2g.S_GuildTD_SearchOpenMine.data { result = GeneralErrorResult.GENERAL_SUCCESS, info = new core.TDMineInfo.data { mineID = 61, refid = 1, timeleft = 3600 } }));
+		Job.Click("TDInfoWindow/Find/Btn_Find");
+		Assert.True(Job.Until(() => Job.Text("TDInfoWindow/Find/Lbl_LevelName") == RefLevel.GetRefLevel(9001).GetName()), "the mine found is not shown");
+		Assert.False(Job.Game.Got<c2g.C_GuildTD_SearchOpenMine.data>(0x12, 0x17).reload);
+		Assert.Equal("500", Job.Text("TDInfoWindow/Find/Lbl_Resource"));
+
+		Job.Game.On(0x12, 0x27);
+		Job.Click("TDInfoWindow/MineInfo/Btn_Fight");
+		Assert.True(Job.Until(() => Job.Open<TDTeamWindow>()), "the team for the mine did not open");
+		Job.Click("TDTeamWindow/Btn_EnterFight");
+		Job.Until(() => false, 1);
+		Assert.False(Job.Game.Asked(0x12, 0x27));
+		Job.Click("TDTeamWindow/UISv_CardList/Panel/UIWrap/Card0");
+		Job.Click("TDTeamWindow/Btn_EnterFight");
+		Assert.True(Job.Until(() => Job.Game.Asked(0x12, 0x27)), "the occupation's fight was not asked for");
+		Assert.Equal(61, Job.Game.Got<c2g.C_GuildTD_BeginObtainMine.data>(0x12, 0x27).mineId);
+		Assert.Same(Singleton<CardListMgr>.Instance.GetPlayerCardInfo(3911), Singleton<GuildTDMgr>.Instance.teamDatas_Temp[0].recordBattle[0]);
+		WindowManager.Instance.CloseAllWindow();
+	}
+
+	// A search costs TD_SearchMineCost_Base (1000) gold and TD_SearchMineCost_Adv (1000) more for
+	// each search made today; after three searches the 4000 asked is more than the player's 3456.
+	[Fact]
+	public void SearchIsNotSentWhenThePlayerCannotPay()
+	{
+		OpenMines(442, 3);
+		Assert.True(Job.Until(() => Job.Text("TDInfoWindow/Find/Lbl_Cost") == "4000"), "the search's price is not shown");
+		Job.Click("TDInfoWindow/Find/Btn_Find");
+		Job.Until(() => false, 1);
+		// Only the manager's own search on its first mine info (reload) may have been sent.
+		c2g.C_GuildTD_SearchOpenMine.data sent = Job.Game.Got<c2g.C_GuildTD_SearchOpenMine.data>(0x12, 0x17);
+		Assert.True(sent == null || sent.reload);
+		WindowManager.Instance.CloseAllWindow();
+	}
+}
