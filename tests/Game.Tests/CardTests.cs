@@ -2,6 +2,7 @@
 // button; a card of the list fed to it and the upgrade button send C0311 with both cards.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -25,6 +26,10 @@ public class CardTests
 			(0x02, 0x0e, new c2g.S_PlayerExpDustChange.data { expDust = dust })).On(0x03, 0x08, (0x03, 0x08, team));
 		Job.EnterCity();
 		Assert.True(Job.Until(() => Singleton<CardTeamMgr>.Instance.normalTeam.recordBattle[0] != null), "the team did not load");
+		// The launch loads the tables before anything reads the constants; a test that ran a fight
+		// before any launch left them read from empty tables: they are read again, as the launch would.
+		if (Singleton<GeneralDefine>.Instance.MaxCardStarLevel != RefFactor.GetRefFactor("MaxCardStarLevel").Value)
+			typeof(Singleton<GeneralDefine>).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 	}
 
 	const string Upgrade = "UpgradeWindow/Content_UpGrade/Container_Select/";
@@ -77,5 +82,50 @@ public class CardTests
 		Job.Until(() => false, 1);
 		Assert.False(Job.Game.Asked(0x03, 0x11));
 		BaseWindowWrapper<UpgradeWindow>.Close();
+	}
+
+	// J13 Star up: the hero button opens CardDetailWindow on the leader; its star-up button spends
+	// a spare copy of the card (C0312) and the reply's star shows in StarUpSuccessWindow.
+	[Fact]
+	public void SpareCopyStarsTheLeaderUp()
+	{
+		EnterWithCards(131, 3456, 0, Card(1, 101, 2), Card(4, 101));
+		Job.Click("MainWindow/Tge_Function/PanelVertical/Function/Btn_Hero");
+		Assert.True(Job.Until(() => Job.Open<CardDetailWindow>()), "the card window did not open");
+		Assert.True(Job.Until(() => Job.Text("CardDetailWindow/Container_Hero/Container_Evolve/Lbl_SpendGold") == "500", 5), "the star-up cost is not shown: " + Job.Text("CardDetailWindow/Container_Hero/Lbl_CardLevel"));
+		core.CardInfo.data starred = Card(1, 101, 2);
+		starred.starLevel = 4;
+		Job.Game.On(0x03, 0x12, (0x03, 0x02, new c2g.S_CardInfo.data { card = starred }), (0x03, 0x03, new c2g.S_DelCard.data { success = true, sId = 4 }),
+			(0x03, 0x12, new c2g.S_CardStarLevelUp.data { result = core.ProtoEnum.StarLevelUpResult.STAR_LEVEL_UP_SUCCESS, sId = 1 }));
+		Job.Click("CardDetailWindow/Container_Hero/Btn_Upgrade");
+		Assert.True(Job.Until(() => Job.Game.Asked(0x03, 0x12)), "C0312 was not sent");
+		c2g.C_CardStarLevelUp.data sent = Job.Game.Got<c2g.C_CardStarLevelUp.data>(0x03, 0x12);
+		Assert.Equal(1, sent.sId);
+		Assert.True(Job.Until(() => Job.Open<StarUpSuccessWindow>()), "the star-up result did not open");
+		// Growth 100 a level at 1.0 for three stars and 1.2 for four: 20 more a level, at level 2.
+		Assert.Equal("+40", Job.Text("StarUpSuccessWindow/Lbl_LiveAfter"));
+		Assert.Equal(4, Singleton<CardListMgr>.Instance.GetPlayerCardInfo(1).starLevel);
+		BaseWindowWrapper<StarUpSuccessWindow>.Close();
+		BaseWindowWrapper<CardDetailWindow>.Close();
+	}
+
+	// Star up needs a copy of the card that was never levelled and the gold: a levelled copy gets
+	// the prompt to find more cards, gold short of the cost (500) the prompt to buy gold.
+	[Fact]
+	public void StarUpSendsNothingWithoutAnUntouchedCopyOrTheGold()
+	{
+		foreach (var (gold, copyLevel) in new[] { (3456, 2), (400, 1) })
+		{
+			EnterWithCards(132, gold, 0, Card(1, 101, 2), Card(4, 101, copyLevel));
+			Job.Click("MainWindow/Tge_Function/PanelVertical/Function/Btn_Hero");
+			Assert.True(Job.Until(() => Job.Open<CardDetailWindow>() && Job.Text("CardDetailWindow/Container_Hero/Container_Evolve/Lbl_SpendGold") == "500", 5), "the card window did not open");
+			Job.Click("CardDetailWindow/Container_Hero/Btn_Upgrade");
+			Job.Until(() => false, 1);
+			Assert.False(Job.Game.Asked(0x03, 0x12));
+			Assert.True(Job.Open<SystemPromptWindow>());
+			Assert.Equal(gold < 500, Job.Text("SystemPromptWindow/Lbl_Content").Contains(GameMessage.GetLang("Gold_NoEnough_Tip")));
+			BaseWindowWrapper<SystemPromptWindow>.Close();
+			BaseWindowWrapper<CardDetailWindow>.Close();
+		}
 	}
 }
