@@ -2,7 +2,6 @@
 // button; a card of the list fed to it and the upgrade button send C0311 with both cards.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -13,23 +12,34 @@ public class CardTests
 		return new core.CardInfo.data { sId = sid, refId = refId, level = level, quality = 1, starLevel = refId == 101 ? 3 : 1 };
 	}
 
-	// Logs in with the cards as the player's list and the first as the normal team's leader; the
-	// server's money and dust notices (sent with the card list) set the player's gold and dust.
+	// Logs in with the cards as the player's list (of 50 at most) and the first as the normal team's
+	// leader; the server's money and dust notices (sent with the card list) set gold and dust.
 	static void EnterWithCards(int uid, int gold, int dust, params core.CardInfo.data[] cards)
 	{
+		ScriptCards(uid, gold, dust, cards);
+		Enter();
+	}
+
+	static void ScriptCards(int uid, int gold, int dust, params core.CardInfo.data[] cards)
+	{
+		// A stage still loading from an earlier test (a server entered) would refuse the way back to login.
+		Job.Until(() => !Singleton<StageMgr>.Instance.isLoading);
 		Job.Script(uid);
 		c2g.S_CardList.data list = new c2g.S_CardList.data { success = true };
 		list.cards.AddRange(cards);
 		c2g.S_GetCardTeam.data team = new c2g.S_GetCardTeam.data { ret = core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS, teamType = (int)TeamType.Normal };
 		team.battleCards.Add(cards[0].sId);
-		Job.Game.On(0x03, 0x01, (0x03, 0x01, list), (0x02, 0x03, new c2g.S_PlayerMoneyChange.data { gold = gold, crystal = 78 }),
+		c2g.S_SettingList.data settings = new c2g.S_SettingList.data();
+		settings.lst.Add(new core.SettingInfo.data { type = 3, extend = 50 });
+		Job.Game.On(0x03, 0x01, (0x03, 0x01, list), (0x0b, 0x0f, settings), (0x02, 0x03, new c2g.S_PlayerMoneyChange.data { gold = gold, crystal = 78 }),
 			(0x02, 0x0e, new c2g.S_PlayerExpDustChange.data { expDust = dust })).On(0x03, 0x08, (0x03, 0x08, team));
+	}
+
+	static void Enter()
+	{
 		Job.EnterCity();
-		Assert.True(Job.Until(() => Singleton<CardTeamMgr>.Instance.normalTeam.recordBattle[0] != null), "the team did not load");
-		// The launch loads the tables before anything reads the constants; a test that ran a fight
-		// before any launch left them read from empty tables: they are read again, as the launch would.
-		if (Singleton<GeneralDefine>.Instance.MaxCardStarLevel != RefFactor.GetRefFactor("MaxCardStarLevel").Value)
-			typeof(Singleton<GeneralDefine>).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		// The team is asked for once this login's card list is in; its leader is one of those cards.
+		Assert.True(Job.Until(() => Job.Game.Asked(0x03, 0x08) && Singleton<CardListMgr>.Instance.cardList.Contains(Singleton<CardTeamMgr>.Instance.normalTeam.recordBattle[0])), "the team did not load");
 	}
 
 	const string Upgrade = "UpgradeWindow/Content_UpGrade/Container_Select/";
@@ -40,7 +50,7 @@ public class CardTests
 		EnterWithCards(121, 3456, 0, Card(1, 101, 2), Card(2, 102));
 		Job.Click("MainWindow/Tge_Function/PanelVertical/Function/Btn_Cultivate");
 		Assert.True(Job.Until(() => Job.Open<UpgradeWindow>()), "the upgrade window did not open");
-		Assert.True(Job.Until(() => Job.Text(Upgrade + "BeforCardInfo/Lbl_RoleLevel") == "2", 5), "the leader is not chosen");
+		Assert.True(Job.Until(() => Job.Text(Upgrade + "BeforCardInfo/Lbl_RoleLevel") == "2"), "the leader is not chosen");
 		Job.Click("UpgradeWindow/UISv_CardList/Panel/UIWrap/Item0");
 		Assert.Equal("1/10", Job.Text(Upgrade + "Container_UseCard/Lbl_CardNumber"));
 		Job.Game.On(0x03, 0x11, (0x03, 0x11, new c2g.S_CardRankUp.data { result = core.ProtoEnum.RankUpResult.RANK_UP_SUCCESS, sId = 1 }),
@@ -63,7 +73,7 @@ public class CardTests
 	{
 		EnterWithCards(122, 250, 150, Card(1, 101, 2), Card(2, 102), Card(3, 102));
 		Job.Click("MainWindow/Tge_Function/PanelVertical/Function/Btn_Cultivate");
-		Assert.True(Job.Until(() => Job.Open<UpgradeWindow>() && Job.Text(Upgrade + "BeforCardInfo/Lbl_RoleLevel") == "2", 5), "the leader is not chosen");
+		Assert.True(Job.Until(() => Job.Open<UpgradeWindow>() && Job.Text(Upgrade + "BeforCardInfo/Lbl_RoleLevel") == "2"), "the leader is not chosen");
 		Job.Click("UpgradeWindow/UISv_CardList/Panel/UIWrap/Item0");
 		Job.Click("UpgradeWindow/UISv_CardList/Panel/UIWrap/Item1");
 		Job.Click(Upgrade + "Container_UseCard/Btn_Upgrade");
@@ -92,7 +102,7 @@ public class CardTests
 		EnterWithCards(131, 3456, 0, Card(1, 101, 2), Card(4, 101));
 		Job.Click("MainWindow/Tge_Function/PanelVertical/Function/Btn_Hero");
 		Assert.True(Job.Until(() => Job.Open<CardDetailWindow>()), "the card window did not open");
-		Assert.True(Job.Until(() => Job.Text("CardDetailWindow/Container_Hero/Container_Evolve/Lbl_SpendGold") == "500", 5), "the star-up cost is not shown: " + Job.Text("CardDetailWindow/Container_Hero/Lbl_CardLevel"));
+		Assert.True(Job.Until(() => Job.Text("CardDetailWindow/Container_Hero/Container_Evolve/Lbl_SpendGold") == "500"), "the star-up cost is not shown: " + Job.Text("CardDetailWindow/Container_Hero/Lbl_CardLevel"));
 		core.CardInfo.data starred = Card(1, 101, 2);
 		starred.starLevel = 4;
 		Job.Game.On(0x03, 0x12, (0x03, 0x02, new c2g.S_CardInfo.data { card = starred }), (0x03, 0x03, new c2g.S_DelCard.data { success = true, sId = 4 }),
@@ -118,7 +128,7 @@ public class CardTests
 		{
 			EnterWithCards(132, gold, 0, Card(1, 101, 2), Card(4, 101, copyLevel));
 			Job.Click("MainWindow/Tge_Function/PanelVertical/Function/Btn_Hero");
-			Assert.True(Job.Until(() => Job.Open<CardDetailWindow>() && Job.Text("CardDetailWindow/Container_Hero/Container_Evolve/Lbl_SpendGold") == "500", 5), "the card window did not open");
+			Assert.True(Job.Until(() => Job.Open<CardDetailWindow>() && Job.Text("CardDetailWindow/Container_Hero/Container_Evolve/Lbl_SpendGold") == "500"), "the card window did not open");
 			Job.Click("CardDetailWindow/Container_Hero/Btn_Upgrade");
 			Job.Until(() => false, 1);
 			Assert.False(Job.Game.Asked(0x03, 0x12));
@@ -126,6 +136,63 @@ public class CardTests
 			Assert.Equal(gold < 500, Job.Text("SystemPromptWindow/Lbl_Content").Contains(GameMessage.GetLang("Gold_NoEnough_Tip")));
 			BaseWindowWrapper<SystemPromptWindow>.Close();
 			BaseWindowWrapper<CardDetailWindow>.Close();
+		}
+	}
+
+	// The server's draw info: the seconds until the next free gold draw (one a day, none used).
+	static c2g.S_DrawRandomCardInfo.data DrawInfo(int freeIn)
+	{
+		return new c2g.S_DrawRandomCardInfo.data { randomCardInfo = new core.RandomCardInfo.data { goldFreeDraw = 0, goldFreeDrawRemainTime = freeIn } };
+	}
+
+	// J17 Draw cards: the divination button opens DivinationWindow with the server's draw info
+	// (C0320); the gold card's single draw sends C0322 and the drawn card shows in
+	// DivinationResultWindow.
+	[Fact]
+	public void GoldDrawShowsTheDrawnCard()
+	{
+		ScriptCards(171, 3456, 0, Card(1, 101, 2));
+		Job.Game.On(0x03, 0x20, (0x03, 0x20, DrawInfo(3600)));
+		Enter();
+		Job.Click("MainWindow/Tge_Function/PanelHorizontal/Function/Btn_Divination");
+		Assert.True(Job.Until(() => Job.Open<DivinationWindow>()), "the divination window did not open");
+		c2g.S_DrawRandomCards.data drawn = new c2g.S_DrawRandomCards.data { res = core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS, type = 0, once = true };
+		drawn.cards.Add(new core.FightPrize.data { prizeType = (int)PrizeType.Card, prizeID = 102, amount = 1 });
+		Job.Game.On(0x03, 0x22, (0x03, 0x22, drawn));
+		Job.Click("DivinationWindow/Grid/Container_Normal/Btn_Reverse/Panel/Btn_DrawOnce");
+		Assert.True(Job.Until(() => Job.Game.Asked(0x03, 0x22)), "C0322 was not sent");
+		c2g.C_DrawRandomCards.data sent = Job.Game.Got<c2g.C_DrawRandomCards.data>(0x03, 0x22);
+		Assert.Equal(0, sent.type);
+		Assert.True(sent.once);
+		Assert.False(sent.free);
+		Assert.True(Job.Until(() => Job.Open<DivinationResultWindow>()), "the draw result did not open");
+		Assert.Equal(102, Singleton<LotteryMgr>.Instance.drawCardResult[0].cardData.ID);
+		// After the draw's movie the card is laid out and the confirm button leads back.
+		Job.Click("DivinationResultWindow/Panel_Cards/Btn_Confirm");
+		Assert.True(Job.Until(() => !Job.Open<DivinationResultWindow>() && Job.Open<DivinationWindow>()), "confirm did not lead back");
+		BaseWindowWrapper<DivinationWindow>.Close();
+	}
+
+	// A gold draw costs 100 gold unless the server's free time has come: with 50 gold it is sent
+	// free once the time is up, and not at all while the free draw waits.
+	[Fact]
+	public void GoldDrawIsFreeOnceItsTimeComesElseNeedsTheGold()
+	{
+		foreach (int freeIn in new[] { 0, 3600 })
+		{
+			ScriptCards(172, 50, 0, Card(1, 101, 2));
+			// The draw is answered refused, so no result movie is left running.
+			Job.Game.On(0x03, 0x20, (0x03, 0x20, DrawInfo(freeIn)))
+				.On(0x03, 0x22, (0x03, 0x22, new c2g.S_DrawRandomCards.data { res = core.ProtoEnum.GeneralErrorResult.LOW_VIP_LEVEL }));
+			Enter();
+			Job.Click("MainWindow/Tge_Function/PanelHorizontal/Function/Btn_Divination");
+			Assert.True(Job.Until(() => Job.Open<DivinationWindow>()), "the divination window did not open");
+			Job.Click("DivinationWindow/Grid/Container_Normal/Btn_Reverse/Panel/Btn_DrawOnce");
+			Job.Until(() => false, 1);
+			Assert.Equal(freeIn == 0, Job.Game.Asked(0x03, 0x22));
+			if (freeIn == 0) Assert.True(Job.Game.Got<c2g.C_DrawRandomCards.data>(0x03, 0x22).free);
+			BaseWindowWrapper<SystemPromptWindow>.Close();
+			BaseWindowWrapper<DivinationWindow>.Close();
 		}
 	}
 }

@@ -142,6 +142,8 @@ public static class Job
     {
         if (Launch.inst == null)
         {
+            // The constants are read from the tables the launch loads: a test that read them before any launch (a fight) read them empty.
+            typeof(Singleton<GeneralDefine>).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             Config cfg = Config.GetConfig("Config");
             cfg.release_serverIP = "127.0.0.1";
             cfg.release_serverPort = Centre.Port;
