@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine (UnityEngine.dll): components and assets that the code only
 // holds (cameras, renderers, animators, sound, particles, lights, colliders, materials): there
 // is no renderer or mixer, so they keep the values set on them. Art is a blank placeholder, so
-// sounds and particles have no length: none of them is ever playing or alive. Animation and its
+// sounds and particles have no length: no sound is ever playing, and a particle system is alive
+// only while it loops and has not been stopped. Animation and its
 // clips are in Animation.cs.
 // NavMeshAgent walks its transform straight toward its destination each frame at its speed.
 using System;
