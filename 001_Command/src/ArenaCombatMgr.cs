@@ -133,6 +133,8 @@ public class ArenaCombatMgr : Singleton<ArenaCombatMgr>
         ArenaFightInfo otherInfo = Singleton<OtherPlayerMgr>.Instance.GetArenaInfo(defenderCid);
         RecordArenaOpponent(data.fightId, Singleton<ArenaMgr>.Instance.playerArenaInfo, myTeam, Singleton<GuildDonateMgr>.Instance.GetPVPAdditionSkillID(),
             otherInfo, otherTeam, otherInfo.pvpBuilding);
+        // What is open now comes back when the result window returns (OpenRecordAndCloseAll).
+        WindowManager.Instance.OpenAndRecordAllOpen<ArenaCombatWindow>();
         Send.SendMsg(SendType.CreatArena, myTeam.recordBattle, myTeam.recordReserve, attackBuilding,
             otherTeam.recordBattle, otherTeam.recordReserve, defenderBuilding);
     }

@@ -24,6 +24,8 @@ public class ArenaDungeon : BaseArenaDungeon
 
     public override IEnumerator Start()
     {
+        // The arena's combat window shows the fighters as they are made, and opens with the stage.
+        BaseWindowWrapper<ArenaCombatWindow>.instance.InitCombatWindow();
         yield return CoDelegator.Coroutine(base.Start());
         foreach (BaseFightObj fightObj in ObjectControlMgr.Instance.allObjList.Values)
         {

@@ -1,7 +1,8 @@
 // J34 Ranked arena: the arena button opens ArenaPrepare, whose requests (C0601, C0621) fill the
 // player's grade and rank and the opponents sorted by score; the ranking (C0605) lists the best;
 // a challenge sends C0630 with the opponent's id, the reply starts the fight once the opponent's
-// team (C0634) is known.
+// team (C0634) is known; the fight runs on its own to its end, its result goes out (C0633) and the
+// reply opens the result window with the score and gold won, whose return leads back to the arena.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -9,35 +10,8 @@ using Xunit;
 
 // J35 Sky arena: the challenge window's sky arena opens SkyArena with the run the server pushed;
 // its fight button opens the opponents (C0671), and a challenge (C0672) starts the manual arena
-// fight against the opponent's team (C0634) with the combat window.
-// Holds the fights of one kind that the game starts, in place of their dungeon (the battle
-// views, which load a scene), and gives the dungeon back when disposed.
-public sealed class FightStart : IDisposable
-{
-	readonly SendType type;
-	readonly BroadcastCallBack dungeon;
-	public object[] Teams;
-
-	public FightStart(SendType type, BroadcastCallBack dungeon)
-	{
-		this.type = type;
-		this.dungeon = dungeon;
-		Send.UnregisterMsg(type, dungeon);
-		Send.RegisterMsg(type, Hold);
-	}
-
-	void Hold(params object[] teams)
-	{
-		Teams = teams;
-	}
-
-	public void Dispose()
-	{
-		Send.UnregisterMsg(type, Hold);
-		Send.RegisterMsg(type, dungeon);
-	}
-}
-
+// fight against the opponent's team (C0634) with the combat window; its result (C0673) opens the
+// result window with the gold won, whose return leads back to the sky arena.
 public class ArenaTests
 {
 	// Runs frames until every request sent has its reply and no stage is loading, so that the next
@@ -53,13 +27,27 @@ public class ArenaTests
 	// load has ended.
 	public static void EnterCity(params (int op, int sub, object body)[] pushes)
 	{
-		c2g.S_GetCardTeam.data team = new c2g.S_GetCardTeam.data { ret = core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS, teamType = (int)TeamType.Normal };
-		team.battleCards.AddRange(new[] { 0, 0, 0, 0 });
+		EnterCity(0, pushes);
+	}
+
+	// The same, with a card of that refId (sId 11, level 10) alone in the normal and arena teams.
+	public static void EnterCity(int card, params (int op, int sub, object body)[] pushes)
+	{
+		c2g.S_CardList.data cards = new c2g.S_CardList.data { success = true };
+		List<(int, int, object)> teams = new List<(int, int, object)>();
+		foreach (TeamType type in card == 0 ? new[] { TeamType.Normal } : new[] { TeamType.Normal, TeamType.Arena })
+		{
+			c2g.S_GetCardTeam.data team = new c2g.S_GetCardTeam.data { ret = core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS, teamType = (int)type };
+			team.battleCards.AddRange(new[] { card == 0 ? 0 : 11, 0, 0, 0 });
+			teams.Add((3, 8, team));
+		}
+		if (card != 0)
+			cards.cards.Add(new core.CardInfo.data { sId = 11, refId = card, level = 10, starLevel = 1, quality = 1 });
 		c2g.S_SettingList.data settings = new c2g.S_SettingList.data();
 		settings.lst.Add(new core.SettingInfo.data { type = 4, extend = 50 });
 		List<(int, int, object)> afterBag = new List<(int, int, object)> { (8, 1, null), (11, 15, settings) };
 		afterBag.AddRange(pushes);
-		Job.Game.On(3, 1, (3, 1, new c2g.S_CardList.data { success = true })).On(3, 8, (3, 8, team)).On(8, 1, afterBag.ToArray());
+		Job.Game.On(3, 1, (3, 1, cards)).On(3, 8, teams.ToArray()).On(8, 1, afterBag.ToArray());
 		// A stage load that an earlier test left running would refuse the logout to the login.
 		Job.Until(() => !Singleton<StageMgr>.Instance.isLoading);
 		Job.EnterCity();
@@ -67,10 +55,10 @@ public class ArenaTests
 	}
 
 	[Fact]
-	public void ArenaShowsOpponentsAndChallengeStartsTheFight()
+	public void ArenaShowsOpponentsAndAChallengeIsFoughtToItsResult()
 	{
 		Job.Script(301);
-		EnterCity();
+		EnterCity(70001);
 		c2g.S_RefreshArenaDefenders.data defenders = new c2g.S_RefreshArenaDefenders.data { refreshCount = 1 };
 		defenders.defenders.Add(new core.PlayerRankInfo.data { cid = 71, name = "Rival", teamLevel = 9, score = 1200, rank = 4 });
 		defenders.defenders.Add(new core.PlayerRankInfo.data { cid = 72, name = "Weak", teamLevel = 3, score = 100, rank = 40 });
@@ -99,19 +87,25 @@ public class ArenaTests
 		c2g.S_QueryArenaTeamInfo.data team = new c2g.S_QueryArenaTeamInfo.data { success = true, cId = 72, teamIndex = (int)TeamType.Arena };
 		team.arenaInfo.Add(defenders.defenders[1]);
 		team.guildPVPLv = -1;
-		team.cards.Add(new core.CardInfo.data { sId = 7201, cid = 72, refId = 3401, level = 3 });
+		team.cards.Add(new core.CardInfo.data { sId = 7201, cid = 72, refId = 70002, level = 10, starLevel = 1, quality = 1 });
 		Job.Game.On(6, 0x34, (6, 0x34, team));
 		Job.Game.On(6, 0x30, (6, 0x30, new c2g.S_BeginArenaFight.data { fightId = 900, defenderCid = 72 }));
-		using (FightStart fight = new FightStart(SendType.CreatArena, Singleton<DungeonCreatMgr>.Instance.OnCreatArena))
-		{
-			Job.Click("ArenaPrepareWindow/Spt_Opponent1/Btn_Challenge");
-			Assert.True(Job.Until(() => Job.Game.Got<c2g.C_BeginArenaFight.data>(6, 0x30) != null));
-			Assert.Equal(72, Job.Game.Got<c2g.C_BeginArenaFight.data>(6, 0x30).defenderCid);
-			// The defender's team is asked for, and the fight starts with it.
-			Assert.True(Job.Until(() => fight.Teams != null), "the arena fight did not start");
-			Assert.Equal(900, Singleton<ArenaCombatMgr>.Instance.fightID);
-			Assert.Equal(7201, ((List<CardInfo>)fight.Teams[3])[0].sId);
-		}
+		Job.Game.On(6, 0x33, (6, 0x33, new c2g.S_CommitArenaFight.data { score = 530, addScore = 30, addGold = 200 }));
+		Job.Click("ArenaPrepareWindow/Spt_Opponent1/Btn_Challenge");
+		Assert.True(Job.Until(() => Job.Game.Got<c2g.C_BeginArenaFight.data>(6, 0x30) != null));
+		Assert.Equal(72, Job.Game.Got<c2g.C_BeginArenaFight.data>(6, 0x30).defenderCid);
+		Assert.True(Job.Until(() => Job.Game.Asked(6, 0x33), 120), "the fight's result was not committed");
+		c2g.C_CommitArenaFight.data commit = Job.Game.Got<c2g.C_CommitArenaFight.data>(6, 0x33);
+		Assert.Equal(900, commit.fightId);
+		Assert.Equal(core.ProtoEnum.FightResult.Success, commit.result);
+		Assert.True(Job.Until(() => Job.Open<ArenaResultWindow>()), "the result window did not open");
+		Assert.Equal("Hero", Job.Text("ArenaResultWindow/VSInfo/Lbl_NameLeft"));
+		Assert.Equal("Weak", Job.Text("ArenaResultWindow/VSInfo/Lbl_NameRight"));
+		Assert.Equal("500", Job.Text("ArenaResultWindow/Container_Score/Lbl_Now"));
+		Assert.True(Job.Until(() => Job.Text("ArenaResultWindow/Lbl_Gold") == "200" && Job.Text("ArenaResultWindow/Container_Score/Lbl_Add") == "30"), "the gold and score won are not shown");
+		// Its return (one more time) goes back to the arena.
+		Job.Click("ArenaResultWindow/Container_Btn/Btn_OneMoreTime");
+		Assert.True(Job.Until(() => Singleton<StageMgr>.Instance.GameScene == GameStage.City && !Singleton<StageMgr>.Instance.isLoading && Job.Open<ArenaPrepareWindow>()), "the arena did not open again");
 		Settle();
 	}
 
@@ -184,7 +178,7 @@ public class ArenaTests
 	static void EnterWithSkyRun(int uid, core.TJArenaInfo.data run)
 	{
 		Job.Script(uid);
-		EnterCity((6, 0x70, new c2g.S_RefreshTJArenaPanel.data { arena = run }));
+		EnterCity(70001, (6, 0x70, new c2g.S_RefreshTJArenaPanel.data { arena = run }));
 		Assert.True(Job.Until(() => Singleton<SkyArenaMgr>.Instance.skyArenaData.winTotal == run.winTotal && !Singleton<StageMgr>.Instance.isLoading), "the sky arena's run was not pushed");
 		Job.Click("MainWindow/Tge_Function/PanelHorizontal/Function/Btn_Challenge");
 		Assert.True(Job.Until(() => Job.Open<ChallengeWindow>()));
@@ -193,7 +187,7 @@ public class ArenaTests
 	}
 
 	[Fact]
-	public void SkyArenaChallengeStartsTheFightAgainstThePickedOpponent()
+	public void SkyArenaChallengeIsFoughtToItsResult()
 	{
 		EnterWithSkyRun(351, new core.TJArenaInfo.data { remain = 3, winTotal = 12, win = 2, grade = 1 });
 		Assert.Equal("12", Job.Text("SkyArenaWindow/Panel_Win/Lbl_AllWinNum"));
@@ -203,23 +197,25 @@ public class ArenaTests
 		defenders.defenders.Add(new core.TJArenaDefender.data { cid = 81, name = "Sky", grade = 2, score = 300 });
 		c2g.S_QueryArenaTeamInfo.data team = new c2g.S_QueryArenaTeamInfo.data { success = true, cId = 81, teamIndex = (int)TeamType.Arena, guildPVPLv = -1 };
 		team.arenaInfo.Add(new core.PlayerRankInfo.data { cid = 81, name = "Sky" });
-		team.cards.Add(new core.CardInfo.data { sId = 8101, cid = 81, refId = 3401, level = 3 });
+		team.cards.Add(new core.CardInfo.data { sId = 8101, cid = 81, refId = 70002, level = 10, starLevel = 1, quality = 1 });
 		Job.Game.On(6, 0x71, (6, 0x71, defenders)).On(6, 0x34, (6, 0x34, team))
 			.On(6, 0x72, (6, 0x72, new c2g.S_BeginTJArenaFight.data { fightId = 77, defenderCid = 81 }));
 		Job.Click("SkyArenaWindow/Btn_Fight");
 		Assert.True(Job.Until(() => Job.Open<SkyArenaSelectWindow>()));
 		Assert.True(Job.Until(() => Job.Text("SkyArenaSelectWindow/Spt_Opponent1/Lbl_Name") == "Sky"), "the opponents are not shown");
-		BroadcastCallBack manualArena = (BroadcastCallBack)Delegate.CreateDelegate(typeof(BroadcastCallBack), Singleton<DungeonCreatMgr>.Instance,
-			typeof(DungeonCreatMgr).GetMethod("OnCreatManualArena", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic));
-		using (FightStart fight = new FightStart(SendType.CreatManualArena, manualArena))
-		{
-			Job.Click("SkyArenaSelectWindow/Spt_Opponent1/Btn_Challenge");
-			Assert.True(Job.Until(() => fight.Teams != null), "the sky arena fight did not start");
-			Assert.Equal(81, Job.Game.Got<c2g.C_BeginTJArenaFight.data>(6, 0x72).defenderCid);
-			Assert.Equal(8101, ((List<CardInfo>)fight.Teams[3])[0].sId);
-			// The fight's combat window (the fight's views, not these jobs' part) is closed again.
-			BaseWindowWrapper<CombatWindow>.Close();
-		}
+		Job.Game.On(6, 0x73, (6, 0x73, new c2g.S_CommitTJArenaFightResult.data { gold = 150 }));
+		Job.Click("SkyArenaSelectWindow/Spt_Opponent1/Btn_Challenge");
+		Assert.True(Job.Until(() => Job.Game.Asked(6, 0x73), 120), "the fight's result was not committed");
+		Assert.Equal(81, Job.Game.Got<c2g.C_BeginTJArenaFight.data>(6, 0x72).defenderCid);
+		c2g.C_CommitTJArenaFightResult.data commit = Job.Game.Got<c2g.C_CommitTJArenaFightResult.data>(6, 0x73);
+		Assert.Equal(77, commit.curFightId);
+		Assert.Equal(core.ProtoEnum.TJArenaFightResult.TJARENA_FIGHT_WIN, commit.result);
+		Assert.True(Job.Until(() => Job.Open<ArenaResultWindow>()), "the result window did not open");
+		Assert.Equal("Hero", Job.Text("ArenaResultWindow/VSInfo/Lbl_NameLeft"));
+		Assert.Equal("Sky", Job.Text("ArenaResultWindow/VSInfo/Lbl_NameRight"));
+		Assert.True(Job.Until(() => Job.Text("ArenaResultWindow/Lbl_SkyGold") == "150"), "the gold won is not shown");
+		Job.Click("ArenaResultWindow/Container_Btn/Btn_OneMoreTime");
+		Assert.True(Job.Until(() => Singleton<StageMgr>.Instance.GameScene == GameStage.City && !Singleton<StageMgr>.Instance.isLoading && Job.Open<SkyArenaWindow>()), "the sky arena did not open again");
 		Settle();
 	}
 
