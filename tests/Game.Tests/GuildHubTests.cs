@@ -1,9 +1,10 @@
 // J40 Guild buildings: donate, welfare (GulidDonate, Donate; GuildDonateMgr; C1200-C1203).
-// J41 Guild dungeon: GuildDungeon, GuildLevel, GuildLevelPrepare; GuildDungeonMgr; C10a0-C10b5, up
-// to the fight's start: the server's go (10,b5) loads the fight, which rests on the battle views.
+// J41 Guild dungeon: GuildDungeon, GuildLevel, GuildLevelPrepare, GuildLevelResult; GuildDungeonMgr;
+// C10a0-C10b6: the server's go (10,b5) loads the fight, its result (C10b6) opens the level's result.
 // J42 Guild mercenaries: GuildMercenary, GuildSelectMercenary; GuildMercenaryMgr; C1130-C1133.
 // J44 Guild mines (TD): TDInfo, TDTeam; GuildTDMgr; C1210, C1217, C1227: a mine searched and its
 // occupation's fight asked for (the server's go (12,27) starts the fight on the battle views).
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using GeneralErrorResult = core.ProtoEnum.GeneralErrorResult;
@@ -35,11 +36,11 @@ public class GuildHubTests
 		Assert.True(Job.Until(() => Singleton<GuildDonateMgr>.Instance.GetDonateTimes(GuildBuildingType.GBType_ArenaSchool)?.donateGoldCount == goldToday), "the buildings were not asked for");
 	}
 
-	// The player's card 3911 (a Guard, level 5) in the login's card list.
+	// The player's card 3911 (card 70001, level 5) in the login's card list.
 	static void ScriptCards()
 	{
 		c2g.S_CardList.data cards = new c2g.S_CardList.data { success = true };
-		cards.cards.Add(new core.CardInfo.data { sId = 3911, cid = 5, refId = 3901, level = 5 });
+		cards.cards.Add(new core.CardInfo.data { sId = 3911, cid = 5, refId = 70001, level = 5, starLevel = 1, quality = 1 });
 		Job.Game.On(0x03, 0x01, (0x03, 0x01, cards));
 	}
 
@@ -96,7 +97,8 @@ public class GuildHubTests
 		BaseWindowWrapper<GuildDonateWindow>.Close();
 	}
 
-	// The guild's dungeon 1 is open, its level 9001 free; the boss level 9002 is locked.
+	// The guild's dungeon 1 is open, its level 9001 free with its monster (card 70002) unhurt; the
+	// boss level 9002 is locked.
 	static void ScriptDungeon() { ScriptDungeon(0); }
 
 	static void ScriptDungeon(int attempts)
@@ -105,12 +107,13 @@ public class GuildHubTests
 		dungeons.dungeonList.Add(new core.GuildDungeon.data { refId = 1, state = (int)GuildDungeonState.Open, remainTime = 3600, progress = 2500, attempts = attempts });
 		c2g.S_QueryGuildLevelList.data levels = new c2g.S_QueryGuildLevelList.data();
 		foreach (int id in new[] { 9001, 9002 })
-			levels.levelList.Add(new core.GuildLevelInfo.data { refId = id, state = (int)(id == 9001 ? GuildLevelState.Free : GuildLevelState.Locked), progress = 2500, leftSec = 3600, challenger = new core.PlayerRankInfo.data() });
+			levels.levelList.Add(new core.GuildLevelInfo.data { refId = id, state = (int)(id == 9001 ? GuildLevelState.Free : GuildLevelState.Locked), progress = 2500, leftSec = 3600, challenger = new core.PlayerRankInfo.data(),
+				mobList = { new core.GuildLevelInfo.mobInfo { refreshId = 900101, curHp = 1500, maxHp = 1500 } } });
 		Job.Game.On(0x10, 0xa0, (0x10, 0xa0, dungeons)).On(0x10, 0xa5, (0x10, 0xa5, levels));
 	}
 
 	[Fact]
-	public void GuildDungeonLevelIsEnteredAndItsFightBegunWithTheChosenCard()
+	public void GuildDungeonLevelIsFoughtWithTheChosenCardToItsResult()
 	{
 		EnterGuild(411, 0, ScriptDungeon);
 		Touch("BD_00");
@@ -120,7 +123,8 @@ public class GuildHubTests
 		Assert.True(Job.Until(() => Job.Text("GuildLevelWindow/Lbl_ResidueTime") == "[FFFFFF]3[-]/3"), "the attempts left are not shown");
 
 		Job.Game.On(0x10, 0xb1, (0x10, 0xb1, new c2g.S_EnterGuildLevel.data { result = GeneralErrorResult.GENERAL_SUCCESS, levelId = 9001 }))
-			.On(0x10, 0xb5);
+			.On(0x10, 0xb5, (0x10, 0xb5, new c2g.S_BeginFightGuildLevel.data { result = GeneralErrorResult.GENERAL_SUCCESS, levelId = 9001 }))
+			.On(0x10, 0xb6, (0x10, 0xb6, new c2g.S_CommitFightResult.data { result = GeneralErrorResult.GENERAL_SUCCESS, donate = 10, oldProgress = 2500, curProgress = 5000 }));
 		Job.Click("GuildLevelWindow/LevelPoint/Level1");
 		Assert.True(Job.Until(() => Job.Open<GuildLevelPrepareWindow>()), "the level's preparation did not open");
 		Assert.Equal(9001, Job.Game.Got<c2g.C_EnterGuildLevel.data>(0x10, 0xb1).levelId);
@@ -130,6 +134,20 @@ public class GuildHubTests
 		Job.Click("SystemPromptWindow/Grid_Btn/2Button_Accept");
 		Assert.True(Job.Until(() => Job.Game.Asked(0x10, 0xb5)), "the fight was not asked for");
 		Assert.Equal(9001, Job.Game.Got<c2g.C_BeginFightGuildLevel.data>(0x10, 0xb5).levelId);
+
+		// The fight runs on its own to the monster's death; the result carries the team and the
+		// monsters' hp, and the reply opens the result, whose next button leads back to the dungeon.
+		Assert.True(Job.Until(() => Job.Game.Asked(0x10, 0xb6), 120), "the fight's result was not committed");
+		c2g.C_CommitFightResult.data commit = Job.Game.Got<c2g.C_CommitFightResult.data>(0x10, 0xb6);
+		Assert.Equal(9001, commit.levelId);
+		Assert.Equal(3911, commit.teamMembers[0]);
+		Assert.Equal(0, commit.mobHpList.Single(m => m.refreshId == 900101).curHp);
+		Assert.True(Job.Until(() => Job.Open<GuildLevelResultWindow>()), "the result window did not open");
+		Assert.Equal("+25.00%", Job.Text("GuildLevelResultWindow/UIPrg_Progress/Lbl_ThisTime"));
+		Assert.True(Job.Until(() => Job.Text("GuildLevelResultWindow/Lbl_Reward") == "10" && Job.Text("GuildLevelResultWindow/UIPrg_Progress/Lbl_Content") == "50.00%"),
+			"the guild gold won and the dungeon's progress are not shown");
+		Job.Click("GuildLevelResultWindow/Container_Btn/Btn_NextLevel");
+		Assert.True(Job.Until(() => Singleton<StageMgr>.Instance.GameScene == GameStage.Guild && !Singleton<StageMgr>.Instance.isLoading && Job.Open<GuildLevelWindow>()), "the guild's dungeon did not open again");
 	}
 
 	// A level is entered only while the dungeon has attempts left today (DayRepeat 3), and not while
