@@ -2,8 +2,8 @@
 // J41 Guild dungeon: GuildDungeon, GuildLevel, GuildLevelPrepare, GuildLevelResult; GuildDungeonMgr;
 // C10a0-C10b6: the server's go (10,b5) loads the fight, its result (C10b6) opens the level's result.
 // J42 Guild mercenaries: GuildMercenary, GuildSelectMercenary; GuildMercenaryMgr; C1130-C1133.
-// J44 Guild mines (TD): TDInfo, TDTeam; GuildTDMgr; C1210, C1217, C1227: a mine searched and its
-// occupation's fight asked for (the server's go (12,27) starts the fight on the battle views).
+// J44 Guild mines (TD): TDInfo, TDTeam, TDCombat, TDWin; GuildTDMgr; C1210, C1217, C1227, C1226: a
+// mine searched, its occupation's defence fought (the server's go (12,27) starts it) and claimed.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -228,17 +228,18 @@ public class GuildHubTests
 	}
 
 	[Fact]
-	public void SearchForAMineShowsTheMineFound()
+	public void MineFoundIsOccupiedAndItsDefenceFoughtToTheWin()
 	{
 		OpenMines(441, 0);
 		Assert.True(Job.Until(() => Job.Text("TDInfoWindow/Find/Lbl_Cost") == "1000"), "the search's price is not shown");
 		Job.Game.On(0x12, 0x17, (0x12, 0x17, new c2g.S_GuildTD_SearchOpenMine.data { result = GeneralErrorResult.GENERAL_SUCCESS, info = new core.TDMineInfo.data { mineID = 61, refid = 1, timeleft = 3600 } }));
 		Job.Click("TDInfoWindow/Find/Btn_Find");
-		Assert.True(Job.Until(() => Job.Text("TDInfoWindow/Find/Lbl_LevelName") == RefLevel.GetRefLevel(9001).GetName()), "the mine found is not shown");
+		Assert.True(Job.Until(() => Job.Text("TDInfoWindow/Find/Lbl_LevelName") == RefLevel.GetRefLevel(70010).GetName()), "the mine found is not shown");
 		Assert.False(Job.Game.Got<c2g.C_GuildTD_SearchOpenMine.data>(0x12, 0x17).reload);
 		Assert.Equal("500", Job.Text("TDInfoWindow/Find/Lbl_Resource"));
 
-		Job.Game.On(0x12, 0x27);
+		Job.Game.On(0x12, 0x27, (0x12, 0x27, new c2g.S_GuildTD_BeginObtainMine.data { result = GeneralErrorResult.GENERAL_SUCCESS }))
+			.On(0x12, 0x26, (0x12, 0x26, new c2g.S_GuildTD_ObtainMine.data { result = GeneralErrorResult.GENERAL_SUCCESS, mineId = 61, prizeList = { new core.UniformItem.data { itemID = 19002, count = 500 } } }));
 		Job.Click("TDInfoWindow/MineInfo/Btn_Fight");
 		Assert.True(Job.Until(() => Job.Open<TDTeamWindow>()), "the team for the mine did not open");
 		Job.Click("TDTeamWindow/Btn_EnterFight");
@@ -249,6 +250,17 @@ public class GuildHubTests
 		Assert.True(Job.Until(() => Job.Game.Asked(0x12, 0x27)), "the occupation's fight was not asked for");
 		Assert.Equal(61, Job.Game.Got<c2g.C_GuildTD_BeginObtainMine.data>(0x12, 0x27).mineId);
 		Assert.Same(Singleton<CardListMgr>.Instance.GetPlayerCardInfo(3911), Singleton<GuildTDMgr>.Instance.teamDatas_Temp[0].recordBattle[0]);
+
+		// The defence runs on its own until its one monster (card 70002) falls; the mine is claimed
+		// (C1226) and the reply opens the win window with the mine and its prize, whose return leads
+		// back to the mines.
+		Assert.True(Job.Until(() => Job.Game.Asked(0x12, 0x26), 120), "the mine was not claimed");
+		Assert.Equal(61, Job.Game.Got<c2g.C_GuildTD_ObtainMine.data>(0x12, 0x26).mineId);
+		Assert.True(Job.Until(() => Job.Open<TDWinWindow>()), "the win window did not open");
+		Assert.Equal(RefLevel.GetRefLevel(70010).GetName() + " is taken.", Job.Text("TDWinWindow/Lbl_Reward"));
+		Assert.True(Job.Until(() => Job.Text("TDWinWindow/Lbl_Reward2") == "500"), "the prize is not shown");
+		Job.Click("TDWinWindow/Container_Btn/Btn_OneMoreTime");
+		Assert.True(Job.Until(() => Singleton<StageMgr>.Instance.GameScene == GameStage.City && !Singleton<StageMgr>.Instance.isLoading && Job.Open<TDInfoWindow>()), "the mines did not open again");
 		WindowManager.Instance.CloseAllWindow();
 	}
 
