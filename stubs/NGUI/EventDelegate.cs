@@ -1,18 +1,11 @@
 // Replacement for the NGUI interface library, written for this project: EventDelegate, the
 // callback lists that buttons, toggles, tweens and the game's own code run.
 using System.Collections.Generic;
-using UnityEngine;
 
-// Serializable as in the library: a delegate that a layout sets names a component of the prefab
-// and its method, and a copied prefab's delegate calls the copy's component; a callback the code
-// adds is not copied with the prefab.
-[System.Serializable]
 public class EventDelegate
 {
     public delegate void Callback();
 
-    [SerializeField] private MonoBehaviour mTarget;
-    [SerializeField] private string mMethodName;
     private Callback mCallback;
 
     /// <summary>A one-shot delegate leaves its list after it has run once.</summary>
@@ -23,16 +16,8 @@ public class EventDelegate
         mCallback = call;
     }
 
-    public EventDelegate(MonoBehaviour target, string methodName)
-    {
-        mTarget = target;
-        mMethodName = methodName;
-    }
-
     public bool Execute()
     {
-        if (mCallback == null && mTarget != null)
-            mCallback = (Callback)System.Delegate.CreateDelegate(typeof(Callback), mTarget, mMethodName);
         if (mCallback == null) return false;
         mCallback();
         return true;

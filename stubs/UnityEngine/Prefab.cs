@@ -195,14 +195,6 @@ namespace UnityEngine
             if (text.StartsWith("@"))
             {
                 var path = text.Substring(1);
-                // "@node:Component.Method": a callback (NGUI's EventDelegate) on a component of the prefab.
-                int call = path.IndexOf(':');
-                if (call >= 0)
-                {
-                    var parts = path.Substring(call + 1).Split('.');
-                    var owner = (path = path.Substring(0, call)) == "." ? root : root.transform.Find(path)?.gameObject;
-                    return Activator.CreateInstance(type, owner?.GetComponent(FindType(parts[0])) ?? throw new InvalidDataException(at + ": no " + parts[0] + " at " + path), parts[1]);
-                }
                 var go = path == "." ? root : root.transform.Find(path)?.gameObject;
                 if (go == null) throw new InvalidDataException(at + ": no node " + path);
                 return type == typeof(GameObject) ? go : (object)go.GetComponent(type);

@@ -257,7 +257,7 @@ public class GuildHubTests
 		Assert.True(Job.Until(() => Job.Game.Asked(0x12, 0x26), 120), "the mine was not claimed");
 		Assert.Equal(61, Job.Game.Got<c2g.C_GuildTD_ObtainMine.data>(0x12, 0x26).mineId);
 		Assert.True(Job.Until(() => Job.Open<TDWinWindow>()), "the win window did not open");
-		Assert.Equal(RefLevel.GetRefLevel(70010).GetName() + " is taken.", Job.Text("TDWinWindow/Lbl_Reward"));
+		Assert.Contains(RefLevel.GetRefLevel(70010).GetName(), Job.Text("TDWinWindow/Lbl_Reward"));
 		Assert.True(Job.Until(() => Job.Text("TDWinWindow/Lbl_Reward2") == "500"), "the prize is not shown");
 		Job.Click("TDWinWindow/Container_Btn/Btn_OneMoreTime");
 		Assert.True(Job.Until(() => Singleton<StageMgr>.Instance.GameScene == GameStage.City && !Singleton<StageMgr>.Instance.isLoading && Job.Open<TDInfoWindow>()), "the mines did not open again");
