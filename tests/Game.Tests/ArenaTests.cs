@@ -130,7 +130,7 @@ public class ArenaTests
 		Job.Click("SystemPromptWindow/Grid_Btn/2Button_Accept");
 		Assert.True(Job.Until(() => Singleton<ArenaMgr>.Instance.playerArenaInfo.todayResetCDCounts == 2), "the reset at 50 crystals was not sent");
 
-		Job.Game.Reset();
+		Job.Game.Forget();
 		Job.Click("ArenaPrepareWindow/Btn_Reset");
 		Job.Click("SystemPromptWindow/Grid_Btn/2Button_Accept");
 		Job.Until(() => false, 1);

@@ -85,7 +85,7 @@ public class CardTests
 		Assert.True(Job.Until(() => Job.Game.Asked(0x03, 0x11)), "one card within the gold was not sent");
 		Assert.Equal(new[] { 2 }, Job.Game.Got<c2g.C_CardRankUp.data>(0x03, 0x11).sIdList);
 
-		Job.Game.Reset();
+		Job.Game.Forget();
 		Job.Click("UpgradeWindow/Tge_Exp");
 		Assert.Equal("200", Job.Text(Upgrade + "Container_ExpDust/Lbl_CostExpDust"));
 		Job.Click(Upgrade + "Container_ExpDust/Btn_Upgrade");

@@ -31,7 +31,7 @@ public class CreateRoleTests
 
 		c2g.S_RoleList.data roles = new c2g.S_RoleList.data { success = true };
 		roles.roles.Add(new core.RoleInfo.data { id = 91, name = "Hero", teamLevel = 1 });
-		Job.Game.Reset().On(0x02, 0x01, (0x02, 0x01, roles));
+		Job.Game.Forget().On(0x02, 0x01, (0x02, 0x01, roles));
 		Assert.True(Job.Until(() => Job.Game.Asked(0x02, 0x01), 60), "the tutorial did not end");
 		Assert.True(Job.Until(() => Singleton<StageMgr>.Instance.GameScene == GameStage.City && !Singleton<StageMgr>.Instance.isLoading), "the city did not open");
 	}

@@ -165,6 +165,7 @@ public class GuildHallTests
 
 		Job.Click("GuildManageWindow/Btn_JoinAudit");
 		Assert.Equal("Newbie", Job.Text("GuildRequestWindow/UISv_Member/Panel/UIGrid/GuildMemberTemp/Lbl_Name"));
+		Job.Game.On(0x10, 0x21, (0x10, 0x21, new c2g.S_AcceptRequest.data { result = core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS }));
 		Job.Click("GuildRequestWindow/UISv_Member/Panel/UIGrid/GuildMemberTemp/Btn_Agree");
 		Assert.True(Job.Until(() => Job.Game.Got<c2g.C_AcceptRequest.data>(0x10, 0x21) != null), "the answer was not sent");
 		Assert.Equal(62, Job.Game.Got<c2g.C_AcceptRequest.data>(0x10, 0x21).playerId);
@@ -216,7 +217,7 @@ public class GuildHallTests
 			(0x04, 0x02, new c2g.S_RefreshDailyValue.data { index = (int)DailyRefresh_ValueType.GuildBuy, value = 1 }));
 		Job.Click(Worship + "Container_Worship1");
 		Assert.True(Job.Until(() => Singleton<DailyRefreshValueMgr>.Instance.GetDailyRefreshValue(DailyRefresh_ValueType.GuildBuy) == 1), "the free worship was not sent");
-		Job.Game.Reset();
+		Job.Game.Forget();
 		Job.Click(Hall + "UISv_Member/Panel/UIGrid/00001" + (int.MaxValue - 30) + "/Btn_Worship");
 		Job.Click(Worship + "Container_Worship1");
 		Job.Until(() => false, 1);

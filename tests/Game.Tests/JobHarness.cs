@@ -1,5 +1,6 @@
 // The job tests' helpers: the program started as Start/Program.cs starts it, frames, a touch on a
-// widget, typing into an input, and loopback peers that play the centre and game servers.
+// widget, typing into an input, and the servers' stand-in (stubs/Server) playing the centre and
+// game servers on this machine.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -8,132 +9,16 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
-using ProtoBuf;
-using RenreVio;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 
-// A server's part on this machine: it reads the client's frames as the server does (a gateway
-// header line first is dropped, as the gateway drops it) and answers a request (opcode, subcode)
-// with the replies scripted for it, framed as the server frames them; a request with no script
-// gets an empty reply of its own number.
-public class Peer : IDisposable
-{
-    readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-    readonly Dictionary<int, (int op, int sub, object body)[]> script = new Dictionary<int, (int, int, object)[]>();
-    readonly List<NetworkPacket> got = new List<NetworkPacket>();
-    readonly List<Socket> clients = new List<Socket>();
-    public int Connections;
-
-    public Peer()
-    {
-        listener.Start();
-        listener.BeginAcceptSocket(Accept, null);
-    }
-
-    public string Port { get { return ((IPEndPoint)listener.LocalEndpoint).Port.ToString(); } }
-
-    public Peer On(int op, int sub, params (int op, int sub, object body)[] replies)
-    {
-        lock (script) script[op << 8 | sub] = replies;
-        return this;
-    }
-
-    public Peer Reset()
-    {
-        lock (script) script.Clear();
-        lock (got) got.Clear();
-        return this;
-    }
-
-    // The body of the last request (op, sub) received, or null.
-    public T Got<T>(int op, int sub) where T : class
-    {
-        NetworkPacket packet;
-        lock (got) packet = got.LastOrDefault(p => p.Opcode == op && p.Subcode == sub);
-        return packet == null ? null : Serializer.Deserialize<T>(new MemoryStream(packet.GetRawData()));
-    }
-
-    public bool Asked(int op, int sub)
-    {
-        lock (got) return got.Any(p => p.Opcode == op && p.Subcode == sub);
-    }
-
-    public void Dispose()
-    {
-        listener.Stop();
-        lock (clients) clients.ForEach(c => c.Close());
-    }
-
-    // Sockets are read asynchronously: no thread of the peer waits in a read.
-    void Accept(IAsyncResult ar)
-    {
-        try
-        {
-            Socket client = listener.EndAcceptSocket(ar);
-            Interlocked.Increment(ref Connections);
-            lock (clients) clients.Add(client);
-            Receive(client, new byte[4096], new List<byte>());
-            listener.BeginAcceptSocket(Accept, null);
-        }
-        catch (SocketException) { }
-        catch (ObjectDisposedException) { }
-    }
-
-    void Receive(Socket client, byte[] buffer, List<byte> held)
-    {
-        client.BeginReceive(buffer, 0, buffer.Length, SocketFlags.None, ar =>
-        {
-            try
-            {
-                int n = client.EndReceive(ar);
-                if (n == 0) return;
-                held.AddRange(buffer.Take(n));
-                Answer(client, held);
-                Receive(client, buffer, held);
-            }
-            catch (SocketException) { }
-            catch (ObjectDisposedException) { }
-        }, null);
-    }
-
-    void Answer(Socket client, List<byte> held)
-    {
-        while (held.Count >= 2)
-        {
-            if (held[0] == 't')
-            {
-                int end = Encoding.ASCII.GetString(held.ToArray()).IndexOf("\r\n\r\n");
-                if (end < 0) return;
-                held.RemoveRange(0, end + 4);
-                continue;
-            }
-            int length = BigEndianUIntHelper.ToShort(held.ToArray());
-            if (held.Count < length) return;
-            byte[] frame = held.GetRange(0, length).ToArray();
-            held.RemoveRange(0, length);
-            NetworkPacket request = new NetworkPacket(frame[2], frame[3], frame.Skip(6).ToArray(), BigEndianUIntHelper.ToUShort(frame, 4));
-            lock (got) got.Add(request);
-            (int op, int sub, object body)[] replies;
-            lock (script)
-                if (!script.TryGetValue(request.Opcode << 8 | request.Subcode, out replies))
-                    replies = new[] { ((int)request.Opcode, (int)request.Subcode, (object)null) };
-            foreach (var reply in replies)
-            {
-                MemoryStream body = new MemoryStream();
-                if (reply.body != null) Serializer.NonGeneric.Serialize(body, reply.body);
-                client.Send(new NetworkPacket((byte)reply.op, (byte)reply.sub, body.ToArray(), request.seqnum).SerializeWithSeqNum(request.seqnum));
-            }
-        }
-    }
-}
-
 public static class Job
 {
-    // The servers' parts, one each for every test: the Config asset points the launch at the
-    // centre, and the centre's server list at the game server.
-    public static readonly Peer Centre = new Peer();
-    public static readonly Peer Game = new Peer();
+    // The servers' stand-in (stubs/Server), one part each for every test, on free ports of this
+    // machine: the launch is pointed at the centre, and the centre's server list at the game server.
+    public static readonly Peer Centre = new Peer("centre");
+    public static readonly Peer Game = new Peer("game");
 
     // Starts the program as Start/Program.cs does, or, once it runs, takes it back to the login
     // stage as the connection prompt's logout does; then runs frames until the login window is
@@ -145,7 +30,6 @@ public static class Job
             // The constants are read from the tables the launch loads: a test that read them before any launch (a fight) read them empty.
             typeof(Singleton<GeneralDefine>).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             Config cfg = Config.GetConfig("Config");
-            cfg.release_serverIP = "127.0.0.1";
             cfg.release_serverPort = Centre.Port;
             // A stored version unlike the asset's makes InitCfg apply the asset's address.
             LocalSave.SetString("Version", "not " + cfg.version);
@@ -219,20 +103,21 @@ public static class Job
         return Widget(path).GetComponent<UILabel>().text;
     }
 
-    // Scripts the centre to sign the account in as player uid and to list two servers, both at the
-    // game peer ("Two", id 2, the newest), and the game peer's handshake up to the entry.
+    // The shipped reply script of the servers' stand-in (stubs/Server/replies.json).
+    public static readonly JObject Replies = JObject.Parse(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "replies.json")));
+
+    // Scripts both servers with the shipped reply script (sign-in, the handshake, the entry and the
+    // login data load), the centre to sign the account in as player uid, and its two servers
+    // ("Two", id 2, the newest) at the game peer.
     public static void Script(int uid)
     {
         c2a.R_ServerList.data list = new c2a.R_ServerList.data();
         foreach (int id in new[] { 1, 2 })
             list.servers.Add(new core.ServerInfo.data { id = id, name = id == 1 ? "One" : "Two", domainName = "127.0.0.1", port = int.Parse(Game.Port), status = (int)ServerStatus.Normal, load = (int)ServerLoadState.Green });
-        Centre.Reset()
+        Centre.Reset().Load((JArray)Replies["centre"])
             .On(0xf1, 0x50, (0xf1, 0x50, new c2a.R_Login.data { result = core.ProtoEnum.LoginResult.SUCCESS, uid = uid, sessionCode = "s" + uid }))
             .On(0xf1, 0x00, (0xf1, 0x00, list));
-        Game.Reset().On(0x14, 0x01, (0x14, 0x01, new c2g.S_GetDynamicKey.data { needSign = true, dynamicKey = "k" }))
-            .On(0x14, 0x02, (0x14, 0x02, new c2g.S_SendAppSign.data { success = true }))
-            .On(0x02, 0x00, (0x02, 0x00, new c2g.S_EnterGame.data { result = core.ProtoEnum.LoginResult.SUCCESS }))
-            .On(0x01, 0x02, (0x01, 0x02, new c2g.S_ServerVersion.data { rev = 1, time = (long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalMilliseconds }));
+        Game.Reset().Load((JArray)Replies["game"]);
     }
 
     // After Script: logs in with a role (id 5, "Hero", level 5) and runs frames until the city and its main
@@ -242,12 +127,7 @@ public static class Job
     {
         c2g.S_RoleList.data roles = new c2g.S_RoleList.data { success = true };
         roles.roles.Add(new core.RoleInfo.data { id = 5, name = "Hero", teamLevel = 5, money = 3456, crystal = 78, activity = 40 });
-        c2g.S_LoadAchieveList.data achieves = new c2g.S_LoadAchieveList.data();
-        achieves.achieveList.Add(new core.AchieveInfo.data { achieveId = 1008 });
-        Game.On(0x02, 0x01, (0x02, 0x01, roles))
-            .On(0x02, 0x49, (0x02, 0x49, achieves))
-            .On(0x02, 0x70, (0x02, 0x70, new c2g.S_LoadSignInInfo.data { isSignIned = 1 }))
-            .On(0x05, 0x40, (0x05, 0x40, new c2g.S_QueryEndlessInfo.data { info = new core.EndlessLevelInfo.data() }));
+        Game.On(0x02, 0x01, (0x02, 0x01, roles));
         Start();
         EnterServer();
         Assert.True(Until(() => Singleton<StageMgr>.Instance.GameScene == GameStage.City && !Singleton<StageMgr>.Instance.isLoading && Open<MainWindow>()), "the city did not open");

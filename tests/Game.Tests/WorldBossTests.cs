@@ -82,7 +82,7 @@ public class WorldBossTests
 		Assert.False(Job.Game.Asked(0x07, 0x02));
 
 		// The eighth costs 100: no revive is sent.
-		Job.Game.Reset();
+		Job.Game.Forget();
 		Levels.Click("WorldBossWindow/Btn_Fight");
 		Levels.Click("SystemPromptWindow/Grid_Btn/2Button_Accept");
 		Job.Until(() => false, 0.5f);
