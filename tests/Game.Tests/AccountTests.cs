@@ -17,6 +17,8 @@ public class AccountTests
 		Assert.True(Job.Until(() => Singleton<LoginMgr>.Instance.userId == 71), "the login reply did not reach LoginMgr");
 		Assert.Equal("alice", Job.Centre.Got<c2a.A_Login.data>(0xf1, 0x50).authcode);
 		Assert.Equal("s71", Singleton<LoginMgr>.Instance.GetSessionCode());
-		Assert.NotNull(Job.Centre.Got<c2a.A_ServerList.data>(0xf1, 0x00));
+		// The server list's request goes out in the frame the reply is taken; the centre reads it a
+		// moment later.
+		Assert.True(Job.Until(() => Job.Centre.Got<c2a.A_ServerList.data>(0xf1, 0x00) != null), "the server list was not asked for");
 	}
 }

@@ -164,7 +164,8 @@ public class ArenaTests
 		}
 	}
 
-	// With no fights left the count button shows; VIP 0 may buy none a day, so nothing is sent.
+	// With no fights left the count button shows; VIP 0 may buy none a day: the tip says so and
+	// nothing is sent.
 	[Fact]
 	public void FightsAreNotSoldPastTheVipLimit()
 	{
@@ -173,7 +174,7 @@ public class ArenaTests
 		Job.Game.On(6, 1, (6, 1, new c2g.S_QueryPlayerArenaInfo.data { cId = 5 }));
 		Job.Click("MainWindow/Tge_Function/PanelHorizontal/Function/Btn_Pvp");
 		Job.Click("ArenaPrepareWindow/Btn_ResetCount");
-		Job.Until(() => false, 1);
+		Assert.True(Job.Tip("You can buy no more fights today."), "the refusal is not shown");
 		Assert.False(Job.Open<SystemPromptWindow>());
 		Assert.False(Job.Game.Asked(6, 0x32));
 		Settle();
@@ -223,13 +224,14 @@ public class ArenaTests
 		Settle();
 	}
 
-	// With no run under way and no fight left today, the fight button opens no opponents.
+	// With no run under way and no fight left today, the fight button opens no opponents: the tip
+	// says so.
 	[Fact]
 	public void SkyArenaRefusesAFightWhenNoneIsLeft()
 	{
 		EnterWithSkyRun(352, new core.TJArenaInfo.data { remain = 0, winTotal = 4, win = 2, grade = 1 });
 		Job.Click("SkyArenaWindow/Btn_Fight");
-		Job.Until(() => false, 1);
+		Assert.True(Job.Tip("No sky arena fights left today."), "the refusal is not shown");
 		Assert.False(Job.Open<SkyArenaSelectWindow>());
 		Assert.False(Job.Game.Asked(6, 0x71));
 		Settle();

@@ -68,13 +68,19 @@ public class BossLevelTests
 		});
 	}
 
+	// The player's 40 energy is short of the boss's: the energy is offered for crystals, and the
+	// player declines.
 	[Fact]
 	public void BossNeedingMoreEnergyIsNotEntered()
 	{
 		OpenBossLevels(272, 3702);
 		Levels.Click("BossLevelWindow/Btn_Fight");
 		Levels.Click("BossLevelInfoWindow/Btn_Fight");
-		Job.Until(() => false, 0.5f);
+		Assert.True(Job.Until(() => Job.Open<SystemPromptWindow>()), "the offer of energy is not shown");
+		RefCrystalPrice price = RefCrystalPrice.GetRefCrystalPrice(0);
+		Assert.Equal(string.Format("[38210c]Spend {0} crystals for {1} energy?\nBought today: 0[-]", price.BuyEnergyPrice, price.BuyEnergy),
+			Job.Text("SystemPromptWindow/Lbl_Content"));
+		Job.Click("SystemPromptWindow/Grid_Btn/1Button_Cancel");
 		Assert.False(Job.Game.Asked(0x05, 0x24));
 	}
 }

@@ -36,8 +36,8 @@ public class CreateRoleTests
 		Assert.True(Job.Until(() => Singleton<StageMgr>.Instance.GameScene == GameStage.City && !Singleton<StageMgr>.Instance.isLoading), "the city did not open");
 	}
 
-	// The name rules: one letter or more than RoleNameLength (12) letters is not sent; a taken name
-	// refused by the server is shown and starts no tutorial.
+	// The name rules: an empty name is refused with its tip, one letter or more than RoleNameLength
+	// (12) letters is not sent; a taken name refused by the server is shown and starts no tutorial.
 	[Fact]
 	public void BadNamesAreNotSentAndARefusedRoleStartsNoTutorial()
 	{
@@ -48,6 +48,9 @@ public class CreateRoleTests
 		Job.EnterServer();
 		Assert.True(Job.Until(() => Job.Open<CreateRoleWindow>() && !Singleton<StageMgr>.Instance.isLoading && !CharacterCreationStage.inst.isCameraMoving), "the role is not asked for");
 
+		Job.Type("CreateRoleWindow/Ipt_Name", "");
+		Job.Click("CreateRoleWindow/Btn_Create");
+		Assert.True(Job.Tip("Please enter a name."), "the empty name's refusal is not shown");
 		foreach (string name in new[] { "H", "HeroOfTheNorth" })
 		{
 			Job.Type("CreateRoleWindow/Ipt_Name", name);
@@ -59,6 +62,7 @@ public class CreateRoleTests
 		Job.Type("CreateRoleWindow/Ipt_Name", "Hero");
 		Job.Click("CreateRoleWindow/Btn_Create");
 		Assert.True(Job.Until(() => Job.Open<SystemPromptWindow>()), "the refusal is not shown");
+		Assert.Equal("[38210c]That name is taken.[-]", Job.Text("SystemPromptWindow/Lbl_Content"));
 		Assert.True(Job.Game.Asked(0x02, 0x02));
 		Job.Until(() => false, 1);
 		Assert.Equal(GameStage.CharacterCreation, Singleton<StageMgr>.Instance.GameScene);

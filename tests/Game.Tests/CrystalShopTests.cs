@@ -39,13 +39,14 @@ public class CrystalShopTests
 		Assert.False(Job.Open<GetRewardWindow>());
 	}
 
-	// A rebate offer with more days left (10) than its rebuy threshold (5) is not ordered again.
+	// A rebate offer with more days left (10) than its rebuy threshold (5) is not ordered again: the
+	// tip says when it may be.
 	[Fact]
 	public void RebateStillRunningIsNotOrderedAgain()
 	{
 		Transform row = OpenShop(new core.CrystalGoodsInfo.data { id = 2402, price = 3000, buyCount = 300, title = "Rebate", activitieDuration = -1, remainRebateDays = 10, rebateBuyAgainRemainDays = 5 }, ERechargeActivities.REBATE);
 		Assert.True(UICamera.Click(row.Find("Btn_Buy").gameObject));
-		Job.Until(() => false, 1);
+		Assert.True(Job.Tip("Your 300-crystal rebate is still running. Buy it again when 5 days are left."), "the refusal is not shown");
 		Assert.False(Job.Game.Asked(0x09, 0x72));
 	}
 }

@@ -47,7 +47,7 @@ public class ElementLevelTests
 	public void ElementWithNoAttemptLeftOpensNoDifficulty()
 	{
 		OpenEarthLevel(302, 1);
-		Job.Until(() => false, 0.5f);
+		Assert.True(Job.Tip("No tries left today."), "the refusal is not shown");
 		Assert.False(Job.Open<ElementSelectDiffcultWindow>());
 		Assert.Equal(0, Singleton<ElementLevelMgr>.Instance.TotalLeftCount);
 	}

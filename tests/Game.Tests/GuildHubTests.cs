@@ -81,7 +81,8 @@ public class GuildHubTests
 	}
 
 	// Gold is donated at most DailyGoldDonateTimes (2) a day, and crystal only when the player holds
-	// DonateCrystalNum (100; the player has 78).
+	// DonateCrystalNum (100; the player has 78): the prompt offers crystals, which the player
+	// declines.
 	[Fact]
 	public void DonationsStopAtTheDailyCountAndWhenThePlayerCannotPay()
 	{
@@ -91,7 +92,9 @@ public class GuildHubTests
 		Assert.Equal("[FF0000]0[-]/2", Job.Text(Donate + "Container_Gold/Btn_Donate/Lbl_T"));
 		Assert.False(UICamera.Click(Job.Widget(Donate + "Container_Gold/Btn_Donate")));
 		Job.Click(Donate + "Container_Crystal/Btn_Donate");
-		Job.Until(() => false, 1);
+		Assert.True(Job.Until(() => Job.Open<SystemPromptWindow>()), "the refusal is not shown");
+		Assert.Equal("[38210c]Not enough crystals. Buy more?[-]", Job.Text("SystemPromptWindow/Lbl_Content"));
+		Job.Click("SystemPromptWindow/Grid_Btn/1Button_Cancel");
 		Assert.False(Job.Game.Asked(0x12, 0x01));
 		BaseWindowWrapper<GuildDonateWindow>.Close();
 	}
@@ -142,6 +145,7 @@ public class GuildHubTests
 		Job.Click("GuildDungeonWindow/UISv_Level/Panel/UIGrid/0001/Btn_Go");
 		Assert.True(Job.Until(() => Job.Text("GuildLevelWindow/Lbl_ResidueTime") == "[FF0000]0[-]/3"), "no attempts left is not shown");
 		Job.Click("GuildLevelWindow/LevelPoint/Level1");
+		Assert.True(Job.Tip("No fights left."), "the refusal is not shown");
 		Job.Click("GuildLevelWindow/LevelPoint/Boss");
 		Job.Until(() => false, 1);
 		Assert.False(Job.Game.Asked(0x10, 0xb1));
@@ -190,7 +194,7 @@ public class GuildHubTests
 		});
 		OpenMercenaries();
 		Job.Click("GuildMercenaryWindow/Container_My/UISv_Friend/Panel/UIGrid/Prefab_Temp/Working/Btn_Back");
-		Job.Until(() => false, 1);
+		Assert.True(Job.Tip("This hero can not come back yet."), "the refusal is not shown");
 		Assert.False(Job.Game.Asked(0x11, 0x32));
 		WindowManager.Instance.CloseAllWindow();
 	}
@@ -242,7 +246,9 @@ public class GuildHubTests
 		OpenMines(442, 3);
 		Assert.True(Job.Until(() => Job.Text("TDInfoWindow/Find/Lbl_Cost") == "4000"), "the search's price is not shown");
 		Job.Click("TDInfoWindow/Find/Btn_Find");
-		Job.Until(() => false, 1);
+		Assert.True(Job.Until(() => Job.Open<SystemPromptWindow>()), "the refusal is not shown");
+		Assert.Equal("[38210c]Not enough gold. Buy more?[-]", Job.Text("SystemPromptWindow/Lbl_Content"));
+		Job.Click("SystemPromptWindow/Grid_Btn/1Button_Cancel");
 		// Only the manager's own search on its first mine info (reload) may have been sent.
 		c2g.C_GuildTD_SearchOpenMine.data sent = Job.Game.Got<c2g.C_GuildTD_SearchOpenMine.data>(0x12, 0x17);
 		Assert.True(sent == null || sent.reload);

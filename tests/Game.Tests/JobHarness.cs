@@ -219,6 +219,14 @@ public static class Job
         return Widget(path).GetComponent<UILabel>().text;
     }
 
+    // Runs frames until the fading tips in the middle of the screen (CenterTipsWindow, a copy of
+    // its label for each tip, shown for a second and a half) show the text.
+    public static bool Tip(string text)
+    {
+        return Until(() => GameObject.Find("UI Root/CenterTipsWindow") is GameObject tips
+            && tips.GetComponentsInChildren<UILabel>().Any(label => label.text == text), 5);
+    }
+
     // Scripts the centre to sign the account in as player uid and to list two servers, both at the
     // game peer ("Two", id 2, the newest), and the game peer's handshake up to the entry.
     public static void Script(int uid)

@@ -52,7 +52,7 @@ public class SweepTests
 		// Won with three stars: the many-sweep asks for a VIP tier that sweeps, which VIP 0 is not.
 		OpenLevel(263, 3, new c2g.S_CleanSweeping.data());
 		Levels.Click("LevelInfoWindow/Btn_ManySweeping");
-		Job.Until(() => false, 0.5f);
+		Assert.True(Job.Tip("Your VIP level is too low."), "the refusal is not shown");
 		Assert.False(Job.Open<SystemPromptWindow>());
 		Assert.False(Job.Game.Asked(0x05, 0x12));
 	}

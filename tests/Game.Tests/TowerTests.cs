@@ -48,8 +48,9 @@ public class TowerTests
 	{
 		OpenTower(282, 0, 0);
 		Levels.Click("ClimbTowerInforWindow/Btn_WipeOut");
+		Assert.True(Job.Tip(string.Format("Sweeps open at VIP {0}.", Singleton<EndlessLevelMgr>.Instance.SweepOpenLevel)), "the sweep's refusal is not shown");
 		Levels.Click("ClimbTowerInforWindow/Btn_Again");
-		Job.Until(() => false, 0.5f);
+		Assert.True(Job.Tip("No resets left today."), "the reset's refusal is not shown");
 		Assert.False(Job.Open<SystemPromptWindow>());
 		Assert.False(Job.Game.Asked(0x05, 0x47));
 		Assert.False(Job.Game.Asked(0x05, 0x4a));

@@ -42,7 +42,7 @@ public class TrialTests
 	{
 		OpenHideAndSeek(312, 1);
 		Levels.Click("TrialReadyWindow/Btn_Fight");
-		Job.Until(() => false, 0.5f);
+		Assert.True(Job.Tip("No tries left today."), "the refusal is not shown");
 		Assert.False(Job.Game.Asked(0x05, 0x50));
 	}
 }

@@ -37,7 +37,7 @@ public class WorldBossTests
 	public void PlayerInspiresSetsAutoFightAndFightsTheBoss()
 	{
 		OpenWorldBoss(321, new c2g.S_UpdatePlayerWorldBossStatus.data { totalDamage = 500, challengeTimes = 1 });
-		Assert.Equal("Lv.1 WorldBoss", Job.Text("WorldBossWindow/Lbl_BossName"));
+		Assert.Equal("Lv.1 World boss", Job.Text("WorldBossWindow/Lbl_BossName"));
 		Assert.Equal(0.5f, Job.Widget("WorldBossWindow/UIPrg_BossHp").GetComponent<UIProgressBar>().value);
 		Assert.Equal("500", Job.Text("WorldBossWindow/Lbl_Damage"));
 
