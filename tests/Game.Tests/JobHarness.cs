@@ -103,6 +103,14 @@ public static class Job
         return Widget(path).GetComponent<UILabel>().text;
     }
 
+    // Runs frames until the fading tips in the middle of the screen (CenterTipsWindow, a copy of
+    // its label for each tip, shown for a second and a half) show the text.
+    public static bool Tip(string text)
+    {
+        return Until(() => GameObject.Find("UI Root/CenterTipsWindow") is GameObject tips
+            && tips.GetComponentsInChildren<UILabel>().Any(label => label.text == text), 5);
+    }
+
     // The shipped reply script of the servers' stand-in (stubs/Server/replies.json).
     public static readonly JObject Replies = JObject.Parse(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "replies.json")));
 
