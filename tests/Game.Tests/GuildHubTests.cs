@@ -100,8 +100,8 @@ public class GuildHubTests
 		BaseWindowWrapper<GuildDonateWindow>.Close();
 	}
 
-	// The guild's dungeon 1 is open, its level 9001 free with its monster (card 70002) unhurt; the
-	// boss level 9002 is locked.
+	// The guild's dungeon 1 is open, its level 9011 free with its monster (card 70002) unhurt; the
+	// boss level 9012 is locked.
 	static void ScriptDungeon() { ScriptDungeon(0); }
 
 	static void ScriptDungeon(int attempts)
@@ -109,9 +109,9 @@ public class GuildHubTests
 		c2g.S_QueryGuildDungeonList.data dungeons = new c2g.S_QueryGuildDungeonList.data();
 		dungeons.dungeonList.Add(new core.GuildDungeon.data { refId = 1, state = (int)GuildDungeonState.Open, remainTime = 3600, progress = 2500, attempts = attempts });
 		c2g.S_QueryGuildLevelList.data levels = new c2g.S_QueryGuildLevelList.data();
-		foreach (int id in new[] { 9001, 9002 })
-			levels.levelList.Add(new core.GuildLevelInfo.data { refId = id, state = (int)(id == 9001 ? GuildLevelState.Free : GuildLevelState.Locked), progress = 2500, leftSec = 3600, challenger = new core.PlayerRankInfo.data(),
-				mobList = { new core.GuildLevelInfo.mobInfo { refreshId = 900101, curHp = 1500, maxHp = 1500 } } });
+		foreach (int id in new[] { 9011, 9012 })
+			levels.levelList.Add(new core.GuildLevelInfo.data { refId = id, state = (int)(id == 9011 ? GuildLevelState.Free : GuildLevelState.Locked), progress = 2500, leftSec = 3600, challenger = new core.PlayerRankInfo.data(),
+				mobList = { new core.GuildLevelInfo.mobInfo { refreshId = 901101, curHp = 1500, maxHp = 1500 } } });
 		Job.Game.On(0x10, 0xa0, (0x10, 0xa0, dungeons)).On(0x10, 0xa5, (0x10, 0xa5, levels));
 	}
 
@@ -125,26 +125,26 @@ public class GuildHubTests
 		Assert.True(Job.Until(() => Job.Open<GuildLevelWindow>()), "the dungeon did not open");
 		Assert.True(Job.Until(() => Job.Text("GuildLevelWindow/Lbl_ResidueTime") == "[FFFFFF]3[-]/3"), "the attempts left are not shown");
 
-		Job.Game.On(0x10, 0xb1, (0x10, 0xb1, new c2g.S_EnterGuildLevel.data { result = GeneralErrorResult.GENERAL_SUCCESS, levelId = 9001 }))
-			.On(0x10, 0xb5, (0x10, 0xb5, new c2g.S_BeginFightGuildLevel.data { result = GeneralErrorResult.GENERAL_SUCCESS, levelId = 9001 }))
+		Job.Game.On(0x10, 0xb1, (0x10, 0xb1, new c2g.S_EnterGuildLevel.data { result = GeneralErrorResult.GENERAL_SUCCESS, levelId = 9011 }))
+			.On(0x10, 0xb5, (0x10, 0xb5, new c2g.S_BeginFightGuildLevel.data { result = GeneralErrorResult.GENERAL_SUCCESS, levelId = 9011 }))
 			.On(0x10, 0xb6, (0x10, 0xb6, new c2g.S_CommitFightResult.data { result = GeneralErrorResult.GENERAL_SUCCESS, donate = 10, oldProgress = 2500, curProgress = 5000 }));
 		Job.Click("GuildLevelWindow/LevelPoint/Level1");
 		Assert.True(Job.Until(() => Job.Open<GuildLevelPrepareWindow>()), "the level's preparation did not open");
-		Assert.Equal(9001, Job.Game.Got<c2g.C_EnterGuildLevel.data>(0x10, 0xb1).levelId);
+		Assert.Equal(9011, Job.Game.Got<c2g.C_EnterGuildLevel.data>(0x10, 0xb1).levelId);
 		Job.Click("GuildLevelPrepareWindow/UISv_CardList/PanelSelf/UIWrap/Card0");
 		Assert.Same(Singleton<CardListMgr>.Instance.GetPlayerCardInfo(3911), Singleton<CardTeamMgr>.Instance.guildTeam.recordBattle[0]);
 		Job.Click("GuildLevelPrepareWindow/Btn_Fight");
 		Job.Click("SystemPromptWindow/Grid_Btn/2Button_Accept");
 		Assert.True(Job.Until(() => Job.Game.Asked(0x10, 0xb5)), "the fight was not asked for");
-		Assert.Equal(9001, Job.Game.Got<c2g.C_BeginFightGuildLevel.data>(0x10, 0xb5).levelId);
+		Assert.Equal(9011, Job.Game.Got<c2g.C_BeginFightGuildLevel.data>(0x10, 0xb5).levelId);
 
 		// The fight runs on its own to the monster's death; the result carries the team and the
 		// monsters' hp, and the reply opens the result, whose next button leads back to the dungeon.
 		Assert.True(Job.Until(() => Job.Game.Asked(0x10, 0xb6), 120), "the fight's result was not committed");
 		c2g.C_CommitFightResult.data commit = Job.Game.Got<c2g.C_CommitFightResult.data>(0x10, 0xb6);
-		Assert.Equal(9001, commit.levelId);
+		Assert.Equal(9011, commit.levelId);
 		Assert.Equal(3911, commit.teamMembers[0]);
-		Assert.Equal(0, commit.mobHpList.Single(m => m.refreshId == 900101).curHp);
+		Assert.Equal(0, commit.mobHpList.Single(m => m.refreshId == 901101).curHp);
 		Assert.True(Job.Until(() => Job.Open<GuildLevelResultWindow>()), "the result window did not open");
 		Assert.Equal("+25.00%", Job.Text("GuildLevelResultWindow/UIPrg_Progress/Lbl_ThisTime"));
 		Assert.True(Job.Until(() => Job.Text("GuildLevelResultWindow/Lbl_Reward") == "10" && Job.Text("GuildLevelResultWindow/UIPrg_Progress/Lbl_Content") == "50.00%"),
