@@ -250,6 +250,9 @@ public class ActivityMgr : Singleton<ActivityMgr>
             onActivityRedTagEvent(_type, _show == IconShowType.FALSH);
         if (_type == ActivityType.ClientVersionUpdate && onVUActivityIconEvent != null)
             onVUActivityIconEvent(_show != IconShowType.HIDE && versionUpdateRwdInfo.status != FetchStatus.Fetched);
+        // The main window's seven-day button follows the icon, also when it comes after the city opened.
+        if (_type == ActivityType.OpenServer7Days)
+            WinMsg.SendMsg(WinMsgType.UpdateHappySeven);
     }
 
     void S0c11_UpdateActivityIcon(NetworkPacket _msg)
