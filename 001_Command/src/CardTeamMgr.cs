@@ -74,8 +74,6 @@ public class CardTeamMgr : Singleton<CardTeamMgr>
 			return towerTeam;
 		case TeamType.JBS:
 			return championTeam;
-		case TeamType.GuildWar:
-			return Singleton<GuildWarMgr>.Instance.viewTeamData;
 		default:
 			return normalTeam;
 		}

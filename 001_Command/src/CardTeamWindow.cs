@@ -849,8 +849,18 @@ public class CardTeamWindow : BaseWindowWrapper<CardTeamWindow>
 
     public void OpenTeamWindow(TeamType _type)
     {
-        teamData = Singleton<CardTeamMgr>.Instance.GetTeam(_type);
-        teamTitle.text = GameMessage.GetLang("TeamType_" + _type.ToString());
+        OpenTeamWindow(Singleton<CardTeamMgr>.Instance.GetTeam(_type), null);
+    }
+
+    /// <summary>
+    /// Opens on the given team (a guild-war point's team, which no manager holds); the list leaves
+    /// out the cards for which _predicate is true.
+    /// </summary>
+    public void OpenTeamWindow(CardTeamData _teamData, System.Predicate<CardInfo> _predicate)
+    {
+        teamData = _teamData;
+        cardListView.Predicate = _predicate;
+        teamTitle.text = GameMessage.GetLang("TeamType_" + _teamData.tpye.ToString());
         // Opens only after teamData is set, since OnPreOpen draws from it right away.
         WindowManager.Instance.OpenAndRecordAllOpen<CardTeamWindow>(new BaseWindow[] { BaseWindowWrapper<CardTeamWindow>.instance });
     }

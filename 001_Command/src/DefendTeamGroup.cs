@@ -262,7 +262,7 @@ public class DefendTeamGroup : UIGroup
         if (viewMode == DefendTeamGroup.ViewMode.ViewIndex)
         {
             Singleton<GuildWarMgr>.Instance.viewTeamData = pointTeamInfo.teamData;
-            BaseWindowWrapper<CardTeamWindow>.instance.OpenTeamWindow(TeamType.GuildWar);
+            BaseWindowWrapper<CardTeamWindow>.instance.OpenTeamWindow((CardTeamData)pointTeamInfo.teamData, pointTeamInfo.PredicateOther);
         }
     }
 }

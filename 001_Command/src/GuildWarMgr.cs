@@ -351,12 +351,10 @@ public class GuildWarMgr : Singleton<GuildWarMgr>
 			else if (GuildPlunderPrepareWindow.type == GuildPlunderPrepareWindow.PointType.EmptyFight)
 			{
 				WindowManager.Instance.OpenAndRecordAllOpen<CombatWindow>(new BaseWindow[0]);
-				RefLevel refl = RefLevel.GetRefLevel(strongHoldInfo.strongHold.EmptyLevelID);
-				GuildBattlePveDungeon dungeon = new GuildBattlePveDungeon();
-				dungeon.Init(refl.LevelID, refl.StaticPos, refl.BirthPos);
-				dungeon.InitExtraSkill(refl);
-				DungeonMgr.Instance.nextDungeon = dungeon;
-				StageMgr.Instance.LoadStage(GameStage.Dungeon, refl.SceneName);
+				Send.SendMsg(SendType.GuildLevelFightBegin, new object[]
+				{
+					strongHoldInfo.strongHold.EmptyLevelID
+				});
 			}
 		}
 	}

@@ -180,47 +180,6 @@ public class StageMgr : Singleton<StageMgr>
 
         Debug.LogWarning(string.Format("LoadStage_CO {0} end!!!", _sceneName));
 
-        // A scene holds the object of its stage (LoginStage in Login ...); scenes load empty here, so
-        // the stage of the state is made when the scene brought none.
-        // The guild scene's camera rig, and the buildings BD_00..BD_06 that GuildStage takes from
-        // its colliders, each with the Name point its label follows.
-        if (null == inst && _state == GameStage.Guild)
-        {
-            GameObject camera = new GameObject("Camera", typeof(Camera));
-            camera.tag = "MainCamera";
-            camera.transform.parent = new GameObject("GuildCamera").transform;
-            GameObject hub = new GameObject("GuildStage");
-            for (int i = 0; i < 7; i++)
-            {
-                GameObject building = new GameObject("BD_0" + i, typeof(BoxCollider));
-                building.transform.parent = hub.transform;
-                new GameObject("Name").transform.parent = building.transform;
-                building.transform.position = Quaternion.Euler(0f, 100f + 25f * i, 0f) * Vector3.forward * 20f;
-            }
-            hub.AddComponent<GuildStage>();
-        }
-        if (null == inst)
-        {
-            Type stageType = Type.GetType(_state + "Stage");
-            // The character creation scene's places of the four heroes and the points its camera
-            // turns to, which its stage finds on waking.
-            if (_state == GameStage.CharacterCreation)
-                for (int i = 1; i <= 4; i++)
-                {
-                    new GameObject("PlaceholderCharacter_" + i);
-                    new GameObject("PlaceholderLookat_" + i).transform.position = Quaternion.Euler(0, 90 * i, 0) * Vector3.forward;
-                }
-            if (stageType != null && typeof(Stage).IsAssignableFrom(stageType) && _state != GameStage.Dungeon)
-                new GameObject(stageType.Name).AddComponent(stageType);
-            // The dungeon scene's main camera, and its stage object with the fight camera and input
-            // controls that are enabled below.
-            if (_state == GameStage.Dungeon)
-            {
-                new GameObject("Main Camera", typeof(Camera)).tag = "MainCamera";
-                new GameObject("DungeonStage", typeof(OrbitFollowCameraCtrlEx), typeof(PlayerInputListenerEx), typeof(DungeonStageEx));
-            }
-        }
-
         if (null == inst)
         {
             Debug.LogError(string.Format("LoadStage {0}, but no StageInst registed to Run !!!", _sceneName));

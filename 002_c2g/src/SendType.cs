@@ -120,5 +120,6 @@ public enum SendType
     /// </summary>
     CreatGuidePlayer,
     UpdateGateHp,
-    TeamAllDead
+    TeamAllDead,
+    GuildLevelFightBegin
 }

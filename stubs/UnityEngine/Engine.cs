@@ -60,8 +60,8 @@ namespace UnityEngine
                 if (mb.isActiveAndEnabled) Send(mb, method, arg);
         }
 
-        // Scenes are not written: loading one (at the end of the frame) only empties the scene,
-        // unless it is added to the open one.
+        // Scenes are not written: loading one (at the end of the frame) empties the scene, unless
+        // it is added to the open one, and brings the objects of its blank placeholder, if any.
         internal static AsyncOperation QueueScene(string name, bool additive)
         {
             var op = new AsyncOperation { additive = additive };
@@ -76,6 +76,7 @@ namespace UnityEngine
                 foreach (var go in GameObject.Live())
                     if (go.transform.parent == null && !go.keepOnLoad) Object.DestroyImmediate(go);
             }
+            Prefab.OpenScene(name);
             op.isDone = true;
             SendToAll("OnLevelWasLoaded", Application.loadedLevel);
         }

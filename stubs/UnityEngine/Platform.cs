@@ -39,7 +39,7 @@ namespace UnityEngine
         public static string loadedLevelName { get; internal set; } = "";
         public static int loadedLevel { get; internal set; }
 
-        // Scenes are not written: a loaded scene is empty (Engine.QueueScene).
+        // Scenes are not written: a loaded scene holds only its blank placeholder (Engine.QueueScene).
         public static void LoadLevel(string name) { Engine.QueueScene(name, false); }
         public static void LoadLevel(int index) { loadedLevel = index; Engine.QueueScene(index.ToString(), false); }
         public static AsyncOperation LoadLevelAsync(string name) { return Engine.QueueScene(name, false); }

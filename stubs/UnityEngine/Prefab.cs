@@ -27,12 +27,32 @@ namespace UnityEngine
             if (parent != null) copy.transform.SetParent(parent, false);
             if (position.HasValue) copy.transform.position = position.Value;
             if (rotation.HasValue) copy.transform.rotation = rotation.Value;
+            Awaken(map);
+            return copy;
+        }
+
+        // A scene's blank placeholder (Resources/Scenes/<name>.asset, a layout): the nodes below
+        // its root become the scene's root objects, awoken once all of them are made.
+        internal static void OpenScene(string name)
+        {
+            if (!File.Exists(Path.Combine(Resources.Root, "Scenes", name + ".asset"))) return;
+            var scene = (GameObject)Resources.Load("Scenes/" + name, typeof(GameObject));
+            var map = new Dictionary<object, object>();
+            var copy = CopyTree(scene, map);
+            foreach (var pair in map)
+                if (pair.Key is Component c && !(c is Transform)) CopyFields(c, (Component)pair.Value, map);
+            foreach (Transform root in copy.transform) root.SetParent(null, false);
+            copy.DestroyNow();
+            Awaken(map);
+        }
+
+        static void Awaken(Dictionary<object, object> map)
+        {
             var made = map.Values.OfType<GameObject>().ToList();
             foreach (var go in made) go.asset = false;
             foreach (var go in made)
                 if (go.activeInHierarchy)
                     foreach (var mb in go.components.OfType<MonoBehaviour>().ToList()) if (!mb.awoken) mb.Activate();
-            return copy;
         }
 
         static GameObject CopyTree(GameObject src, Dictionary<object, object> map)

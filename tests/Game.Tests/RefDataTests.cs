@@ -1,29 +1,24 @@
+using System.Collections.Generic;
 using Xunit;
 
 public class RefDataTests
 {
-    // Column notes, column names, then rows, tab-separated: the table text the loader reads.
-    const string UniformItemTable =
-        "int\tenum\tint\tint\tstring\tlist\tint\r\n" +
-        "UniformID\tItemType\tItemID\tPrice\tIconID\tProduceIdList\tConvertGuildDonate\r\n" +
-        "990101\tEquip\t5\t20\ticon_sword\t3;7\t0\r\n" +
-        "990102\t4\t0\t1\ticon_crystal\t\t0\r\n";
-
+    // The shipped card table (Resources/RefData/card.txt) read as RefDataMgr reads its tables, into
+    // a dictionary of its own: the rows come typed by column (int, string, enum by name or number,
+    // list), an empty cell as the type's default.
     [Fact]
-    public void TableTextLoadsIntoRefDataMgrAsTypedRows()
+    public void ShippedTableLoadsAsTypedRows()
     {
-        RefDataMgr mgr = Singleton<RefDataMgr>.Instance;
-        BaseRefDataMgr<RefDataMgr>.LoadByTable(mgr.uniformItem, D2TableMgr.LoadTableByText("uniformitem", UniformItemTable, 2, 3));
+        Dictionary<int, RefCard> cards = new Dictionary<int, RefCard>();
+        BaseRefDataMgr<RefDataMgr>.LoadGeneric(cards, true);
 
-        RefUniformItem sword = RefUniformItem.GetRef(990101);
-        Assert.Same(sword, mgr.uniformItem[990101]);
-        Assert.Equal(PrizeType.Equip, sword.ItemType);
-        Assert.Equal(20, sword.Price);
-        Assert.Equal("icon_sword", sword.IconID);
-        Assert.Equal(new[] { 3, 7 }, sword.ProduceIdList);
-        RefUniformItem crystal = RefUniformItem.GetRef(990102);
-        Assert.Equal(PrizeType.Crystal, crystal.ItemType);
-        Assert.Empty(crystal.ProduceIdList);
-        Assert.Null(RefUniformItem.GetRef(990103));
+        RefCard hero = cards[70001];
+        Assert.Equal("Hero", hero.Name);
+        Assert.Equal(ElementType.Fire, hero.ElementID);
+        Assert.Equal(new List<int> { 1, 5 }, hero.StarLevel);
+        Assert.Equal(300, hero.Attack);
+        Assert.Equal(0, hero.Defense);
+        Assert.Equal(ElementType.Wind, cards[3401].ElementID);
+        Assert.False(cards.ContainsKey(70000));
     }
 }
