@@ -1,10 +1,17 @@
 using Xunit;
 
+// The fights share the engine's frame loop and the game's singletons, so they run alone.
+[CollectionDefinition("Battle", DisableParallelization = true)]
+public class BattleCollection
+{
+}
+
 /// <summary>
 /// The fight rules, on fighters that the game's own Init builds from the shipped card, skill, buff
 /// and element rows (cards 9101-9106) and the damage factors; and a level fought to its end
 /// through a hero's death.
 /// </summary>
+[Collection("Battle")]
 public class BattleTests : System.IDisposable
 {
     const int Caster = 9101, Target = 9102, Critter = 9103, Parrier = 9104, Armored = 9105, Weakling = 9106;
