@@ -20,7 +20,7 @@ public class BattleTests : System.IDisposable
     public BattleTests()
     {
         // The fighters are made in the launched program, which has loaded the tables.
-        Job.Centre.Reset();
+        Job.Script(129);
         Job.Start();
     }
 
