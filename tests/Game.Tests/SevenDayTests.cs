@@ -1,7 +1,9 @@
-// J53 Seven-day goals (HappySeven): the server marks the seven-day activity (C0c11 push, activity
-// 2002) and its day (C0c47 push); the main window's seven-day button opens the goals of that day,
-// a goal with its prize waiting (the login's prize list, C024b) shows its claim button, the claim
-// sends C024c with the prize's id, and the reply shows the prize and marks the goal taken.
+// J53 Seven-day goals (HappySeven): at a login before the event the main window shows no seven-day
+// button; at the next, the server marks the seven-day activity (C0c11 push, activity 2002) and its
+// day (C0c47 push), and the main window, beside the player's team card, shows the button. It opens
+// the goals of that day; a goal with its prize waiting (the login's prize list, C024b) shows its
+// claim button, the claim sends C024c with the prize's id, and the reply shows the prize and marks
+// the goal taken.
 using System;
 using Xunit;
 
@@ -11,13 +13,18 @@ public class SevenDayTests
 	public void DaysGoalIsShownAndItsPrizeClaimed()
 	{
 		Job.Script(531);
+		ArenaTests.EnterCity();
+		Assert.Null(UnityEngine.GameObject.Find("UI Root/MainWindow/Btn_HappySeven"));
+
+		Job.Script(531);
 		int now = (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
 		c2g.S_LoadAchievePrizeList.data prizes = new c2g.S_LoadAchievePrizeList.data();
 		prizes.achievePrizeList.Add(new core.AchievementPrize.data { sId = 88, achieveId = 3001, prizeID = 1901, completeCount = 3 });
-		Job.Game.On(0x02, 0x4b, (0x02, 0x4b, prizes),
-			(0x0c, 0x47, new c2g.S_OpenServer7DaysInfo.data { day = 1, beginTime = now - 3600, endTime = now + 6 * 86400 }),
+		Job.Game.On(0x02, 0x4b, (0x02, 0x4b, prizes));
+		ArenaTests.EnterCity(70001, (0x0c, 0x47, new c2g.S_OpenServer7DaysInfo.data { day = 1, beginTime = now - 3600, endTime = now + 6 * 86400 }),
 			(0x0c, 0x11, new c2g.S_UpdateActivityIcon.data { activity = 2002, ist = core.ProtoEnum.IconShowType.FALSH }));
-		Social.EnterCity();
+		Assert.Equal("Hero", Job.Text("MainWindow/TeamRoleInfo_0/Lbl_Name"));
+		Assert.NotNull(Job.Widget("MainWindow/TeamRoleInfo_0/UIGrid_Star/Spt_Star1"));
 		Job.Click("MainWindow/Btn_HappySeven");
 		Assert.True(Job.Until(() => Job.Open<HappySevenWindow>()), "the seven-day goals did not open");
 		Social.Frames();
