@@ -218,14 +218,18 @@ public class GuildHubTests
 	}
 
 	// Opens the guild mines from the city's challenge hub; the player has searched times mines today
-	// and holds none.
+	// and holds none: the manager's searches on its first mine info (reload, once in the program's
+	// life, as the city opens) find none.
 	static void OpenMines(int uid, int times)
 	{
 		Job.Script(uid);
 		ScriptCards();
-		Job.Game.On(0x12, 0x10, (0x12, 0x10, new c2g.S_GuildTDInfo.data { result = GeneralErrorResult.GENERAL_SUCCESS, info = new core.TDPageInfo.data { times = times } }));
+		Job.Game.On(0x12, 0x10, (0x12, 0x10, new c2g.S_GuildTDInfo.data { result = GeneralErrorResult.GENERAL_SUCCESS, info = new core.TDPageInfo.data { times = times } }))
+			.On(0x12, 0x16, (0x12, 0x16, new c2g.S_GuildTD_SearchAtkMine.data { result = GeneralErrorResult.GENERAL_SUCCESS, info = new core.TDMineInfo.data() }))
+			.On(0x12, 0x17, (0x12, 0x17, new c2g.S_GuildTD_SearchOpenMine.data { result = GeneralErrorResult.GENERAL_SUCCESS, info = new core.TDMineInfo.data() }));
 		Job.EnterCity();
-		Assert.True(Job.Until(() => !Singleton<StageMgr>.Instance.isLoading), "the city is still loading");
+		// The city's own requests (the mine info among them) and those searches are answered first.
+		ArenaTests.Settle();
 		Job.Click("MainWindow/Tge_Function/PanelHorizontal/Function/Btn_Challenge");
 		Job.Click("ChallengeWindow/UISv_Select/Panel/Container_TD");
 		Assert.True(Job.Until(() => Job.Open<TDInfoWindow>()), "the mines did not open");
