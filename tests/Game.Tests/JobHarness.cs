@@ -190,10 +190,13 @@ public static class Job
         return BaseWindowWrapper<T>.instance.hasOpen;
     }
 
-    // Touches the login button once the login window shows the server that the sign-in chose.
+    // Touches the login button once the login window shows the server that this login's sign-in
+    // chose: the window keeps the last login's server, and a touch before the centre's replies came
+    // would leave them waiting once the entry drops the centre's connection.
     public static void EnterServer()
     {
-        Assert.True(Until(() => Text("GameLoginWindow/Lbl_ServerName") != ""), "no server is shown");
+        Assert.True(Until(() => Centre.Asked(0xf1, 0x00) && Singleton<ReConnectTimer>.Instance.WaitListExist() == null
+            && Text("GameLoginWindow/Lbl_ServerName") != ""), "no server is shown");
         Click("GameLoginWindow/Btn_Login");
     }
 

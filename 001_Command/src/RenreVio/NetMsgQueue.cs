@@ -5,8 +5,8 @@ using System.Collections;
 namespace RenreVio
 {
 	/// <summary>
-	/// FIFO of received items with no locking of its own. get() throws on an empty queue, so check
-	/// empty() first.
+	/// FIFO of received items, filled by the socket's thread and emptied by the main thread, so each
+	/// access holds the queue's lock. get() throws on an empty queue, so check empty() first.
 	/// </summary>
 	public class NetMsgQueue 
 	{
@@ -18,23 +18,22 @@ namespace RenreVio
 		
 		public void clear()
 		{
-			_msgQueue.Clear();
+			lock (_msgQueue) _msgQueue.Clear();
 		}
 
 		public void put(NetMsgItem msg)
 		{
-			_msgQueue.Enqueue(msg);
+			lock (_msgQueue) _msgQueue.Enqueue(msg);
 		}
 
 		public bool empty()
 		{
-			return _msgQueue.Count == 0;
+			lock (_msgQueue) return _msgQueue.Count == 0;
 		}
 		
 		public NetMsgItem get()
 		{
-			NetMsgItem msg = _msgQueue.Dequeue();
-			return msg;
+			lock (_msgQueue) return _msgQueue.Dequeue();
 		}
 	}
 	
