@@ -3,7 +3,8 @@
 // com.unity3d.player.UnityPlayer.currentActivity. Sign-in is not rebuilt: a login or relogin hands
 // the game a signed-in account as the SDK does, by a Unity message to the bridge object
 // (ThirdPlatformAccess) that calls OnLoginCallBack with the account's token, here the account
-// name in the SDK_ACCOUNT setting (an environment variable), or this device's id when it is unset.
+// name in the SDK_ACCOUNT setting (an environment variable), or this device's id when it is unset;
+// a relogin reports the sign-out (OnLogoutCallBack) before it.
 // The centre server judges that token. Facebook sharing is not rebuilt either: the share dialog
 // (configuration key 15_7_...) reports the post shared to OnFBShareViewCallBack. Every other call
 // of the activity does nothing, and a configuration key it does not serve reads as null.
@@ -41,8 +42,11 @@ namespace com.unity3d.player
             UnityPlayer.UnitySendMessage("ThirdPlatformAccess", "OnLoginCallBack", string.IsNullOrEmpty(account) ? SystemInfo.deviceUniqueIdentifier : account);
         }
 
+        // A relogin (switching account, or logging out from the game) signs the account out first,
+        // as the SDK reports to the game, then in again.
         public void processSDKReLogin(int isSwitchAccount)
         {
+            UnityPlayer.UnitySendMessage("ThirdPlatformAccess", "OnLogoutCallBack", string.Empty);
             processSDKLogin();
         }
 
