@@ -947,7 +947,13 @@ public class PlayerInforMgr:Singleton<PlayerInforMgr>{
         c2g.S_PlayerVipChange.data _data = _msg.GetPacketData<c2g.S_PlayerVipChange.data>();
         if (playerInfo != null)
         {
+            // A rise shows the perks of the tier reached.
+            bool rise = _data.vipLvl > playerInfo.vipLevel.VIPLevel;
             playerInfo.vipLevel = RefVIP.GetRefVIPInfo(_data.vipLvl);
+            if (rise)
+            {
+                BaseWindowWrapper<VIPUpWindow>.Open();
+            }
         }
     }
 
