@@ -174,7 +174,7 @@ public class ArenaTests
 		Job.Game.On(6, 1, (6, 1, new c2g.S_QueryPlayerArenaInfo.data { cId = 5 }));
 		Job.Click("MainWindow/Tge_Function/PanelHorizontal/Function/Btn_Pvp");
 		Job.Click("ArenaPrepareWindow/Btn_ResetCount");
-		Assert.True(Job.Tip("You can buy no more fights today."), "the refusal is not shown");
+		Assert.True(Job.Tip(GameMessage.GetLang("BuyArenaFightTimet")), "the refusal is not shown");
 		Assert.False(Job.Open<SystemPromptWindow>());
 		Assert.False(Job.Game.Asked(6, 0x32));
 		Settle();

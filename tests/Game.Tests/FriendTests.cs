@@ -92,10 +92,10 @@ public class FriendTests
 		OpenFriends(452, 10, 1);
 		Transform amy = Row("Content_FriendsList/UIElsSv_FriendsList");
 		Assert.True(UICamera.Click(amy.Find("Btn_Give").gameObject));
-		Assert.True(Job.Tip("You can send no more energy today."), "the gift's refusal is not shown");
+		Assert.True(Job.Tip(GameMessage.GetLang("GiveFriendFull")), "the gift's refusal is not shown");
 		Job.Until(() => false, 1.5f);
 		Job.Click(Friends + "Content_FriendsList/Btn_OneKeySend");
-		Assert.True(Job.Tip("You can send no more energy today."), "the gift to all's refusal is not shown");
+		Assert.True(Job.Tip(GameMessage.GetLang("GiveFriendFull")), "the gift to all's refusal is not shown");
 		Assert.True(UICamera.Click(amy.Find("Btn_Get").gameObject));
 		Assert.True(Job.Tip("You can receive no more energy today."), "the energy's refusal is not shown");
 		Assert.False(Job.Game.Asked(0x02, 0x67));

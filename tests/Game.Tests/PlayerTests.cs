@@ -5,7 +5,6 @@
 // the login window opens.
 // J07 Gift code: the profile's gift-code button opens ExchangeCode; a code typed is sent (C0b01)
 // and the reply (11,1) shows its result; an empty code is refused by the window itself.
-using UnityEngine;
 using Xunit;
 
 public class PlayerTests
@@ -86,39 +85,25 @@ public class PlayerTests
 		Job.Click(Detail + "Setting/1Music/Tge_Button");
 	}
 
-	// Whether a centre tip (a shown copy of the window's hidden label) shows the text within 5 s.
-	public static bool Tip(string text)
-	{
-		return Job.Until(() =>
-		{
-			GameObject tips = GameObject.Find("UI Root/CenterTipsWindow");
-			if (tips != null)
-				foreach (Transform tip in tips.transform)
-					if (tip.gameObject.activeSelf && tip.GetComponent<UILabel>()?.text == text)
-						return true;
-			return false;
-		}, 5);
-	}
-
 	[Fact]
 	public void GiftCodeIsRedeemedAndAWrongOneRefused()
 	{
 		OpenProfile(603);
 		Job.Click(Detail + "Btn_ExchangeGift");
 		Job.Click("ExchangeCodeWindow/Btn_OK");
-		Assert.True(Tip(GameMessage.GetLang("WaringExchangeWhite")), "the empty code was not refused");
+		Assert.True(Job.Tip(GameMessage.GetLang("WaringExchangeWhite")), "the empty code was not refused");
 		Assert.False(Job.Game.Asked(0x0b, 0x01));
 
 		Job.Game.On(0x0b, 0x01, (0x0b, 0x01, new c2g.S_GiftExchange.data { ret = 2 }));
 		Job.Type("ExchangeCodeWindow/Ipt_Input", "NOPE");
 		Job.Click("ExchangeCodeWindow/Btn_OK");
-		Assert.True(Tip(GameMessage.GetLang("WaringExchangeWrong")), "the wrong code's error is not shown");
+		Assert.True(Job.Tip(GameMessage.GetLang("WaringExchangeWrong")), "the wrong code's error is not shown");
 		Assert.True(Job.Open<ExchangeCodeWindow>());
 
 		Job.Game.On(0x0b, 0x01, (0x0b, 0x01, new c2g.S_GiftExchange.data { ret = 0 }));
 		Job.Type("ExchangeCodeWindow/Ipt_Input", "GIFT2024");
 		Job.Click("ExchangeCodeWindow/Btn_OK");
-		Assert.True(Tip(GameMessage.GetLang("WaringExchangeSuccess")), "the redeemed code is not shown");
+		Assert.True(Job.Tip(GameMessage.GetLang("WaringExchangeSuccess")), "the redeemed code is not shown");
 		Assert.Equal("GIFT2024", Job.Game.Got<c2g.C_GiftExchange.data>(0x0b, 0x01).cdkey);
 		Assert.False(Job.Open<ExchangeCodeWindow>());
 	}
