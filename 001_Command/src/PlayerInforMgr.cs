@@ -838,6 +838,11 @@ public class PlayerInforMgr:Singleton<PlayerInforMgr>{
         {
             DefaultOpen.OpenMainWindow();
         }
+        // The activity notice pops up once a city entry, on the next one-second tick.
+        if (Singleton<VersionMgr>.Instance.enActNotice)
+        {
+            OnTimeMsg.RegisterMsg(OnTimeMsgType.Second, BaseWindowWrapper<MainWindow>.instance.ShowActNotice);
+        }
         Singleton<ArenaMgr>.Instance.Send_RequirePlayerArenaInfo();
         Singleton<LevelMgr>.Instance.Send_ReceiveStarRewardList();
         Singleton<ItemMgr>.Instance.Send_RequireItemList();
