@@ -109,6 +109,12 @@ public class Peer : IDisposable
         lock (got) return got.Any(p => p.Opcode == op && p.Subcode == sub);
     }
 
+    // Closes the connections made so far, as a server that drops its clients; it still listens.
+    public void Drop()
+    {
+        lock (clients) clients.ForEach(c => c.Close());
+    }
+
     public void Dispose()
     {
         listener.Stop();

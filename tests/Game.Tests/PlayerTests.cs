@@ -11,14 +11,16 @@ public class PlayerTests
 {
 	const string Detail = "PlayerDetialWindow/";
 
-	// Logs in with the server's portrait list (pushed with the quality setting's read-back) and
-	// opens the profile from the resource bar's portrait.
+	// Logs in with the server's portrait list and settings (no rename made yet), pushed with the
+	// quality setting's read-back, and opens the profile from the resource bar's portrait.
 	static void OpenProfile(int uid)
 	{
 		Job.Script(uid);
 		c2g.S_PlayerIconList.data icons = new c2g.S_PlayerIconList.data();
 		icons.pilst.Add(new core.PlayerIcon.data { type = 1, rid = 70001 });
-		Job.Game.On(0x02, 0x28, (0x02, 0x28, new c2g.S_ClientData.data { idx = 0, value = "1" }), (0x0b, 0x04, icons));
+		c2g.S_SettingList.data settings = new c2g.S_SettingList.data();
+		settings.lst.Add(new core.SettingInfo.data { type = 2, value = 0 });
+		Job.Game.On(0x02, 0x28, (0x02, 0x28, new c2g.S_ClientData.data { idx = 0, value = "1" }), (0x0b, 0x04, icons), (0x0b, 0x0f, settings));
 		Job.EnterCity();
 		Job.Click("PlayerResourceBarWindow/Container_Main/Upper_BGone");
 		Assert.True(Job.Until(() => Job.Open<PlayerDetialWindow>()), "the profile did not open");
