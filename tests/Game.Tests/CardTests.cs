@@ -7,20 +7,20 @@ using Xunit;
 
 public class CardTests
 {
-	static core.CardInfo.data Card(int sid, int refId, int level = 1)
+	internal static core.CardInfo.data Card(int sid, int refId, int level = 1)
 	{
 		return new core.CardInfo.data { sId = sid, refId = refId, level = level, quality = 1, starLevel = refId == 101 ? 3 : 1 };
 	}
 
 	// Logs in with the cards as the player's list (of 50 at most) and the first as the normal team's
 	// leader; the server's money and dust notices (sent with the card list) set gold and dust.
-	static void EnterWithCards(int uid, int gold, int dust, params core.CardInfo.data[] cards)
+	internal static void EnterWithCards(int uid, int gold, int dust, params core.CardInfo.data[] cards)
 	{
 		ScriptCards(uid, gold, dust, cards);
 		Enter();
 	}
 
-	static void ScriptCards(int uid, int gold, int dust, params core.CardInfo.data[] cards)
+	internal static void ScriptCards(int uid, int gold, int dust, params core.CardInfo.data[] cards)
 	{
 		// A stage still loading from an earlier test (a server entered) would refuse the way back to login.
 		Job.Until(() => !Singleton<StageMgr>.Instance.isLoading);
@@ -35,7 +35,7 @@ public class CardTests
 			(0x02, 0x0e, new c2g.S_PlayerExpDustChange.data { expDust = dust })).On(0x03, 0x08, (0x03, 0x08, team));
 	}
 
-	static void Enter()
+	internal static void Enter()
 	{
 		Job.EnterCity();
 		// The team is asked for once this login's card list is in; its leader is one of those cards.
