@@ -52,6 +52,15 @@ public class UICustomWrapContent : MonoBehaviour
     }
 
     /// <summary>
+    /// Follows the panel's moves from the start, as NGUI's wrap content does: a short list that
+    /// never loops still reports each move.
+    /// </summary>
+    void Start()
+    {
+        AddClipMoveEvent();
+    }
+
+    /// <summary>
     /// Starts following the panel's moves.
     /// </summary>
     public void AddClipMoveEvent()

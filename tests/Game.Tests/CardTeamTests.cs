@@ -17,7 +17,7 @@ public class CardTeamTests
 	{
 		CardTests.ScriptCards(uid, 3456, 0, CardTests.Card(1, 101, 2), CardTests.Card(2, 102), CardTests.Card(3, 3901, 3));
 		c2g.S_GetCardTeam.data team = new c2g.S_GetCardTeam.data { ret = core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS, teamType = (int)TeamType.Normal };
-		team.battleCards.Add(1);
+		team.battleCards.AddRange(new[] { 1, 0, 0, 0 });
 		team.cheerCards.Add(new core.CheerCard.data { type = (int)TeamType.Normal, No = 0 });
 		Job.Game.On(0x03, 0x08, (0x03, 0x08, team));
 		CardTests.Enter();
@@ -45,7 +45,7 @@ public class CardTeamTests
 		Assert.Equal("[b]3", Job.Text(Team + "Fighting1/OwnCard/Lbl_Lv"));
 
 		c2g.S_SetCardTeam.data saved = new c2g.S_SetCardTeam.data { ret = core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS, teamType = (int)TeamType.Normal };
-		saved.battleCards.AddRange(new[] { 1, 2 });
+		saved.battleCards.AddRange(new[] { 1, 2, 0, 0 });
 		saved.cheerCards.Add(new core.CheerCard.data { type = (int)TeamType.Normal, No = 0, sId = 3 });
 		Job.Game.On(0x03, 0x09, (0x03, 0x09, saved));
 		Job.Click("CardTeamWindow/Btn_SaveTeam");

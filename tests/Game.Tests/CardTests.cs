@@ -28,7 +28,8 @@ public class CardTests
 		c2g.S_CardList.data list = new c2g.S_CardList.data { success = true };
 		list.cards.AddRange(cards);
 		c2g.S_GetCardTeam.data team = new c2g.S_GetCardTeam.data { ret = core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS, teamType = (int)TeamType.Normal };
-		team.battleCards.Add(cards[0].sId);
+		// The server lists every battle place, the empty ones as 0.
+		team.battleCards.AddRange(new[] { cards[0].sId, 0, 0, 0 });
 		c2g.S_SettingList.data settings = new c2g.S_SettingList.data();
 		settings.lst.Add(new core.SettingInfo.data { type = 3, extend = 50 });
 		Job.Game.On(0x03, 0x01, (0x03, 0x01, list), (0x0b, 0x0f, settings), (0x02, 0x03, new c2g.S_PlayerMoneyChange.data { gold = gold, crystal = 78 }),
