@@ -352,6 +352,9 @@ namespace core.ProtoEnum
     {
         [ProtoEnum(Name = "COMPOSITE_TYPE_RUNE", Value = 0)]
         COMPOSITE_TYPE_RUNE = 0,
+        // The merge of gear (RecyleSuccessWindow shows its result as gear, any type but the rune).
+        [ProtoEnum(Name = "COMPOSITE_TYPE_EQUIP", Value = 1)]
+        COMPOSITE_TYPE_EQUIP = 1,
     }
 
     [ProtoContract(Name = "RankUpResult")]
