@@ -1,7 +1,8 @@
-// J16 Team and cheer slots: the team button opens CardTeamWindow on the normal team; a card of the
+// J16 Team, cheer slots and mercenaries: the team button opens CardTeamWindow on the normal team; a card of the
 // list goes to the first free battle place, with the cheer toggle on another goes to the cheer
 // place the server unlocked, and the save button sends the team (C0309); the server's team (3,9)
-// shows on the main window's portraits.
+// shows on the main window's portraits. From level 6 a level's fight button opens the team to hire
+// a friend's leader (C0331): the one put in the team is hired (C0332) before the fight (C0505).
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -73,5 +74,35 @@ public class CardTeamTests
 		Job.Click("SystemPromptWindow/Grid_Btn/1Button_Cancel");
 		Job.Click("CardTeamWindow/Btn_Close");
 		Assert.True(Job.Until(() => !Job.Open<CardTeamWindow>()), "the team window did not close");
+	}
+
+	// At level 6 friends' leaders are offered for hire before a level's fight.
+	[Fact]
+	public void FriendsLeaderIsHiredForTheFight()
+	{
+		CardTests.ScriptCards(163, 3456, 0, CardTests.Card(1, 101, 2));
+		c2g.S_QueryMercenaryCards.data offers = new c2g.S_QueryMercenaryCards.data { givePer = 10, cd = 3600 };
+		offers.friendCards.Add(new core.MercenaryCardInfo.data { cid = 77, cardSid = 900, refId = 102, playerName = "Friend", level = 10, quality = 1, starLevel = 1, price = 100 });
+		Job.Game.On(0x03, 0x31, (0x03, 0x31, offers)).On(0x05, 0x13, (0x05, 0x13, new c2g.S_TripleStarAwardList.data()));
+		CardTests.Enter(6);
+		Job.Click("MainWindow/Btn_GuanQia");
+		Job.Click("RiskLevelsWindow/UISv_Map/Panel_Normal/Scene_1/Level_90001");
+		Assert.True(Job.Until(() => Job.Open<LevelInfoWindow>()), "the level's prepare screen did not open");
+		Job.Click("LevelInfoWindow/Btn_Fight");
+		const string Friend = "CardTeamWindow/Container_CallFriend/Container_Friend/Friend1";
+		Assert.True(Job.Until(() => Job.Open<CardTeamWindow>() && Job.Game.Asked(0x03, 0x31) && Job.Text(Friend + "/Lbl_Lv") == "[b]10"), "the friends' leaders were not offered");
+		Job.Click(Friend);
+		Assert.Equal("[b]10", Job.Text(Team + "TeamInfor2/OwnCard/Lbl_Lv"));
+
+		// The hire goes through; the level's entry is refused, so no fight starts.
+		Job.Game.On(0x03, 0x32, (0x03, 0x32, new c2g.S_HireMercenary.data { ret = core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS, cid = 77 }))
+			.On(0x05, 0x05, (0x05, 0x05, new c2g.S_EnterLevel.data { res = core.ProtoEnum.GeneralErrorResult.LOW_VIP_LEVEL, levelID = 90001 }));
+		Job.Click("CardTeamWindow/Btn_Fight");
+		Assert.True(Job.Until(() => Job.Open<SystemPromptWindow>() && Job.Text("SystemPromptWindow/Lbl_Content").Contains("Friend")), "the hire's price was not asked");
+		Job.Click("SystemPromptWindow/Grid_Btn/2Button_Accept");
+		Assert.True(Job.Until(() => Job.Game.Asked(0x05, 0x05)), "the fight was not asked for");
+		Assert.Equal(77, Job.Game.Got<c2g.C_HireMercenary.data>(0x03, 0x32).cid);
+		Assert.Equal(90001, Job.Game.Got<c2g.C_EnterLevel.data>(0x05, 0x05).levelID);
+		Job.Click("CardTeamWindow/Btn_Close");
 	}
 }

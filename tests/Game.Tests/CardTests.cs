@@ -36,9 +36,9 @@ public class CardTests
 			(0x02, 0x0e, new c2g.S_PlayerExpDustChange.data { expDust = dust })).On(0x03, 0x08, (0x03, 0x08, team));
 	}
 
-	internal static void Enter()
+	internal static void Enter(int level = 5)
 	{
-		Job.EnterCity();
+		Job.EnterCity(level);
 		// The team is asked for once this login's card list is in; its leader is one of those cards.
 		Assert.True(Job.Until(() => Job.Game.Asked(0x03, 0x08) && Singleton<CardListMgr>.Instance.cardList.Contains(Singleton<CardTeamMgr>.Instance.normalTeam.recordBattle[0])), "the team did not load");
 	}

@@ -128,13 +128,13 @@ public static class Job
         Game.Reset().Load((JArray)Replies["game"]);
     }
 
-    // After Script: logs in with a role (id 5, "Hero", level 5) and runs frames until the city and its main
+    // After Script: logs in with a role (id 5, "Hero", level 5 unless named) and runs frames until the city and its main
     // window are open: the start of every job the player begins in the city. More replies (of the
     // login data load, or later) can be scripted on Game between the two.
-    public static void EnterCity()
+    public static void EnterCity(int level = 5)
     {
         c2g.S_RoleList.data roles = new c2g.S_RoleList.data { success = true };
-        roles.roles.Add(new core.RoleInfo.data { id = 5, name = "Hero", teamLevel = 5, money = 3456, crystal = 78, activity = 40 });
+        roles.roles.Add(new core.RoleInfo.data { id = 5, name = "Hero", teamLevel = level, money = 3456, crystal = 78, activity = 40 });
         Game.On(0x02, 0x01, (0x02, 0x01, roles));
         Start();
         EnterServer();
