@@ -1,8 +1,9 @@
-// J16 Team, cheer slots and mercenaries: the team button opens CardTeamWindow on the normal team; a card of the
-// list goes to the first free battle place, with the cheer toggle on another goes to the cheer
-// place the server unlocked, and the save button sends the team (C0309); the server's team (3,9)
-// shows on the main window's portraits. From level 6 a level's fight button opens the team to hire
-// a friend's leader (C0331): the one put in the team is hired (C0332) before the fight (C0505).
+// J16 Team, cheer slots and mercenaries: the team button opens CardTeamWindow on the normal team;
+// a card of the list goes to the first free battle place, with the cheer toggle on another goes to
+// the cheer place the server unlocked (its stars' bonus shown, the bonuses listed in
+// StarBuffViewWindow), and the save button sends the team (C0309); the server's team (3,9) shows on
+// the main window's portraits. From level 6 a level's fight button opens the team to hire a
+// friend's leader (C0331): the one put in the team is hired (C0332) before the fight (C0505).
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -44,6 +45,13 @@ public class CardTeamTests
 		Job.Click("CardTeamWindow/Tge_Fighting");
 		Job.Click(Item("[b]3"));
 		Assert.Equal("[b]3", Job.Text(Team + "Fighting1/OwnCard/Lbl_Lv"));
+		// The cheer card's star gives the first star bonus; the next comes at three stars.
+		Assert.Equal("1/3", Job.Text(Team + "StarBuff/Lbl_Star"));
+		Assert.Equal(string.Format(GameMessage.GetLang("CheerStarBuff"), 5), Job.Text(Team + "StarBuff/Lbl_Buff"));
+		Job.Click(Team + "StarBuff/Btn_Rule");
+		Assert.True(Job.Until(() => Job.Open<StarBuffViewWindow>() && Job.Text("StarBuffViewWindow/UISv_Buff/Panel/UIGrid/00000003/Lbl_StarNum") == "3"), "the star bonuses were not shown");
+		Assert.Equal(string.Format(GameMessage.GetLang("CheerStarBuff"), 10), Job.Text("StarBuffViewWindow/UISv_Buff/Panel/UIGrid/00000003/Lbl_Buff"));
+		BaseWindowWrapper<StarBuffViewWindow>.Close();
 
 		c2g.S_SetCardTeam.data saved = new c2g.S_SetCardTeam.data { ret = core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS, teamType = (int)TeamType.Normal };
 		saved.battleCards.AddRange(new[] { 1, 2, 0, 0 });
