@@ -82,6 +82,8 @@ public class CardTests
 		Assert.False(Job.Game.Asked(0x03, 0x11));
 
 		Job.Click("UpgradeWindow/UISv_CardList/Panel/UIWrap/Item1");
+		// The server's answer, so that the client waits for nothing.
+		Job.Game.On(0x03, 0x11, (0x03, 0x11, new c2g.S_CardRankUp.data { result = core.ProtoEnum.RankUpResult.RANK_UP_SUCCESS, sId = 1 }));
 		Job.Click(Upgrade + "Container_UseCard/Btn_Upgrade");
 		Assert.True(Job.Until(() => Job.Game.Asked(0x03, 0x11)), "one card within the gold was not sent");
 		Assert.Equal(new[] { 2 }, Job.Game.Got<c2g.C_CardRankUp.data>(0x03, 0x11).sIdList);
