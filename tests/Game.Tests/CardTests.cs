@@ -7,20 +7,20 @@ using Xunit;
 
 public class CardTests
 {
-	static core.CardInfo.data Card(int sid, int refId, int level = 1)
+	internal static core.CardInfo.data Card(int sid, int refId, int level = 1)
 	{
 		return new core.CardInfo.data { sId = sid, refId = refId, level = level, quality = 1, starLevel = refId == 101 ? 3 : 1 };
 	}
 
 	// Logs in with the cards as the player's list (of 50 at most) and the first as the normal team's
 	// leader; the server's money and dust notices (sent with the card list) set gold and dust.
-	static void EnterWithCards(int uid, int gold, int dust, params core.CardInfo.data[] cards)
+	internal static void EnterWithCards(int uid, int gold, int dust, params core.CardInfo.data[] cards)
 	{
 		ScriptCards(uid, gold, dust, cards);
 		Enter();
 	}
 
-	static void ScriptCards(int uid, int gold, int dust, params core.CardInfo.data[] cards)
+	internal static void ScriptCards(int uid, int gold, int dust, params core.CardInfo.data[] cards)
 	{
 		// A stage still loading from an earlier test (a server entered) would refuse the way back to login.
 		Job.Until(() => !Singleton<StageMgr>.Instance.isLoading);
@@ -28,16 +28,17 @@ public class CardTests
 		c2g.S_CardList.data list = new c2g.S_CardList.data { success = true };
 		list.cards.AddRange(cards);
 		c2g.S_GetCardTeam.data team = new c2g.S_GetCardTeam.data { ret = core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS, teamType = (int)TeamType.Normal };
-		team.battleCards.Add(cards[0].sId);
+		// The server lists every battle place, the empty ones as 0.
+		team.battleCards.AddRange(new[] { cards[0].sId, 0, 0, 0 });
 		c2g.S_SettingList.data settings = new c2g.S_SettingList.data();
 		settings.lst.Add(new core.SettingInfo.data { type = 3, extend = 50 });
 		Job.Game.On(0x03, 0x01, (0x03, 0x01, list), (0x0b, 0x0f, settings), (0x02, 0x03, new c2g.S_PlayerMoneyChange.data { gold = gold, crystal = 78 }),
 			(0x02, 0x0e, new c2g.S_PlayerExpDustChange.data { expDust = dust })).On(0x03, 0x08, (0x03, 0x08, team));
 	}
 
-	static void Enter()
+	internal static void Enter(int level = 5)
 	{
-		Job.EnterCity();
+		Job.EnterCity(level);
 		// The team is asked for once this login's card list is in; its leader is one of those cards.
 		Assert.True(Job.Until(() => Job.Game.Asked(0x03, 0x08) && Singleton<CardListMgr>.Instance.cardList.Contains(Singleton<CardTeamMgr>.Instance.normalTeam.recordBattle[0])), "the team did not load");
 	}
@@ -81,6 +82,8 @@ public class CardTests
 		Assert.False(Job.Game.Asked(0x03, 0x11));
 
 		Job.Click("UpgradeWindow/UISv_CardList/Panel/UIWrap/Item1");
+		// The server's answer, so that the client waits for nothing.
+		Job.Game.On(0x03, 0x11, (0x03, 0x11, new c2g.S_CardRankUp.data { result = core.ProtoEnum.RankUpResult.RANK_UP_SUCCESS, sId = 1 }));
 		Job.Click(Upgrade + "Container_UseCard/Btn_Upgrade");
 		Assert.True(Job.Until(() => Job.Game.Asked(0x03, 0x11)), "one card within the gold was not sent");
 		Assert.Equal(new[] { 2 }, Job.Game.Got<c2g.C_CardRankUp.data>(0x03, 0x11).sIdList);
