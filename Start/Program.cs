@@ -89,8 +89,8 @@ static class Program
             UISprite sprite = child.GetComponent<UISprite>();
             if (input != null) text.AppendLine("  " + at + " = " + input.value);
             else if (label != null) text.AppendLine("  " + at + " \"" + Colourless.Replace(label.text, "") + "\"");
-            else if (sprite != null && !string.IsNullOrEmpty(sprite.spriteName)) text.AppendLine("  " + at + " (" + sprite.spriteName + ")");
-            else if (child.GetComponent<UIButton>() != null || child.GetComponent<UIEventTrigger>() != null) text.AppendLine("  " + at);
+            else if (sprite != null && sprite.enabled && !string.IsNullOrEmpty(sprite.spriteName)) text.AppendLine("  " + at + " (" + sprite.spriteName + ")");
+            else if (child.GetComponent<UIButton>() != null || child.GetComponent<UIToggle>() != null || child.GetComponent<UIEventTrigger>() != null) text.AppendLine("  " + at);
             Widgets(child, at, text);
         }
     }

@@ -117,7 +117,7 @@ public static class DefaultOpen
 
     public static void OpenSigninWindow()
     {
-        BaseWindowWrapper<ActSignWindow>.Open();
+        OpenScreen<ActSignWindow>();
     }
 
     public static void OpenPlayerWindow()
