@@ -1,16 +1,18 @@
 // J27 Boss levels: the login lists the player's bosses (C0521 -> (5,33)) and the prizes to take
 // (C0527 -> (5,39)); the main window's boss button opens them; a friend is invited to the chosen
 // boss (C0535 -> (5,53)), a prize is taken (C0526 -> (5,38)) and shown, and the boss's
-// preparation sends the entry (C0524 -> (5,36)) with the damage ranking's request (C052a), whose
-// reply has DungeonCreatMgr create the boss dungeon.
+// preparation sends the entry (C0524 -> (5,36)) with the damage ranking's request (C052a -> (5,42)),
+// whose reply has DungeonCreatMgr create the boss dungeon; the fight runs on its own to the boss's
+// death, the damage goes out (C0525 -> (5,37)) and the reply opens the boss's result, whose return
+// button leads back to the boss levels.
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class BossLevelTests
 {
-	// Logs in (40 energy, one friend) with the player's boss 11 of level row as given, and prize 21;
-	// then opens the boss levels.
+	// Logs in (40 energy, one friend, the hero on the team) with the player's boss 11 of level row as
+	// given, and prize 21; then opens the boss levels.
 	static void OpenBossLevels(int uid, int refId)
 	{
 		Job.Script(uid);
@@ -24,13 +26,13 @@ public class BossLevelTests
 		heroes.trialHeros.Add(new core.TrialHeroInfo.data());
 		Job.Game.On(0x05, 0x21, (0x05, 0x21, bosses)).On(0x05, 0x27, (0x05, 0x27, prizes)).On(0x02, 0x50, (0x02, 0x50, friends))
 			.On(0x05, 0x52, (0x05, 0x52, new c2g.S_RefreshTrialChallengeCount.data { trialTypeId = 1 }), (0x05, 0x54, heroes));
-		Levels.EnterCity();
+		Levels.EnterCityWithHero();
 		Levels.Click("MainWindow/Btn_Boss");
 		Assert.True(Job.Until(() => Job.Open<BossLevelWindow>() && Job.Text("BossLevelWindow/Lbl_BossLevel") == "Lv.1"), "the boss is not chosen");
 	}
 
 	[Fact]
-	public void FriendIsInvitedPrizeTakenAndTheBossEntered()
+	public void FriendIsInvitedPrizeTakenAndTheBossFoughtToItsEnd()
 	{
 		OpenBossLevels(271, 3701);
 		Job.Game.On(0x05, 0x35, (0x05, 0x35, new c2g.S_InviteFriendsFightBoss.data { success = true }));
@@ -49,7 +51,7 @@ public class BossLevelTests
 		Assert.Equal(21, Job.Game.Got<c2g.C_ReceiveBossLevelRewards.data>(0x05, 0x26).sid);
 		Assert.True(Job.Until(() => Singleton<BossLevelMgr>.Instance.PrizeCount == 0), "the prize was not dropped");
 
-		Job.Game.On(0x05, 0x24, (0x05, 0x24, new c2g.S_EnterBossLevel.data { res = core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS, sId = 11, bossHp = 5000, bossGrade = 1 }));
+		Job.Game.On(0x05, 0x24, (0x05, 0x24, new c2g.S_EnterBossLevel.data { res = core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS, sId = 11, bossHp = 600, bossGrade = 1 }));
 		c2g.S_BossLevelDamageList.data ranking = new c2g.S_BossLevelDamageList.data();
 		ranking.infos.Add(new core.BossLevelDamageInfo.data { damage = 900 });
 		ranking.infos.Add(new core.BossLevelDamageInfo.data { damage = 500 });
@@ -57,15 +59,23 @@ public class BossLevelTests
 		BaseWindowWrapper<GetRewardWindow>.Close();
 		Levels.Click("BossLevelWindow/Btn_Fight");
 		Assert.True(Job.Until(() => Job.Open<BossLevelInfoWindow>() && Job.Text("BossLevelInfoWindow/Lbl_PowerNum") == "8"), "the boss's preparation is not shown");
-		Levels.HoldingStageLoads(() =>
-		{
-			Levels.Click("BossLevelInfoWindow/Btn_Fight");
-			Assert.True(Job.Until(() => Singleton<DungeonMgr>.Instance.nextDungeon is BossDungeon), "no boss dungeon was created");
-			Assert.Equal(11, Job.Game.Got<c2g.C_EnterBossLevel.data>(0x05, 0x24).sid);
-			// The damage ranking the fight shows, lowest first.
-			Assert.True(Job.Until(() => Singleton<CombatMgr>.Instance.bossDamage.Count == 2), "the damage ranking was not taken");
-			Assert.Equal(new[] { 500, 900 }, Singleton<CombatMgr>.Instance.bossDamage.Select(d => d.damage));
-		});
+		Job.Game.On(0x05, 0x25, (0x05, 0x25, new c2g.S_CommitBossFight.data { success = true, bossHp = 0, damage = 600, prizeGold = 300 }));
+		Levels.Click("BossLevelInfoWindow/Btn_Fight");
+		// The damage ranking the fight shows, lowest first.
+		Assert.True(Job.Until(() => Singleton<CombatMgr>.Instance.bossDamage.Count == 2), "the damage ranking was not taken");
+		Assert.Equal(new[] { 500, 900 }, Singleton<CombatMgr>.Instance.bossDamage.Select(d => d.damage));
+		// The team's hero fells the boss of 600 life left: the damage goes out with the boss's sid.
+		Assert.True(Job.Until(() => Job.Game.Asked(0x05, 0x25), 120), "the fight's result was not committed");
+		c2g.C_CommitBossFight.data commit = Job.Game.Got<c2g.C_CommitBossFight.data>(0x05, 0x25);
+		Assert.Equal(11, commit.sId);
+		Assert.Equal(600, commit.damage);
+		Assert.True(Job.Until(() => Job.Open<BossLevelResultWindow>()), "the result did not open");
+		Assert.Equal("600", Job.Text("BossLevelResultWindow/Lbl_Damage"));
+		Job.Widget("BossLevelResultWindow/Win_Title");
+		Assert.Null(GameObject.Find("UI Root/BossLevelResultWindow/Lose_Title"));
+		Assert.True(Job.Until(() => Job.Text("BossLevelResultWindow/Container_Gold").EndsWith("300")), "the gold won is not shown");
+		Levels.Click("BossLevelResultWindow/Container_Btn/Btn_Return");
+		Assert.True(Job.Until(() => Singleton<StageMgr>.Instance.GameScene == GameStage.City && !Singleton<StageMgr>.Instance.isLoading && Job.Open<BossLevelWindow>()), "the boss levels did not open again");
 	}
 
 	[Fact]

@@ -67,21 +67,15 @@ public static class Levels
 		Assert.True(Job.Until(() => !Singleton<StageMgr>.Instance.isLoading), "the city's load did not end");
 	}
 
-	// The fight's stage (its scene, fighters and combat window) is the fight's own part, not these
-	// jobs': a load under way refuses a new one, so the dungeon stage that DungeonCreatMgr asks for
-	// while the touches run is held off; the dungeon it made is dropped after.
-	public static void HoldingStageLoads(Action touches)
+	// Levels.EnterCity with the hero (card 70001) alone on the normal team's field: the team that
+	// fights the levels to their end.
+	public static void EnterCityWithHero()
 	{
-		Singleton<StageMgr>.Instance.isLoading = true;
-		try
-		{
-			touches();
-		}
-		finally
-		{
-			Singleton<StageMgr>.Instance.isLoading = false;
-			Singleton<DungeonMgr>.Instance.nextDungeon = null;
-		}
+		c2g.S_CardList.data cards = new c2g.S_CardList.data { success = true };
+		cards.cards.Add(new core.CardInfo.data { sId = 31, refId = 70001, level = 10, starLevel = 1, quality = 1 });
+		c2g.S_GetCardTeam.data team = new c2g.S_GetCardTeam.data { ret = core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS, teamType = (int)TeamType.Normal };
+		team.battleCards.AddRange(new[] { 31, 0, 0, 0 });
+		EnterCity((0x03, 0x01, cards), (0x03, 0x08, team));
 	}
 
 	// Touches the widget once the window it belongs to (the path's first name) has opened: its

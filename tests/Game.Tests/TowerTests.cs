@@ -8,12 +8,12 @@ using Xunit;
 public class TowerTests
 {
 	// Logs in, the server tells the VIP tier; opens the tower: level 5 done of a best of 10, the
-	// resets left as given. The player has one card (level 30), the endless team's leader.
+	// resets left as given. The player has one card (the hero, level 30), the endless team's leader.
 	static void OpenTower(int uid, int vip, int resets)
 	{
 		Job.Script(uid);
 		c2g.S_CardList.data cards = new c2g.S_CardList.data { success = true };
-		cards.cards.Add(new core.CardInfo.data { sId = 901, refId = 93201, level = 30, starLevel = 1, quality = 1 });
+		cards.cards.Add(new core.CardInfo.data { sId = 901, refId = 70001, level = 30, starLevel = 1, quality = 1 });
 		c2g.S_GetCardTeam.data endless = new c2g.S_GetCardTeam.data { ret = core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS, teamType = (int)TeamType.EndLess };
 		endless.battleCards.AddRange(new[] { 901, 0, 0, 0 });
 		Levels.EnterCity((0x03, 0x01, cards), (0x03, 0x08, endless));
@@ -55,8 +55,10 @@ public class TowerTests
 		Assert.False(Job.Game.Asked(0x05, 0x4a));
 	}
 
+	// Floor 6 is a boss floor (no buff to pick after it) whose one goal, every monster felled, gives
+	// a star.
 	[Fact]
-	public void NextLevelIsEnteredAndItsDungeonCreated()
+	public void NextLevelIsFoughtToItsEndAndItsStarShown()
 	{
 		OpenTower(283, 0, 1);
 		Job.Game.On(0x05, 0x43, (0x05, 0x43, new c2g.S_EnterEndless.data { res = core.ProtoEnum.EndlessResult.EndlessLEVEL_SUCCESS, level = 6 }));
@@ -64,11 +66,24 @@ public class TowerTests
 		Job.Widget("ClimbTowerInforWindow/LevelPoint/Level1/Spt_Open");
 		Levels.Click("ClimbTowerInforWindow/LevelPoint/Level1");
 		Assert.True(Job.Until(() => Job.Open<ClimbTowerPrepareWindow>() && Job.Text("ClimbTowerPrepareWindow/Lbl_TitleLevel") != ""), "the level's preparation is not shown");
-		Levels.HoldingStageLoads(() =>
-		{
-			Levels.Click("ClimbTowerPrepareWindow/Btn_Fight");
-			Assert.True(Job.Until(() => Singleton<DungeonMgr>.Instance.nextDungeon is EndlessDungeon), "no endless dungeon was created");
-			Assert.True(Job.Game.Asked(0x05, 0x43));
-		});
+		c2g.S_CommitEndlessFight.data result = new c2g.S_CommitEndlessFight.data { success = true };
+		result.prizeList.Add(new core.FightPrize.data { prizeType = (int)PrizeType.Gold, amount = 80 });
+		Job.Game.On(0x05, 0x44, (0x05, 0x44, result));
+		Levels.Click("ClimbTowerPrepareWindow/Btn_Fight");
+		Assert.True(Job.Until(() => Job.Game.Asked(0x05, 0x43)), "the level was not entered");
+		// The hero fells the floor's monster: the win goes out with the star of the goal met.
+		Assert.True(Job.Until(() => Job.Game.Asked(0x05, 0x44), 120), "the fight's result was not committed");
+		c2g.C_CommitEndlessFight.data commit = Job.Game.Got<c2g.C_CommitEndlessFight.data>(0x05, 0x44);
+		Assert.Equal(0, commit.res);
+		Assert.Equal(6, commit.level);
+		Assert.Equal(1, commit.star);
+		Assert.True(Job.Until(() => Job.Open<WinWindow>()), "the win window did not open");
+		Assert.True(Job.Widget("WinWindow/Grid_Score/0").GetComponent<UISprite>().enabled);
+		Assert.False(Job.Widget("WinWindow/Grid_Score/1").GetComponent<UISprite>().enabled);
+		Assert.True(Job.Until(() => Job.Text("WinWindow/Container_Gold/Lbl_Gold").EndsWith("80")), "the gold won is not shown");
+		Assert.True(Job.Until(() => Job.Widget("WinWindow/Container_Btn/Btn_NextLevel").GetComponent<UIButton>().isEnabled), "the win window keeps its buttons off");
+		Job.Game.On(0x05, 0x40, (0x05, 0x40, new c2g.S_QueryEndlessInfo.data { info = new core.EndlessLevelInfo.data { currentLevel = 6, level = 10, resetCount = 1 } }));
+		Job.Click("WinWindow/Container_Btn/Btn_NextLevel");
+		Assert.True(Job.Until(() => Singleton<StageMgr>.Instance.GameScene == GameStage.City && !Singleton<StageMgr>.Instance.isLoading && Job.Open<ClimbTowerPrepareWindow>()), "the tower did not open again");
 	}
 }

@@ -25,7 +25,7 @@ public class WorldBossTests
 		ranking.list.Add(new core.WorldBossDamageInfo.data { playername = "Hero", damage = 500 });
 		ranking.list.Add(new core.WorldBossDamageInfo.data { playername = "Other", damage = 900 });
 		Job.Game.On(0x07, 0x01, (0x07, 0x01, boss), (0x07, 0x06, standing)).On(0x07, 0x08, (0x07, 0x08, ranking));
-		Levels.EnterCity();
+		Levels.EnterCityWithHero();
 		Levels.Click("MainWindow/Tge_Function/PanelHorizontal/Function/Btn_Challenge");
 		Levels.Click("ChallengeWindow/UISv_Select/Panel/Container_WorldBoss");
 		WorldBossMgr mgr = Singleton<WorldBossMgr>.Instance;
@@ -57,15 +57,16 @@ public class WorldBossTests
 		c2g.S_FightWorldBoss.data fight = new c2g.S_FightWorldBoss.data { res = GeneralErrorResult.GENERAL_SUCCESS, damage = 700, fightCD = 60 };
 		fight.prizeList.Add(new core.FightPrize.data { prizeType = (int)PrizeType.Gold, amount = 300 });
 		Job.Game.On(0x07, 0x02, (0x07, 0x02, fight));
-		Levels.HoldingStageLoads(() =>
-		{
-			Levels.Click("WorldBossWindow/Btn_Fight");
-			Assert.True(Job.Until(() => Singleton<DungeonMgr>.Instance.nextDungeon is WorldBossDungeon), "no world boss dungeon was created");
-			WorldBossMgr mgr = Singleton<WorldBossMgr>.Instance;
-			Assert.Equal(700, mgr.currentDamage);
-			Assert.InRange(mgr.ReviveRemainSec, 55, 60);
-			Assert.Equal(300, Assert.Single(mgr.fightPrizeList).amount);
-		});
+		Levels.Click("WorldBossWindow/Btn_Fight");
+		// The fight runs on its own to its end (the team's hero fells the boss, or the boss's last
+		// command fells the team); the server counted its damage and prizes with the fight's reply.
+		Assert.True(Job.Until(() => Job.Open<WorldBossEndWindow>(), 120), "the fight's end did not show");
+		Assert.Equal("700", Job.Text("WorldBossEndWindow/Container_DPS/Lbl_Dps"));
+		Assert.Equal("300", Job.Text("WorldBossEndWindow/Lbl_Gold"));
+		// The revive countdown that the fight's reply started runs on the end window.
+		Assert.True(Job.Until(() => int.TryParse(Job.Text("WorldBossEndWindow/Lbl_Time"), out int left) && left > 0 && left <= 60, 5), "the revive countdown is not shown");
+		Levels.Click("WorldBossEndWindow/Container_Button/Btn_BackBoss");
+		Assert.True(Job.Until(() => Singleton<StageMgr>.Instance.GameScene == GameStage.City && !Singleton<StageMgr>.Instance.isLoading && Job.Open<WorldBossWindow>()), "the world boss did not open again");
 	}
 
 	[Fact]
