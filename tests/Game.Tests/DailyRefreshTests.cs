@@ -67,12 +67,12 @@ public static class Levels
 		Assert.True(Job.Until(() => !Singleton<StageMgr>.Instance.isLoading), "the city's load did not end");
 	}
 
-	// Levels.EnterCity with the hero (card 70001) alone on the normal team's field: the team that
-	// fights the levels to their end.
+	// Levels.EnterCity with the hero (card 70001, level 30, its life full) alone on the normal team's
+	// field: the team that fights the levels to their end.
 	public static void EnterCityWithHero()
 	{
 		c2g.S_CardList.data cards = new c2g.S_CardList.data { success = true };
-		cards.cards.Add(new core.CardInfo.data { sId = 31, refId = 70001, level = 10, starLevel = 1, quality = 1 });
+		cards.cards.Add(new core.CardInfo.data { sId = 31, refId = 70001, level = 30, starLevel = 1, quality = 1, currentHP = 5000 });
 		c2g.S_GetCardTeam.data team = new c2g.S_GetCardTeam.data { ret = core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS, teamType = (int)TeamType.Normal };
 		team.battleCards.AddRange(new[] { 31, 0, 0, 0 });
 		EnterCity((0x03, 0x01, cards), (0x03, 0x08, team));
