@@ -178,14 +178,15 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Puts the tweens on the object (and on its children) back at their start, stopped.
+        /// Puts the tweens on the object and on its children back at their start, stopped with
+        /// _stop, else playing again (a reopened window replays its whole sequence).
         /// </summary>
-        public static void ResetTween(this GameObject _go, bool _includeChildren = true)
+        public static void ResetTween(this GameObject _go, bool _stop = true)
         {
-            foreach (UITweener tween in GetTweens(_go, _includeChildren))
+            foreach (UITweener tween in GetTweens(_go, true))
             {
                 tween.ResetToBeginning();
-                tween.enabled = false;
+                tween.enabled = !_stop;
             }
         }
 

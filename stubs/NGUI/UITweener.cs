@@ -1,7 +1,7 @@
 // Replacement for the NGUI interface library, written for this project: UITweener, the base of the
 // tweens. An enabled tween waits its delay, then moves its factor from 0 to 1 (forward) or 1 to 0
 // (reverse) over its duration, applies the eased factor each frame and, at the end, disables
-// itself, runs onFinished and sends callWhenFinished to eventReceiver.
+// itself and runs onFinished.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -23,11 +23,6 @@ public abstract class UITweener : MonoBehaviour
     public int tweenGroup;
 
     public List<EventDelegate> onFinished = new List<EventDelegate>();
-
-    /// <summary>Legacy finish notice (as in the library): the method that callWhenFinished names
-    /// is sent to eventReceiver when the tween ends, which is how a layout chains its tweens.</summary>
-    public GameObject eventReceiver;
-    public string callWhenFinished;
 
     private float mFactor;
     private int mDirection = 1;
@@ -107,8 +102,6 @@ public abstract class UITweener : MonoBehaviour
             enabled = false;
             mStarted = false;
             EventDelegate.Execute(onFinished);
-            if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
-                eventReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
         }
     }
 

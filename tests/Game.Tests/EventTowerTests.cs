@@ -19,6 +19,7 @@ public class EventTowerTests
 		c2g.S_LevelTowerActivityInfo.data tower = new c2g.S_LevelTowerActivityInfo.data { info = new core.LTActivityInfo.data { endTime = (int)(DateTime.UtcNow.AddDays(1) - new DateTime(1970, 1, 1)).TotalSeconds } };
 		Job.Game.On(0x02, 0x00, (0x02, 0x00, new c2g.S_EnterGame.data { result = core.ProtoEnum.LoginResult.SUCCESS }),
 				(0x0c, 0x11, new c2g.S_UpdateActivityIcon.data { activity = 51, ist = core.ProtoEnum.IconShowType.FALSH }), (0x05, 0x85, tower))
+			.On(0x02, 0x2b, (0x02, 0x2b, new c2g.S_EntertainCode.data()))
 			.On(0x05, 0x86, (0x05, 0x86, new c2g.S_QueryLevelTowerRankingList.data { myRank = 3 }))
 			.On(0x05, 0x80, (0x05, 0x80, new c2g.S_QueryLevelTowerInfo.data { info = new core.EndlessLevelInfo.data() }));
 		Levels.EnterCityWithHero();
