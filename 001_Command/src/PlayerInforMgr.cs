@@ -838,6 +838,11 @@ public class PlayerInforMgr:Singleton<PlayerInforMgr>{
         {
             DefaultOpen.OpenMainWindow();
         }
+        // The activity notice pops up once a city entry, on the next one-second tick.
+        if (Singleton<VersionMgr>.Instance.enActNotice)
+        {
+            OnTimeMsg.RegisterMsg(OnTimeMsgType.Second, BaseWindowWrapper<MainWindow>.instance.ShowActNotice);
+        }
         Singleton<ArenaMgr>.Instance.Send_RequirePlayerArenaInfo();
         Singleton<LevelMgr>.Instance.Send_ReceiveStarRewardList();
         Singleton<ItemMgr>.Instance.Send_RequireItemList();
@@ -947,7 +952,13 @@ public class PlayerInforMgr:Singleton<PlayerInforMgr>{
         c2g.S_PlayerVipChange.data _data = _msg.GetPacketData<c2g.S_PlayerVipChange.data>();
         if (playerInfo != null)
         {
+            // A rise shows the perks of the tier reached.
+            bool rise = _data.vipLvl > playerInfo.vipLevel.VIPLevel;
             playerInfo.vipLevel = RefVIP.GetRefVIPInfo(_data.vipLvl);
+            if (rise)
+            {
+                BaseWindowWrapper<VIPUpWindow>.Open();
+            }
         }
     }
 
