@@ -68,13 +68,15 @@ public static class Levels
 	}
 
 	// Levels.EnterCity with the hero (card 70001, level 30, its life full) alone on the normal team's
-	// field: the team that fights the levels to their end.
+	// field: the team that fights the levels to their end. Its place is 1, the first card's: a team
+	// that an earlier login saved locally for a friend's hire (CardTeamTests) comes back at each
+	// level's start and names its cards by their places.
 	public static void EnterCityWithHero()
 	{
 		c2g.S_CardList.data cards = new c2g.S_CardList.data { success = true };
-		cards.cards.Add(new core.CardInfo.data { sId = 31, refId = 70001, level = 30, starLevel = 1, quality = 1, currentHP = 5000 });
+		cards.cards.Add(new core.CardInfo.data { sId = 1, refId = 70001, level = 30, starLevel = 1, quality = 1, currentHP = 5000 });
 		c2g.S_GetCardTeam.data team = new c2g.S_GetCardTeam.data { ret = core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS, teamType = (int)TeamType.Normal };
-		team.battleCards.AddRange(new[] { 31, 0, 0, 0 });
+		team.battleCards.AddRange(new[] { 1, 0, 0, 0 });
 		EnterCity((0x03, 0x01, cards), (0x03, 0x08, team));
 	}
 

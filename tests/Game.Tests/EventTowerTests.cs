@@ -36,7 +36,7 @@ public class EventTowerTests
 		Levels.Click("ClimbTowerPrepareEnWindow/UISv_CardList/Panel/Wrap/Card0");
 
 		c2g.S_SetCardTeam.data saved = new c2g.S_SetCardTeam.data { ret = core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS, teamType = (int)TeamType.LevelTower };
-		saved.battleCards.AddRange(new[] { 31, 0, 0, 0 });
+		saved.battleCards.AddRange(new[] { 1, 0, 0, 0 });
 		c2g.S_CommitFight.data result = new c2g.S_CommitFight.data { sucess = true, res = 0, star = 3, levelID = 36301 };
 		result.prizeList.Add(new core.FightPrize.data { prizeType = (int)PrizeType.Gold, amount = 100 });
 		Job.Game.On(0x03, 0x09, (0x03, 0x09, saved))
@@ -46,7 +46,7 @@ public class EventTowerTests
 		Assert.True(Job.Until(() => Job.Game.Asked(0x05, 0x81)), "the floor was not entered");
 		c2g.C_SetCardTeam.data team = Job.Game.Got<c2g.C_SetCardTeam.data>(0x03, 0x09);
 		Assert.Equal((int)TeamType.LevelTower, team.teamType);
-		Assert.Equal(31, team.battleCards[0]);
+		Assert.Equal(1, team.battleCards[0]);
 		// The floor's level (36301) is won: its boss falls.
 		Assert.True(Job.Until(() => Job.Game.Asked(0x05, 0x10), 120), "the fight's result was not committed");
 		c2g.C_CommitFight.data commit = Job.Game.Got<c2g.C_CommitFight.data>(0x05, 0x10);

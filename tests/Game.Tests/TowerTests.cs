@@ -2,7 +2,9 @@
 // (C0540 -> (5,64)); a reset (C054a -> (5,74)) takes the tower back to its first level, and a
 // sweep (C0547 -> (5,71)), for a VIP tier that sweeps, runs from there; the next level's
 // preparation sends the entry (C0543 -> (5,67)), whose reply has DungeonCreatMgr create the
-// level's endless dungeon.
+// level's endless dungeon; the fight runs on its own to its end, the win goes out with the stars of
+// the goals met (C0544 -> (5,68)) and the reply opens the win window with them and the gold, then
+// the team's level-up; the next button leads back to the next floor's preparation.
 using Xunit;
 
 public class TowerTests
@@ -69,7 +71,8 @@ public class TowerTests
 		Assert.True(Job.Until(() => Job.Open<ClimbTowerPrepareWindow>() && Job.Text("ClimbTowerPrepareWindow/Lbl_TitleLevel") != ""), "the level's preparation is not shown");
 		c2g.S_CommitEndlessFight.data result = new c2g.S_CommitEndlessFight.data { success = true };
 		result.prizeList.Add(new core.FightPrize.data { prizeType = (int)PrizeType.Gold, amount = 80 });
-		Job.Game.On(0x05, 0x44, (0x05, 0x44, result));
+		// The win's exp takes the team to level 6 (the server pushes the change with the result).
+		Job.Game.On(0x05, 0x44, (0x05, 0x44, result), (0x02, 0x25, new c2g.S_TeamLevelChange.data { oldLvl = 5, lvl = 6 }));
 		Levels.Click("ClimbTowerPrepareWindow/Btn_Fight");
 		Assert.True(Job.Until(() => Job.Game.Asked(0x05, 0x43)), "the level was not entered");
 		// The hero fells the floor's monster: the win goes out with the star of the goal met.
@@ -82,6 +85,10 @@ public class TowerTests
 		Assert.True(Job.Widget("WinWindow/Grid_Score/0").GetComponent<UISprite>().enabled);
 		Assert.False(Job.Widget("WinWindow/Grid_Score/1").GetComponent<UISprite>().enabled);
 		Assert.True(Job.Until(() => Job.Text("WinWindow/Container_Gold/Lbl_Gold").EndsWith("80")), "the gold won is not shown");
+		// The level-up shows after the prizes; a touch beside it closes it and frees the buttons.
+		Assert.True(Job.Until(() => Job.Open<LevelUpWindow>()), "the level-up did not show");
+		Assert.Equal("6", Job.Text("LevelUpWindow/Lbl_LevelNext"));
+		Levels.Click("LevelUpWindow/Blur");
 		Assert.True(Job.Until(() => Job.Widget("WinWindow/Container_Btn/Btn_NextLevel").GetComponent<UIButton>().isEnabled), "the win window keeps its buttons off");
 		Job.Game.On(0x05, 0x40, (0x05, 0x40, new c2g.S_QueryEndlessInfo.data { info = new core.EndlessLevelInfo.data { currentLevel = 6, level = 10, resetCount = 1 } }));
 		Job.Click("WinWindow/Container_Btn/Btn_NextLevel");

@@ -2,8 +2,9 @@
 // (C0701 -> (7,1)), the player's standing ((7,6)) and the damage ranking (C0708 -> (7,8));
 // inspire (C0703 -> (7,3)) raises the damage bonus, the auto-fight toggle (C0716 -> (7,22)) is
 // kept as the server confirms it, the fight (C0702 -> (7,2)) has DungeonCreatMgr create the world
-// boss dungeon and keeps the damage and the revive countdown; while it runs, a fight is a paid
-// revive (C0707), offered at the price of the player's revive count.
+// boss dungeon, which runs on its own to its end; the end window shows the damage, the gold and the
+// revive countdown the reply gave, and its back button leads back to the boss; while the countdown
+// runs, a fight is a paid revive (C0707), offered at the price of the player's revive count.
 using System;
 using Xunit;
 using core.ProtoEnum;
@@ -15,8 +16,8 @@ public class WorldBossTests
 		return (long)(DateTime.UtcNow.AddSeconds(seconds) - new DateTime(1970, 1, 1)).TotalSeconds;
 	}
 
-	// Logs in (78 crystals) while boss 1 (level 1) is up, with the player's standing as given; then
-	// opens the world boss window.
+	// Logs in (78 crystals, the hero on the team) while boss 1 (level 1) is up, with the player's
+	// standing as given; then opens the world boss window.
 	static void OpenWorldBoss(int uid, c2g.S_UpdatePlayerWorldBossStatus.data standing)
 	{
 		Job.Script(uid);
