@@ -2,12 +2,8 @@
 // widget, typing into an input, and the servers' stand-in (stubs/Server) playing the centre and
 // game servers on this machine.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
 using System.Threading;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
