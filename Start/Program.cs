@@ -54,13 +54,30 @@ static class Program
         int eq = line.IndexOf('=');
         if (eq > 0)
         {
-            GameObject go = GameObject.Find(line.Substring(0, eq).Trim());
+            GameObject go = Find(line.Substring(0, eq).Trim());
             UIInput input = go == null ? null : go.GetComponent<UIInput>();
             if (input == null) Console.WriteLine("no input there");
             else input.value = line.Substring(eq + 1).Trim();
         }
-        else if (line.Length > 0 && !UICamera.Click(line))
+        else if (line.Length > 0 && !UICamera.Click(Find(line)))
             Console.WriteLine("nothing to touch there");
+    }
+
+    // The widget at a path as printed: each step takes an active child of that name, since a list's
+    // items may keep the name of their inactive template.
+    static GameObject Find(string path)
+    {
+        string[] names = path.Split('/');
+        GameObject root = GameObject.Find(names[0]);
+        Transform at = root == null ? null : root.transform;
+        for (int i = 1; at != null && i < names.Length; i++)
+        {
+            Transform next = null;
+            foreach (Transform child in at)
+                if (child.name == names[i] && child.gameObject.activeSelf) { next = child; break; }
+            at = next;
+        }
+        return at == null ? GameObject.Find(path) : at.gameObject;
     }
 
     // Each open window under the UI root, with its active widgets.

@@ -11,6 +11,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Newtonsoft.Json.Linq;
 using ProtoBuf;
@@ -47,7 +48,8 @@ public class Peer : IDisposable
     // and subcode in hex) and its replies, each a reply number, a message class and its fields (no
     // class: an empty body, for a reply that the client only awaits). A request listed again is
     // answered so the next time it comes. A field written "$now" holds the server's clock when the
-    // reply is sent (milliseconds since 1970).
+    // reply is sent (milliseconds since 1970), "$nows" in seconds, either with an offset in its unit
+    // ("$nows+1200").
     public Peer Load(JArray entries)
     {
         HashSet<string> listed = new HashSet<string>();
@@ -71,10 +73,17 @@ public class Peer : IDisposable
     static JToken Stamped(JToken fields)
     {
         fields = fields.DeepClone();
-        foreach (JValue now in fields.SelectTokens("$..*").OfType<JValue>().Where(v => v.Type == JTokenType.String && (string)v == "$now").ToList())
-            now.Value = (long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalMilliseconds;
+        foreach (JValue now in fields.SelectTokens("$..*").OfType<JValue>().Where(v => v.Type == JTokenType.String && Clock.IsMatch((string)v)).ToList())
+        {
+            Match at = Clock.Match((string)now);
+            double since = (DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalMilliseconds / (at.Groups[1].Success ? 1000 : 1);
+            now.Value = (long)since + (at.Groups[2].Success ? long.Parse(at.Groups[2].Value) : 0);
+        }
         return fields;
     }
+
+    // "$now" (milliseconds), "$nows" (seconds), either with an offset in its unit ("$nows-600").
+    static readonly Regex Clock = new Regex(@"^\$now(s)?([+-]\d+)?$");
 
     static (int op, int sub) Number(JObject entry, string key)
     {
