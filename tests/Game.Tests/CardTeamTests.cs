@@ -23,6 +23,9 @@ public class CardTeamTests
 		team.cheerCards.Add(new core.CheerCard.data { type = (int)TeamType.Normal, No = 0 });
 		Job.Game.On(0x03, 0x08, (0x03, 0x08, team));
 		CardTests.Enter();
+		// The login also asks for the endless and arena teams, answered here with this same team:
+		// their replies land before the window is touched.
+		ArenaTests.Settle();
 		Job.Click("MainWindow/Tge_Function/PanelHorizontal/Function/Btn_Team");
 		Assert.True(Job.Until(() => Job.Open<CardTeamWindow>()), "the team window did not open");
 		// The window lays its places and list out at the end of the frame it opens in.
