@@ -125,17 +125,7 @@ public class BattleTests : System.IDisposable
     public void NormalFightEndsWhenTheBossDiesWithAStarLessPerDeath()
     {
         Job.Script(128);
-        c2g.S_CardList.data cards = new c2g.S_CardList.data { success = true };
-        cards.cards.Add(new core.CardInfo.data { sId = 11, refId = 70001, level = 10, starLevel = 1, quality = 1 });
-        cards.cards.Add(new core.CardInfo.data { sId = 12, refId = 70004, level = 10, starLevel = 1, quality = 1 });
-        c2g.S_GetCardTeam.data team = new c2g.S_GetCardTeam.data { ret = core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS };
-        team.battleCards.AddRange(new[] { 11, 12, 0, 0 });
-        c2g.S_SettingList.data bags = new c2g.S_SettingList.data();
-        bags.lst.Add(new core.SettingInfo.data { type = 3, extend = 100 });
-        bags.lst.Add(new core.SettingInfo.data { type = 4, extend = 100 });
-        Job.Game.On(0x03, 0x01, (0x03, 0x01, cards), (0x0b, 0x0f, bags))
-            .On(0x03, 0x08, (0x03, 0x08, team))
-            .On(0x05, 0x13, (0x05, 0x13, new c2g.S_TripleStarAwardList.data()));
+        FightTests.ScriptTeamAndLevels(70001, 70004);
         Job.EnterCity();
         Assert.True(Job.Until(() => !Singleton<StageMgr>.Instance.isLoading), "the city is still loading");
 

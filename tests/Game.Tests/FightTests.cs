@@ -7,15 +7,19 @@ using Xunit;
 
 public class FightTests
 {
-	// The player's team (card 70001), room in the card and equipment bags (the server's settings
-	// push, type 3 and 4) and the level map: scene 1 with story level 90001, whose boss is card
-	// 70002.
-	static void ScriptTeamAndLevels()
+	// The player's team (card 70001, or the cards given, level 10, sIds from 11), room in the card
+	// and equipment bags (the server's settings push, type 3 and 4) and the level map: scene 1 with
+	// story level 90001, whose boss is card 70002.
+	internal static void ScriptTeamAndLevels(params int[] refIds)
 	{
+		if (refIds.Length == 0) refIds = new[] { 70001 };
 		c2g.S_CardList.data cards = new c2g.S_CardList.data { success = true };
-		cards.cards.Add(new core.CardInfo.data { sId = 11, refId = 70001, level = 10, starLevel = 1, quality = 1 });
 		c2g.S_GetCardTeam.data team = new c2g.S_GetCardTeam.data { ret = core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS };
-		team.battleCards.AddRange(new[] { 11, 0, 0, 0 });
+		for (int i = 0; i < 4; i++)
+		{
+			if (i < refIds.Length) cards.cards.Add(new core.CardInfo.data { sId = 11 + i, refId = refIds[i], level = 10, starLevel = 1, quality = 1 });
+			team.battleCards.Add(i < refIds.Length ? 11 + i : 0);
+		}
 		c2g.S_SettingList.data settings = new c2g.S_SettingList.data();
 		settings.lst.Add(new core.SettingInfo.data { type = 3, extend = 100 });
 		settings.lst.Add(new core.SettingInfo.data { type = 4, extend = 100 });
