@@ -75,9 +75,15 @@ public static class Job
     // would leave them waiting once the entry drops the centre's connection.
     public static void EnterServer()
     {
-        Assert.True(Until(() => Centre.Asked(0xf1, 0x00) && Singleton<ReConnectTimer>.Instance.WaitListExist() == null
-            && Text("GameLoginWindow/Lbl_ServerName") != ""), "no server is shown");
+        Assert.True(Until(() => ServerListCame() && Text("GameLoginWindow/Lbl_ServerName") != ""), "no server is shown");
         Click("GameLoginWindow/Btn_Login");
+    }
+
+    // This login's server list was asked for and no request waits for its reply: the login
+    // window's server is this sign-in's, not the last login's.
+    public static bool ServerListCame()
+    {
+        return Centre.Asked(0xf1, 0x00) && Singleton<ReConnectTimer>.Instance.WaitListExist() == null;
     }
 
     // The active widget at the path below the interface root, once it is shown.

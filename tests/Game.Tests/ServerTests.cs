@@ -13,8 +13,7 @@ public class ServerTests
 		LocalSave.SetString(LoginMgr.LocalKey_LastServerId, "");
 		Job.Start();
 		// The label keeps the last login's server until this sign-in's server list has come.
-		Assert.True(Job.Until(() => Job.Centre.Asked(0xf1, 0x00) && Singleton<ReConnectTimer>.Instance.WaitListExist() == null
-			&& Job.Text("GameLoginWindow/Lbl_ServerName").Contains("Two")), "the newest server is not shown");
+		Assert.True(Job.Until(() => Job.ServerListCame() && Job.Text("GameLoginWindow/Lbl_ServerName").Contains("Two")), "the newest server is not shown");
 
 		Job.Click("GameLoginWindow/Btn_ChangeSever");
 		Job.Click("SeverListWindow/UISv_NewName/Panel/UIGrid/server" + (int.MaxValue - 1));
