@@ -115,5 +115,12 @@ public class CardTeamTests
 		Assert.Equal(77, Job.Game.Got<c2g.C_HireMercenary.data>(0x03, 0x32).cid);
 		Assert.Equal(90001, Job.Game.Got<c2g.C_EnterLevel.data>(0x05, 0x05).levelID);
 		Job.Click("CardTeamWindow/Btn_Close");
+
+		// Back in the city (here after the next login), the hired leader's player is offered as a friend.
+		Job.EnterCity(6);
+		Assert.True(Job.Until(() => Job.Open<SystemPromptWindow>() && Job.Text("SystemPromptWindow/Lbl_Content").Contains("Friend's 10")), "the hired leader's player was not offered as a friend");
+		Job.Click("SystemPromptWindow/Grid_Btn/2Button_Accept");
+		Assert.True(Job.Until(() => Job.Game.Asked(0x02, 0x54)), "the friend request was not sent");
+		Assert.Equal("Friend", Job.Game.Got<c2g.C_RequestAddFriend.data>(0x02, 0x54).name);
 	}
 }
