@@ -56,7 +56,7 @@ public class BossLevelTests
 		ranking.infos.Add(new core.BossLevelDamageInfo.data { damage = 900 });
 		ranking.infos.Add(new core.BossLevelDamageInfo.data { damage = 500 });
 		Job.Game.On(0x05, 0x2a, (0x05, 0x2a, ranking));
-		BaseWindowWrapper<GetRewardWindow>.Close();
+		Job.Click("GetRewardWindow/Btn_OK");
 		Levels.Click("BossLevelWindow/Btn_Fight");
 		Assert.True(Job.Until(() => Job.Open<BossLevelInfoWindow>() && Job.Text("BossLevelInfoWindow/Lbl_PowerNum") == "8"), "the boss's preparation is not shown");
 		Job.Game.On(0x05, 0x25, (0x05, 0x25, new c2g.S_CommitBossFight.data { success = true, bossHp = 0, damage = 600, prizeGold = 300 }));

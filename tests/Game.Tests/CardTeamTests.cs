@@ -54,7 +54,6 @@ public class CardTeamTests
 		Job.Click(Team + "StarBuff/Btn_Rule");
 		Assert.True(Job.Until(() => Job.Open<StarBuffViewWindow>() && Job.Text("StarBuffViewWindow/UISv_Buff/Panel/UIGrid/00000003/Lbl_StarNum") == "3"), "the star bonuses were not shown");
 		Assert.Equal(string.Format(GameMessage.GetLang("CheerStarBuff"), 10), Job.Text("StarBuffViewWindow/UISv_Buff/Panel/UIGrid/00000003/Lbl_Buff"));
-		BaseWindowWrapper<StarBuffViewWindow>.Close();
 
 		c2g.S_SetCardTeam.data saved = new c2g.S_SetCardTeam.data { ret = core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS, teamType = (int)TeamType.Normal };
 		saved.battleCards.AddRange(new[] { 1, 2, 0, 0 });

@@ -63,7 +63,6 @@ public class CardTests
 		Assert.Equal(new[] { 2 }, sent.sIdList);
 		Assert.True(Job.Until(() => Job.Text(Upgrade + "BeforCardInfo/Lbl_RoleLevel") == "3"), "the new level is not shown");
 		Assert.Null(Singleton<CardListMgr>.Instance.GetPlayerCardInfo(2));
-		BaseWindowWrapper<UpgradeWindow>.Close();
 	}
 
 	// The feed costs a gold a point of experience (150 a card here): two cards are more than the
@@ -94,7 +93,6 @@ public class CardTests
 		Job.Click(Upgrade + "Container_ExpDust/Btn_Upgrade");
 		Job.Until(() => false, 1);
 		Assert.False(Job.Game.Asked(0x03, 0x11));
-		BaseWindowWrapper<UpgradeWindow>.Close();
 	}
 
 	// J13 Star up: the hero button opens CardDetailWindow on the leader; its star-up button spends
@@ -118,8 +116,6 @@ public class CardTests
 		// Growth 100 a level at 1.0 for three stars and 1.2 for four: 20 more a level, at level 2.
 		Assert.Equal("+40", Job.Text("StarUpSuccessWindow/Lbl_LiveAfter"));
 		Assert.Equal(4, Singleton<CardListMgr>.Instance.GetPlayerCardInfo(1).starLevel);
-		BaseWindowWrapper<StarUpSuccessWindow>.Close();
-		BaseWindowWrapper<CardDetailWindow>.Close();
 	}
 
 	// Star up needs a copy of the card that was never levelled and the gold: a levelled copy gets
@@ -137,8 +133,6 @@ public class CardTests
 			Assert.False(Job.Game.Asked(0x03, 0x12));
 			Assert.True(Job.Open<SystemPromptWindow>());
 			Assert.Equal(gold < 500, Job.Text("SystemPromptWindow/Lbl_Content").Contains(GameMessage.GetLang("Gold_NoEnough_Tip")));
-			BaseWindowWrapper<SystemPromptWindow>.Close();
-			BaseWindowWrapper<CardDetailWindow>.Close();
 		}
 	}
 
@@ -173,7 +167,6 @@ public class CardTests
 		// After the draw's movie the card is laid out and the confirm button leads back.
 		Job.Click("DivinationResultWindow/Panel_Cards/Btn_Confirm");
 		Assert.True(Job.Until(() => !Job.Open<DivinationResultWindow>() && Job.Open<DivinationWindow>()), "confirm did not lead back");
-		BaseWindowWrapper<DivinationWindow>.Close();
 	}
 
 	// A gold draw costs 100 gold unless the server's free time has come: with 50 gold it is sent
@@ -194,8 +187,6 @@ public class CardTests
 			Job.Until(() => false, 1);
 			Assert.Equal(freeIn == 0, Job.Game.Asked(0x03, 0x22));
 			if (freeIn == 0) Assert.True(Job.Game.Got<c2g.C_DrawRandomCards.data>(0x03, 0x22).free);
-			BaseWindowWrapper<SystemPromptWindow>.Close();
-			BaseWindowWrapper<DivinationWindow>.Close();
 		}
 	}
 }

@@ -84,7 +84,6 @@ public class GuildHallTests
 		c2g.C_CreateGuild.data create = Job.Game.Got<c2g.C_CreateGuild.data>(0x10, 0x11);
 		Assert.Equal("Knights", create.name);
 		Assert.Equal(badges.childCount - 1, create.icon);
-		Singleton<GuildMgr>.Instance.guildInfo = new GuildInfo();
 		ArenaTests.Settle();
 	}
 
@@ -172,7 +171,6 @@ public class GuildHallTests
 		Assert.True(Job.Game.Got<c2g.C_AcceptRequest.data>(0x10, 0x21).pass);
 		Assert.False(Job.Game.Asked(0x10, 0x24));
 		ArenaTests.Settle();
-		Singleton<GuildMgr>.Instance.guildInfo = new GuildInfo();
 	}
 
 	const string Worship = "GuildWorshipWindow/";
@@ -199,7 +197,6 @@ public class GuildHallTests
 		Assert.True(Job.Until(() => Job.Text("GuildWorshipInfoWindow/Lbl_Reward") == "0"), "the reward was not collected");
 		Assert.True(Job.Game.Asked(0x10, 0x30));
 		ArenaTests.Settle();
-		Singleton<GuildMgr>.Instance.guildInfo = new GuildInfo();
 	}
 
 	// A worship is sent only with its price in hand (the crystal one costs 100 of 78) and while
@@ -223,6 +220,5 @@ public class GuildHallTests
 		Job.Until(() => false, 1);
 		Assert.False(Job.Game.Asked(0x10, 0x28), "a second worship was sent on a day of one");
 		ArenaTests.Settle();
-		Singleton<GuildMgr>.Instance.guildInfo = new GuildInfo();
 	}
 }

@@ -97,7 +97,6 @@ public class GuildHubTests
 		Assert.Equal("[38210c]Not enough crystals. Buy more?[-]", Job.Text("SystemPromptWindow/Lbl_Content"));
 		Job.Click("SystemPromptWindow/Grid_Btn/1Button_Cancel");
 		Assert.False(Job.Game.Asked(0x12, 0x01));
-		BaseWindowWrapper<GuildDonateWindow>.Close();
 	}
 
 	// The guild's dungeon 1 is open, its level 9011 free with its monster (card 70002) unhurt; the
@@ -167,7 +166,6 @@ public class GuildHubTests
 		Job.Click("GuildLevelWindow/LevelPoint/Boss");
 		Job.Until(() => false, 1);
 		Assert.False(Job.Game.Asked(0x10, 0xb1));
-		WindowManager.Instance.CloseAllWindow();
 	}
 
 	// Enters the guild's home (the guild hall, BD_04) and its mercenaries.
@@ -214,7 +212,6 @@ public class GuildHubTests
 		Job.Click("GuildMercenaryWindow/Container_My/UISv_Friend/Panel/UIGrid/Prefab_Temp/Working/Btn_Back");
 		Assert.True(Job.Tip("This hero can not come back yet."), "the refusal is not shown");
 		Assert.False(Job.Game.Asked(0x11, 0x32));
-		WindowManager.Instance.CloseAllWindow();
 	}
 
 	// Opens the guild mines from the city's challenge hub; the player has searched times mines today
@@ -269,7 +266,6 @@ public class GuildHubTests
 		Assert.True(Job.Until(() => Job.Text("TDWinWindow/Lbl_Reward2") == "500"), "the prize is not shown");
 		Job.Click("TDWinWindow/Container_Btn/Btn_OneMoreTime");
 		Assert.True(Job.Until(() => Singleton<StageMgr>.Instance.GameScene == GameStage.City && !Singleton<StageMgr>.Instance.isLoading && Job.Open<TDInfoWindow>()), "the mines did not open again");
-		WindowManager.Instance.CloseAllWindow();
 	}
 
 	// A search costs TD_SearchMineCost_Base (1000) gold and TD_SearchMineCost_Adv (1000) more for
@@ -286,6 +282,5 @@ public class GuildHubTests
 		// Only the manager's own search on its first mine info (reload) may have been sent.
 		c2g.C_GuildTD_SearchOpenMine.data sent = Job.Game.Got<c2g.C_GuildTD_SearchOpenMine.data>(0x12, 0x17);
 		Assert.True(sent == null || sent.reload);
-		WindowManager.Instance.CloseAllWindow();
 	}
 }

@@ -26,7 +26,7 @@ public class OnlineRewardTests
 		Job.Click("OnlineTimeWindow/Btn_Get");
 		Assert.True(Job.Until(() => Job.Open<GetRewardWindow>() && !Job.Open<OnlineTimeWindow>()), "the reward is not shown");
 		Assert.Equal(1, Job.Game.Got<c2g.C_FetchOnlineAward.data>(0x0c, 0x01).awardId);
-		BaseWindowWrapper<GetRewardWindow>.Close();
+		Job.Click("GetRewardWindow/Btn_OK");
 		// No reward is left: the button goes.
 		Assert.True(Job.Until(() => UnityEngine.GameObject.Find("UI Root/MainWindow/Btn_OnlineTime") == null), "the online button stays");
 	}
@@ -57,7 +57,7 @@ public class OnlineRewardTests
 		Job.Click("UpdateRewardWindow/Btn_Get");
 		Assert.True(Job.Until(() => Job.Open<GetRewardWindow>() && !Job.Open<UpdateRewardWindow>()), "the reward is not shown");
 		Assert.Equal(1901, Job.Game.Got<c2g.C_FetchClientUpdateAward.data>(0x0c, 0x31).rewardID);
-		BaseWindowWrapper<GetRewardWindow>.Close();
+		Job.Click("GetRewardWindow/Btn_OK");
 		Assert.Null(UnityEngine.GameObject.Find("UI Root/MainWindow/Btn_UpdateReward"));
 	}
 
@@ -68,6 +68,5 @@ public class OnlineRewardTests
 		Job.Click("UpdateRewardWindow/Btn_Get");
 		Assert.True(Job.Tip(string.Format(GameMessage.GetLang("TeamLevelReach"), 10)), "the level asked is not shown");
 		Assert.False(Job.Game.Asked(0x0c, 0x31));
-		BaseWindowWrapper<UpdateRewardWindow>.Close();
 	}
 }

@@ -101,7 +101,6 @@ public class PurchaseTests
 		Job.Click("SystemPromptWindow/Grid_Btn/2Button_Accept");
 		Assert.True(Job.Until(() => Job.Text("CardDetailWindow/Lbl_CardAmount").EndsWith("/60")), "the new slots are not shown");
 		Assert.Equal(core.ProtoEnum.SettingType.OWNLIMIT_CARD, Job.Game.Got<c2g.C_BuyGridLimit.data>(0x0b, 0x06).type);
-		BaseWindowWrapper<CardDetailWindow>.Close();
 	}
 
 	// A skill's upgrade with no skill point left offers the day's next skill point purchase.
@@ -116,6 +115,5 @@ public class PurchaseTests
 		Job.Click("SystemPromptWindow/Grid_Btn/2Button_Accept");
 		Assert.True(Job.Until(() => Job.Text("CardDetailWindow/Container_Skill/Container_Skill/Lbl_SkillPoint").Contains(string.Format(GameMessage.GetLang("LeftTalentPoint"), 10))), "the skill points bought are not shown");
 		Assert.Equal(1, Job.Game.Got<c2g.C_BuySkillPoint.data>(0x02, 0x2a).action);
-		BaseWindowWrapper<CardDetailWindow>.Close();
 	}
 }

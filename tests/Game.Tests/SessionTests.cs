@@ -65,8 +65,7 @@ public class SessionTests
 
 		// No reply: 15 seconds on, the prompt offers to connect again.
 		UnityEngine.Engine.Step(16);
-		Assert.True(Job.Until(() => Job.Open<SystemPromptWindow>()), "the connection prompt did not open");
-		Assert.Contains(GameMessage.GetLang("Game_Session"), Job.Text("SystemPromptWindow/Lbl_Content"));
+		Assert.True(Job.Until(() => Job.Open<SystemPromptWindow>() && Job.Text("SystemPromptWindow/Lbl_Content").Contains(GameMessage.GetLang("Game_Session"))), "the connection prompt did not open");
 		int connections = Job.Game.Connections;
 		Job.Game.Forget().On(0x0b, 0x01, (0x0b, 0x01, new c2g.S_GiftExchange.data { ret = 0 }));
 		Job.Click("SystemPromptWindow/Grid_Btn/2Button_Accept");

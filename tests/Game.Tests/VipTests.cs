@@ -32,7 +32,7 @@ public class VipTests
 		Assert.True(Job.Until(() => Job.Open<GetRewardWindow>()), "the pack's items are not shown");
 		Assert.Equal(1, Job.Game.Got<c2g.C_BuyVipPrivateGift.data>(0x02, 0x27).vipLevel);
 		Assert.Equal(GameMessage.GetLang("VipPrivilegePurchased"), Job.Text("VipWindow/Btn_Receive/Lbl_Content"));
-		BaseWindowWrapper<GetRewardWindow>.Close();
+		Job.Click("GetRewardWindow/Btn_OK");
 
 		// The next tier's pack is not for sale below it.
 		Job.Click("VipWindow/Btn_Right");
@@ -47,7 +47,6 @@ public class VipTests
 		Job.Click("PlayerResourceBarWindow/Container_Main/Group_CryStal/Btn_Add");
 		Assert.True(Job.Until(() => Job.Open<VIPUpWindow>()), "the rise is not shown");
 		Assert.Equal(string.Format(GameMessage.GetLang("VipPrivilege"), 2), Job.Text("VIPUpWindow/UISv_VipInfo/Lbl_Title"));
-		BaseWindowWrapper<VIPUpWindow>.Close();
 	}
 
 	// The pack of the player's tier costs 50 crystals: with 40 the crystal prompt shows and
