@@ -14,13 +14,6 @@ using Xunit;
 // result window with the gold won, whose return leads back to the sky arena.
 public class ArenaTests
 {
-	// Runs frames until every request sent has its reply and no stage is loading, so that the next
-	// test's logout is neither held by a waiting request nor refused during a load.
-	public static void Settle()
-	{
-		Assert.True(Job.Until(() => Singleton<ReConnectTimer>.Instance.WaitListExist() == null && !Singleton<StageMgr>.Instance.isLoading), "a request is still waiting");
-	}
-
 	// After Job.Script: once no stage is loading, the city entered with an empty card list and team (another test's cards
 	// left in the team would be drawn), the server's push of the player's grid settings (room for
 	// 50 unworn equips) and any more pushes after the bag (C0801); runs frames until the city's
@@ -106,7 +99,7 @@ public class ArenaTests
 		// Its return (one more time) goes back to the arena.
 		Job.Click("ArenaResultWindow/Container_Btn/Btn_OneMoreTime");
 		Assert.True(Job.Until(() => Singleton<StageMgr>.Instance.GameScene == GameStage.City && !Singleton<StageMgr>.Instance.isLoading && Job.Open<ArenaPrepareWindow>()), "the arena did not open again");
-		Settle();
+		Job.Settle();
 	}
 
 	// The cooldown reset costs the price of today's reset tier and is sent only when the player's
@@ -129,7 +122,7 @@ public class ArenaTests
 		Job.Click("SystemPromptWindow/Grid_Btn/2Button_Accept");
 		Job.Until(() => false, 1);
 		Assert.False(Job.Game.Asked(6, 0x31), "a reset at 100 crystals was sent with 78");
-		Settle();
+		Job.Settle();
 	}
 
 	// The records button is flagged for a defence the player lost (result 1 of a defence, type 1)
@@ -154,7 +147,7 @@ public class ArenaTests
 			Assert.Equal(flagged, GameObject.Find("UI Root/ArenaPrepareWindow/Btn_Record/Spt_Flag") != null);
 			records.reviews.Add(new core.FightReviewInfo.summary { fightId = 1, fightType = 1, result = 0, saveTime = now + 1000,
 				sideInfo = new core.FightReviewInfo.summarySideInfo { cid = 71, name = "Rival" }, ourInfo = new core.FightReviewInfo.summarySideInfo { cid = 5, name = "Hero" } });
-			Settle();
+			Job.Settle();
 		}
 	}
 
@@ -171,7 +164,7 @@ public class ArenaTests
 		Assert.True(Job.Tip(GameMessage.GetLang("BuyArenaFightTimet")), "the refusal is not shown");
 		Assert.False(Job.Open<SystemPromptWindow>());
 		Assert.False(Job.Game.Asked(6, 0x32));
-		Settle();
+		Job.Settle();
 	}
 
 	// The city, with the server's push of the sky arena's run after the bag (C0801). The runs of
@@ -217,7 +210,7 @@ public class ArenaTests
 		Assert.True(Job.Until(() => Job.Text("ArenaResultWindow/Lbl_SkyGold") == "150"), "the gold won is not shown");
 		Job.Click("ArenaResultWindow/Container_Btn/Btn_OneMoreTime");
 		Assert.True(Job.Until(() => Singleton<StageMgr>.Instance.GameScene == GameStage.City && !Singleton<StageMgr>.Instance.isLoading && Job.Open<SkyArenaWindow>()), "the sky arena did not open again");
-		Settle();
+		Job.Settle();
 	}
 
 	// With no run under way and no fight left today, the fight button opens no opponents: the tip
@@ -230,6 +223,6 @@ public class ArenaTests
 		Assert.True(Job.Tip("No sky arena fights left today."), "the refusal is not shown");
 		Assert.False(Job.Open<SkyArenaSelectWindow>());
 		Assert.False(Job.Game.Asked(6, 0x71));
-		Settle();
+		Job.Settle();
 	}
 }

@@ -25,7 +25,7 @@ public class CardTeamTests
 		CardTests.Enter();
 		// The login also asks for the endless and arena teams, answered here with this same team:
 		// their replies land before the window is touched.
-		ArenaTests.Settle();
+		Job.Settle();
 		Job.Click("MainWindow/Tge_Function/PanelHorizontal/Function/Btn_Team");
 		Assert.True(Job.Until(() => Job.Open<CardTeamWindow>()), "the team window did not open");
 		// The window lays its places and list out at the end of the frame it opens in.

@@ -26,7 +26,7 @@ public class DailyRefreshTests
 		Levels.EnterCity();
 		Assert.True(Job.Until(() => Singleton<DailyRefreshValueMgr>.Instance.GetDailyRefreshValue(DailyRefresh_ValueType.ElementLevelCount_Earth) == 1), "the daily values were not taken");
 		// The window shows the count once, as it opens: the element query's reply is awaited first.
-		ArenaTests.Settle();
+		Job.Settle();
 		DailyRefreshValueMgr daily = Singleton<DailyRefreshValueMgr>.Instance;
 		Assert.Equal(2, daily.GetDailyRefreshValue(DailyRefresh_ValueType.Buy_Power_Times));
 		Assert.Equal(2, daily.powerRecoverRefreshInfo.buyTimes);

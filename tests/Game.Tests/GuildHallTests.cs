@@ -48,7 +48,7 @@ public class GuildHallTests
 		Assert.True(Job.Until(() => Job.Game.Got<c2g.C_RequestJoinGuild.data>(0x10, 0x12) != null), "the request to join was not sent");
 		Assert.Equal(41, Job.Game.Got<c2g.C_RequestJoinGuild.data>(0x10, 0x12).sid);
 		Assert.True(Job.Until(() => !Job.Widget(Row(3) + "Btn_ApplyJoin").GetComponent<UIButton>().isEnabled), "the asked guild's button is still on");
-		ArenaTests.Settle();
+		Job.Settle();
 	}
 
 	// A full guild is not asked; a guild name must be 2 to 15 letters when the input is left, and
@@ -84,7 +84,7 @@ public class GuildHallTests
 		c2g.C_CreateGuild.data create = Job.Game.Got<c2g.C_CreateGuild.data>(0x10, 0x11);
 		Assert.Equal("Knights", create.name);
 		Assert.Equal(badges.childCount - 1, create.icon);
-		ArenaTests.Settle();
+		Job.Settle();
 	}
 
 	const string Hall = "GuildInfoWindow/";
@@ -143,7 +143,7 @@ public class GuildHallTests
 		Job.Click("SystemPromptWindow/Grid_Btn/2Button_Accept");
 		Assert.True(Job.Until(() => Singleton<StageMgr>.Instance.GameScene == GameStage.City && !Singleton<StageMgr>.Instance.isLoading && Job.Open<MainWindow>()), "the player did not go back to the city");
 		Assert.Equal(0, Singleton<GuildMgr>.Instance.guildInfo.sid);
-		ArenaTests.Settle();
+		Job.Settle();
 	}
 
 	// The president may not leave, and may not disband a guild with other members in it; the
@@ -170,7 +170,7 @@ public class GuildHallTests
 		Assert.Equal(62, Job.Game.Got<c2g.C_AcceptRequest.data>(0x10, 0x21).playerId);
 		Assert.True(Job.Game.Got<c2g.C_AcceptRequest.data>(0x10, 0x21).pass);
 		Assert.False(Job.Game.Asked(0x10, 0x24));
-		ArenaTests.Settle();
+		Job.Settle();
 	}
 
 	const string Worship = "GuildWorshipWindow/";
@@ -196,7 +196,7 @@ public class GuildHallTests
 		Job.Click("GuildWorshipInfoWindow/Btn_Confirm");
 		Assert.True(Job.Until(() => Job.Text("GuildWorshipInfoWindow/Lbl_Reward") == "0"), "the reward was not collected");
 		Assert.True(Job.Game.Asked(0x10, 0x30));
-		ArenaTests.Settle();
+		Job.Settle();
 	}
 
 	// A worship is sent only with its price in hand (the crystal one costs 100 of 78) and while
@@ -219,6 +219,6 @@ public class GuildHallTests
 		Job.Click(Worship + "Container_Worship1");
 		Job.Until(() => false, 1);
 		Assert.False(Job.Game.Asked(0x10, 0x28), "a second worship was sent on a day of one");
-		ArenaTests.Settle();
+		Job.Settle();
 	}
 }

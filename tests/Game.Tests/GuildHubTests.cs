@@ -226,7 +226,7 @@ public class GuildHubTests
 			.On(0x12, 0x17, (0x12, 0x17, new c2g.S_GuildTD_SearchOpenMine.data { result = GeneralErrorResult.GENERAL_SUCCESS, info = new core.TDMineInfo.data() }));
 		Job.EnterCity();
 		// The city's own requests (the mine info among them) and those searches are answered first.
-		ArenaTests.Settle();
+		Job.Settle();
 		Job.Click("MainWindow/Tge_Function/PanelHorizontal/Function/Btn_Challenge");
 		Job.Click("ChallengeWindow/UISv_Select/Panel/Container_TD");
 		Assert.True(Job.Until(() => Job.Open<TDInfoWindow>()), "the mines did not open");

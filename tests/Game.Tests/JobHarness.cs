@@ -65,6 +65,14 @@ public static class Job
         return true;
     }
 
+    // Runs frames until every request sent has its reply and no stage is loading: a jump in time
+    // then starts no wait's prompt, and the next test's logout is neither held by a waiting
+    // request nor refused during a load.
+    public static void Settle()
+    {
+        Assert.True(Until(() => Singleton<ReConnectTimer>.Instance.WaitListExist() == null && !Singleton<StageMgr>.Instance.isLoading), "a request is still waiting");
+    }
+
     public static bool Open<T>() where T : BaseWindow
     {
         return BaseWindowWrapper<T>.instance.hasOpen;

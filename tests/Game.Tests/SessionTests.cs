@@ -8,13 +8,6 @@ using Xunit;
 
 public class SessionTests
 {
-	// Runs frames until no request waits for its reply, so that a jump in time starts no wait's
-	// prompt.
-	static void Settle()
-	{
-		Assert.True(Job.Until(() => Singleton<ReConnectTimer>.Instance.WaitListExist() == null && !Singleton<StageMgr>.Instance.isLoading), "a request is still waiting");
-	}
-
 	[Fact]
 	public void ConstantsAreAskedAgainWithTheirVersionAndTheGameSessionBeats()
 	{
@@ -25,13 +18,13 @@ public class SessionTests
 		Job.Centre.On(0xf1, 0x03, (0xf1, 0x03, new c2a.R_ClientVersion.data { clientVer = Config.GetConfig("Config").version, assetversion = "" }));
 		Job.EnterCity();
 		Assert.True(Job.Until(() => Singleton<ServerConstMgr>.Instance.GetValue(DBConstGameType.MaxHeroLevel) == "60"), "the constants were not taken");
-		Settle();
+		Job.Settle();
 		Job.Game.Forget();
 
 		UnityEngine.Engine.Step(Singleton<GeneralDefine>.Instance.CheckAssetTime);
 		Assert.True(Job.Until(() => Job.Game.Asked(0x11, 0x01) && Job.Game.Asked(0xff, 0xfe)), "the constants were not asked again or no heartbeat went out");
 		Assert.Equal(7, Job.Game.Got<c2g.C_QueryDBConstGame.data>(0x11, 0x01).version);
-		Settle();
+		Job.Settle();
 	}
 
 	[Fact]
@@ -40,7 +33,7 @@ public class SessionTests
 		Job.Script(552);
 		Job.Start();
 		Assert.True(Job.Until(() => Job.Centre.Asked(0xf1, 0x00)), "the server list was not asked for");
-		Settle();
+		Job.Settle();
 		UnityEngine.Engine.Step(300);
 		Assert.True(Job.Until(() => Job.Centre.Asked(0xff, 0xfd)), "no heartbeat went to the centre");
 	}
@@ -73,14 +66,14 @@ public class SessionTests
 		Assert.True(Job.Game.Asked(0x02, 0x00) && Job.Game.Asked(0x0b, 0x01), "the game was not entered again before the code was resent");
 		Assert.Equal(connections + 1, Job.Game.Connections);
 		Assert.False(Job.Open<ExchangeCodeWindow>());
-		Settle();
+		Job.Settle();
 	}
 
 	[Fact]
 	public void DroppedConnectionIsMadeAgainForTheNextRequest()
 	{
 		OpenProfile(554);
-		Settle();
+		Job.Settle();
 		int connections = Job.Game.Connections;
 		Job.Game.Drop();
 		Assert.True(Job.Until(() => !Launch.session.isConnect), "the drop was not seen");
@@ -91,6 +84,6 @@ public class SessionTests
 		Job.Click("ExchangeCodeWindow/Btn_OK");
 		Assert.True(Job.Tip(GameMessage.GetLang("WaringExchangeSuccess")), "the code was not redeemed after connecting again");
 		Assert.Equal(connections + 1, Job.Game.Connections);
-		Settle();
+		Job.Settle();
 	}
 }
