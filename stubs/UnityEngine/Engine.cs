@@ -54,6 +54,11 @@ namespace UnityEngine
         public static void ApplicationPause(bool paused) { SendToAll("OnApplicationPause", paused); }
         public static void ApplicationFocus(bool focus) { SendToAll("OnApplicationFocus", focus); }
 
+        // Reports the key as released (Input.GetKeyUp) during the next frame.
+        public static void KeyUp(KeyCode key) { keyUp = key; keyUpFrame = Time.frameCount + 1; }
+        internal static KeyCode keyUp;
+        internal static int keyUpFrame;
+
         internal static void SendToAll(string method, object arg)
         {
             foreach (var mb in GameObject.Live().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList())

@@ -100,7 +100,7 @@ namespace UnityEngine
 
     public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32 }
 
-    // There is no device: no key, button or touch is ever down.
+    // There is no device: no button or touch is ever down; a key is released when the host says so (Engine.KeyUp).
     public static class Input
     {
         public static Vector3 mousePosition { get { return Vector3.zero; } }
@@ -108,7 +108,7 @@ namespace UnityEngine
         public static bool GetMouseButton(int button) { return false; }
         public static bool GetMouseButtonDown(int button) { return false; }
         public static bool GetMouseButtonUp(int button) { return false; }
-        public static bool GetKeyUp(KeyCode key) { return false; }
+        public static bool GetKeyUp(KeyCode key) { return key == Engine.keyUp && Time.frameCount == Engine.keyUpFrame; }
     }
 
     public static class SystemInfo
