@@ -4,6 +4,7 @@
 // and takes typed commands, a line each:
 //   <path>            touches the widget at that path (UICamera.Click)
 //   <path> = <text>   types the text into the input at that path (its UIInput value)
+//   back              releases the device's back key (Engine.KeyUp(KeyCode.Escape))
 //   quit              ends
 using System;
 using System.Collections.Generic;
@@ -24,7 +25,7 @@ static class Program
         first.AddComponent<CoDelegator>();
         first.AddComponent<WWWDownloadUtilty>();
         first.AddComponent<Launch>();
-        Console.WriteLine("Type a widget's path to touch it, <path> = <text> to type into an input, quit to end.");
+        Console.WriteLine("Type a widget's path to touch it, <path> = <text> to type into an input, back for the back key, quit to end.");
 
         Queue<string> typed = new Queue<string>();
         Thread reader = new Thread(() =>
@@ -43,7 +44,8 @@ static class Program
             string line = null;
             lock (typed) if (typed.Count > 0) line = typed.Dequeue().Trim();
             if (line == "quit") return;
-            if (line != null) Do(line);
+            if (line == "back") Engine.KeyUp(KeyCode.Escape);
+            else if (line != null) Do(line);
             string screen = Show();
             if (screen != shown) Console.Write((shown = screen) + "----\n");
         }
