@@ -1,6 +1,7 @@
 // J48 Chat: the resource bar's chat button opens ChatWindow on the world channel with the free
 // messages left (C0214); a typed message is sent on the world channel (C0215) and the server's
-// notice of it (2,22) is shown as a row with its sender.
+// notice of it (2,22) is shown as a row with its sender. J57: the device's back key leaves it
+// as its return button does, above team level 6.
 using UnityEngine;
 using Xunit;
 
@@ -8,11 +9,11 @@ public class ChatTests
 {
 	const string Chat = "ChatWindow/";
 
-	static void OpenChat(int uid, int freeMessages)
+	static void OpenChat(int uid, int freeMessages, int level = 5)
 	{
 		Job.Script(uid);
 		Job.Game.On(0x02, 0x14, (0x02, 0x14, new c2g.S_QueryRemainWorldChatFreeTimes.data { times = freeMessages }));
-		Social.EnterCity();
+		Social.EnterCity(level);
 		Job.Click("PlayerResourceBarWindow/Container_Main/Btn_Chat");
 		Assert.True(Job.Until(() => Job.Open<ChatWindow>()), "the chat did not open");
 		Social.Frames();
@@ -70,5 +71,19 @@ public class ChatTests
 		Job.Click("SystemPromptWindow/Grid_Btn/1Button_Cancel");
 		Assert.True(Job.Until(() => Job.Text(Chat + "Container_World/Lbl_FreeTime") == "(5)"), "the free messages were not reset");
 		Assert.True(Job.Game.Asked(0x02, 0x13));
+	}
+
+	// The back key does nothing at team level 6; above it, it returns from the chat to the main
+	// window that the chat was opened over.
+	[Fact]
+	public void BackKeyReturnsFromTheChatAboveLevelSix()
+	{
+		OpenChat(483, 3, 6);
+		Engine.KeyUp(KeyCode.Escape);
+		Assert.False(Job.Until(() => !Job.Open<ChatWindow>(), 1), "the chat was left at level 6");
+
+		OpenChat(484, 3, 7);
+		Engine.KeyUp(KeyCode.Escape);
+		Assert.True(Job.Until(() => !Job.Open<ChatWindow>() && Job.Open<MainWindow>(), 5), "the back key did not return to the main window");
 	}
 }

@@ -9,10 +9,10 @@ using Xunit;
 // under way refuses the logout's), and left when its own load has ended.
 static class Social
 {
-	public static void EnterCity()
+	public static void EnterCity(int level = 5)
 	{
 		Job.Until(() => !Singleton<StageMgr>.Instance.isLoading);
-		Job.EnterCity();
+		Job.EnterCity(level);
 		Assert.True(Job.Until(() => !Singleton<StageMgr>.Instance.isLoading), "the city's load did not end");
 	}
 
