@@ -50,7 +50,8 @@ public class TowerTests
 	{
 		OpenTower(282, 0, 0);
 		Levels.Click("ClimbTowerInforWindow/Btn_WipeOut");
-		Assert.True(Job.Tip(string.Format("Sweeps open at VIP {0}.", Singleton<EndlessLevelMgr>.Instance.SweepOpenLevel)), "the sweep's refusal is not shown");
+		// The VIP table opens sweeping at VIP 12.
+		Assert.True(Job.Tip("Sweeps open at VIP 12."), "the sweep's refusal is not shown");
 		Levels.Click("ClimbTowerInforWindow/Btn_Again");
 		Assert.True(Job.Tip("No resets left today."), "the reset's refusal is not shown");
 		Assert.False(Job.Open<SystemPromptWindow>());
