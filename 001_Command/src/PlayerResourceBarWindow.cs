@@ -502,7 +502,6 @@ public class PlayerResourceBarWindow : BaseWindowWrapper<PlayerResourceBarWindow
       EventDelegate.Set (levelBack.onClick, BaseWindowWrapper<SpecialDivinationWindow>.instance.OnReturn);
       break;
     case ToggleWindow.Recharge:
-      // This label is the raw key and is not passed through GetLang, unlike the other cases.
       levelBack.content.text = "$Win_Vip_Recharge";
       EventDelegate.Set (levelBack.onClick, BaseWindowWrapper<ShopBuyCrystalWindow>.instance.OnReturn);
       showCurrency = false;

@@ -51,9 +51,9 @@ public class GuildHallTests
 		Job.Settle();
 	}
 
-	// A full guild is not asked; a guild name must be 2 to 15 letters when the input is left, and
-	// a good one with the crystals for it (50 of 78) creates the guild with the chosen badge, after
-	// which the manager asks for and holds the player's guild.
+	// A full guild is not asked; a guild name must be 2 to 15 letters when the input is left (left
+	// empty, the refusal shows under it), and a good one with the crystals for it (50 of 78) creates
+	// the guild with the chosen badge, after which the manager asks for and holds the player's guild.
 	[Fact]
 	public void FullGuildIsNotAskedAndOnlyAGoodNameCreatesAGuild()
 	{
@@ -63,6 +63,9 @@ public class GuildHallTests
 		Assert.False(Job.Game.Asked(0x10, 0x12), "a full guild was asked");
 
 		Job.Click("GuildQueryWindow/Tge_CreateGuild");
+		Job.Click("GuildQueryWindow/Container_Create/Ipt_GuildName");
+		Job.Click("GuildQueryWindow/Container_Create/Spt_GuldIcon");
+		Assert.Equal("Please enter a name.", Job.Text("GuildQueryWindow/Container_Create/Lbl_Error"));
 		foreach (string name in new[] { "", "K", "Knights of the long table" })
 		{
 			Job.Click("GuildQueryWindow/Container_Create/Ipt_GuildName");
