@@ -145,6 +145,11 @@ public class ArenaTests
 			Assert.True(Job.Until(() => Job.Open<ArenaPrepareWindow>() && Job.Game.Asked(6, 0x11) && Singleton<ReConnectTimer>.Instance.WaitListExist() == null));
 			Engine.Step(0.05f);
 			Assert.Equal(flagged, GameObject.Find("UI Root/ArenaPrepareWindow/Btn_Record/Spt_Flag") != null);
+			// The records (C0611 again) list the fights, the newest first.
+			Job.Click("ArenaPrepareWindow/Btn_Record");
+			Transform rows = Job.Widget("ArenaRecordWindow/UISv_RecordList/Panel/UIGrid").transform;
+			Assert.True(Job.Until(() => rows.childCount == records.reviews.Count), "the records are not shown");
+			Assert.Equal(records.reviews[records.reviews.Count - 1].sideInfo.name, rows.GetChild(0).GetChildControl<UILabelEx>("Lbl_OppoName").text);
 			records.reviews.Add(new core.FightReviewInfo.summary { fightId = 1, fightType = 1, result = 0, saveTime = now + 1000,
 				sideInfo = new core.FightReviewInfo.summarySideInfo { cid = 71, name = "Rival" }, ourInfo = new core.FightReviewInfo.summarySideInfo { cid = 5, name = "Hero" } });
 			Job.Settle();
