@@ -130,8 +130,17 @@ namespace UnityEngine
         public void Stop(string name) { State(name)?.Stop(); }
         public IEnumerator GetEnumerator() { return States().GetEnumerator(); }
 
+        bool autoPlayed;
+
+        // The first frame it is active, it plays its default clip (one of its clips) when
+        // playAutomatically is set, as at startup in the engine.
         internal void Advance(float deltaTime)
         {
+            if (!autoPlayed)
+            {
+                autoPlayed = true;
+                if (playAutomatically && clip != null) Play(clip.name);
+            }
             foreach (var s in States())
                 if (s.playing && isActiveAndEnabled) s.Advance(deltaTime);
         }
