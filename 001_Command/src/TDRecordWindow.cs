@@ -28,7 +28,7 @@ public class TDRecordWindow : BaseWindowWrapper<TDRecordWindow>
 	protected override void OnPreOpen()
 	{
 		base.OnPreOpen();
-		Singleton<ProtolHandler>.Instance.RegisterHandler(18, 53, OnGetRecordList);
+		Singleton<ProtolHandler>.Instance.RegisterHandler(18, 35, OnGetRecordList);
 
 		// The request goes out only after the reply handler is registered, so the reply cannot be
 		// missed.
@@ -41,7 +41,7 @@ public class TDRecordWindow : BaseWindowWrapper<TDRecordWindow>
 	protected override void OnPreClose()
 	{
 		base.OnPreClose();
-		Singleton<ProtolHandler>.Instance.UnregisterHandler(18, 53, OnGetRecordList);
+		Singleton<ProtolHandler>.Instance.UnregisterHandler(18, 35, OnGetRecordList);
 	}
 
 	private void RefreshRecordList()

@@ -2,8 +2,9 @@
 // J41 Guild dungeon: GuildDungeon, GuildLevel, GuildLevelPrepare, GuildLevelResult; GuildDungeonMgr;
 // C10a0-C10b6: the server's go (10,b5) loads the fight, its result (C10b6) opens the level's result.
 // J42 Guild mercenaries: GuildMercenary, GuildSelectMercenary; GuildMercenaryMgr; C1130-C1133.
-// J44 Guild mines (TD): TDInfo, TDTeam, TDCombat, TDWin; GuildTDMgr; C1210, C1217, C1227, C1226: a
-// mine searched, its occupation's defence fought (the server's go (12,27) starts it) and claimed.
+// J44 Guild mines (TD): TDInfo, TDTeam, TDCombat, TDWin, TDRecord; GuildTDMgr; C1210, C1217, C1227,
+// C1226, C1223: a mine searched, its occupation's defence fought (the server's go (12,27) starts it)
+// and claimed, and the mines' records.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -266,6 +267,14 @@ public class GuildHubTests
 		Assert.True(Job.Until(() => Job.Text("TDWinWindow/Lbl_Reward2") == "500"), "the prize is not shown");
 		Job.Click("TDWinWindow/Container_Btn/Btn_OneMoreTime");
 		Assert.True(Job.Until(() => Singleton<StageMgr>.Instance.GameScene == GameStage.City && !Singleton<StageMgr>.Instance.isLoading && Job.Open<TDInfoWindow>()), "the mines did not open again");
+
+		// The mines' records (C1223) list the fights on the player's mines.
+		c2g.S_GuildTD_QueryDefenceRecordList.data records = new c2g.S_GuildTD_QueryDefenceRecordList.data();
+		records.summaryList.Add(new core.FightReviewInfo.summary { fightId = 91, fightType = 1, result = 1, saveTime = 1000, sideInfo = new core.FightReviewInfo.summarySideInfo { cid = 72, name = "Rival", teamLevel = 12 } });
+		Job.Game.On(0x12, 0x23, (0x12, 0x23, records));
+		Job.Click("TDInfoWindow/MineInfo/Btn_Record");
+		Assert.True(Job.Until(() => Job.Open<TDRecordWindow>() && Job.Widget("TDRecordWindow/UISv_RecordList/Panel/UIGrid").transform.childCount == 1), "the records are not listed");
+		Assert.Equal("Rival", Job.Widget("TDRecordWindow/UISv_RecordList/Panel/UIGrid").transform.GetChild(0).GetChildControl<UILabelEx>("Lbl_OppoName").text);
 	}
 
 	// A search costs TD_SearchMineCost_Base (1000) gold and TD_SearchMineCost_Adv (1000) more for
