@@ -3,8 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// Tells the player that a fight turned up new boss levels (BossLevelMgr.newBossCount): "go"
-/// leads to the boss levels (back to the city first when in a fight), closing only notes them as
-/// seen. Opened from a boss-level result, "go" only closes, as the boss list is next anyway.
+/// leads to the boss levels (over the city's main screen when in a fight), closing only notes them
+/// as seen. Opened from a boss-level result, "go" only closes, as the boss list is next anyway.
 /// </summary>
 public class BossAppearWindow : BaseWindowWrapper<BossAppearWindow>
 {
@@ -51,7 +51,7 @@ public class BossAppearWindow : BaseWindowWrapper<BossAppearWindow>
         }
         else
         {
-            Send.SendMsg(SendType.ReturnCity, new Action(DefaultOpen.OpenBossLevelWindow));
+            Send.SendMsg(SendType.ReturnCity, new Action(() => { DefaultOpen.OpenMainWindow(); DefaultOpen.OpenBossLevelWindow(); }));
         }
     }
 
