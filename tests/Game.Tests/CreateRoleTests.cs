@@ -1,9 +1,12 @@
 // J04 Create a character and play the tutorial fight: a role list with no role takes the player to
 // the CharacterCreation stage, CreateRoleWindow sends the typed name and the picked hero (C0202),
 // and the reply (2,2) starts the tutorial dungeon 50000 led by the picked hero's tutorial card;
-// TeachMgr runs its steps, and once the boss is killed the last step asks for the role list again,
-// which now holds the new role and takes the player to the city.
+// TeachMgr runs its steps: TeachWindow's talk of that hero, typed out (a touch shows it whole, the
+// next goes on), then its pointer at the auto-fight switch, which the player touches; once the boss
+// is killed the last step asks for the role list again, which now holds the new role and takes the
+// player to the city.
 using core.ProtoEnum;
+using UnityEngine;
 using Xunit;
 
 public class CreateRoleTests
@@ -28,6 +31,15 @@ public class CreateRoleTests
 		Assert.Equal(1029, role.selectCard);
 		Assert.True(Job.Until(() => DungeonMgr.Instance.CurDungeon is TeachDungeon && DungeonMgr.Instance.CurDungeon.IsStart()), "the tutorial fight did not start");
 		Assert.Equal(5001, ((TeachDungeon)DungeonMgr.Instance.CurDungeon).playerFightObj.cardId);
+
+		Assert.True(Job.Until(() => GameObject.Find("UI Root/TeachWindow/Lbl_Talk") != null), "the tutorial's talk is not shown");
+		Assert.Equal("Swordsman", Job.Text("TeachWindow/Lbl_Talk/Lbl_RoleName"));
+		Job.Click("TeachWindow/Spt_Bg");
+		Assert.Equal("Hero, the bandits hold this pass\r\nand their chief waits beyond it.", Job.Text("TeachWindow/Lbl_Talk"));
+		Job.Click("TeachWindow/Spt_Bg");
+		Assert.Null(GameObject.Find("UI Root/TeachWindow/Lbl_Talk"));
+		Job.Until(() => false, 1);
+		Job.Click("CombatWindow/Tge_AutoCombat");
 
 		c2g.S_RoleList.data roles = new c2g.S_RoleList.data { success = true };
 		roles.roles.Add(new core.RoleInfo.data { id = 91, name = "Hero", teamLevel = 1 });
