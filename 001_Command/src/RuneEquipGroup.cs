@@ -43,6 +43,8 @@ public class RuneEquipGroup : UIGroup
     protected override void ClearGroup()
     {
         base.ClearGroup();
+        // The base clears the click list; the place keeps its touch for the next card's rune.
+        EventDelegate.Set(groupButton.onClick, OnClick);
         RefIcon.SetSprite(sptQuality, string.Empty);
         RefIcon.SetSprite(sptIcon, string.Empty);
         RefIcon.SetSprite(sptAdd, string.Empty);
