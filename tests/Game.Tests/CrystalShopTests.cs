@@ -1,6 +1,7 @@
 // J24 Buy crystals: the resource bar's crystal button opens the crystal shop, which asks for its
 // offers (C0970) and lists them; an offer's buy button orders it (C0972) with its goods id; the
-// server's order goes to the platform's payment, which here answers unpaid: no crystals come.
+// server's order goes to the platform's payment, which here answers unpaid: no crystals come. A
+// gift pack is confirmed in CrystalSureBuy first.
 using UnityEngine;
 using Xunit;
 
@@ -37,6 +38,23 @@ public class CrystalShopTests
 		Job.Until(() => false, 1);
 		Assert.Equal(78, Singleton<PlayerInforMgr>.Instance.playerInfo.crystal);
 		Assert.False(Job.Open<GetRewardWindow>());
+	}
+
+	// A gift pack (the choice chest) is confirmed before it is ordered: CrystalSureBuy shows the pack
+	// with the chest's contents, and its buy button orders the pack.
+	[Fact]
+	public void GiftPackIsOrderedOnceConfirmed()
+	{
+		Transform row = OpenShop(new core.CrystalGoodsInfo.data { id = 2403, price = 300, buyCount = 1, title = "Pack", activitieDuration = -1, popupGiftID = 19903 }, ERechargeActivities.KR_POPUPGIFT);
+		Assert.True(UICamera.Click(row.Find("Btn_Buy").gameObject));
+		Assert.True(Job.Until(() => Job.Open<CrystalSureBuyWindow>() && Job.Text("CrystalSureBuyWindow/Lbl_Name") == RefItem.GetRefItem(1903).GetName()), "the pack was not shown");
+		Transform contents = Job.Widget("CrystalSureBuyWindow/Container_ChestDesc/Panel/Wrap").transform;
+		Assert.Equal("2", contents.GetChild(1).GetChildControl<UILabel>("Lbl_Num").text);
+		Assert.False(Job.Game.Asked(0x09, 0x72));
+
+		Job.Click("CrystalSureBuyWindow/Btn_Sure");
+		Assert.True(Job.Until(() => Job.Game.Asked(0x09, 0x72)), "the pack was not ordered");
+		Assert.Equal(2403, Job.Game.Got<c2g.C_RequestBuyCrystal.data>(0x09, 0x72).goodsId);
 	}
 
 	// A rebate offer with more days left (10) than its rebuy threshold (5) is not ordered again: the
