@@ -24,9 +24,9 @@ public class EventTowerTests
 			.On(0x05, 0x80, (0x05, 0x80, new c2g.S_QueryLevelTowerInfo.data { info = new core.EndlessLevelInfo.data() }));
 		Levels.EnterCityWithHero();
 		Levels.Click("MainWindow/Btn_Activity");
-		// The tower's tab (the one tab that keeps the template's name).
+		// The tower's tab (named by its type).
 		Transform tabs = Job.Widget("ActivityWindow/UISv_ActivityList/Panel/UITable").transform;
-		Func<Transform> towerTab = () => tabs.Cast<Transform>().SingleOrDefault(tab => tab.gameObject.activeSelf && tab.name == "Tge_Tab_Template");
+		Func<Transform> towerTab = () => tabs.Cast<Transform>().SingleOrDefault(tab => tab.gameObject.activeSelf && tab.name == "a" + int.MaxValue.ToString("D10") + "eAT_ActivityTower");
 		Assert.True(Job.Until(() => towerTab() != null), "the tower's tab is not shown");
 		Assert.True(UICamera.Click(towerTab().gameObject));
 		Levels.Click("ActivityTower/Information/Btn_Go");

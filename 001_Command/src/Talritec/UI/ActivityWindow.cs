@@ -396,6 +396,8 @@ using RenreVio;
             agateTab.Show(Singleton<ActivityMgr>.Instance.GetIconShowType(ActivityType.AgateActivity) != IconShowType.HIDE);
             saltEquipTab.Show(Singleton<ActivityMgr>.Instance.GetIconShowType(ActivityType.SaltEquipActivity) != IconShowType.HIDE);
             towerTab.Show(Singleton<ActivityMgr>.Instance.GetIconShowType(ActivityType.LevelTowerActivity) != IconShowType.HIDE);
+            foreach (TabGroup tab in new TabGroup[] { exchangeTab, crystalDrawTab, collectRewardTab, treasureHuntTab, treasureKingTab, fateDrawTab, groupBuyTab, agateTab, saltEquipTab, towerTab })
+                tab.RefreshTabView();
 
             // The table is repositioned first, and tabList is then sorted by the same parent
             // names. This keeps the list order in line with the layout order.
@@ -851,6 +853,7 @@ using RenreVio;
                         festivalInfo = Singleton<ActivityMgr>.Instance.loginPrizes;         
                         break;
                     default:
+                        parent.name = "a" + int.MaxValue.ToString("D10");
                         break;
 
                 }
