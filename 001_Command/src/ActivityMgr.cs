@@ -936,7 +936,7 @@ public class ActivityMgr : Singleton<ActivityMgr>
     private void SetFateAwards(List<core.UniformItem.data> _awards)
     {
         fateUniformItems = new List<core.UniformItem.data>(_awards);
-        fateAwards = RefReward.GetRewardList(fateUniformItems);
+        fateAwards = RefReward.GetNoStackRewardList(fateUniformItems);
     }
 
     void S0cad_RequestFateAwardList(NetworkPacket _msg)
