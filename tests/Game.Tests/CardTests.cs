@@ -136,6 +136,79 @@ public class CardTests
 		}
 	}
 
+	// The guard (card 3901) at level 5, purple (three passive skills open), with three stars.
+	static core.CardInfo.data Guard(int sid)
+	{
+		return new core.CardInfo.data { sId = sid, refId = 3901, level = 5, quality = 7, starLevel = 3 };
+	}
+
+	const string Skill = "CardDetailWindow/Container_Skill/Container_Skill/";
+
+	// J13 Skills: the skill tab shows the leader's first passive skill; its upgrade (C0314 with the
+	// 1-based slot) costs a skill point and 1000 gold and shows level 2, whose next upgrade costs
+	// 1500: more than the 500 gold left, so the gold prompt shows and nothing is sent.
+	[Fact]
+	public void PassiveSkillUpgradeShowsTheNewLevel()
+	{
+		ScriptCards(133, 1500, 0, Guard(1));
+		Job.Game.On(0x04, 0x12, (0x04, 0x12, new c2g.S_QuerySpecialMoneyRefreshInfo.data()), (0x02, 0x10, new c2g.S_PlayerSPChange.data { sp = 10 }));
+		Enter();
+		Job.Click("MainWindow/Tge_Function/PanelVertical/Function/Btn_Hero");
+		Assert.True(Job.Until(() => Job.Open<CardDetailWindow>()), "the card window did not open");
+		Job.Click("CardDetailWindow/Tge_Skill");
+		Assert.Equal("Steadfast", Job.Text(Skill + "Lbl_SkillName"));
+		Assert.Equal("Lv.1", Job.Text(Skill + "Lbl_SkillLevel"));
+		Assert.Equal("1000", Job.Text(Skill + "Btn_Upgrade/Lbl_Gold"));
+		c2g.S_UpgradeCardPassiveSkillLvl.data upgraded = new c2g.S_UpgradeCardPassiveSkillLvl.data { res = core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS, sId = 1 };
+		upgraded.passiveSkillLvls.AddRange(new[] { 2, 1, 1, 1 });
+		Job.Game.On(0x03, 0x14, (0x02, 0x03, new c2g.S_PlayerMoneyChange.data { gold = 500, crystal = 78 }), (0x02, 0x10, new c2g.S_PlayerSPChange.data { sp = 9 }), (0x03, 0x14, upgraded));
+		Job.Click(Skill + "Btn_Upgrade");
+		Assert.True(Job.Until(() => Job.Text(Skill + "Lbl_SkillLevel") == "Lv.2"), "the new level is not shown");
+		c2g.C_UpgradeCardPassiveSkillLvl.data sent = Job.Game.Got<c2g.C_UpgradeCardPassiveSkillLvl.data>(0x03, 0x14);
+		Assert.Equal(1, sent.sId);
+		Assert.Equal(1, sent.passiveIdx);
+		Assert.Equal("2", Job.Text("CardDetailWindow/Container_Skill/Tge_Skill0/Lbl_Level"));
+		Assert.Equal("Defence +6%", Job.Text(Skill + "Lbl_SkillCurrentEffect"));
+		Assert.Contains(string.Format(GameMessage.GetLang("LeftTalentPoint"), 9), Job.Text(Skill + "Lbl_SkillPoint"));
+
+		Job.Game.Forget();
+		Assert.Equal("1500", Job.Text(Skill + "Btn_Upgrade/Lbl_Gold"));
+		Job.Click(Skill + "Btn_Upgrade");
+		Job.Until(() => false, 1);
+		Assert.False(Job.Game.Asked(0x03, 0x14));
+		Assert.Contains(GameMessage.GetLang("Gold_NoEnough_Tip"), Job.Text("SystemPromptWindow/Lbl_Content"));
+	}
+
+	// J13 Awakening: the knight and the guard awaken with purple quality, three stars, five stones
+	// and 10000 gold. The leader, a white knight, is refused; the guard awakens (C0316) into card
+	// 3902, and after the effect WakeUpSuccessWindow shows its life before and after.
+	[Fact]
+	public void GuardAwakensWhereTheWhiteKnightIsRefused()
+	{
+		ScriptCards(134, 20000, 0, Card(1, 101, 2), Guard(2));
+		c2g.S_ItemList.data items = new c2g.S_ItemList.data();
+		items.list.Add(new core.ItemInfo.data { itemId = 100, count = 5 });
+		Job.Game.On(0x08, 0x01, (0x08, 0x01, items));
+		Enter();
+		Job.Click("MainWindow/Tge_Function/PanelVertical/Function/Btn_Hero");
+		Assert.True(Job.Until(() => Job.Open<CardDetailWindow>()), "the card window did not open");
+		Job.Click("CardDetailWindow/Tge_WakeUp");
+		Assert.True(Job.Until(() => Job.Text("CardDetailWindow/Container_WakeUp/Lbl_SpendGold") == "10000", 3), "the awakening's cost is not shown");
+		Job.Click("CardDetailWindow/Container_WakeUp/Btn_WakeUp");
+		Assert.True(Job.Tip(string.Format(GameMessage.GetLang("CARD_AWAKEN_NOT_ENOUGH_QUALITY"), GameMessage.GetLang("CardQuality_Purple"))), "the low quality is not told");
+		Assert.False(Job.Game.Asked(0x03, 0x16));
+
+		Job.Click("CardDetailWindow/UISv_CardList/Panel/UIWrap/Item1");
+		Job.Game.On(0x03, 0x16, (0x03, 0x02, new c2g.S_CardInfo.data { card = new core.CardInfo.data { sId = 2, refId = 3902, level = 5, quality = 7, starLevel = 3 } }),
+			(0x03, 0x16, new c2g.S_CardAwaken.data { result = core.ProtoEnum.CardAwakenResult.CARD_AWAKEN_SUCCESS, sId = 2 }));
+		Job.Click("CardDetailWindow/Container_WakeUp/Btn_WakeUp");
+		Assert.True(Job.Until(() => Job.Game.Asked(0x03, 0x16)), "C0316 was not sent");
+		Assert.Equal(2, Job.Game.Got<c2g.C_CardAwaken.data>(0x03, 0x16).sId);
+		Assert.True(Job.Until(() => Job.Open<WakeUpSuccessWindow>()), "the awakening's result did not open");
+		Assert.Equal("1500", Job.Text("WakeUpSuccessWindow/Container_Num/Lbl_Hp"));
+		Assert.Equal("2000", Job.Text("WakeUpSuccessWindow/Container_Num/Lbl_HpNext"));
+	}
+
 	// The server's draw info: the seconds until the next free gold draw (one a day, none used).
 	static c2g.S_DrawRandomCardInfo.data DrawInfo(int freeIn)
 	{
