@@ -1,7 +1,9 @@
 // J45 Friends: the friend and request lists the login loads (C0250, C0252) fill FriendMgr; the main
 // window's friend button opens FriendsWindow on its friend tab, a row a friend; a row's give
 // button sends C_GiveFriendshipTo with that friend's name and the reply marks the friend given
-// today; the request tab's accept answers the request (C0255).
+// today; the request tab's accept answers the request (C0255); the gifts of all are taken (C0269), a
+// friend removed (C0257), a request refused (C0253), a recommended player (C0256) asked (C0254) and
+// players blocked and unblocked (C0258, C0259).
 using UnityEngine;
 using Xunit;
 
@@ -37,17 +39,24 @@ public class FriendTests
 	const string Friends = "FriendsWindow/Content_Friends/";
 
 	// Logs in with the friend Amy (level 7, who can be sent a gift and has sent one) and a request
-	// from Bob, and opens the friends window.
-	static void OpenFriends(int uid, int sentToday, int takenToday)
+	// from Bob, with others the friend Dee (who has sent a gift), a request from Cat and Fay
+	// blocked, and opens the friends window.
+	static void OpenFriends(int uid, int sentToday, int takenToday, bool others = false)
 	{
 		Job.Script(uid);
 		c2g.S_FriendList.data friends = new c2g.S_FriendList.data { todayTotalSend = sentToday, todayActivity = takenToday };
 		friends.friends.Add(new core.FriendInfo.data { name = "Amy", teamLevel = 7, sendEnable = true, recvEnable = true });
 		c2g.S_FriendRequestList.data requests = new c2g.S_FriendRequestList.data();
 		requests.requests.Add(new core.FriendInfo.data { name = "Bob", teamLevel = 3 });
+		if (others)
+		{
+			friends.friends.Add(new core.FriendInfo.data { name = "Dee", teamLevel = 4, recvEnable = true });
+			friends.blacks.Add(new core.FriendInfo.data { name = "Fay", teamLevel = 6 });
+			requests.requests.Add(new core.FriendInfo.data { name = "Cat", teamLevel = 8, addTime = 86400 });
+		}
 		Job.Game.On(0x02, 0x50, (0x02, 0x50, friends)).On(0x02, 0x52, (0x02, 0x52, requests));
 		Social.EnterCity();
-		Assert.True(Job.Until(() => Singleton<FriendMgr>.Instance.friendReqList.Count == 1), "the friend lists were not loaded");
+		Assert.True(Job.Until(() => Singleton<FriendMgr>.Instance.friendReqList.Count == requests.requests.Count), "the friend lists were not loaded");
 		Job.Click("MainWindow/Tge_Function/PanelHorizontal/Function/Btn_Friend");
 		Assert.True(Job.Until(() => Job.Open<FriendsWindow>()), "the friends window did not open");
 		Social.Frames();
@@ -100,5 +109,79 @@ public class FriendTests
 		Assert.True(Job.Tip("You can receive no more energy today."), "the energy's refusal is not shown");
 		Assert.False(Job.Game.Asked(0x02, 0x67));
 		Assert.False(Job.Game.Asked(0x02, 0x68));
+	}
+
+	// The gifts of all friends taken at once (C0269: the energy and the amount shown, nothing left
+	// to take), a friend removed once confirmed (C0257) and a request refused (C0253).
+	[Fact]
+	public void GiftsTakenAFriendRemovedAndARequestRefused()
+	{
+		OpenFriends(453, 0, 0, true);
+		const string List = Friends + "Content_FriendsList/";
+		Job.Game.On(0x02, 0x69, (0x02, 0x06, new c2g.S_PlayerActivityChange.data { activity = 80 }),
+			(0x02, 0x69, new c2g.S_ReceiveAllFriendGift.data { success = true, receiveActivity = 10 }));
+		Job.Click(List + "Btn_ReceiveAll");
+		Assert.True(Job.Until(() => Job.Widget(List + "Spt_Enargy/Lbl_AddEffect").activeSelf), "the gifts taken were not shown");
+		Assert.Equal("10", Job.Text(List + "Spt_Enargy/Lbl_AddEffect"));
+		Assert.Equal(80, Singleton<PlayerInforMgr>.Instance.playerInfo.activity);
+		Assert.False(UICamera.Click(Job.Widget(List + "Btn_ReceiveAll")));
+
+		Job.Game.On(0x02, 0x57, (0x02, 0x57, null), (0x02, 0x61, new c2g.S_DelFriendInfo.data { name = "Dee" }));
+		Job.Click(List + "Btn_Edit");
+		Job.Click(List + "UIElsSv_FriendsList/Panel/UIGrid/10000000000/Btn_Delete");
+		Assert.True(Job.Until(() => Job.Open<SystemPromptWindow>()), "the removal was not asked");
+		Job.Click("SystemPromptWindow/Grid_Btn/2Button_Accept");
+		Assert.True(Job.Until(() => Job.Text(List + "Lbl_FriendsNum") == "1/50"), "the friend was not removed");
+		Assert.Equal("Dee", Job.Game.Got<c2g.C_DelFriend.data>(0x02, 0x57).name);
+
+		Job.Game.On(0x02, 0x53, (0x02, 0x53, null), (0x02, 0x66, new c2g.S_DelFriendRequestInfo.data { name = "Cat" }));
+		Job.Click(Friends + "Tge_FriendsRequest");
+		Job.Click(Friends + "Content_FriendsRequest/UIElsSv_FriendsRequest/Panel/UIGrid/9999913600/Btn_Delete");
+		Assert.True(Job.Until(() => Job.Text(Friends + "Content_FriendsRequest/Lbl_RequestNum") == "Requests:1"), "the request was not refused");
+		Assert.Equal("Cat", Job.Game.Got<c2g.C_DelFriendRequest.data>(0x02, 0x53).name);
+	}
+
+	// The recommended players (C0256): an empty name asks nobody, a recommended player is asked
+	// (C0254) and leaves the list; another, seen on his card, is blocked (C0258) and shows on the
+	// blacklist, where a player already blocked is refused and Fay is unblocked (C0259).
+	[Fact]
+	public void RecommendedPlayerAskedAndPlayersBlockedAndUnblocked()
+	{
+		OpenFriends(454, 0, 0, true);
+		const string Add = Friends + "Content_AddFriends/";
+		c2g.S_RecommendedFriends.data recommended = new c2g.S_RecommendedFriends.data();
+		recommended.friends.Add(new core.FriendInfo.data { cid = 77, name = "Cid", icon = 101, teamLevel = 9 });
+		recommended.friends.Add(new core.FriendInfo.data { cid = 75, name = "Eve", icon = 102, teamLevel = 12 });
+		Job.Game.On(0x02, 0x56, (0x02, 0x56, recommended)).On(0x02, 0x54, (0x02, 0x54, new c2g.S_RequestAddFriend.data { name = "Cid" }));
+		Job.Click(Friends + "Tge_AddFriends");
+		Transform rows = Job.Widget(Add + "UIElsSv_AddFriends/Panel/UIGrid").transform;
+		Assert.True(Job.Until(() => rows.childCount == 2), "the recommended players were not listed");
+		Assert.Equal("Lv.9 Cid", rows.GetChild(0).GetChildControl<UILabel>("Lbl_Info").text);
+
+		Job.Click(Add + "Input/Btn_AddFriend");
+		Assert.False(Job.Game.Asked(0x02, 0x54));
+		Assert.True(UICamera.Click(rows.GetChild(0).Find("Btn_Add").gameObject));
+		Assert.True(Job.Until(() => rows.childCount == 1), "the player asked stayed recommended");
+		Assert.Equal("Cid", Job.Game.Got<c2g.C_RequestAddFriend.data>(0x02, 0x54).name);
+
+		Job.Game.On(0x02, 0x58, (0x02, 0x58, null), (0x02, 0x63, new c2g.S_AddBlackFriendInfo.data { info = new core.FriendInfo.data { name = "Eve", teamLevel = 12, addTime = 86400 } }))
+			.On(0x02, 0x59, (0x02, 0x59, null), (0x02, 0x64, new c2g.S_DelBlackFriendInfo.data { name = "Fay" }));
+		Assert.True(UICamera.Click(rows.GetChild(0).Find("Btn_Check").gameObject));
+		Job.Click("ChatInfoWindow/Group_Funcs/Btn_BlackList");
+		Job.Click("SystemPromptWindow/Grid_Btn/2Button_Accept");
+		Assert.True(Job.Until(() => Singleton<FriendMgr>.Instance.InBlack("Eve")), "the player was not blocked");
+		Assert.Equal("Eve", Job.Game.Got<c2g.C_AddToBlacklist.data>(0x02, 0x58).name);
+		Job.Click("ChatInfoWindow/Blur");
+
+		const string Black = Friends + "Content_BlackList/";
+		Job.Click(Friends + "Tge_BlackList");
+		Assert.Equal("Lv.12 Eve", Job.Text(Black + "UIElsSv_AddBlack/Panel/UIGrid/9999913600/Lbl_Info"));
+		Job.Type(Black + "Input/Ipt_FriendName", "Fay");
+		Job.Click(Black + "Input/Btn_AddBlack");
+		Assert.True(Job.Tip("This player is already blocked."), "the block's refusal is not shown");
+		Job.Click(Black + "UIElsSv_AddBlack/Panel/UIGrid/10000000000/Btn_Delete");
+		Assert.True(Job.Until(() => !Singleton<FriendMgr>.Instance.InBlack("Fay")), "the player was not unblocked");
+		Assert.Equal("Fay", Job.Game.Got<c2g.C_DelFromBlacklist.data>(0x02, 0x59).name);
+		Assert.Equal(1, Job.Widget(Black + "UIElsSv_AddBlack/Panel/UIGrid").transform.childCount);
 	}
 }
