@@ -1,13 +1,15 @@
 // J38 Guild info, members, leave: a member enters the guild's grounds from the city's guild
 // button and the hall (building BD_04) opens GuildInfo with the guild (C1013) and its members
 // (C1018) and the ranking (C103B); leaving (C1023) takes the player back to the city without a
-// guild.
+// guild. The president changes the notice (C1026), the badge (C1027) and the level (C1025),
+// removes a member (C1022) and disbands the guild (C1024).
 // J39 Guild worship: a higher member's worship button opens GuildWorship, whose gold worship is
 // sent (C1028) with the member and the kind; the worship info (C1029) shows what the player was
 // given, which is collected (C1030).
 // J37 Find, create or join a guild: a player with no guild opens GuildQuery from the city's guild
 // button; its list (C1001) shows the guilds, higher levels first, and a row's apply button sends
-// C1012 with the guild's id; the success reply marks the guild as asked.
+// C1012 with the guild's id; the success reply marks the guild as asked; a guild is looked up by
+// its name (C1002).
 using UnityEngine;
 using Xunit;
 
@@ -90,11 +92,30 @@ public class GuildHallTests
 		Job.Settle();
 	}
 
+	// An empty name is not looked up; the guild found shows in place of the list.
+	[Fact]
+	public void GuildIsLookedUpByItsName()
+	{
+		EnterWithGuildList(373);
+		Job.Click("GuildQueryWindow/Container_Join/Btn_SearchGuild");
+		Assert.True(Job.Tip("Please enter a guild name."), "an empty name was not refused");
+		Assert.False(Job.Game.Asked(0x10, 0x02), "an empty name was looked up");
+
+		Job.Game.On(0x10, 0x02, (0x10, 0x02, new c2g.S_QueryGuildShortInfo.data { success = true, info = new core.GuildJoinInfo.data { sid = 41, lv = 3, name = "Lions", memberCnt = 5, masterName = "Leo" } }));
+		Job.Type("GuildQueryWindow/Container_Join/Ipt_SearchInput", "Lions");
+		Job.Click("GuildQueryWindow/Container_Join/Btn_SearchGuild");
+		Assert.Equal("Lions(Lv.3)", Job.Text("GuildQueryWindow/Container_Join/" + (int.MaxValue - 3) + "/Lbl_GuildName"));
+		Assert.Null(GameObject.Find("UI Root/GuildQueryWindow/Container_Join/Container_JoinList"));
+		Assert.Equal("Lions", Job.Game.Got<c2g.C_QueryGuildShortInfo.data>(0x10, 0x02).name);
+		Job.Settle();
+	}
+
 	const string Hall = "GuildInfoWindow/";
 
 	// Logs in as a member (of the job given) of guild "Seven" (id 7, level 2), enters the guild's
 	// grounds from the city's guild button and touches the hall; the hall asks for the members:
-	// the player (120 donation left) and "Boss", the president, at level 30.
+	// the player (120 donation left) and "Boss", the president (an elder under a president player), at
+// level 30.
 	static void EnterHall(int uid, int job, c2g.S_QueryRequestInfo.data requests = null)
 	{
 		Job.Script(uid);
@@ -107,7 +128,7 @@ public class GuildHallTests
 			Job.Game.On(0x10, 0x16, (0x10, 0x16, requests));
 		c2g.S_QueryGuildMemberList.data members = new c2g.S_QueryGuildMemberList.data();
 		members.members.Add(new core.GuildMemberInfo.data { cid = 5, lv = 5, job = job, name = "Hero", leftDonate = 120 });
-		members.members.Add(new core.GuildMemberInfo.data { cid = 61, lv = 30, job = 1, name = "Boss" });
+		members.members.Add(new core.GuildMemberInfo.data { cid = 61, lv = 30, job = job == 1 ? 2 : 1, name = "Boss" });
 		Job.Game.On(0x10, 0x13, (0x10, 0x13, new c2g.S_QueryGuildInfo.data { guildInfo = new core.GuildInfo.data { sid = 7, lv = 2, name = "Seven", rank = 3, historiDonate = 1500 } }))
 			.On(0x10, 0x18, (0x10, 0x18, members));
 		ArenaTests.EnterCity();
@@ -173,6 +194,79 @@ public class GuildHallTests
 		Assert.Equal(62, Job.Game.Got<c2g.C_AcceptRequest.data>(0x10, 0x21).playerId);
 		Assert.True(Job.Game.Got<c2g.C_AcceptRequest.data>(0x10, 0x21).pass);
 		Assert.False(Job.Game.Asked(0x10, 0x24));
+		Job.Settle();
+	}
+
+	// The guild as the server sends it after each change.
+	static c2g.S_QueryGuildInfo.data Seven(int level, int icon)
+	{
+		return new c2g.S_QueryGuildInfo.data { guildInfo = new core.GuildInfo.data { sid = 7, lv = level, name = "Seven", historiDonate = 3000, desc = "Welcome", icon = icon } };
+	}
+
+	// An empty notice and a level-up short of funds (1500 of 3000) are not sent; after each change
+	// the guild the server sends shows: the notice in the hall, the badge and the next level.
+	[Fact]
+	public void PresidentChangesTheNoticeTheBadgeAndTheLevel()
+	{
+		EnterHall(383, 1);
+		Job.Click(Hall + "GuildNotice/Panel/UIGrid/Btn_Manage");
+		Job.Click("GuildManageWindow/Btn_GuildUpdate");
+		Job.Click("GuildUpgradeWindow/Btn_Upgrade");
+		Assert.True(Job.Tip("Not enough guild funds."), "a level-up short of funds was offered");
+		Job.Click("GuildUpgradeWindow/Blur");
+
+		Job.Game.On(0x10, 0x26, (0x10, 0x13, Seven(2, 0)), (0x10, 0x26, new c2g.S_ChgGuildDesc.data { success = true }));
+		Job.Click("GuildManageWindow/Btn_ModifyNotice");
+		Job.Click("GuildChangeDescWindow/Spt_EdgeMiddle");
+		Job.Type("GuildChangeDescWindow/Spt_EdgeMiddle", "");
+		Job.Click("GuildChangeDescWindow/Btn_Confirm");
+		Job.Until(() => false, 1);
+		Assert.False(Job.Game.Asked(0x10, 0x26), "an empty notice was sent");
+		Job.Click("GuildChangeDescWindow/Spt_EdgeMiddle");
+		Job.Type("GuildChangeDescWindow/Spt_EdgeMiddle", "Welcome");
+		Job.Click("GuildChangeDescWindow/Btn_Confirm");
+		Assert.True(Job.Until(() => Job.Text(Hall + "GuildNotice/Lbl_NoticeContain") == "Welcome" && !Job.Open<GuildChangeDescWindow>()), "the notice did not change");
+		Assert.Equal("Welcome", Job.Game.Got<c2g.C_ChgGuildDesc.data>(0x10, 0x26).desc);
+
+		Job.Game.On(0x10, 0x27, (0x10, 0x13, Seven(2, 1)), (0x10, 0x27, null));
+		Job.Click("GuildManageWindow/Btn_ModifyBadge");
+		Transform badges = Job.Widget("SelectGuildIconWindow/UISv_Icon/Panel/UIGrid").transform;
+		Assert.True(UICamera.Click(badges.GetChild(1).gameObject));
+		Job.Click("SelectGuildIconWindow/Btn_OK");
+		Assert.True(Job.Until(() => Job.Widget("GuildManageWindow/GuildInfor/Spt_GuildIcon").GetComponent<UISprite>().spriteName == "GuildIcon1"), "the badge did not change");
+		Assert.Equal(1, Job.Game.Got<c2g.C_ChgGuildIcon.data>(0x10, 0x27).iconID);
+
+		Job.Game.On(0x10, 0x25, (0x10, 0x13, Seven(3, 1)), (0x10, 0x25, new c2g.S_GuildLvUp.data()));
+		Job.Click("GuildManageWindow/Btn_GuildUpdate");
+		Job.Click("GuildUpgradeWindow/Btn_Upgrade");
+		Job.Click("SystemPromptWindow/Grid_Btn/2Button_Accept");
+		Assert.True(Job.Until(() => Job.Text("GuildManageWindow/GuildInfor/Lbl_GuildName") == "Seven(Lv.3)" && !Job.Open<GuildUpgradeWindow>()), "the guild did not level up");
+		Job.Settle();
+	}
+
+	// The president removes the elder, the last other member (C1022 with no job; the server drops
+	// him, C1017), then disbands the guild and is back in the city without one.
+	[Fact]
+	public void PresidentRemovesTheLastMemberAndDisbandsTheGuild()
+	{
+		EnterHall(384, 1);
+		Job.Click(Hall + "GuildNotice/Panel/UIGrid/Btn_Manage");
+		Job.Click("GuildManageWindow/Btn_ManageMember");
+		Job.Game.On(0x10, 0x22, (0x10, 0x17, new c2g.S_DelMember.data { cid = 61 }), (0x10, 0x22, new c2g.S_ChgMemberJob.data { success = true }));
+		Job.Click("GuildMembersWindow/UISv_Member/Panel/UIGrid/00002" + (int.MaxValue - 30));
+		Job.Click("GuildManageInfoWindow/Grid/Btn_Manage4");
+		Job.Click("SystemPromptWindow/Grid_Btn/2Button_Accept");
+		Assert.True(Job.Until(() => Job.Text("GuildMembersWindow/Lbl_MemberCount") == "1/25" && !Job.Open<GuildManageInfoWindow>()), "the member was not removed");
+		Assert.Equal(61, Job.Game.Got<c2g.C_ChgMemberJob.data>(0x10, 0x22).cid);
+		Assert.Equal(0, Job.Game.Got<c2g.C_ChgMemberJob.data>(0x10, 0x22).destJob);
+
+		Job.Game.On(0x10, 0x24, (0x10, 0x24, new c2g.S_DissoveGuild.data { success = true }))
+			.On(0x10, 0x13, (0x10, 0x13, new c2g.S_QueryGuildInfo.data { guildInfo = new core.GuildInfo.data() }));
+		Job.Click("GuildMembersWindow/Btn_Close");
+		Job.Click("GuildManageWindow/Btn_DismissGuild");
+		Job.Click("SystemPromptWindow/Grid_Btn/2Button_Accept");
+		Assert.True(Job.Until(() => Singleton<StageMgr>.Instance.GameScene == GameStage.City && !Singleton<StageMgr>.Instance.isLoading && Job.Open<MainWindow>()), "the player did not go back to the city");
+		Assert.Equal(0, Singleton<GuildMgr>.Instance.guildInfo.sid);
 		Job.Settle();
 	}
 
