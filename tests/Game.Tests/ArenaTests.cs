@@ -172,6 +172,25 @@ public class ArenaTests
 		Job.Settle();
 	}
 
+	// VIP 3 may buy fights once a day: with none left, the fights are bought at the first tier's
+	// price (C0632) and the count the server gives back is shown.
+	[Fact]
+	public void FightsAreBoughtWithinTheVipLimit()
+	{
+		Job.Script(305);
+		EnterCity((2, 7, new c2g.S_PlayerVipChange.data { vipLvl = 3 }));
+		Job.Game.On(6, 1, (6, 1, new c2g.S_QueryPlayerArenaInfo.data { cId = 5 }))
+			.On(6, 0x32, (6, 0x32, new c2g.S_ResetArenaDailyFightCount.data()), (6, 1, new c2g.S_QueryPlayerArenaInfo.data { cId = 5, todayFightCount = 5, todayResetFightCountTimes = 1 }));
+		Job.Click("MainWindow/Tge_Function/PanelHorizontal/Function/Btn_Pvp");
+		Assert.True(Job.Until(() => Job.Text("ArenaPrepareWindow/Lbl_FightTime") == "0/5"));
+		Job.Click("ArenaPrepareWindow/Btn_ResetCount");
+		Assert.True(Job.Until(() => Job.Text("SystemPromptWindow/Lbl_Content").Contains("Spend 50 crystals")), "the price is not shown");
+		Job.Click("SystemPromptWindow/Grid_Btn/2Button_Accept");
+		Assert.True(Job.Until(() => Job.Text("ArenaPrepareWindow/Lbl_FightTime") == "5/5"), "the fights bought are not shown");
+		Assert.True(Job.Game.Asked(6, 0x32));
+		Job.Settle();
+	}
+
 	// The city, with the server's push of the sky arena's run after the bag (C0801). The runs of
 	// these tests have the same wins, as a change of wins plays its animation over the next frames.
 	static void EnterWithSkyRun(int uid, core.TJArenaInfo.data run)
@@ -228,6 +247,19 @@ public class ArenaTests
 		Assert.True(Job.Tip("No sky arena fights left today."), "the refusal is not shown");
 		Assert.False(Job.Open<SkyArenaSelectWindow>());
 		Assert.False(Job.Game.Asked(6, 0x71));
+		Job.Settle();
+	}
+
+	// A run under way is given up (C0678): the answer marks its three losses.
+	[Fact]
+	public void SkyArenaRunIsGivenUp()
+	{
+		EnterWithSkyRun(353, new core.TJArenaInfo.data { status = 1, remain = 2, winTotal = 12, win = 2, grade = 1 });
+		Job.Game.On(6, 0x78, (6, 0x78, new c2g.S_GiveUpTJArenaFight.data { ret = core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS }));
+		Job.Click("SkyArenaWindow/Btn_GiveUp");
+		Job.Click("SystemPromptWindow/Grid_Btn/2Button_Accept");
+		Assert.True(Job.Until(() => Job.Widget("SkyArenaWindow/Container_Lose/Tge_Lose3").GetComponent<UIToggle>().value, 5), "the run's losses are not marked");
+		Assert.True(Job.Game.Asked(6, 0x78));
 		Job.Settle();
 	}
 }

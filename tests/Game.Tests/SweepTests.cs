@@ -2,6 +2,7 @@
 // sweep buttons on its prepare screen; a sweep past the VIP tier's free sweeps is paid in crystals
 // after the player agrees, and is sent (C0512 -> (5,18)); the reply's prizes show a row a sweep
 // and the extra row. Sweeps bought (C0515 -> (5,21), the count pushed (5,22)) are free sweeps.
+// An elite level's spent fights are reset for crystals (C0520, the progress pushed (5,2)).
 using Xunit;
 
 public class SweepTests
@@ -71,5 +72,27 @@ public class SweepTests
 		Levels.Click("LevelInfoWindow/Btn_Sweeping");
 		Assert.True(Job.Until(() => Job.Game.Asked(0x05, 0x12)), "the sweep was not sent");
 		Assert.False(Job.Open<SystemPromptWindow>());
+	}
+
+	// Elite level 90002's three fights of the day are spent; VIP 3 resets a level once a day, for
+	// the price of the first reset.
+	[Fact]
+	public void EliteLevelsSpentFightsAreResetForCrystals()
+	{
+		Job.Script(265);
+		c2g.S_LevelProgressList.data progress = new c2g.S_LevelProgressList.data();
+		progress.infos.Add(new core.LevelInfo.data { refId = 90002, attempts = 3 });
+		Job.Game.On(0x05, 0x01, (0x02, 0x07, new c2g.S_PlayerVipChange.data { vipLvl = 3 }), (0x05, 0x01, progress))
+			.On(0x05, 0x20, (0x05, 0x20, null), (0x05, 0x02, new c2g.S_LevelProgressUpdate.data { info = new core.LevelInfo.data { refId = 90002, resetCount = 1 } }));
+		Levels.EnterCity();
+		Levels.Click("MainWindow/Btn_GuanQia");
+		Levels.Click("RiskLevelsWindow/Tge_Difficult");
+		Levels.Click("RiskLevelsWindow/UISv_Map/Panel_Difficult/Scene_1/Level_90002");
+		Levels.Click("LevelInfoWindow/Btn_BuyTimes");
+		Assert.True(Job.Until(() => Job.Text("SystemPromptWindow/Lbl_Content").Contains("Spend 20 crystals")), "the price is not shown");
+		Levels.Click("SystemPromptWindow/Grid_Btn/2Button_Accept");
+		Assert.True(Job.Until(() => Job.Text("LevelInfoWindow/Lbl_HowMany") == "[FFFFFF]3[-]/3"), "the fights are not given back");
+		Assert.Equal(90002, Job.Game.Got<c2g.C_ResetLevelChallengeCount.data>(0x05, 0x20).levelID);
+		Assert.Null(UnityEngine.GameObject.Find("UI Root/LevelInfoWindow/Btn_BuyTimes"));
 	}
 }

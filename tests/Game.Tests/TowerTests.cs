@@ -1,6 +1,7 @@
 // J28 Endless tower: the challenge window's tower entry opens the tower with the player's progress
 // (C0540 -> (5,64)); a reset (C054a -> (5,74)) takes the tower back to its first level, and a
-// sweep (C0547 -> (5,71)), for a VIP tier that sweeps, runs from there; the next level's
+// sweep (C0547 -> (5,71)), for a VIP tier that sweeps, runs from there, and is finished at once
+// for crystals (C0548 -> (5,72)), its rewards then waiting to be claimed; the next level's
 // preparation sends the entry (C0543 -> (5,67)), whose reply has DungeonCreatMgr create the
 // level's endless dungeon; the fight runs on its own to its end, the win goes out with the stars of
 // the goals met (C0544 -> (5,68)) and the reply opens the win window with them and the gold, then
@@ -28,7 +29,7 @@ public class TowerTests
 	}
 
 	[Fact]
-	public void TowerIsResetThenSwept()
+	public void TowerIsResetThenSweptAndTheSweepFinished()
 	{
 		OpenTower(281, 12, 1);
 		Job.Game.On(0x05, 0x4a, (0x05, 0x4a, new c2g.S_ResetEndlessLevel.data { success = true }));
@@ -36,13 +37,24 @@ public class TowerTests
 		Levels.Click("SystemPromptWindow/Grid_Btn/2Button_Accept");
 		Assert.True(Job.Until(() => Singleton<EndlessLevelMgr>.Instance.progressInfo.data.currentLevel == 0), "the reset was not taken");
 
-		Job.Game.On(0x05, 0x47, (0x05, 0x47, new c2g.S_SweepEndless.data { success = true }));
+		Job.Game.On(0x05, 0x47, (0x05, 0x47, new c2g.S_SweepEndless.data { success = true }),
+			(0x05, 0x40, new c2g.S_QueryEndlessInfo.data { info = new core.EndlessLevelInfo.data { level = 10, sweepStatus = true, sweepRemainTime = 600 } }));
 		Levels.Click("ClimbTowerInforWindow/Btn_WipeOut");
 		Levels.Click("SystemPromptWindow/Grid_Btn/2Button_Accept");
 		// The sweep runs from the first level: the finish button replaces the sweep button.
 		Job.Widget("ClimbTowerInforWindow/Btn_Done");
 		Assert.Equal(1, Singleton<EndlessLevelMgr>.Instance.curSweepStartLevel);
 		Assert.Null(UnityEngine.GameObject.Find("UI Root/ClimbTowerInforWindow/Btn_WipeOut"));
+
+		// Ten minutes left (the countdown that the server's state started) cost two crystals a minute.
+		Assert.True(Job.Until(() => Job.Text("ClimbTowerInforWindow/Lbl_WipeOutLastTime").StartsWith("00:09:")), "the countdown is not shown");
+		Job.Game.On(0x05, 0x48, (0x05, 0x48, new c2g.S_FinishSweepEndless.data { success = true }),
+			(0x05, 0x40, new c2g.S_QueryEndlessInfo.data { info = new core.EndlessLevelInfo.data { level = 10, waitSweepReward = true, endSweepLevel = 10 } }));
+		Levels.Click("ClimbTowerInforWindow/Btn_Done");
+		Assert.True(Job.Until(() => Job.Text("SystemPromptWindow/Lbl_Content").Contains("20 crystals")), "the price is not shown");
+		Levels.Click("SystemPromptWindow/Grid_Btn/2Button_Accept");
+		Assert.True(Job.Until(() => Job.Open<ClimbTowerReward>()), "the sweep's rewards are not shown");
+		Assert.True(Job.Game.Asked(0x05, 0x48));
 	}
 
 	[Fact]
