@@ -1,7 +1,8 @@
 // J53 Activity hub: the consume activity that the game server sends with the login (12,0x43 and
 // 12,0x44) fills ActivityMgr; the city's activity button opens the activity window with a tab for
 // it, and its tab opens the panel of that name with the sent rows, a level the server marks taken
-// shown taken; another tab's toggle closes it and opens its own panel.
+// shown taken; another tab's toggle closes it and opens its own panel. The group buying's panel
+// asks for the packs' sold count every fifth minute it stays open (C0ca3).
 using UnityEngine;
 using Xunit;
 
@@ -40,5 +41,38 @@ public class ActivityPanelTests
 		Social.Frames();
 		Assert.False(Job.Open<ActivityConsumeGift>());
 		Assert.True(Job.Open<ActivitySingIn>());
+	}
+
+	[Fact]
+	public void GroupBuyingRenewsItsSoldCountEveryFiveMinutes()
+	{
+		Job.Script(532);
+		core.GroupBuyingActivity.data pack = new core.GroupBuyingActivity.data { gid = 1, price = 100, sold = 30, max = 2, purchase = 1 };
+		pack.goods.Add(new core.UniformItem.data { itemID = 19901, count = 5 });
+		pack.bonus.Add(new core.GroupBuyingBonus.data { count = 50, bonusGoods = { new core.UniformItem.data { itemID = 19002, count = 1000 } } });
+		c2g.S_GroupBuyingPanel.data panel = new c2g.S_GroupBuyingPanel.data { endTime = 2000000000 };
+		panel.activities.Add(pack);
+		Job.Game.On(0x02, 0x00, (0x02, 0x00, new c2g.S_EnterGame.data { result = core.ProtoEnum.LoginResult.SUCCESS }),
+			(12, 0xa0, panel), (12, 0x11, new c2g.S_UpdateActivityIcon.data { activity = 40, ist = core.ProtoEnum.IconShowType.FALSH }));
+		// The activity window asks for the player's invite code as it opens.
+		Job.Game.On(0x02, 0x2b, (0x02, 0x2b, new c2g.S_EntertainCode.data()));
+		Social.EnterCity();
+		Job.Click("MainWindow/Btn_Activity");
+		Assert.True(Job.Until(() => Job.Open<ActivityWindow>()), "the activities did not open");
+		Social.Frames();
+		GameObject tab = Job.Widget("ActivityWindow/UISv_ActivityList/Panel/UITable/ceAT_GroupBuy");
+		Assert.True(Job.Until(() => { if (!tab.GetComponent<UIToggle>().value) UICamera.Click(tab); return Job.Open<ActivityLimitTuan>(); }), "the group buying did not open");
+		Social.Frames();
+		Assert.Equal(GameMessage.GetLang("LimitGroupBuy_NowBuy", 30), Job.Text("ActivityLimitTuan/Container_Gift/Lbl_BuyAllNum"));
+
+		c2g.S_GroupBuyingCurrentSold.data sold = new c2g.S_GroupBuyingCurrentSold.data { gids = { 1 }, solds = { 52 } };
+		Job.Game.On(12, 0xa3, (12, 0xa3, sold));
+		for (int second = 0; second < 300 && !Job.Game.Asked(12, 0xa3); second++)
+		{
+			Job.Settle();
+			Engine.Step(1);
+		}
+		Assert.True(Job.Until(() => Job.Text("ActivityLimitTuan/Container_Gift/Lbl_BuyAllNum") == GameMessage.GetLang("LimitGroupBuy_NowBuy", 52)), "the sold count was not renewed");
+		Assert.NotNull(Job.Widget("ActivityLimitTuan/Container_Gift/UISv_RewardOther/Panel/UIGrid/000000050/Btn_Get"));
 	}
 }

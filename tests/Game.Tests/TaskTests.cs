@@ -2,7 +2,8 @@
 // which asks for the task list (C0246); a reached task's claim button sends C0248 with its id and
 // the server's reply and update mark it taken; a task not reached shows its progress and a go
 // button. J51 Achievements: the achievement tab shows an achievement with a prize waiting (the
-// prize list of the login, C024b) and its claim button sends C024c with the prize's id.
+// prize list of the login, C024b) and its claim button sends C024c with the prize's id; with two
+// waiting, the claim-all button claims both (C024d).
 // J49 Share through Facebook: the share task's go button asks the platform SDK for the share
 // dialog; the SDK's report of the post shared is sent on (C1300) and the server's task update
 // makes the task claimable.
@@ -13,7 +14,7 @@ public class TaskTests
 {
 	// Logs in with task 101 done (3 of 3), task 102 begun (1 of 2), and a prize of achievement 2001
 	// waiting, and opens the tasks window.
-	static void OpenTasks(int uid)
+	static void OpenTasks(int uid, params core.AchievementPrize.data[] more)
 	{
 		Job.Script(uid);
 		c2g.S_LoadTaskList.data tasks = new c2g.S_LoadTaskList.data();
@@ -21,6 +22,7 @@ public class TaskTests
 		tasks.taskList.Add(new core.TaskInfo.data { taskId = 102, completeCount = 1 });
 		c2g.S_LoadAchievePrizeList.data prizes = new c2g.S_LoadAchievePrizeList.data();
 		prizes.achievePrizeList.Add(new core.AchievementPrize.data { sId = 77, achieveId = 2001, completeCount = 5 });
+		prizes.achievePrizeList.AddRange(more);
 		Job.Game.On(0x02, 0x46, (0x02, 0x46, tasks)).On(0x02, 0x4b, (0x02, 0x4b, prizes));
 		Social.EnterCity();
 		Job.Click("MainWindow/Tge_Function/PanelVertical/Function/Btn_Task");
@@ -60,6 +62,28 @@ public class TaskTests
 		Assert.True(Job.Until(() => Singleton<AchivementMgr>.Instance.achieves[2001].indexState == TaskStateType.Recieved), "the claim was not answered");
 		Assert.Equal(77, Job.Game.Got<c2g.C_PickUpAchievePrize.data>(0x02, 0x4c).prizeSid);
 		Assert.Empty(Singleton<AchivementMgr>.Instance.achievePrizes);
+		Social.CloseRewards();
+	}
+
+	// With two achievements' prizes waiting, the claim-all button claims both (C024d): the popup
+	// shows their rewards, the reloaded prize list leaves none waiting.
+	[Fact]
+	public void EveryAchievementPrizeIsClaimedAtOnce()
+	{
+		OpenTasks(512, new core.AchievementPrize.data { sId = 99, achieveId = 2002, prizeID = 1903, completeCount = 3 });
+		Job.Click("MissionAndAchieveWindow/Tge_Achieve");
+		Assert.Equal("2", Job.Text("MissionAndAchieveWindow/Tge_Achieve/Lbl_TimeTip"));
+
+		c2g.S_PickUpAllAchievePrize.data all = new c2g.S_PickUpAllAchievePrize.data { success = true };
+		all.prizeSIds.AddRange(new long[] { 77, 99 });
+		Job.Game.On(0x02, 0x4d, (0x02, 0x4d, all), (0x02, 0x4b, new c2g.S_LoadAchievePrizeList.data()));
+		Job.Click("MissionAndAchieveWindow/Container_Achieve/Btn_AllGet");
+		Assert.True(Job.Until(() => Job.Open<GetRewardWindow>()), "the rewards were not shown");
+		Assert.True(Job.Game.Asked(0x02, 0x4d));
+		Assert.Equal("100", Job.Text("GetRewardWindow/AttachmentExample/CurrencyGrid/3500000/Lbl_Num"));
+		Assert.Equal("2", Job.Text("GetRewardWindow/AttachmentExample/ItemGrid/20001901/Lbl_Num"));
+		Assert.True(Job.Until(() => Singleton<AchivementMgr>.Instance.GetReachCnt(TaskType.Achievement) == 0), "prizes are still waiting");
+		Assert.Null(GameObject.Find("UI Root/MissionAndAchieveWindow/Tge_Achieve/Lbl_TimeTip"));
 		Social.CloseRewards();
 	}
 
