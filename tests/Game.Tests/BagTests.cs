@@ -1,6 +1,6 @@
 // J19 Bag: the item list from the login data load fills the bag; a stack of three is picked, the
 // amount raised to three in BagUse and used (C0805); the server's prizes show in GetReward and
-// the used stack leaves the bag.
+// the used stack leaves the bag. Items are sold (C0804) and chips merged (C0834, C0846).
 using UnityEngine;
 using Xunit;
 
@@ -95,5 +95,69 @@ public class BagTests
 		Assert.Equal(1903, select.chestId);
 		Assert.Equal(new[] { 19901 }, select.items);
 		Job.Click("OpenChestsWindow/Btn_Confirm");
+	}
+
+	// The stack is sold in BagSellWindow, whose more button goes no further than the stack's three;
+	// a single item after the prompt. Each request names the item's uniform id; its gold shows.
+	[Fact]
+	public void SoldItemsGiveTheirPrice()
+	{
+		OpenBag();
+		Job.Game.On(0x08, 0x04, (0x08, 0x03, new c2g.S_DelItem.data { itemId = 1901, count = 3 }), (0x08, 0x04, new c2g.S_SellItem.data { res = core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS, itemId = 19901, count = 3 }));
+		Job.Click(Detail + "Grid/Btn_Sell");
+		Job.Click("BagSellWindow/Slider_Num/Btn_More");
+		Job.Click("BagSellWindow/Slider_Num/Btn_More");
+		Assert.False(UICamera.Click(Job.Widget("BagSellWindow/Slider_Num/Btn_More")));
+		Assert.Equal("60", Job.Text("BagSellWindow/Lbl_GoldGet"));
+		Job.Click("BagSellWindow/Btn_Sell");
+		Assert.True(Job.Until(() => Job.Open<GetRewardWindow>()), "the stack's gold was not shown");
+		c2g.C_SellItem.data sold = Job.Game.Got<c2g.C_SellItem.data>(0x08, 0x04);
+		Assert.Equal((19901, 3), (sold.itemId, sold.count));
+		Assert.Equal("60", Job.Widget("GetRewardWindow/AttachmentExample/CurrencyGrid").transform.GetChild(0).GetChildControl<UILabel>("Lbl_Num").text);
+		Job.Click("GetRewardWindow/Btn_OK");
+
+		Job.Game.On(0x08, 0x04, (0x08, 0x03, new c2g.S_DelItem.data { itemId = 1902, count = 1 }), (0x08, 0x04, new c2g.S_SellItem.data { res = core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS, itemId = 19902, count = 1 }));
+		Assert.True(Job.Until(() => !Singleton<ItemMgr>.Instance.itemList.ContainsKey(1901)), "the sold stack is still in the bag");
+		Assert.True(UICamera.Click(Cell(0)));
+		Job.Click(Detail + "Grid/Btn_Sell");
+		Job.Click("SelectedItemTipWindow/Grid_Btn/2Button_Accept");
+		Assert.True(Job.Until(() => Job.Open<GetRewardWindow>() && Job.Game.Got<c2g.C_SellItem.data>(0x08, 0x04).itemId == 19902), "the single item was not sold");
+		Job.Click("GetRewardWindow/Btn_OK");
+	}
+
+	// Twelve squire chips (ten make the squire) merge into the card (C0834), fifteen sword chips
+	// (ten and 1000 gold make the sword) into the gear (C0846); each shows in GetReward.
+	[Fact]
+	public void ChipsMergeIntoTheirCardOrGear()
+	{
+		c2g.S_CardchipList.data cardChips = new c2g.S_CardchipList.data();
+		cardChips.list.Add(new core.CardchipInfo.data { chipId = 102, count = 12 });
+		c2g.S_EquipchipList.data equipChips = new c2g.S_EquipchipList.data();
+		equipChips.list.Add(new core.EquipchipInfo.data { chipId = 2111, count = 15 });
+		// The gear bag's room (setting 4: 100), which a gear merge needs.
+		c2g.S_SettingList.data settings = new c2g.S_SettingList.data();
+		settings.lst.Add(new core.SettingInfo.data { type = 4, extend = 100 });
+		OpenBag(124, () => Job.Game.On(0x08, 0x31, (0x08, 0x31, cardChips)).On(0x08, 0x11, (0x08, 0x11, equipChips))
+			.On(0x03, 0x01, (0x03, 0x01, new c2g.S_CardList.data { success = true }), (0x0b, 0x0f, settings)), () => Singleton<ItemMgr>.Instance.equipChipList.Count == 1, 12);
+		Job.Game.On(0x08, 0x34, (0x08, 0x34, new c2g.S_SynthesisCard.data { res = core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS, chipId = 102, count = 1 }));
+		Job.Click(Detail + "Grid/Btn_Merge");
+		Job.Click("BagMergeWindow/Btn_Merge");
+		Assert.True(Job.Until(() => Job.Open<GetRewardWindow>()), "the card was not given");
+		c2g.C_SynthesisCard.data card = Job.Game.Got<c2g.C_SynthesisCard.data>(0x08, 0x34);
+		Assert.Equal((102, 1), (card.chipID, card.count));
+		Assert.Equal(RefCard.GetCardData(102).GetName(), Job.Widget("GetRewardWindow/AttachmentExample/ItemGrid").transform.GetChild(0).GetChildControl<UILabel>("Lbl_Name").text);
+		Job.Click("GetRewardWindow/Btn_OK");
+
+		Job.Game.On(0x08, 0x46, (0x08, 0x46, new c2g.S_SynthesisEquip.data { res = core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS, equipId = 2101, count = 1 }));
+		Assert.True(UICamera.Click(Cell(1)));
+		Assert.True(Job.Until(() => Job.Text(Detail + "Lbl_Num").EndsWith(" 15")), "the sword chips are not picked");
+		Job.Click(Detail + "Grid/Btn_Merge");
+		Assert.Equal("1000", Job.Text("BagMergeWindow/Btn_Merge/Lbl_Gold"));
+		Job.Click("BagMergeWindow/Btn_Merge");
+		Assert.True(Job.Until(() => Job.Open<GetRewardWindow>()), "the gear was not given");
+		c2g.C_SynthesisEquip.data gear = Job.Game.Got<c2g.C_SynthesisEquip.data>(0x08, 0x46);
+		Assert.Equal((2101, 1), (gear.refid, gear.count));
+		Assert.Equal(RefEquipInfo.GetRefEquip(2101).GetName(), Job.Widget("GetRewardWindow/AttachmentExample/ItemGrid").transform.GetChild(0).GetChildControl<UILabel>("Lbl_Name").text);
+		Job.Click("GetRewardWindow/Btn_OK");
 	}
 }
