@@ -1,6 +1,7 @@
 // J18 Recycle: the bag's recycle button opens RecyleWindow on its melt tab. A six-star guard
-// never raised is melted (C0323), a three-star squire sold (C031a), a raised squire reborn (C0319)
-// and five swords merged (C031b); each shows what the server's reply gives.
+// never raised is melted (C0323), a three-star squire sold (C031a), a raised squire reborn (C0319),
+// an enhanced helmet reborn (C031e) and five swords merged (C031b); each shows what the server's
+// reply gives.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -9,7 +10,7 @@ public class RecycleTests
 {
 	// Logs in with the leader, the guard (3901, melted), the squire (102, sold, or reborn at level
 	// 3) and the swords, opens the bag and its recycle window on the tab.
-	static void OpenRecycle(int uid, string tab, int squireLevel = 1, int swords = 0, int squireQuality = 1)
+	static void OpenRecycle(int uid, string tab, int squireLevel = 1, int swords = 0, int squireQuality = 1, core.EquipInfo.data gear = null)
 	{
 		core.CardInfo.data squire = CardTests.Card(3, 102, squireLevel);
 		squire.quality = squireQuality;
@@ -17,6 +18,7 @@ public class RecycleTests
 		c2g.S_EquipList.data equips = new c2g.S_EquipList.data();
 		for (int i = 0; i < swords; i++)
 			equips.lst.Add(new core.EquipInfo.data { sId = 501 + i, refId = 2101 });
+		if (gear != null) equips.lst.Add(gear);
 		Job.Game.On(0x08, 0x45, (0x08, 0x45, equips));
 		CardTests.Enter();
 		Job.Click("MainWindow/Tge_Function/PanelHorizontal/Function/Btn_Bag");
@@ -107,6 +109,24 @@ public class RecycleTests
 		Job.Until(() => false, 0.5f);
 		Assert.False(Job.Game.Asked(0x03, 0x19));
 		Job.Click("SystemPromptWindow/Grid_Btn/1Button_Cancel");
+	}
+
+	// A gear's rebirth costs the gold spent on its enhancement in crystals (50 for the +2 helmet) and
+	// gives that gold back.
+	[Fact]
+	public void RebornGearGivesItsEnhancementsGoldBack()
+	{
+		OpenRecycle(186, "Relive", gear: new core.EquipInfo.data { sId = 507, refId = 2103, enhanceLevel = 2, enhanceCost = 50 });
+		Job.Click("RecyleWindow/Content_Relive/UISv_CardList/Tge_Equip");
+		Job.Click(Item("Relive", 0));
+		Assert.Equal("50", Job.Text("RecyleWindow/Content_Relive/Btn_Relive/Lbl_Spend"));
+		Job.Game.On(0x03, 0x1e, (0x03, 0x1e, new c2g.S_EquipRebirth.data { result = core.ProtoEnum.ItemRecycleResult.ITEM_RECYCLE_SUCCESS, recycleItem = new core.RecycleItemInfo.data { gold = 50 } }));
+		Job.Click("RecyleWindow/Content_Relive/Btn_Relive");
+		Job.Click("SystemPromptWindow/Grid_Btn/2Button_Accept");
+		Assert.True(Job.Until(() => Job.Open<RecyleSuccessWindow>()), "the rebirth's result was not shown");
+		Assert.Equal(507, Job.Game.Got<c2g.C_EquipRebirth.data>(0x03, 0x1e).sId);
+		Assert.Equal("50", Job.Text("RecyleSuccessWindow/Lbl_Gold"));
+		Job.Click("RecyleSuccessWindow/Btn_Sure");
 	}
 
 	[Fact]
