@@ -1,7 +1,7 @@
 // J20 Equip, enhance and unequip gear: the gear button opens EquipWindow on the card list; the
 // centred card opens its gear places with the weapon place chosen; the sword from the login's gear
 // list (C0845) is put on (C0850), enhanced (C0849) and taken off (C0848), each shown once the
-// server's gear update (8,76) and reply come.
+// server's gear update (8,76) and reply come; the equip-all button puts on the best gear (C0847).
 using UnityEngine;
 using Xunit;
 
@@ -64,6 +64,25 @@ public class EquipTests
 		Assert.True(Job.Until(() => Job.Widget(Detail + "Btn_Equip").activeSelf), "the sword was not taken off");
 		Assert.Equal(501, Job.Game.Got<c2g.C_TakedownEquip.data>(0x08, 0x48).sid);
 		Assert.Equal("", Job.Widget("EquipWindow/EquipList/Tge_Arm/Spt_Icon").GetComponent<UISprite>().spriteName);
+		Close();
+	}
+
+	// Equip-all puts the unworn sword on the card (C0847); with no gear left unworn it says so and
+	// sends nothing.
+	[Fact]
+	public void EquipAllPutsOnTheUnwornGear()
+	{
+		OpenGear(203, 3456, Sword());
+		Answer(0x47, Sword(1), new c2g.S_PutonEquip.data { success = true, sId = 501, cardSid = 1 });
+		Job.Click("EquipWindow/Btn_OneKeyEquip");
+		Assert.True(Job.Until(() => Job.Widget("EquipWindow/EquipList/Tge_Arm/Spt_Icon").GetComponent<UISprite>().spriteName == "icon_sword"), "the sword was not put on");
+		c2g.C_PutonEquip.data on = Job.Game.Got<c2g.C_PutonEquip.data>(0x08, 0x47);
+		Assert.Equal((501L, 1L), (on.sid, on.cardSid));
+
+		Job.Game.Forget();
+		Job.Click("EquipWindow/Btn_OneKeyEquip");
+		Assert.True(Job.Until(() => TipShown(GameMessage.GetLang("NoCanEquipTips"))), "the lack of gear was not shown");
+		Assert.False(Job.Game.Asked(0x08, 0x47));
 		Close();
 	}
 
