@@ -1,6 +1,6 @@
 // J23 Shops: the market asks for its stores' goods (C0910) and lists the gold store's; a row picked
 // opens SureBuy, whose buy button sends C0918 with the store, the row and the count; the bought
-// goods show in GetReward.
+// goods show in GetReward. The refresh button renews the store's goods (C0913).
 using UnityEngine;
 using Xunit;
 
@@ -60,5 +60,27 @@ public class ShopTests
 		Assert.True(Job.Until(() => Job.Open<SystemPromptWindow>()), "no prompt");
 		Assert.False(Job.Game.Asked(0x09, 0x18));
 		Assert.True(Job.Open<SureBuyWindow>());
+	}
+
+	// A refresh, once confirmed, brings the store's new goods; at the day's five refreshes the next
+	// is refused with the VIP level that allows more, and nothing is sent.
+	[Fact]
+	public void RefreshRenewsTheGoodsUpToTheDaysLimit()
+	{
+		OpenMarket();
+		c2g.S_StoreGoodsList.data goods = new c2g.S_StoreGoodsList.data { storeType = (int)StoreType.GoldStore };
+		goods.list.Add(new core.StoreGoodsInfo.data { id = 2302, count = 5 });
+		Job.Game.On(0x09, 0x13, (0x09, 0x10, goods), (0x09, 0x13, new c2g.S_RefreshStoreGoods.data { success = true, storeType = (int)StoreType.GoldStore, currentRefreshTimes = 5 }));
+		Job.Click("ShopMarketWindow/Content_Shop/Btn_Refresh");
+		Job.Click("SystemPromptWindow/Grid_Btn/2Button_Accept");
+		Assert.True(Job.Until(() => GameObject.Find("UI Root/" + Rows + "00000001") == null), "the new goods were not listed");
+		Assert.Equal((int)StoreType.GoldStore, Job.Game.Got<c2g.C_RefreshStoreGoods.data>(0x09, 0x13).storeType);
+		Assert.Equal("5000", Job.Text(Rows + "00000000/Spt_Cost/Lbl_Cost"));
+
+		Job.Game.Forget();
+		Job.Click("ShopMarketWindow/Content_Shop/Btn_Refresh");
+		Assert.True(Job.Until(() => Job.Open<SystemPromptWindow>() && Job.Text("SystemPromptWindow/Lbl_Content").Contains(GameMessage.GetLang("Investment_VIP_Not_Match", 1))), "the day's limit was not shown");
+		Assert.False(Job.Game.Asked(0x09, 0x13));
+		Job.Click("SystemPromptWindow/Grid_Btn/1Button_Cancel");
 	}
 }
