@@ -69,6 +69,8 @@ public class RuneTests
 		placed.runeIds.AddRange(new[] { 2202, 2202, 2202, 2202, 2202 });
 		Job.Game.On(0x08, 0x63, (0x08, 0x68, placed), (0x08, 0x63, new c2g.S_PutonRune.data { success = true, cardSid = 11, runeId = 2202, index = 5 }));
 		Job.Click(Hero + "Container_Rune/Rune5");
+		// The rune window hears the put-on's reply from the end of the frame it opens in.
+		Job.Until(() => false, 0.2f);
 		Job.Click("RuneItemWindow/Container_RuneDetial/Btn_Equip");
 		Assert.True(Job.Until(() => !Job.Open<RuneItemWindow>()), "the rune was not put on");
 		c2g.C_PutonRune.data on = Job.Game.Got<c2g.C_PutonRune.data>(0x08, 0x63);

@@ -73,7 +73,7 @@ public class ShopTests
 		Job.Game.On(0x09, 0x13, (0x09, 0x10, goods), (0x09, 0x13, new c2g.S_RefreshStoreGoods.data { success = true, storeType = (int)StoreType.GoldStore, currentRefreshTimes = 5 }));
 		Job.Click("ShopMarketWindow/Content_Shop/Btn_Refresh");
 		Job.Click("SystemPromptWindow/Grid_Btn/2Button_Accept");
-		Assert.True(Job.Until(() => GameObject.Find("UI Root/" + Rows + "00000001") == null), "the new goods were not listed");
+		Assert.True(Job.Until(() => GameObject.Find("UI Root/" + Rows + "00000001") == null && Singleton<ShopMarketMgr>.Instance.GetAlreadyRefreshTimes(StoreType.GoldStore) == 5), "the new goods were not listed");
 		Assert.Equal((int)StoreType.GoldStore, Job.Game.Got<c2g.C_RefreshStoreGoods.data>(0x09, 0x13).storeType);
 		Assert.Equal("5000", Job.Text(Rows + "00000000/Spt_Cost/Lbl_Cost"));
 
