@@ -153,6 +153,7 @@ public class GuildDungeonWindow : BaseWindowWrapper<GuildDungeonWindow>
 		// OnPreClose.
 		Singleton<ProtolHandler>.Instance.RegisterHandler(0x10, 0xa0, S10a0_QueryGuildDungeonList, false);
 		Singleton<ProtolHandler>.Instance.RegisterHandler(0x10, 0xa1, S10a1_UpdateGuildDungeon, false);
+		BaseWindowWrapper<PlayerResourceBarWindow>.instance.SwitchWindow(ToggleWindow.GuildDungeon);
 	}
 
 	protected override void OnOpen()

@@ -515,6 +515,10 @@ public class PlayerResourceBarWindow : BaseWindowWrapper<PlayerResourceBarWindow
       levelBack.content.text = GameMessage.GetLang ("BackButton_GuildLevel");
       EventDelegate.Set (levelBack.onClick, BaseWindowWrapper<GuildLevelWindow>.instance.OnReturn);
       break;
+    case ToggleWindow.GuildDungeon:
+      levelBack.content.text = GameMessage.GetLang ("BackButton_GuildLevel");
+      EventDelegate.Set (levelBack.onClick, BaseWindowWrapper<GuildDungeonWindow>.instance.OnReturn);
+      break;
     case ToggleWindow.GuildStage:
       levelBack.content.text = GameMessage.GetLang ("BackButton_GuildStage");
       EventDelegate.Set (levelBack.onClick, BaseWindowWrapper<GuildStageWindow>.instance.OnReturn);

@@ -42,7 +42,8 @@ public enum ToggleWindow
     EquipDetail,
     GuildWar,
     /// <summary>
-    /// ActivityTower is last at 38.
+    /// ActivityTower is 38.
     /// </summary>
-    ActivityTower
+    ActivityTower,
+    GuildDungeon
 }

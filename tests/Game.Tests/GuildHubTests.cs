@@ -169,6 +169,23 @@ public class GuildHubTests
 		Assert.False(Job.Game.Asked(0x10, 0xb1));
 	}
 
+	const string Back = "PlayerResourceBarWindow/Container_Level/Btn_Back";
+
+	// The resource bar's back on the dungeon list, come back to from a dungeon, returns to the
+	// guild's grounds as the list's close does.
+	[Fact]
+	public void BarBackOnTheDungeonListReturnsToTheGrounds()
+	{
+		EnterGuild(413, 0, ScriptDungeon);
+		Touch("BD_00");
+		Job.Click("GuildDungeonWindow/UISv_Level/Panel/UIGrid/0001/Btn_Go");
+		Assert.True(Job.Until(() => Job.Open<GuildLevelWindow>()), "the dungeon did not open");
+		Job.Click(Back);
+		Assert.True(Job.Until(() => Job.Open<GuildDungeonWindow>()), "the dungeon list did not open again");
+		Job.Click(Back);
+		Assert.True(Job.Until(() => Job.Open<GuildStageWindow>() && !Job.Open<GuildDungeonWindow>()), "the guild's grounds did not open");
+	}
+
 	// Enters the guild's home (the guild hall, BD_04) and its mercenaries.
 	static void OpenMercenaries()
 	{
