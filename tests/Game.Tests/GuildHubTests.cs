@@ -2,9 +2,10 @@
 // J41 Guild dungeon: GuildDungeon, GuildLevel, GuildLevelPrepare, GuildLevelResult; GuildDungeonMgr;
 // C10a0-C10b6: the server's go (10,b5) loads the fight, its result (C10b6) opens the level's result.
 // J42 Guild mercenaries: GuildMercenary, GuildSelectMercenary; GuildMercenaryMgr; C1130-C1133.
-// J44 Guild mines (TD): TDInfo, TDTeam, TDCombat, TDWin, TDRecord; GuildTDMgr; C1210, C1217, C1227,
-// C1226, C1223: a mine searched, its occupation's defence fought (the server's go (12,27) starts it)
-// and claimed, and the mines' records.
+// J44 Guild mines (TD): TDInfo, TDTeam, TDCombat, TDWin, TDRecord, TDDefence, TDMapView, TDSteal;
+// GuildTDMgr; C1210, C1217, C1227, C1226, C1223, C1224, C1215, C1218, C1212, C1221, C1222: a mine
+// searched, its occupation's defence fought (the server's go (12,27) starts it) and claimed, the
+// mines' records, a mine's defence set and its prize claimed, a fight bought and a mine plundered.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -101,18 +102,21 @@ public class GuildHubTests
 	}
 
 	// The guild's dungeon 1 is open, its level 9011 free with its monster (card 70002) unhurt; the
-	// boss level 9012 is locked.
+	// boss level 9012 is locked (or in the state given, for the seconds given).
 	static void ScriptDungeon() { ScriptDungeon(0); }
 
-	static void ScriptDungeon(int attempts)
+	static void ScriptDungeon(int attempts, GuildLevelState boss = GuildLevelState.Locked, int bossSeconds = 3600)
 	{
 		c2g.S_QueryGuildDungeonList.data dungeons = new c2g.S_QueryGuildDungeonList.data();
 		dungeons.dungeonList.Add(new core.GuildDungeon.data { refId = 1, state = (int)GuildDungeonState.Open, remainTime = 3600, progress = 2500, attempts = attempts });
-		c2g.S_QueryGuildLevelList.data levels = new c2g.S_QueryGuildLevelList.data();
-		foreach (int id in new[] { 9011, 9012 })
-			levels.levelList.Add(new core.GuildLevelInfo.data { refId = id, state = (int)(id == 9011 ? GuildLevelState.Free : GuildLevelState.Locked), progress = 2500, leftSec = 3600, challenger = new core.PlayerRankInfo.data(),
-				mobList = { new core.GuildLevelInfo.mobInfo { refreshId = 901101, curHp = 1500, maxHp = 1500 } } });
+		c2g.S_QueryGuildLevelList.data levels = new c2g.S_QueryGuildLevelList.data { levelList = { Level(9011, GuildLevelState.Free, 3600), Level(9012, boss, bossSeconds) } };
 		Job.Game.On(0x10, 0xa0, (0x10, 0xa0, dungeons)).On(0x10, 0xa5, (0x10, 0xa5, levels));
+	}
+
+	static core.GuildLevelInfo.data Level(int id, GuildLevelState state, int seconds)
+	{
+		return new core.GuildLevelInfo.data { refId = id, state = (int)state, progress = 2500, leftSec = seconds, challenger = new core.PlayerRankInfo.data(),
+			mobList = { new core.GuildLevelInfo.mobInfo { refreshId = 901101, curHp = 1500, maxHp = 1500 } } };
 	}
 
 	[Fact]
@@ -167,6 +171,43 @@ public class GuildHubTests
 		Job.Click("GuildLevelWindow/LevelPoint/Boss");
 		Job.Until(() => false, 1);
 		Assert.False(Job.Game.Asked(0x10, 0xb1));
+	}
+
+	// The boss level, fought by another member for a second more, is asked for again when that
+	// second is up (C10a6) and shows free; a level's preparation closed leaves it (C10b3); the
+	// president restarts the dungeon (C10b0) for 100 of the guild's 150 funds.
+	[Fact]
+	public void GuildLevelIsAskedForLeftAndTheDungeonRestarted()
+	{
+		EnterGuild(414, 0, () =>
+		{
+			ScriptDungeon(0, GuildLevelState.Fighting, 1);
+			Job.Game.On(0x10, 0x13, (0x10, 0x13, new c2g.S_QueryGuildInfo.data { guildInfo = new core.GuildInfo.data { sid = 7, lv = 1, name = "Seven", donate = 150 } }))
+				.On(0x10, 0xa6, (0x10, 0xa6, new c2g.S_UpdateGuildLevel.data { level = Level(9012, GuildLevelState.Free, 3600) }))
+				.On(0x10, 0xb1, (0x10, 0xb1, new c2g.S_EnterGuildLevel.data { result = GeneralErrorResult.GENERAL_SUCCESS, levelId = 9011 }))
+				.On(0x10, 0xb3, (0x10, 0xb3, null));
+		});
+		Touch("BD_00");
+		Job.Click("GuildDungeonWindow/UISv_Level/Panel/UIGrid/0001/Btn_Go");
+		Assert.True(Job.Until(() => Job.Game.Asked(0x10, 0xa6) && GameObject.Find("UI Root/GuildLevelWindow/LevelPoint/Boss/Container_Player") == null), "the boss level is not shown free");
+		Assert.Equal(9012, Job.Game.Got<c2g.C_UpdateGuildLevel.data>(0x10, 0xa6).levelID);
+
+		Job.Click("GuildLevelWindow/LevelPoint/Level1");
+		Job.Click("GuildLevelPrepareWindow/Btn_Close");
+		Assert.True(Job.Until(() => Job.Game.Asked(0x10, 0xb3) && Job.Open<GuildLevelWindow>()), "the level was not left");
+		Assert.Equal(9011, Job.Game.Got<c2g.C_ExitGuildLevel.data>(0x10, 0xb3).levelId);
+
+		// The restart asks for the levels again: the boss level is no longer fought.
+		ScriptDungeon();
+		Job.Game.On(0x10, 0xb0, (0x10, 0xa1, new c2g.S_UpdateGuildDungeon.data { guildDungeon = new core.GuildDungeon.data { refId = 1, state = (int)GuildDungeonState.Open, remainTime = 3600, todayRefreshTimes = 1 } }),
+			(0x10, 0xb0, new c2g.S_RestartGuildDungeon.data { dungeonId = 1 }));
+		Job.Click("GuildLevelWindow/Btn_Start");
+		Job.Click("OpenFunctionWindow/Btn_Sure");
+		Job.Click("SystemPromptWindow/Grid_Btn/2Button_Accept");
+		Assert.True(Job.Until(() => Job.Text("GuildLevelWindow/UIPrg_Progress/Lbl_Content") == "0.00 %"), "the restarted dungeon is not shown");
+		Assert.Equal(1, Job.Game.Got<c2g.C_RestartGuildDungeon.data>(0x10, 0xb0).dungeonId);
+		Assert.EndsWith("1[-]/2)", Job.Text("GuildLevelWindow/Btn_Start/Label"));
+		Job.Settle();
 	}
 
 	const string Back = "PlayerResourceBarWindow/Container_Level/Btn_Back";
@@ -234,14 +275,15 @@ public class GuildHubTests
 
 	// Opens the guild mines from the city's challenge hub; the player has searched times mines today
 	// and holds none: the manager's searches on its first mine info (reload, once in the program's
-	// life, as the city opens) find none.
-	static void OpenMines(int uid, int times)
+	// life, as the city opens) find none, unless the script given answers otherwise.
+	static void OpenMines(int uid, int times, System.Action script = null)
 	{
 		Job.Script(uid);
 		ScriptCards();
 		Job.Game.On(0x12, 0x10, (0x12, 0x10, new c2g.S_GuildTDInfo.data { result = GeneralErrorResult.GENERAL_SUCCESS, info = new core.TDPageInfo.data { times = times } }))
 			.On(0x12, 0x16, (0x12, 0x16, new c2g.S_GuildTD_SearchAtkMine.data { result = GeneralErrorResult.GENERAL_SUCCESS, info = new core.TDMineInfo.data() }))
 			.On(0x12, 0x17, (0x12, 0x17, new c2g.S_GuildTD_SearchOpenMine.data { result = GeneralErrorResult.GENERAL_SUCCESS, info = new core.TDMineInfo.data() }));
+		if (script != null) script();
 		Job.EnterCity();
 		// The city's own requests (the mine info among them) and those searches are answered first.
 		Job.Settle();
@@ -292,6 +334,79 @@ public class GuildHubTests
 		Job.Click("TDInfoWindow/MineInfo/Btn_Record");
 		Assert.True(Job.Until(() => Job.Open<TDRecordWindow>() && Job.Widget("TDRecordWindow/UISv_RecordList/Panel/UIGrid").transform.childCount == 1), "the records are not listed");
 		Assert.Equal("Rival", Job.Widget("TDRecordWindow/UISv_RecordList/Panel/UIGrid").transform.GetChild(0).GetChildControl<UILabelEx>("Lbl_OppoName").text);
+
+		// A record's details (C1224) show the fight's damage.
+		Job.Game.On(0x12, 0x24, (0x12, 0x24, new c2g.S_GuildTD_QueryDefenceRecordDetail.data { fightDetail = new core.FightReviewInfo.data { result = 1 } }));
+		Job.Click("TDRecordWindow/UISv_RecordList/Panel/UIGrid/999999999999000/Btn_Damage");
+		Assert.True(Job.Until(() => Job.Open<ArenaDamageStatisticsWindow>()), "the record's details did not open");
+		Assert.Equal(91, Job.Game.Got<c2g.C_GuildTD_QueryDefenceRecordDetail.data>(0x12, 0x24).fightID);
+	}
+
+	// The player's mine 61 (gold, refid 1) in the state given, for the seconds given, with the
+	// player's card at its first point or with no team.
+	static core.TDMineInfo.data Mine(TDMineStatus status, int seconds, bool team)
+	{
+		core.TDMineInfo.data mine = new core.TDMineInfo.data { mineID = 61, refid = 1, status = (int)status, timeleft = seconds, ownerCid = 5, ownerName = "Hero" };
+		mine.teams.Add(team ? new core.TDDefenceTeam.data { ownerCid = 5, cards = { new core.CardInfo.data { sId = 3911, refId = 70001, level = 5, quality = 1, starLevel = 1 } } } : new core.TDDefenceTeam.data());
+		mine.teams.Add(new core.TDDefenceTeam.data());
+		mine.teams.Add(new core.TDDefenceTeam.data());
+		return mine;
+	}
+
+	// A mine taken, its points empty, gets the player's card as its first point's defence (C1215);
+	// once mined, its prize is claimed (C1218) and the mine is gone.
+	[Fact]
+	public void MineGetsItsDefenceAndItsPrizeIsClaimed()
+	{
+		OpenMines(443, 0, () => Job.Game.On(0x12, 0x10, (0x12, 0x10, new c2g.S_GuildTDInfo.data { info = new core.TDPageInfo.data { mines = { Mine(TDMineStatus.Collectable, 3600, false) } } })));
+		Job.Settle();
+		Job.Game.On(0x12, 0x15, (0x12, 0x1a, new c2g.S_GuildTD_AddOrUpdateMine.data { info = Mine(TDMineStatus.Collecting, 5, true) }), (0x12, 0x15, new c2g.S_GuildTD_MineGarrsion.data()));
+		Job.Click("TDInfoWindow/Container_State/Point1/Btn_Send");
+		// A window opened by a touch draws its team at the frame's end.
+		Job.Until(() => false, 0.2f);
+		Job.Click("TDDefenceWindow/UISv_CardList/Panel/UIWrap/Card0");
+		Job.Click("TDDefenceWindow/Btn_SaveTeam");
+		Job.Widget("TDInfoWindow/Container_State/Point1/Btn_Mine");
+		c2g.C_GuildTD_MineGarrsion.data sent = Job.Game.Got<c2g.C_GuildTD_MineGarrsion.data>(0x12, 0x15);
+		Assert.Equal(new[] { 61, 1, 3911, 0, 0, 0 }, new[] { sent.mineId, sent.position }.Concat(sent.cards));
+
+		Job.Game.On(0x12, 0x18, (0x12, 0x1b, new c2g.S_GuildTD_RemoveMine.data { mineID = 61 }),
+			(0x12, 0x18, new c2g.S_GuildTD_AcceptMinePrize.data { prize = { new core.UniformItem.data { itemID = 19002, count = 500 } } }));
+		Job.Click("TDInfoWindow/OutPut/Btn_Get");
+		Assert.True(Job.Until(() => Job.Open<GetRewardWindow>()), "the prize is not shown");
+		Assert.Equal(61, Job.Game.Got<c2g.C_GuildTD_AcceptMinePrize.data>(0x12, 0x18).mineId);
+		Assert.True(Job.Until(() => Job.Text("TDInfoWindow/Find/Lbl_Cost") == "1000"), "the search is not offered again");
+	}
+
+	// With no fights left the player buys one (C1212) for 20 crystals, then plunders a
+	// rival's mine (C1221) with the card; the fight's result (C1222) shows the gold won.
+	[Fact]
+	public void FightIsBoughtAndAMinePlunderedToItsResult()
+	{
+		core.TDMineInfo.data rival = new core.TDMineInfo.data { mineID = 71, refid = 1, ownerCid = 72, ownerName = "Rival", attackTimeRemain = 1800, totalIncome = 5000 };
+		rival.teams.Add(new core.TDDefenceTeam.data { ownerCid = 72, cards = { new core.CardInfo.data { sId = 81, refId = 101, level = 12, quality = 1, starLevel = 3 } } });
+		OpenMines(444, 0, () => Job.Game.On(0x12, 0x16, (0x12, 0x16, new c2g.S_GuildTD_SearchAtkMine.data { info = rival })));
+		Job.Click("TDInfoWindow/MineInfo/Btn_Steal");
+		Job.Game.On(0x12, 0x12, (0x12, 0x11, new c2g.S_GuildTD_UpdateFightTimes.data { times = 1 }), (0x12, 0x12, new c2g.S_GuildTD_BuyFightTimes.data()));
+		Job.Click("TDMapViewWindow/Btn_Fight");
+		Job.Click("SystemPromptWindow/Grid_Btn/2Button_Accept");
+		Assert.True(Job.Until(() => Job.Text("TDMapViewWindow/Group_TDActivity/Lbl_Value") == "[FFFFFF]1[-]/10"), "the fight bought is not shown");
+		Assert.Equal(1, Job.Game.Got<c2g.C_GuildTD_BuyFightTimes.data>(0x12, 0x12).times);
+
+		Job.Game.On(0x12, 0x21, (0x12, 0x21, new c2g.S_GuildTD_BeginFight.data { fightID = 95, cardHpList = { new core.TDMineInfo.tdCardInfo { sid = 81, curHp = 100, maxHp = 1000 } } }))
+			.On(0x12, 0x22, (0x12, 0x22, new c2g.S_GuildTD_CommitFightResult.data { prize = { new core.UniformItem.data { itemID = 19002, count = 1000 } } }));
+		Job.Click("TDMapViewWindow/Btn_Fight");
+		Job.Until(() => false, 0.2f);
+		Job.Click("TDStealWindow/UISv_CardList/PanelSelf/UIWrap/Card0");
+		Job.Click("TDStealWindow/Btn_Fight");
+		Job.Click("SystemPromptWindow/Grid_Btn/2Button_Accept");
+		Assert.True(Job.Until(() => Job.Game.Asked(0x12, 0x21)), "the plunder was not asked for");
+		Assert.Equal(71, Job.Game.Got<c2g.C_GuildTD_BeginFight.data>(0x12, 0x21).mineId);
+		Assert.True(Job.Until(() => Job.Open<ArenaResultWindow>(), 120), "the fight's result did not open");
+		c2g.C_GuildTD_CommitFightResult.data commit = Job.Game.Got<c2g.C_GuildTD_CommitFightResult.data>(0x12, 0x22);
+		Assert.Equal(95L, commit.fightID);
+		Assert.Equal(core.ProtoEnum.FightResult.Success, commit.fightResult);
+		Assert.Equal("1000", Job.Text("ArenaResultWindow/TD_Win/3500000/Lbl_Num"));
 	}
 
 	// A search costs TD_SearchMineCost_Base (1000) gold and TD_SearchMineCost_Adv (1000) more for
