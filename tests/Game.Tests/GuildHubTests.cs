@@ -182,7 +182,9 @@ public class GuildHubTests
 		EnterGuild(414, 0, () =>
 		{
 			ScriptDungeon(0, GuildLevelState.Fighting, 1);
-			Job.Game.On(0x10, 0x13, (0x10, 0x13, new c2g.S_QueryGuildInfo.data { guildInfo = new core.GuildInfo.data { sid = 7, lv = 1, name = "Seven", donate = 150 } }))
+			// The guild's info, with the player's membership: its president (job 1).
+			Job.Game.On(0x10, 0x13, (0x10, 0x15, new c2g.S_RefreshMemberInfo.data { member = new core.GuildMemberInfo.data { cid = 5, lv = 5, job = 1, name = "Hero" } }),
+					(0x10, 0x13, new c2g.S_QueryGuildInfo.data { guildInfo = new core.GuildInfo.data { sid = 7, lv = 1, name = "Seven", donate = 150 } }))
 				.On(0x10, 0xa6, (0x10, 0xa6, new c2g.S_UpdateGuildLevel.data { level = Level(9012, GuildLevelState.Free, 3600) }))
 				.On(0x10, 0xb1, (0x10, 0xb1, new c2g.S_EnterGuildLevel.data { result = GeneralErrorResult.GENERAL_SUCCESS, levelId = 9011 }))
 				.On(0x10, 0xb3, (0x10, 0xb3, null));
