@@ -18,7 +18,9 @@ public class CityTests
 		Assert.All(new[] { 0x0301, 0x0801, 0x0501, 0x0219, 0x0230, 0x0246, 0x0249 }, n => Assert.True(Job.Until(() => Job.Game.Asked(n >> 8, n & 0xff)), n.ToString("x4")));
 
 		// The city checks the client version with the centre every CheckAssetTime seconds: a newer
-		// build of the same version passes.
+		// build of the same version passes. The login's replies come first: the jump in time would
+		// turn a reply still awaited into the connection prompt.
+		Job.Settle();
 		string build = Config.GetConfig("Config").version + ".7";
 		Job.Centre.On(0xf1, 0x03, (0xf1, 0x03, new c2a.R_ClientVersion.data { clientVer = build, assetversion = "" }));
 		UnityEngine.Engine.Step(Singleton<GeneralDefine>.Instance.CheckAssetTime);
