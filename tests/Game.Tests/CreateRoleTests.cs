@@ -38,7 +38,10 @@ public class CreateRoleTests
 		Assert.Equal("Hero, the bandits hold this pass\r\nand their chief waits beyond it.", Job.Text("TeachWindow/Lbl_Talk"));
 		Job.Click("TeachWindow/Spt_Bg");
 		Assert.Null(GameObject.Find("UI Root/TeachWindow/Lbl_Talk"));
-		Job.Until(() => false, 1);
+		// TeachWindow takes the pointed touch only a second of game time after it opened.
+		Assert.True(Job.Until(() => GameObject.Find("UI Root/CombatWindow/Tge_AutoCombat").GetComponent<DialogueGuideComponent>() != null), "the auto switch is not pointed at");
+		float pointed = Time.time;
+		Job.Until(() => Time.time - pointed > 1.5f);
 		Job.Click("CombatWindow/Tge_AutoCombat");
 
 		c2g.S_RoleList.data roles = new c2g.S_RoleList.data { success = true };
