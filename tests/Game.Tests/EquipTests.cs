@@ -26,8 +26,10 @@ public class EquipTests
 		Assert.True(Job.Until(() => Singleton<ItemMgr>.Instance.GetEquipInfo(501) != null), "the gear list did not load");
 		Job.Click("MainWindow/Tge_Function/PanelVertical/Function/Btn_Equip");
 		Assert.True(Job.Until(() => Job.Open<EquipWindow>()), "the gear window did not open");
-		// The carousel springs to its first card and takes touches on it once centred.
-		Job.Until(() => false, 1);
+		// The carousel springs to its first card and takes touches on it once centred, within a
+		// second of game time.
+		float opened = Time.time;
+		Job.Until(() => Time.time - opened > 1);
 		Job.Click("EquipWindow/Container_HeroList/UISv_HeroList1/Panel/UIGrid/Card0");
 		Assert.True(Job.Until(() => Job.Text(Detail + "Lbl_Name") == RefEquipInfo.GetRefEquip(2101).GetName()), "the card's weapon place did not open");
 	}
