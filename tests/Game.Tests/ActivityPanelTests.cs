@@ -1,7 +1,8 @@
 // J53 Activity hub: the consume activity that the game server sends with the login (12,0x43 and
 // 12,0x44) fills ActivityMgr; the city's activity button opens the activity window with a tab for
 // it, and its tab opens the panel of that name with the sent rows, a level the server marks taken
-// shown taken; another tab's toggle closes it and opens its own panel. The group buying's panel
+// shown taken; another tab's toggle closes it and opens its own panel (the sign-in, a row for each
+// of the month's days). The group buying's panel
 // asks for the packs' sold count every fifth minute it stays open (C0ca3).
 using UnityEngine;
 using Xunit;
@@ -41,6 +42,14 @@ public class ActivityPanelTests
 		Social.Frames();
 		Assert.False(Job.Open<ActivityConsumeGift>());
 		Assert.True(Job.Open<ActivitySingIn>());
+		// Its rows are the days of the clock's month, each with its reward: the first 1000 gold.
+		Social.Frames();
+		Transform days = Job.Widget("ActivitySingIn/UISv_Reward/Panel/UIGrid").transform;
+		Assert.Equal("1", days.GetChild(0).GetChildControl<UILabel>("Lbl_Content").text);
+		Assert.Equal("1000", days.GetChild(0).GetChildControl<UILabel>("RewardList/Prefab_Reward0/Lbl_Num").text);
+		System.DateTime now = Singleton<VersionMgr>.Instance.Now;
+		int last = System.DateTime.DaysInMonth(now.Year, now.Month);
+		Assert.Equal(last.ToString(), days.GetChild(last - 1).GetChildControl<UILabel>("Lbl_Content").text);
 	}
 
 	[Fact]

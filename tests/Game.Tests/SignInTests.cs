@@ -1,6 +1,10 @@
 // J52 Daily sign-in: a login on a day not yet signed (C0270 answered unsigned) opens ActSignWindow
-// in the city in place of the main window; its sign button sends C0271 and the reply marks the day
-// signed in ActivityMgr, the window then showing the signed mark in place of the button.
+// in the city in place of the main window, showing the month's name, card and days with their
+// rewards (signininfo.txt's row of the clock's month); its sign button sends C0271 and the reply
+// marks the day signed in ActivityMgr, the window then showing the signed mark in place of the
+// button and on the day's cell.
+using System;
+using System.Globalization;
 using Xunit;
 
 public class SignInTests
@@ -29,6 +33,20 @@ public class SignInTests
 		Social.Frames();
 		Assert.False(Job.Open<MainWindow>());
 		Assert.True(Shown("Btn_Sign"));
+		// The clock's month, as the window reads it: its name, its card and a cell for each of its
+		// days, the three signed, the fourth (five squire chips) to sign.
+		DateTime now = Singleton<VersionMgr>.Instance.Now;
+		Assert.Equal(CultureInfo.InvariantCulture.DateTimeFormat.GetMonthName(now.Month), Job.Text("ActSignWindow/Lbl_TitleNum"));
+		Assert.Equal("[b]" + new[] { "Squire", "Archer", "Guard" }[(now.Month - 1) % 3], Job.Text("ActSignWindow/Prefab_CardView/Lbl_CardName"));
+		Assert.True(Shown(Day(2) + "/Lbl_SignEd"));
+		Assert.Equal("Day 4", Job.Text("ActSignWindow/" + Day(3) + "/Lbl_Day"));
+		Assert.Equal("5", Job.Text("ActSignWindow/" + Day(3) + "/Prefab_Item/Lbl_Num"));
+		Assert.True(Shown(Day(DateTime.DaysInMonth(now.Year, now.Month) - 1)));
+	}
+
+	static string Day(int index)
+	{
+		return "UISv_SignList/Panel/UITable/" + index.ToString("D8");
 	}
 
 	[Fact]
@@ -42,6 +60,8 @@ public class SignInTests
 		Assert.Equal(4, Singleton<ActivityMgr>.Instance.signInCount);
 		Assert.True(Shown("Lbl_Signed"));
 		Assert.False(Shown("Btn_Sign"));
+		Assert.True(Shown(Day(3) + "/Lbl_SignEd"));
+		Assert.False(Shown(Day(3) + "/Lbl_Day"));
 	}
 
 	// A refused sign-in leaves the day unsigned and its button shown.
