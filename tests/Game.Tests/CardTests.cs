@@ -63,6 +63,13 @@ public class CardTests
 		Assert.Equal(new[] { 2 }, sent.sIdList);
 		Assert.True(Job.Until(() => Job.Text(Upgrade + "BeforCardInfo/Lbl_RoleLevel") == "3"), "the new level is not shown");
 		Assert.Null(Singleton<CardListMgr>.Instance.GetPlayerCardInfo(2));
+
+		// The card's power grows with its level: 325 at level 3 (300 at level 2, SpareCopyStarsTheLeaderUp).
+		Job.Click("PlayerResourceBarWindow/Container_Level/Btn_Back");
+		Assert.True(Job.Until(() => Job.Open<MainWindow>()), "the main window did not open again");
+		Job.Click("MainWindow/Tge_Function/PanelVertical/Function/Btn_Hero");
+		Assert.True(Job.Until(() => Job.Open<CardDetailWindow>() && Job.Text("CardDetailWindow/Container_Hero/Lbl_CardLevel") == "3"), "the card window did not open");
+		Assert.Equal("325", Job.Text("CardDetailWindow/Container_Hero/Lbl_CardPower"));
 	}
 
 	// The feed costs a gold a point of experience (150 a card here): two cards are more than the
@@ -104,6 +111,9 @@ public class CardTests
 		Job.Click("MainWindow/Tge_Function/PanelVertical/Function/Btn_Hero");
 		Assert.True(Job.Until(() => Job.Open<CardDetailWindow>()), "the card window did not open");
 		Assert.True(Job.Until(() => Job.Text("CardDetailWindow/Container_Hero/Container_Evolve/Lbl_SpendGold") == "500"), "the star-up cost is not shown: " + Job.Text("CardDetailWindow/Container_Hero/Lbl_CardLevel"));
+		// The power the factor rows give the knight at level 2 (growth 1.0 at three stars): attack 120,
+		// defence 60 and a tenth of its life of 1200.
+		Assert.Equal("300", Job.Text("CardDetailWindow/Container_Hero/Lbl_CardPower"));
 		core.CardInfo.data starred = Card(1, 101, 2);
 		starred.starLevel = 4;
 		Job.Game.On(0x03, 0x12, (0x03, 0x02, new c2g.S_CardInfo.data { card = starred }), (0x03, 0x03, new c2g.S_DelCard.data { success = true, sId = 4 }),
