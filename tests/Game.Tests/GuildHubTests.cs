@@ -119,6 +119,16 @@ public class GuildHubTests
 			mobList = { new core.GuildLevelInfo.mobInfo { refreshId = 901101, curHp = 1500, maxHp = 1500 } } };
 	}
 
+	// The dungeon rests each day from GuildDungeon_BeginHour to GuildDungeon_EndHour (its window
+	// shows "04:00-05:00"); a level touched then is refused.
+	static bool Resting()
+	{
+		double now = System.DateTime.Now.TimeOfDay.TotalSeconds;
+		return now >= 4 * 3600 && now <= 5 * 3600;
+	}
+
+	static string Closed => GameMessage.GetLang("GuildDungeonClosed");
+
 	[Fact]
 	public void GuildDungeonLevelIsFoughtWithTheChosenCardToItsResult()
 	{
@@ -128,6 +138,13 @@ public class GuildHubTests
 		Job.Click("GuildDungeonWindow/UISv_Level/Panel/UIGrid/0001/Btn_Go");
 		Assert.True(Job.Until(() => Job.Open<GuildLevelWindow>()), "the dungeon did not open");
 		Assert.True(Job.Until(() => Job.Text("GuildLevelWindow/Lbl_ResidueTime") == "[FFFFFF]3[-]/3"), "the attempts left are not shown");
+		Assert.Equal("04:00-05:00", Job.Text("GuildLevelWindow/Lbl_OpenTime"));
+		if (Resting())
+		{
+			Job.Click("GuildLevelWindow/LevelPoint/Level1");
+			Assert.True(Job.Tip(Closed), "the rest is not told");
+			return;
+		}
 
 		Job.Game.On(0x10, 0xb1, (0x10, 0xb1, new c2g.S_EnterGuildLevel.data { result = GeneralErrorResult.GENERAL_SUCCESS, levelId = 9011 }))
 			.On(0x10, 0xb5, (0x10, 0xb5, new c2g.S_BeginFightGuildLevel.data { result = GeneralErrorResult.GENERAL_SUCCESS, levelId = 9011 }))
@@ -166,8 +183,9 @@ public class GuildHubTests
 		Touch("BD_00");
 		Job.Click("GuildDungeonWindow/UISv_Level/Panel/UIGrid/0001/Btn_Go");
 		Assert.True(Job.Until(() => Job.Text("GuildLevelWindow/Lbl_ResidueTime") == "[FF0000]0[-]/3"), "no attempts left is not shown");
+		bool resting = Resting();
 		Job.Click("GuildLevelWindow/LevelPoint/Level1");
-		Assert.True(Job.Tip("No fights left."), "the refusal is not shown");
+		Assert.True(Job.Tip(resting ? Closed : "No fights left."), "the refusal is not shown");
 		Job.Click("GuildLevelWindow/LevelPoint/Boss");
 		Job.Until(() => false, 1);
 		Assert.False(Job.Game.Asked(0x10, 0xb1));
@@ -194,7 +212,13 @@ public class GuildHubTests
 		Assert.True(Job.Until(() => Job.Game.Asked(0x10, 0xa6) && GameObject.Find("UI Root/GuildLevelWindow/LevelPoint/Boss/Container_Player") == null), "the boss level is not shown free");
 		Assert.Equal(9012, Job.Game.Got<c2g.C_UpdateGuildLevel.data>(0x10, 0xa6).levelID);
 
+		bool resting = Resting();
 		Job.Click("GuildLevelWindow/LevelPoint/Level1");
+		if (resting)
+		{
+			Assert.True(Job.Tip(Closed), "the rest is not told");
+			return;
+		}
 		Job.Click("GuildLevelPrepareWindow/Btn_Close");
 		Assert.True(Job.Until(() => Job.Game.Asked(0x10, 0xb3) && Job.Open<GuildLevelWindow>()), "the level was not left");
 		Assert.Equal(9011, Job.Game.Got<c2g.C_ExitGuildLevel.data>(0x10, 0xb3).levelId);
