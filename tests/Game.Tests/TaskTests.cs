@@ -21,7 +21,7 @@ public class TaskTests
 		tasks.taskList.Add(new core.TaskInfo.data { taskId = 101, completeCount = 3 });
 		tasks.taskList.Add(new core.TaskInfo.data { taskId = 102, completeCount = 1 });
 		c2g.S_LoadAchievePrizeList.data prizes = new c2g.S_LoadAchievePrizeList.data();
-		prizes.achievePrizeList.Add(new core.AchievementPrize.data { sId = 77, achieveId = 2001, completeCount = 5 });
+		prizes.achievePrizeList.Add(new core.AchievementPrize.data { sId = 77, achieveId = 2001, prizeID = 72001, completeCount = 5 });
 		prizes.achievePrizeList.AddRange(more);
 		Job.Game.On(0x02, 0x46, (0x02, 0x46, tasks)).On(0x02, 0x4b, (0x02, 0x4b, prizes));
 		Social.EnterCity();
@@ -36,6 +36,7 @@ public class TaskTests
 		OpenTasks(501);
 		string rows = "MissionAndAchieveWindow/Container_Daily/UISv_DailyTask/Panel/UIGrid/";
 		Assert.Equal("1/2", Job.Text(rows + "1_0000000002/Prefab_Mission/Lbl_Now"));
+		Assert.Equal("Clear 3 story levels", Job.Text(rows + "0_0000000001/Prefab_Mission/Lbl_Content"));
 		Assert.NotNull(Job.Widget(rows + "1_0000000002/Prefab_Mission/Btn_Go"));
 		Assert.Equal("1", Job.Text("MissionAndAchieveWindow/Tge_Daily/Lbl_TimeTip"));
 
@@ -45,6 +46,9 @@ public class TaskTests
 		Assert.True(Job.Until(() => Singleton<TaskMgr>.Instance.tasks[101].GetState() == TaskStateType.Recieved), "the claim was not answered");
 		Assert.Equal(101, Job.Game.Got<c2g.C_PickUpTaskPrize.data>(0x02, 0x48).taskID);
 		Assert.Equal(0, Singleton<TaskMgr>.Instance.GetReachCnt());
+		Assert.True(Job.Until(() => Job.Open<GetRewardWindow>()), "the prize was not shown");
+		Assert.Equal("1000", Job.Text("GetRewardWindow/AttachmentExample/CurrencyGrid/3500000/Lbl_Num"));
+		Assert.Equal("Potion", Job.Text("GetRewardWindow/AttachmentExample/ItemGrid/20001901/Lbl_Name"));
 		Social.CloseRewards();
 	}
 
@@ -55,6 +59,7 @@ public class TaskTests
 		Job.Click("MissionAndAchieveWindow/Tge_Achieve");
 		string row = "MissionAndAchieveWindow/Container_Achieve/UISv_Achieve/Panel/UIGrid/0_0000002001/Prefab_Achieve/";
 		Assert.Equal("Hero", Job.Text(row + "Lbl_Name"));
+		Assert.Equal("Raise the team to level 5", Job.Text(row + "Lbl_Content"));
 
 		c2g.S_UpdateAchieve.data done = new c2g.S_UpdateAchieve.data { achieveInfo = new core.AchieveInfo.data { achieveId = 2001, completeCount = 5, isCompleted = 1 } };
 		Job.Game.On(0x02, 0x4c, (0x02, 0x4c, new c2g.S_PickUpAchievePrize.data { success = true, prizeSId = 77 }), (0x02, 0x4a, done));
@@ -80,7 +85,7 @@ public class TaskTests
 		Job.Click("MissionAndAchieveWindow/Container_Achieve/Btn_AllGet");
 		Assert.True(Job.Until(() => Job.Open<GetRewardWindow>()), "the rewards were not shown");
 		Assert.True(Job.Game.Asked(0x02, 0x4d));
-		Assert.Equal("100", Job.Text("GetRewardWindow/AttachmentExample/CurrencyGrid/3500000/Lbl_Num"));
+		Assert.Equal("2100", Job.Text("GetRewardWindow/AttachmentExample/CurrencyGrid/3500000/Lbl_Num"));
 		Assert.Equal("2", Job.Text("GetRewardWindow/AttachmentExample/ItemGrid/20001901/Lbl_Num"));
 		Assert.True(Job.Until(() => Singleton<AchivementMgr>.Instance.GetReachCnt(TaskType.Achievement) == 0), "prizes are still waiting");
 		Assert.Null(GameObject.Find("UI Root/MissionAndAchieveWindow/Tge_Achieve/Lbl_TimeTip"));
