@@ -210,6 +210,7 @@ public class ArenaTests
 		EnterWithSkyRun(351, new core.TJArenaInfo.data { remain = 3, winTotal = 12, win = 2, grade = 1 });
 		Assert.Equal("12", Job.Text("SkyArenaWindow/Panel_Win/Lbl_AllWinNum"));
 		Assert.Equal("3", Job.Text("SkyArenaWindow/Lbl_FightTime"));
+		Assert.Equal("500", Job.Text("SkyArenaWindow/Panel_Win/Lbl_Money"));
 
 		c2g.S_GetTJArenaDefenders.data defenders = new c2g.S_GetTJArenaDefenders.data();
 		defenders.defenders.Add(new core.TJArenaDefender.data { cid = 81, name = "Sky", grade = 2, score = 300 });

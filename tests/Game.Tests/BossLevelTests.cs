@@ -59,6 +59,7 @@ public class BossLevelTests
 		Job.Click("GetRewardWindow/Btn_OK");
 		Levels.Click("BossLevelWindow/Btn_Fight");
 		Assert.True(Job.Until(() => Job.Open<BossLevelInfoWindow>() && Job.Text("BossLevelInfoWindow/Lbl_PowerNum") == "8"), "the boss's preparation is not shown");
+		Assert.Equal("Sword chip", Job.Text("BossLevelInfoWindow/Reward/UISv_RewardList/Panel/UITable/57502111/Lbl_Name"));
 		Job.Game.On(0x05, 0x25, (0x05, 0x25, new c2g.S_CommitBossFight.data { success = true, bossHp = 0, damage = 600, prizeGold = 300 }));
 		Levels.Click("BossLevelInfoWindow/Btn_Fight");
 		// The damage ranking the fight shows, lowest first.

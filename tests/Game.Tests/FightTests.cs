@@ -39,6 +39,7 @@ public class FightTests
 		Job.Click("MainWindow/Btn_GuanQia");
 		Job.Click("RiskLevelsWindow/UISv_Map/Panel_Normal/Scene_1/Level_90001");
 		Assert.True(Job.Until(() => Job.Open<LevelInfoWindow>()), "the level's prepare screen did not open");
+		Assert.Equal("Rune chip", Job.Text("LevelInfoWindow/Reward/UISv_RewardList/Panel/Table/60502201/Lbl_Name"));
 
 		Job.Game.On(0x05, 0x05, (0x05, 0x05, new c2g.S_EnterLevel.data { res = core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS, levelID = 90001 }));
 		c2g.S_CommitFight.data result = new c2g.S_CommitFight.data { sucess = true, res = 0, star = 3, levelID = 90001 };

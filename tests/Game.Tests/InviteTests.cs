@@ -38,6 +38,7 @@ public class InviteTests
 		Assert.Equal("FRIEND7", Job.Game.Got<c2g.C_UseEntertainCode.data>(0x02, 0x2c).code);
 
 		Transform first = Job.Widget(Panel + "UISv_Reward/Panel/UIGrid").transform.GetChild(0);
+		Assert.Equal("1000", first.Find("RewardList/Prefab_Reward0/Lbl_Num").GetComponent<UILabel>().text);
 		Job.Game.On(0x02, 0x2d, (0x02, 0x2d, new c2g.S_AcceptEntertainPrize.data { success = true, refId = 1 }));
 		Assert.True(UICamera.Click(first.Find("Btn_Get").gameObject));
 		Assert.True(Job.Until(() => !Singleton<CallFriendMgr>.Instance.rewardList[0].available), "the claim was not answered");
