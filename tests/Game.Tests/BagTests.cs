@@ -73,13 +73,15 @@ public class BagTests
 	}
 
 	// A chest to choose from opens its prizes; the one picked is sent (C0806) and the server's
-	// prize comes out of the opened chest.
+	// prize comes out of the opened chest. The evolve stones (100) follow the chest, named.
 	[Fact]
 	public void ChestGivesThePrizeChosenFromIt()
 	{
 		c2g.S_ItemList.data items = new c2g.S_ItemList.data();
 		items.list.Add(new core.ItemInfo.data { itemId = 1903, count = 1 });
-		OpenBag(119, () => Job.Game.On(0x08, 0x01, (0x08, 0x01, items)), () => Singleton<ItemMgr>.Instance.itemList.ContainsKey(1903), 1);
+		items.list.Add(new core.ItemInfo.data { itemId = 100, count = 5 });
+		OpenBag(119, () => Job.Game.On(0x08, 0x01, (0x08, 0x01, items)), () => Singleton<ItemMgr>.Instance.itemList.ContainsKey(100), 1);
+		Assert.Equal(("Evolve stone", "5"), (Cell(1).GetChildControl<UILabel>("Lbl_Name").text, Cell(1).GetChildControl<UILabel>("Lbl_Num").text));
 		c2g.S_SelectItem.data chosen = new c2g.S_SelectItem.data();
 		chosen.prizeList.Add(new core.FightPrize.data { prizeType = (int)PrizeType.Item, prizeID = 1901, amount = 2 });
 		Job.Game.On(0x08, 0x06, (0x08, 0x06, chosen));

@@ -27,6 +27,7 @@ public class GuideTests
 			(0x02, 0x25, new c2g.S_TeamLevelChange.data { oldLvl = 5, lvl = 6 }), (0x08, 0x05, used), (0x08, 0x03, new c2g.S_DelItem.data { itemId = 1901, count = 1 }));
 		Job.Click(Detail + "Grid/Btn_Use");
 		Assert.True(Job.Until(() => Job.Open<GetRewardWindow>()), "the potion's prize was not shown");
+		Assert.Equal("500", Job.Widget("GetRewardWindow/AttachmentExample/CurrencyGrid").transform.GetChild(0).GetChildControl<UILabel>("Lbl_Num").text);
 		Job.Click("GetRewardWindow/Btn_OK");
 		Job.Click("PlayerResourceBarWindow/Container_Level/Btn_Back");
 

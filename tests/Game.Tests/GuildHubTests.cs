@@ -81,6 +81,10 @@ public class GuildHubTests
 		Assert.Equal(Arena, sent.buildingType);
 		Assert.Equal((int)PrizeType.Gold, sent.itemType);
 		Assert.Equal("[FFFFFF]1[-]/2", Job.Text(Donate + "Container_Gold/Btn_Donate/Lbl_T"));
+		// The donation's guild points show as its prize.
+		Assert.True(Job.Until(() => Job.Open<GetRewardWindow>()), "the donation's points were not shown");
+		Assert.Equal("100", Job.Widget("GetRewardWindow/AttachmentExample/CurrencyGrid").transform.GetChild(0).GetChildControl<UILabel>("Lbl_Num").text);
+		Job.Click("GetRewardWindow/Btn_OK");
 	}
 
 	// Gold is donated at most DailyGoldDonateTimes (2) a day, and crystal only when the player holds
