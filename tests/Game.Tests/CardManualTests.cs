@@ -43,6 +43,10 @@ public class CardManualTests
 		Assert.Equal(GameMessage.GetLang("Sword bond"), fates.GetChild(0).GetChildControl<UILabel>("Lbl_Name").text);
 		Job.Click("CardManualDetailWindow/Btn_Close");
 		Assert.True(Job.Until(() => !Job.Open<CardManualDetailWindow>()), "the card did not close");
+		// The western camp, none of its cards collected, shows its skill's first level and the two it takes.
+		Job.Click("CardManualWindow/Type/Btn_Western");
+		Assert.True(Job.Until(() => Job.Text("CardManualWindow/Container_Buff/UIPrg_Level/Lbl_Content") == "0/2"), "the western camp's skill is not shown");
+		Assert.Equal("LV1", Job.Text("CardManualWindow/Container_Buff/Lbl_Level"));
 	}
 
 	// The sword in the bag: its fate button lists the archer, collected.
