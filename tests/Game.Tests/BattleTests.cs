@@ -67,7 +67,7 @@ public class BattleTests : System.IDisposable
         Assert.Equal(ElementResult.Restraint, normal.elementResult);
 
         // Earth against wind is neutral; a sure crit deals 1 + 0.5 times. A sure parry halves the
-        // tenth of an attack of 100 that is left against defence 300.
+        // tenth of an attack of 100 that is left against defence 300, and wind beats earth: 5 * 1.5.
         MobFightObj critter = Fighter(Critter, FightGroupType.Attacker);
         AttackResultInfo crit = Hit(critter, Fighter(Target, FightGroupType.Defender));
         Assert.Equal(AttackResult.Critical, crit.result);
@@ -75,7 +75,8 @@ public class BattleTests : System.IDisposable
         Assert.Equal(ElementResult.None, crit.elementResult);
         AttackResultInfo parry = Hit(Fighter(Target, FightGroupType.Attacker), Fighter(Parrier, FightGroupType.Defender));
         Assert.Equal(AttackResult.Parry, parry.result);
-        Assert.Equal(5, parry.resultValue);
+        Assert.Equal(7, parry.resultValue);
+        Assert.Equal(ElementResult.Restraint, parry.elementResult);
 
         // Defence above the attack leaves the minimum: a tenth of the attack.
         AttackResultInfo floor = Hit(critter, Fighter(Armored, FightGroupType.Defender));

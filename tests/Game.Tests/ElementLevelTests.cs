@@ -32,6 +32,7 @@ public class ElementLevelTests
 	public void ChosenElementLevelIsFoughtToItsEndAndAPrizeTaken()
 	{
 		OpenEarthLevel(301, 0);
+		Assert.Equal("[FFFFFF]Easy[-]", Job.Text("ElementSelectDiffcultWindow/UISv_Diffcult/Panel/UITable/00000000/Lbl_Content"));
 		Levels.Click("ElementSelectDiffcultWindow/UISv_Diffcult/Panel/UITable/00000000");
 		Assert.Equal("1", Job.Text("ElementWindow/Lbl_HowMany"));
 		Assert.Equal("6", Job.Text("ElementWindow/Lbl_PowerNum"));
