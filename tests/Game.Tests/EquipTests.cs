@@ -101,6 +101,8 @@ public class EquipTests
 		Close();
 
 		OpenGear(202, 3456, Sword(1, 5));
+		// The weapon's sixth enhancement costs 350.
+		Assert.Equal("350", Job.Text(Detail + "Container_Spend/Lbl_Cost"));
 		Job.Click(Detail + "Btn_Upgrade");
 		Assert.True(Job.Until(() => TipShown(GameMessage.GetLang("noneEnoughEnhanceLevel"))), "the level limit was not shown");
 		Job.Until(() => false, 0.5f);
