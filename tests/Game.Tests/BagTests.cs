@@ -139,6 +139,8 @@ public class BagTests
 		settings.lst.Add(new core.SettingInfo.data { type = 4, extend = 100 });
 		OpenBag(124, () => Job.Game.On(0x08, 0x31, (0x08, 0x31, cardChips)).On(0x08, 0x11, (0x08, 0x11, equipChips))
 			.On(0x03, 0x01, (0x03, 0x01, new c2g.S_CardList.data { success = true }), (0x0b, 0x0f, settings)), () => Singleton<ItemMgr>.Instance.equipChipList.Count == 1 && Singleton<ItemMgr>.Instance.cardchipList.Count == 1, 12);
+		// The squire's chips, enough to merge, show the merge mark on their cell.
+		Assert.True(Cell(0).transform.Find("Spt_Sign").gameObject.activeSelf);
 		Job.Game.On(0x08, 0x34, (0x08, 0x34, new c2g.S_SynthesisCard.data { res = core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS, chipId = 102, count = 1 }));
 		Job.Click(Detail + "Grid/Btn_Merge");
 		Job.Click("BagMergeWindow/Btn_Merge");
