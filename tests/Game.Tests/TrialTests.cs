@@ -29,6 +29,8 @@ public class TrialTests
 	public void OpenTrialIsFoughtToItsEndAndItsScoreShown()
 	{
 		OpenHideAndSeek(311, 0);
+		// The hero's one star gives the team's star addition of 1 to 8 stars.
+		Assert.Equal("1%", Job.Text("TrialReadyWindow/RoleList/Lbl_StarReward"));
 		c2g.S_CommitTrialFight.data result = new c2g.S_CommitTrialFight.data { sucess = true, trialTypeId = 1, score = 150, scoreReward = 40, starReward = 10, totalReward = 50 };
 		result.prizeList.Add(new core.FightPrize.data { prizeType = (int)PrizeType.TeamExp, amount = 50 });
 		Job.Game.On(0x05, 0x51, (0x05, 0x51, result));
