@@ -38,21 +38,25 @@ public class FriendTests
 {
 	const string Friends = "FriendsWindow/Content_Friends/";
 
-	// Logs in with the friend Amy (level 7, who can be sent a gift and has sent one) and a request
-	// from Bob, with others the friend Dee (who has sent a gift), a request from Cat and Fay
-	// blocked, and opens the friends window.
+	// The server's clock in seconds, from which a friend's last login and a request's time are
+	// counted back.
+	static readonly long Now = (long)(System.DateTime.UtcNow - new System.DateTime(1970, 1, 1)).TotalSeconds;
+
+	// Logs in with the friend Amy (level 7, seen two hours ago, who can be sent a gift and has sent
+	// one) and a request from Bob, with others the friend Dee (seen a day ago, who has sent a gift),
+	// a request from Cat (an hour old) and Fay blocked, and opens the friends window.
 	static void OpenFriends(int uid, int sentToday, int takenToday, bool others = false)
 	{
 		Job.Script(uid);
 		c2g.S_FriendList.data friends = new c2g.S_FriendList.data { todayTotalSend = sentToday, todayActivity = takenToday };
-		friends.friends.Add(new core.FriendInfo.data { name = "Amy", teamLevel = 7, sendEnable = true, recvEnable = true });
+		friends.friends.Add(new core.FriendInfo.data { name = "Amy", teamLevel = 7, sendEnable = true, recvEnable = true, addTime = Now - 7200 });
 		c2g.S_FriendRequestList.data requests = new c2g.S_FriendRequestList.data();
-		requests.requests.Add(new core.FriendInfo.data { name = "Bob", teamLevel = 3 });
+		requests.requests.Add(new core.FriendInfo.data { name = "Bob", teamLevel = 3, addTime = Now - 600 });
 		if (others)
 		{
-			friends.friends.Add(new core.FriendInfo.data { name = "Dee", teamLevel = 4, recvEnable = true });
+			friends.friends.Add(new core.FriendInfo.data { name = "Dee", teamLevel = 4, recvEnable = true, addTime = Now - 86400 });
 			friends.blacks.Add(new core.FriendInfo.data { name = "Fay", teamLevel = 6 });
-			requests.requests.Add(new core.FriendInfo.data { name = "Cat", teamLevel = 8, addTime = 86400 });
+			requests.requests.Add(new core.FriendInfo.data { name = "Cat", teamLevel = 8, addTime = Now - 3600 });
 		}
 		Job.Game.On(0x02, 0x50, (0x02, 0x50, friends)).On(0x02, 0x52, (0x02, 0x52, requests));
 		Social.EnterCity();
@@ -75,6 +79,7 @@ public class FriendTests
 		OpenFriends(451, 0, 0);
 		Transform amy = Row("Content_FriendsList/UIElsSv_FriendsList");
 		Assert.Equal("Lv.7 Amy", amy.GetChildControl<UILabel>("Lbl_info").text);
+		Assert.Equal("Last seen: 2h", amy.GetChildControl<UILabel>("Lbl_Login").text);
 		Assert.Equal("1/50", Job.Text(Friends + "Content_FriendsList/Lbl_FriendsNum"));
 
 		Job.Game.On(0x02, 0x67, (0x02, 0x67, new c2g.S_UpdateFriendSendGiftInfo.data { todayTotalSend = 1, names = { "Amy" } }));
@@ -128,7 +133,9 @@ public class FriendTests
 
 		Job.Game.On(0x02, 0x57, (0x02, 0x57, null), (0x02, 0x61, new c2g.S_DelFriendInfo.data { name = "Dee" }));
 		Job.Click(List + "Btn_Edit");
-		Job.Click(List + "UIElsSv_FriendsList/Panel/UIGrid/10000000000/Btn_Delete");
+		// A row is named 10000000000 less its time (Dee's gift to take adds nothing).
+		Assert.Equal("Last seen: 1d", Job.Text(List + "UIElsSv_FriendsList/Panel/UIGrid/" + (10000000000 - (Now - 86400)) + "/Lbl_Login"));
+		Job.Click(List + "UIElsSv_FriendsList/Panel/UIGrid/" + (10000000000 - (Now - 86400)) + "/Btn_Delete");
 		Assert.True(Job.Until(() => Job.Open<SystemPromptWindow>()), "the removal was not asked");
 		Job.Click("SystemPromptWindow/Grid_Btn/2Button_Accept");
 		Assert.True(Job.Until(() => Job.Text(List + "Lbl_FriendsNum") == "1/50"), "the friend was not removed");
@@ -136,7 +143,7 @@ public class FriendTests
 
 		Job.Game.On(0x02, 0x53, (0x02, 0x53, null), (0x02, 0x66, new c2g.S_DelFriendRequestInfo.data { name = "Cat" }));
 		Job.Click(Friends + "Tge_FriendsRequest");
-		Job.Click(Friends + "Content_FriendsRequest/UIElsSv_FriendsRequest/Panel/UIGrid/9999913600/Btn_Delete");
+		Job.Click(Friends + "Content_FriendsRequest/UIElsSv_FriendsRequest/Panel/UIGrid/" + (10000000000 - (Now - 3600)) + "/Btn_Delete");
 		Assert.True(Job.Until(() => Job.Text(Friends + "Content_FriendsRequest/Lbl_RequestNum") == "Requests:1"), "the request was not refused");
 		Assert.Equal("Cat", Job.Game.Got<c2g.C_DelFriendRequest.data>(0x02, 0x53).name);
 	}
