@@ -128,7 +128,7 @@ public class GuildHubTests
 	static bool Resting()
 	{
 		double now = System.DateTime.Now.TimeOfDay.TotalSeconds;
-		return now >= 4 * 3600 && now <= 5 * 3600;
+		return now >= Singleton<GeneralDefine>.Instance.GuildDungeonCloseTime && now <= Singleton<GeneralDefine>.Instance.GuildDungeonOpenTime;
 	}
 
 	static string Closed => GameMessage.GetLang("GuildDungeonClosed");
