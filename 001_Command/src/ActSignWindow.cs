@@ -272,7 +272,7 @@ public class SignInItemGroup : UIGroup
         if (Singleton<ActivityMgr>.Instance.signedToday 
             && index == Singleton<ActivityMgr>.Instance.signInCount 
             && vipRwdTimes > 0 
-            && getRwdCnt < vipRwdTimes +1 && Singleton<VersionMgr>.Instance.openVipView)  //是否满足vip签到
+            && getRwdCnt < 2 && Singleton<VersionMgr>.Instance.openVipView)  //是否满足vip签到
         {
             // The player's VIP level must reach the level set for this day.
             if (Singleton<PlayerInforMgr>.Instance.GetVipInfo().VIPLevel >= vipLvHaveRwd) {//可以签vip签到 发送签到
