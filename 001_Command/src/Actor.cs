@@ -91,7 +91,7 @@ public class Actor : BaseObject
 
     public void SetWarningRange(float range)
     {
-        ActorProjectorMgr.SetWarningRange(this.gameObject, range);
+        warningRange = ActorProjectorMgr.SetWarningRange(this.gameObject, range);
     }
 
     public void HideWarningRange()

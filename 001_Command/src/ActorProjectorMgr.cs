@@ -131,12 +131,13 @@ public class ActorProjectorMgr
 	/// The circle prefab is taken to be ten units across at scale 1: a range of 25 gives scale 2.5.
 	/// Parenting and then zeroing the local position centres it on the actor and makes it follow.
 	/// </summary>
-	public static void SetWarningRange(GameObject actor, float range)
+	public static GameObject SetWarningRange(GameObject actor, float range)
 	{
 		GameObject warningRange = GetWarningRange();
 		warningRange.transform.parent = actor.transform;
 		warningRange.transform.localScale = new Vector3(range/10f, range/10f, range/10f);
 		warningRange.transform.localPosition = Vector3.zero;
+		return warningRange;
 	}
 	
 	/// <summary>
