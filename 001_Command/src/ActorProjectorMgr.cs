@@ -371,7 +371,7 @@ public class ActorProjectorMgr
 	/// <summary>
 	/// Scans from the end so that Remove inside the loop does not shift entries still to be
 	/// visited. Remove(null) takes out the first null it finds, which is a destroyed object at some
-	/// index. An inactive coin is returned still inactive, so the caller must activate it.
+	/// index. An inactive coin is reactivated before it is returned, like a new one.
 	/// </summary>
 	public static GameObject GetGoldCoin()
 	{
@@ -386,7 +386,7 @@ public class ActorProjectorMgr
 			}
 			if (goldCoin.activeSelf == false)
 			{
-				goldCoin.SetActive(false);
+				goldCoin.SetActive(true);
 				return goldCoin;
 			}
 		}
@@ -426,7 +426,7 @@ public class ActorProjectorMgr
 			}
 			if (blood.activeSelf == false)
 			{
-				blood.SetActive(false);
+				blood.SetActive(true);
 				return blood;
 			}
 		}
@@ -456,7 +456,7 @@ public class ActorProjectorMgr
 			}
 			if (blood.activeSelf == false)
 			{
-				blood.SetActive(false);
+				blood.SetActive(true);
 				return blood;
 			}
 		}
