@@ -40,9 +40,15 @@ public class Announcement
 			}
 			if (ss.Length >= 2)
 			{
-				// Enum.Parse throws on an unknown activity name; only the id parse below is
-				// guarded.
-				txtNotice.go = (ActivityType)Enum.Parse(typeof(ActivityType), ss[1], true);
+				// Enum.Parse throws on an unknown activity name; it is logged and go stays None.
+				try
+				{
+					txtNotice.go = (ActivityType)Enum.Parse(typeof(ActivityType), ss[1], true);
+				}
+				catch (Exception _e)
+				{
+					Debug.LogError(_e.ToString());
+				}
 			}
 			if (ss.Length >= 3)
 			{
@@ -73,7 +79,14 @@ public class Announcement
 				}
 				if (urlPlus.Length >= 2)
 				{
-					imgNotice.go = (ActivityType)Enum.Parse(typeof(ActivityType), urlPlus[1], true);
+					try
+					{
+						imgNotice.go = (ActivityType)Enum.Parse(typeof(ActivityType), urlPlus[1], true);
+					}
+					catch (Exception _e)
+					{
+						Debug.LogError(_e.ToString());
+					}
 				}
 				if (urlPlus.Length >= 3)
 				{
