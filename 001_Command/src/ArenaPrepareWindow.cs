@@ -554,10 +554,9 @@ public class ArenaPrepareWindow : BaseWindowWrapper<ArenaPrepareWindow> {
         buttonRefresh.isEnabled      = Singleton<ArenaMgr>.Instance.refreshCount != 0;
         surplusRefresh.text = GameMessage.GetLang("AnotherBatch") + " " + Singleton<ArenaMgr>.Instance.refreshCount + "/3";
 
-        // Stops at whichever is shorter, the server list or the three slots. Slots past the server
-        // list keep their earlier contents; at init they were hidden by SetGroupValue(null).
-        for (int i = 0; i != Singleton<ArenaMgr>.Instance.opponentList.Count && i != opponentList.Count; ++i) {
-            opponentList[i].SetGroupValue(Singleton<ArenaMgr>.Instance.opponentList[i]);
+        // Fills all three slots. Slots past the server list are hidden by SetGroupValue(null).
+        for (int i = 0; i != opponentList.Count; ++i) {
+            opponentList[i].SetGroupValue(i < Singleton<ArenaMgr>.Instance.opponentList.Count ? Singleton<ArenaMgr>.Instance.opponentList[i] : null);
         }
     }
 
