@@ -477,6 +477,7 @@ public class ArenaResultWindow : BaseWindowWrapper<ArenaResultWindow>
             this.tdLost.gameObject.SetActive(true);
         }
         DoOpen();
+        this.btnTween.PlayForward();
     }
 
     /// <summary>
