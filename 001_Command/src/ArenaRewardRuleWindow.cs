@@ -111,7 +111,7 @@ public class ArenaRewardRuleWindow : BaseWindowWrapper<ArenaRewardRuleWindow>
                 lblOther.gameObject.SetActive(false);
                 sptRanking.gameObject.SetActive(true);
                 ranking.text = GeneralDefine.GetRankString(_rankingPrize.Ranking);
-                RefIcon.SetSprite(sptRanking, ArenaMgr.ArenaRankIcon[1]);
+                RefIcon.SetSprite(sptRanking, ArenaMgr.ArenaRankIcon[_rankingPrize.Ranking]);
             }
             else if (_rankingPrize.MaxRanking == 9999999)
             {
