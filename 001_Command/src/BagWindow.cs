@@ -114,9 +114,9 @@ public class BagWindow : BaseWindowWrapper<BagWindow>
         // Unknown item ids are ignored, so a missing table entry cannot break the refresh.
         if (item == null) { return; }
 
-        // Only change the visible list when the active tab includes this item: usable items under
-        // the item tab, the rest under the rune tab.
-        if (bagItemProxy.tgeAll || ((bagItemProxy.tgeItem.value && item.CanUse) || (bagItemProxy.tgeRune.value && !item.CanUse)))
+        // Only change the visible list when the active tab includes this item: the item tab lists
+        // every item, usable or not.
+        if (bagItemProxy.tgeAll.value || bagItemProxy.tgeItem.value)
         {
             // Reads the updated count from ItemMgr instead of the packet, so the entry always
             // shows the full stack, not just the amount added.
@@ -132,7 +132,7 @@ public class BagWindow : BaseWindowWrapper<BagWindow>
         RefItem item = RefItem.GetRefItem(msg.itemId);
         if (item == null) { return; }
 
-        if (bagItemProxy.tgeAll || ((bagItemProxy.tgeItem.value && item.CanUse) || (bagItemProxy.tgeRune.value && !item.CanUse)))
+        if (bagItemProxy.tgeAll.value || bagItemProxy.tgeItem.value)
         {
             // If the item is still in ItemMgr the stack only shrank, so its count is refreshed;
             // otherwise the stack is gone and the entry is removed.
@@ -155,7 +155,7 @@ public class BagWindow : BaseWindowWrapper<BagWindow>
         RefEquipInfo info = RefEquipInfo.GetRefEquip(msg.newEquip.refId);
         if (info == null) { return; }
 
-        if (bagItemProxy.tgeAll || bagItemProxy.tgeEquip)
+        if (bagItemProxy.tgeAll.value || bagItemProxy.tgeEquip.value)
         {
             EquipInfo equipinfo = Singleton<ItemMgr>.Instance.GetEquipInfo(msg.newEquip.sId);
             bagItemProxy.AddItem(new RewardStruct(equipinfo, 1));
@@ -314,7 +314,7 @@ public class BagWindow : BaseWindowWrapper<BagWindow>
 
         if (refRune.IsChip())
         {
-            if (bagItemProxy.tgeAll || bagItemProxy.tgeChip)
+            if (bagItemProxy.tgeAll.value || bagItemProxy.tgeChip.value)
             {
                 if (Singleton<ItemMgr>.Instance.runeList.ContainsKey(runeId))
                 {
@@ -329,7 +329,7 @@ public class BagWindow : BaseWindowWrapper<BagWindow>
         }
         else
         {
-            if (bagItemProxy.tgeAll || bagItemProxy.tgeRune)
+            if (bagItemProxy.tgeAll.value || bagItemProxy.tgeRune.value)
             {
                 if (Singleton<ItemMgr>.Instance.runeList.ContainsKey(runeId))
                 {
