@@ -24,7 +24,7 @@ public class BaseObject : MonoBehaviour {
 	[NonSerialized]
 	public bool inForceMove = false;				//外界控制时的移动状态，例如：击飞buff
 	[NonSerialized]
-	private float lastAdjustNavmeshTime = Time.time;
+	private float lastAdjustNavmeshTime;
 	[NonSerialized]
 	public System.Action effectPlayAction = null;
 	[NonSerialized]
@@ -149,6 +149,7 @@ public class BaseObject : MonoBehaviour {
 
 	protected void Awake()
 	{
+		lastAdjustNavmeshTime = Time.time;
 		AddBirthEffect();
 	}
 
@@ -454,9 +455,9 @@ public class BaseObject : MonoBehaviour {
 		replaceMaterial = _mat;
 		// Writes into the stored original list; ResetReplaceMaterial puts originalMaterial back
 		// into slot 0.
-		originalMaterialsList[0] = replaceMaterial;
         if(matRenderer != null)
         {
+		    originalMaterialsList[0] = replaceMaterial;
 		    matRenderer.materials = originalMaterialsList;
         }
 		// Animation speed 0 freezes the actor while the replacement is shown; the reset sets it
