@@ -63,6 +63,11 @@ public class BaseWindow
     // 用接口的方式调入animaMask
     public void DoOpen()
     {
+        LoadResource();
+        if (uiPrefab == null)
+        {
+            return;
+        }
         DoOpen(uiWindow.openAnimTypeMask);
     }
 
