@@ -107,6 +107,10 @@ public class BossAI : BaseAI
             }
             else
             {
+                if (bossAIList.Count == 0)
+                {
+                    return;
+                }
                 curCommand = bossAIList[commandIndex];
                 commandIndex++;
                 // Wraps around so the list repeats forever.
