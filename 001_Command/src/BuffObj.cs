@@ -202,6 +202,12 @@ public class BuffObj
     // by exactly one layer's worth.
     int addLayer = layers + 1;
     if (addLayer > refBuffInfo.MaxLayers) return;
+    // Interval buffs apply their value only from the coroutine, so only the layer count changes.
+    if (refBuffInfo.Interval != 0)
+    {
+      layers = addLayer;
+      return;
+    }
     RemoveValue();
     layers = addLayer;
     AddValue();
