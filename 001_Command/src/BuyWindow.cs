@@ -203,7 +203,7 @@ public class BuyWindow : BaseWindowWrapper<BuyWindow>
             value = Mathf.Min(value, curTotalNum);
             value = Mathf.Max(1, value);
 
-            sldNum.value = (float)(value - 1) / max;
+            sldNum.value = max > 0 ? (float)(value - 1) / max : 1f;
 
             curNum = value;
 
