@@ -65,7 +65,11 @@ public class CardAwakeModelPreview : MonoBehaviour
                 }
             }
 
-            // go is used here without a null check, so a failed load throws on the lines below.
+            // A failed load leaves the preview empty.
+            if (go == null)
+            {
+                return previewChip;
+            }
             Animation animation = previewChip.anim = go.transform.GetComponentInChildrenFast<Animation>();
             go.name = "AwakePreview_" + cardModel.Name;
             go.transform.parent = previewChip.standPoint.transform;
