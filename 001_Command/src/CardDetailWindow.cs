@@ -868,13 +868,13 @@ public class CardDetailWindow : BaseWindowWrapper<CardDetailWindow>
 		{
 			this.faceBookShare = this.uiPrefab.GetChildControl<UIButton>("Btn_Share");
 			this.faceBookShare.gameObject.SetActive(true);
-			// EventDelegate.Set replaces the existing list, so only the second handler stays on
-			// the share button.
+			// EventDelegate.Set replaces the existing list, so the second handler is appended
+			// with EventDelegate.Add and both stay on the share button.
 			EventDelegate.Set(this.faceBookShare.onClick, delegate()
 			{
 				BaseWindowWrapper<MissionAndAchieveWindow>.instance.SetTaskShare(true);
 			});
-			EventDelegate.Set(this.faceBookShare.onClick, delegate()
+			EventDelegate.Add(this.faceBookShare.onClick, delegate()
 			{
 				Singleton<ThirdPlatformMgr>.Instance.getSDKConfig("15_7_4");
 			});
