@@ -36,6 +36,7 @@ public class CardManualDetailWindow : BaseWindowWrapper<CardManualDetailWindow>
 		{
 			base.ClearGroup();
 			sid = 0;
+			skill = null;
 			RefIcon.SetSprite(skillSprite, string.Empty);
 		}
 
@@ -521,20 +522,32 @@ public class CardManualDetailWindow : BaseWindowWrapper<CardManualDetailWindow>
 			RefSkillInfo refSkill = RefSkillInfo.GetRefSkillInfo(_refCard.ActiveSkillID);
 			activeSkill.SetSkillGroupValue(refSkill, refSkill.GetSkillName());
 		}
+		else
+		{
+			activeSkill.SetSkillGroupValue(null, string.Empty);
+		}
 		if (_refCard.LeaderSkillID != 0)
 		{
 			RefSkillInfo refSkill = RefSkillInfo.GetRefSkillInfo(_refCard.LeaderSkillID);
 			leaderSkill.SetSkillGroupValue(refSkill, refSkill.GetSkillIntroduce());
 		}
+		else
+		{
+			leaderSkill.SetSkillGroupValue(null, string.Empty);
+		}
 
 		// Only the first PASSIVE_SKILL_COUNT (4) passive IDs are shown. A missing index or an ID
-		// of 0 leaves that slot unset.
+		// of 0 leaves that slot empty.
 		for (int i = 0; i < PASSIVE_SKILL_COUNT; i++)
 		{
 			if (i < _refCard.PassiveSkillID.Count && _refCard.PassiveSkillID[i] != 0)
 			{
 				RefSkillInfo refSkill = RefSkillInfo.GetRefSkillInfo(_refCard.PassiveSkillID[i]);
 				passiveSkill[i].SetSkillGroupValue(refSkill);
+			}
+			else
+			{
+				passiveSkill[i].SetSkillGroupValue(null, string.Empty);
 			}
 		}
 	}
