@@ -372,8 +372,8 @@ public class CardManualWindow : BaseWindowWrapper<CardManualWindow>
         {
             return;
         }
-        // A fragment change leaves unlock state unset, so alreadyHas defaults to false here.
-        uiCardGroup.SetCardGroupValue(cardData);
+        // A fragment change keeps the card's current unlock state.
+        uiCardGroup.SetCardGroupValue(cardData, Singleton<CardManualMgr>.Instance.unlockCardsList.Contains(cardData.card.ID));
     }
 
     /// <summary>
@@ -393,7 +393,7 @@ public class CardManualWindow : BaseWindowWrapper<CardManualWindow>
         {
             return;
         }
-        uiCardGroup.SetCardGroupValue(cardData);
+        uiCardGroup.SetCardGroupValue(cardData, Singleton<CardManualMgr>.Instance.unlockCardsList.Contains(cardData.card.ID));
     }
 
     /// <summary>
