@@ -123,6 +123,7 @@ public class CardTeamData
 		recordBattle = new List<CardInfo>(SaveBattleTeam);
 		recordReserve = new List<CardInfo>(SaveReserveTeam);
 		recordCheer = new List<CardInfo>(SaveCheerTeam);
+		RefreshCheerBuff();
 		
 		WinMsg.SendMsg(WinMsgType.UpdateCardTeam);
 	}
