@@ -66,8 +66,7 @@ public class CardTeamMgr : Singleton<CardTeamMgr>
 			return arenaTeam;
 		case TeamType.EndLess:
 			return endlessTeam;
-		// Guild is only reachable here; SetTeam sends Guild data to the normal team through its
-		// default.
+		// Guild data is kept in its own team, here and in SetTeam.
 		case TeamType.Guild:
 			return guildTeam;
 		case TeamType.LevelTower:
@@ -92,6 +91,9 @@ public class CardTeamMgr : Singleton<CardTeamMgr>
 			break;
 		case TeamType.EndLess:
 			team = endlessTeam;
+			break;
+		case TeamType.Guild:
+			team = guildTeam;
 			break;
 		case TeamType.LevelTower:
 			team = towerTeam;
