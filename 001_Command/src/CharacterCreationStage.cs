@@ -19,6 +19,7 @@ public class CharacterCreationStage : Stage
 	public Light[] lightParent = new Light[4];
 	
 	private int preIndex = -1;
+	private float savedMusicVolume;
 	
     public bool isCameraMoving;
 
@@ -231,6 +232,7 @@ public class CharacterCreationStage : Stage
     void FadeOutMusic()
     {
         float from = SoundManager.instance.audioMusic_Volumn;
+        savedMusicVolume = from;
         float to = 0.2f;
         GuiCurve.StartCurve("CC_Music_FadeOut", "MusicFadeOut", from, to, 1, (f) =>
         {
@@ -241,7 +243,7 @@ public class CharacterCreationStage : Stage
     void FadeInMusic()
     {
         float from = SoundManager.instance.audioMusic_Volumn;
-        float to = 0.2f;
+        float to = savedMusicVolume;
         GuiCurve.StartCurve("CC_Music_FadeOut", "MusicFadeOut", from, to, 1, (f) =>
         {
             SoundManager.instance.audioMusic_Volumn = f;
