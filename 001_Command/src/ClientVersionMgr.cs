@@ -394,15 +394,15 @@ public class ClientVersionMgr: Singleton<ClientVersionMgr>
             return true;
         }
 
-        // The first two parts are joined as text and read as a number, e.g. "1.10" gives 110 and
-        // "2.1" gives 21, so 1.10 counts as higher than 2.1. An unparsable part gives 0.
-        string localStr = localVersionArr[0]+localVersionArr[1];
-        string remoteStr = remoteVersionArr[0] + remoteVersionArr[1];
-        float r1=1;
-        float r2=1;
-        float.TryParse(localStr,out r1);
-        float.TryParse(remoteStr, out r2);
-        return r1>=r2;
+        // The first two parts are read as numbers and compared main first, then sub, so 1.10
+        // counts as lower than 2.1. An unparsable part gives 0.
+        float l1 = 1, l2 = 1, r1 = 1, r2 = 1;
+        float.TryParse(localVersionArr[0], out l1);
+        float.TryParse(localVersionArr[1], out l2);
+        float.TryParse(remoteVersionArr[0], out r1);
+        float.TryParse(remoteVersionArr[1], out r2);
+        if (l1 != r1) return l1 > r1;
+        return l2 >= r2;
     }
 
     public void AddUpdateClientUrl(string _url)
