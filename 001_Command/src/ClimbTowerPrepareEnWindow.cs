@@ -181,9 +181,9 @@ public class ClimbTowerPrepareEnWindow : BaseWindowWrapper<ClimbTowerPrepareEnWi
     }
 
     private void RefreshTeam() {
-        // A new CardTeamData is read here, and SetBattleView then copies each of its unlocked
-        // slots into the tower team, replacing whatever that team held.
-        CardTeamData cardTeamData = new CardTeamData();
+        // The saved tower team is read here, and SetBattleView then shows each of its unlocked
+        // slots, writing the same cards back into that team.
+        CardTeamData cardTeamData = Singleton<CardTeamMgr>.Instance.towerTeam;
         int totalBattleNumber = Singleton<PlayerInforMgr>.Instance.GetTotalBattleNumber();
         // Slots below the unlocked count are filled and their unlock label hidden; the rest up to
         // 4 are emptied and show the level they open at. An unlocked count above 4 would go out of
