@@ -61,12 +61,15 @@ public class CommandMng
     {
         if (cmdList.Count > 0)
         {
-            // Only the head can have started, so only it needs Cancel; queued ones are dropped
-            // without callbacks.
+            // The head and any command preempted by PushFront may have started, so each started one
+            // needs Cancel; unstarted ones are dropped without callbacks.
             Send.SendMsg(SendType.CancelCmd, this.obj.sid);
-            if (cmdList[0].started)
+            foreach (CommandBase cmd in cmdList.ToArray())
             {
-                cmdList[0].Cancel();
+                if (cmd.started)
+                {
+                    cmd.Cancel();
+                }
             }
             cmdList.Clear();
         }
