@@ -23,7 +23,7 @@ namespace ConsoleApplication1
          * **/
         public MemoryStream encrypt(MemoryStream data)
         {
-            return this.encrypt(data.GetBuffer());
+            return this.encrypt(data.ToArray());
         }
 
         /**
