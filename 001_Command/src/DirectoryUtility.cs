@@ -22,9 +22,8 @@ public static class DirectoryUtility
             string[] files = Directory.GetFiles(directoryPathList[i], _pattern);
             foreach (string item in files)
             {
-                // Strips the folder prefix joined with a backslash, so a bare file name is left
-                // only where the returned paths use that separator.
-                tResult.Add(item.Replace(directoryPathList[i] + "\\", string.Empty));
+                // Keeps only the bare file name, whatever separator the returned paths use.
+                tResult.Add(Path.GetFileName(item));
             }
         }
         return tResult;
