@@ -160,6 +160,7 @@ public class ENShareFriendWindow : BaseWindowWrapper<ENShareFriendWindow>
         for (int i = 0; i < friendPrefabList.Count; i++)
         {
             friendPrefabList[i].parent.SetActive(false);
+            UnityEngine.Object.Destroy(friendPrefabList[i].parent);
         }
         friendPrefabList.Clear();
     }
