@@ -134,9 +134,8 @@ public class EndlessStarProxy
         levelTwo = tempLevels.Count > 1 ? tempLevels[1] : 2;
         levelThree = tempLevels.Count > 2 ? tempLevels[2] : 3;
 
-        // This index throws if no matching condition exists, even though the fallbacks above allow
-        // for that case.
-        maxValue = tempLevels[tempLevels.Count - 1];
+        // If no matching condition exists, the fallback top threshold above is used.
+        maxValue = tempLevels.Count > 0 ? tempLevels[tempLevels.Count - 1] : levelThree;
         switch (Singleton<DungeonMgr>.Instance.CurDungeon.battleType)
         {
                 case BattleType.Curse:
