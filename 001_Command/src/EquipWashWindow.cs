@@ -564,6 +564,7 @@ public class EquipWashWindow : BaseWindowWrapper<EquipWashWindow>
                     //disable washing button
                     btnWash_Multi.isEnabled = false;
                     btnWash_Once.isEnabled = false;
+                    btnContinue.isEnabled = false;
                 }
                 break;
             case EquipWashType.WashTypeAdvance:
@@ -594,6 +595,7 @@ public class EquipWashWindow : BaseWindowWrapper<EquipWashWindow>
             //disable washing button
             btnWash_Multi.isEnabled = false;
             btnWash_Once.isEnabled = false;
+            btnContinue.isEnabled = false;
         }
     }
     #endregion
