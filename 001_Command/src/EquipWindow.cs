@@ -1192,7 +1192,7 @@ public class EquipWindow : BaseWindowWrapper<EquipWindow>
                 break;
             }
         }
-        if (null == targEq)
+        if (null == targEq && eqInfoList.Count > 0)
             targEq = eqInfoList[0];
 
         PreViewEquip = targEq;
