@@ -134,6 +134,10 @@ public class FaceBookBindInfo
             strArray[i] = strArray[i].Replace("}", string.Empty);
             strArray[i] = strArray[i].Replace("{", string.Empty);
 
+            if (strArray[i].Trim().Length == 0)
+            {
+                continue;
+            }
             FaceBookFriendInfo info = GetfaceBookFromString(strArray[i],true);
             faceBookFriendInfoList.Add(info);
             // Dictionary.Add throws on a duplicate id. The same id in both friend strings, or a
@@ -168,6 +172,10 @@ public class FaceBookBindInfo
             strArray[i] = strArray[i].Replace("{", string.Empty);
 
 
+            if (strArray[i].Trim().Length == 0)
+            {
+                continue;
+            }
             FaceBookFriendInfo temp = GetfaceBookFromString(strArray[i],false);
             faceBookUnPlayerFriendInfoList.Add(temp);
             faceBookFriendIconURLDic.Add(temp.id, temp.iconUrl);
