@@ -119,9 +119,9 @@ public class FateSelectHeroWindow : BaseWindowWrapper<FateSelectHeroWindow>
 
 	private void CardOutListView(UICardGroup _group, CardInfo _card, int _index)
 	{
-		// Cells are reused while scrolling, so the marker is hidden when the confirmed card's cell
+		// Cells are reused while scrolling, so the marker is hidden when the highlighted card's cell
 		// leaves view and moved back when it enters.
-		if (_card == this.currentCard)
+		if (_card == this.tempCard)
 		{
 			this.cardSelect.gameObject.SetActive(false);
 		}
@@ -129,7 +129,7 @@ public class FateSelectHeroWindow : BaseWindowWrapper<FateSelectHeroWindow>
 
 	private void CardEnterListView(UICardGroup _group, CardInfo _card, int _index)
 	{
-		if (_card == this.currentCard)
+		if (_card == this.tempCard)
 		{
 			this.cardSelect.transform.parent = _group.parent.transform;
 			this.cardSelect.transform.localPosition = Vector3.zero;
