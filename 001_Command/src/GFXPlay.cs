@@ -200,14 +200,14 @@
 		}
 
 		/// <summary>
-		/// Matches by substring, so an ID such as 12 also matches keys that begin with 123. Entries
+		/// Matches keys that begin with the owner's ID when no further digit follows it. Entries
 		/// are stopped but stay recorded.
 		/// </summary>
 		public void Stop( GameObject _obj ) {
 			string id = _obj.GetInstanceID().ToString();
 			foreach ( var item in gfxList ) {
 				if ( item.Value != null ) {
-					if ( item.Key.Contains( id ) ) {
+					if ( item.Key.StartsWith( id ) && ( item.Key.Length == id.Length || !char.IsDigit( item.Key[id.Length] ) ) ) {
 						StopGfx( item.Value );
 					}
 				}
@@ -266,7 +266,7 @@
 				if ( !bDestoyed ) {
 					ParticleEmitter[] particleEmitters = gfx.GetComponentsInChildren<ParticleEmitter>( true );
 					foreach ( ParticleEmitter particleEmitter in particleEmitters ) {
-						particleEmitter.emit = true;
+						particleEmitter.emit = false;
 					}
 				}
 
