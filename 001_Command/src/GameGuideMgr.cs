@@ -693,7 +693,10 @@ public class GameGuideMgr : Singleton<GameGuideMgr>
         {
             triggerList.Add(_guide.BaseID);
         }
-        ChangeGuide(_guide);
+        if (curGuide == 0)
+        {
+            ChangeGuide(_guide);
+        }
     }
 
     public bool AlreadyGuide(int _groupID)
@@ -788,7 +791,7 @@ public class GameGuideMgr : Singleton<GameGuideMgr>
             if (guide.GuideType.Contains(GuideType.Widget))
             {
                 BaseWindow window = WindowManager.Instance.GetWindow(guide.ClickWindow);
-                Transform child = window.uiWindow.gameObject.GetChildControl<Transform>(guide.ClickWidget);
+                Transform child = window != null ? window.uiWindow.gameObject.GetChildControl<Transform>(guide.ClickWidget) : null;
                 if (child == null || string.IsNullOrEmpty(guide.ClickWindow))
                 {
                     Debug.LogError("肯定是你控件绝对路径配错了,无法开始这个引导");
