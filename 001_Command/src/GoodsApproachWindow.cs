@@ -454,6 +454,9 @@ public class ItemOperateProxy
 				case ItemUseType.Chests:
 				case ItemUseType.Box_Gold:
 				case ItemUseType.Box_Silver:
+				case ItemUseType.Box_Crystal:
+				case ItemUseType.Box_Crystal2:
+				case ItemUseType.Box_Crystal3:
 						// Items whose rewards include equipment are blocked when the equipment bag
 						// is full, so an opened chest never overflows it.
 						bool isCheck = CheckItemContainsEquips(refItem);
