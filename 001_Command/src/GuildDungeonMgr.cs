@@ -161,9 +161,8 @@ public class GuildDungeonMgr : Singleton<GuildDungeonMgr>
         // 本地检查当前副本中的boss 时候正在被打 
         GuildLevelInfo _find = Singleton<GuildDungeonMgr>.Instance.GetDungeonLevelInfo(dungeon.dungeonData.BossLevelID);
         bool _bossFighting = false;
-        // Throws if the boss level's info has not been received yet, unlike the normal-level
-        // lookups below.
-        if (_find.state == GuildLevelState.Prepare || _find.state == GuildLevelState.Fighting)
+        // Missing boss level info counts as not fighting, like the normal-level lookups below.
+        if (_find != null && (_find.state == GuildLevelState.Prepare || _find.state == GuildLevelState.Fighting))
         {
             _bossFighting = true;
         }
