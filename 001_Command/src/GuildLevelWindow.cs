@@ -210,6 +210,10 @@ public class GuildLevelWindow : BaseWindowWrapper<GuildLevelWindow>
             GuildLevelInfo normalInfo = Singleton<GuildDungeonMgr>.Instance.GetDungeonLevelInfo(normalID);
             normalLevelList[i].SetGroupValue(normalInfo, false);
         }
+        for (int i = normalCount; i < normalLevelList.Length; i++)
+        {
+            normalLevelList[i].SetGroupValue(null, false);
+        }
     }
 
     void OpenGuildDungeon()
