@@ -442,7 +442,7 @@ public class GuildPlunderPrepareWindow : BaseWindowWrapper<GuildPlunderPrepareWi
         pointName.text = strongHoldInfo.strongHold.GetName() + string.Format("({0})", strongHoldInfo.strongHoldQuality.Score + GameMessage.GetLang("$Win_Act_Divination_Score"));
         // pointLevel stays null for any type other than the two handled cases, and also when the
         // level lookup fails.
-        explain.text = pointLevel.GetIntro();
+        explain.text = (pointLevel != null) ? pointLevel.GetIntro() : string.Empty;
         // Fighting is allowed only while today's guild war count is below the daily challenge
         // limit.
         beginFight.isEnabled = (Singleton<DailyRefreshValueMgr>.Instance.GetDailyRefreshValue(DailyRefresh_ValueType.GuildWarChallenge) < PluginSingleton<GeneralDefine>.Instance.GuildWarDailyChallengeCount);
