@@ -205,9 +205,9 @@ public class GuildTDMgr : Singleton<GuildTDMgr>
         tdMineInfos.Clear();
         for (int i = 0; i < teamDatas_Temp.Length; i++)
         {
-        	// The temporary teams are rebuilt with the default constructor rather than the typed
-        	// one Init uses, so after a clear they no longer carry types 4 to 6.
-        	teamDatas_Temp[i] = new CardTeamData();
+        	// The temporary teams are rebuilt with the same typed constructor Init uses, so after a
+        	// clear they still carry types 4 to 6.
+        	teamDatas_Temp[i] = new CardTeamData((TeamType)(4+i));
         }
 
         currentCollect = new TDMineInfo();
@@ -693,13 +693,15 @@ public class TDMineInfo
         useCards.AddRange(_data.usedCards);
 
 		// Teams are placed by index with positions 1 to 3. Slots beyond the count the server sends
-		// keep whatever team they held before.
+		// are emptied.
 		for (int i = 0; i < _data.teams.Count; i++)
 		{
             TDDefenceTeam team = new TDDefenceTeam();
             team.SetData(_data.teams[i],_data.mineID,i+1);
             tdDefenceTeams[i] = team;
 		}
+		for (int i = _data.teams.Count; i < tdDefenceTeams.Length; i++)
+			tdDefenceTeams[i] = null;
 
 		// Remaining income for the rest of the timer is the hourly rate times the hours left. For
 		// example, 120 per hour with 1800 seconds left gives 60.
@@ -709,12 +711,13 @@ public class TDMineInfo
 	}
 
 	/// <summary>
-	/// The flags are only ever set to their non-default state here and are not reset first. An
-	/// instance reused through SetData keeps isAllPointEmpty false and selfGarrison true from
-	/// earlier data.
+	/// The flags are reset first and then set from the current defence teams, so an instance
+	/// reused through SetData does not keep values from earlier data.
 	/// </summary>
 	void RefreshMinePointStatus()
 	{
+		isAllPointEmpty = true;
+		selfGarrison = false;
         for (int i = 0; i < tdDefenceTeams.Length; i++)
         {
 			TDDefenceTeam tdDefenceTeam = tdDefenceTeams[i];
@@ -746,8 +749,10 @@ public class TDMineInfo
 		for (int i = 0; i < tdDefenceTeams.Length; i++)
 		{
 			var team = tdDefenceTeams[i];
-			// This expects all three defence slots to be filled. A null slot throws here and in
-			// GetSelfGarrisonCards, unlike in GetIncomePerHour.
+			// Empty defence slots are skipped here and in GetSelfGarrisonCards, as in
+			// GetIncomePerHour.
+			if (team == null)
+				continue;
 			if (team.team.IsExistTeamBySid(_cardSid))
 				return true;
 		}
@@ -768,6 +773,8 @@ public class TDMineInfo
 		for (int i = 0; i < tdDefenceTeams.Length; i++)
 		{
 			var team = tdDefenceTeams[i];
+			if (team == null)
+				continue;
 			if (team.ownerCid == (long)Singleton<PlayerInforMgr>.Instance.playerInfo.id)
 				cards.AddRange(team.team.GetBattle());
 		}
