@@ -69,15 +69,20 @@ public class GuildWarLogWindow : BaseWindowWrapper<GuildWarLogWindow>
         for (int i = 0; i < logs2.Count; i++)
         {
             // Rows are pooled and only ever added. Surplus rows from an earlier, longer refresh
-            // are not hidden here.
+            // are hidden after this loop.
             if (logListView.Count <= i)
             {
                 GuildDailyLog log = new GuildDailyLog();
                 log.InitGroup(NGUITools.AddChild(logTable.gameObject, logPrefab));
                 logListView.Add(log);
             }
+            logListView[i].parent.gameObject.SetActive(true);
             logListView[i].SetGroupValue(logs2[i]);
             logListView[i].parent.name = i.ToString("D8");
+        }
+        for (int i = logs2.Count; i < logListView.Count; i++)
+        {
+            logListView[i].parent.gameObject.SetActive(false);
         }
         logTable.Reposition();
     }
