@@ -435,6 +435,7 @@ public class GuildDonateWindow : BaseWindowWrapper<GuildDonateWindow>
                 {
                     // A building info update eases the bar rather than jumping it.
                     RefreshBuildinfInfo(true);
+                    CheckCanSelect();
                 }
                 break;
             default:
