@@ -496,8 +496,8 @@ public class HappySevenWindow : BaseWindowWrapper<HappySevenWindow> {
         private void SetDescription(RefAchievement _refData, int _progressIdx) {
             string description = string.Empty;
             // If formatting fails, for example because the tier index falls outside FirstArgsList,
-            // the raw description is shown. Note that the logging line reads the same list entry
-            // again.
+            // the raw description is shown. The logging line reports the tier index rather than
+            // the list entry.
             try {
                 // Arena tasks store a grade in their arguments, and the grade is shown by name
                 // rather than as a raw number.
@@ -509,7 +509,7 @@ public class HappySevenWindow : BaseWindowWrapper<HappySevenWindow> {
                 }
             } catch (Exception ex) {
                 description = _refData.GetDescription();
-                Debug.LogError("出错了~~~~~" + _refData.FirstArgsList[_progressIdx] + "\nex:  " + ex);
+                Debug.LogError("出错了~~~~~" + _progressIdx + "\nex:  " + ex);
             }
 
             lbl_Content.text = description;
