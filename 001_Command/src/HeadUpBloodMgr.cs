@@ -70,6 +70,7 @@ public class HeadUpBloodMgr : Singleton<HeadUpBloodMgr>
 
     public static void ToggleBloodDisplay(bool _open)
     {
+        Singleton<HeadUpBloodMgr>.Instance.toggle = _open;
         Singleton<HeadUpBloodMgr>.Instance.bloodLabelPool.ToggleDisplay(_open);
     }
 
@@ -80,7 +81,7 @@ public class HeadUpBloodMgr : Singleton<HeadUpBloodMgr>
 
     /// <summary>
     /// The prefab loads on first use. The label appears at the actor's height, and its visibility
-    /// follows the current toggle, which nothing shown ever changes from true.
+    /// follows the current toggle, which ToggleBloodDisplay sets.
     /// </summary>
     private static HeadUpBlood OutputDamageFromNGUI(string _damage, BaseObject _actor, LabelType _type)
     {
