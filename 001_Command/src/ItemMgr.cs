@@ -293,10 +293,10 @@ public class ItemMgr : Singleton<ItemMgr>
         else
             oldEquipOn = old_equipCardId != 0 && (old_equipCardId != new_equipCardId || old_cellIndex != equipInfo.cellIndex);
         
-        // A piece counts as newly worn only when it had no owner before and has one now. For
-        // example, owner 0 becoming 12 adds the suit part to hero 12; owner 12 becoming 15 removes
-        // it from hero 12 only.
-        bool newEquipOn = old_equipCardId == 0 && new_equipCardId != 0;
+        // A piece counts as newly worn when it has an owner now and either had none before or was
+        // taken off above. For example, owner 0 becoming 12 adds the suit part to hero 12; owner 12
+        // becoming 15 removes it from hero 12 and adds it to hero 15.
+        bool newEquipOn = new_equipCardId != 0 && (old_equipCardId == 0 || oldEquipOn);
 
         // The suit part is removed from the previous owner and that hero's suit attributes are
         // recomputed. This is skipped if that hero is not in the card list.
