@@ -249,6 +249,8 @@ public class Launch : MonoBehaviour {
     // 清理编辑器运行数据
     void OnDestroy()
     {
+        if (inst != this)
+            return;
         Singleton<ThirdPlatformMgr>.Instance.processExitGame();
         Singleton<Game>.Instance.Clear();
         Session.LogoutAll();
