@@ -328,6 +328,6 @@ public class LifeBar : FollowGameObject {
 			castBack.alpha = nowAlpha;
 			yield return null;
 		}
-		ShowLifeBar(false);
+		ShowCastBar(false);
 	}
 }
