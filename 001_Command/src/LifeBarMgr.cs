@@ -41,6 +41,7 @@ public class LifeBarMgr : Singleton<LifeBarMgr> {
 	
 	public static void ToggleLifeBar(bool _open)
 	{
+		Singleton<LifeBarMgr>.Instance.toggle = _open;
 		Singleton<LifeBarMgr>.Instance.actorLifeBar.ToggleDisplay(_open);
 	}
 	
