@@ -82,13 +82,13 @@ public class ModelPreview : MonoBehaviour
 			anim.Play(animTypeArray[0]);
 		}
 
-		if ( autoRandomIdle )
+		if ( autoRandomIdle && anim != null )
 		{
 			timeCounter += Time.deltaTime;
 			if ( timeCounter > interval )
 			{
-				// anim is assigned only once the model finishes loading, so enabling auto idle
-				// before then would throw here.
+				// anim is assigned only once the model finishes loading, so auto idle waits for
+				// it.
 				anim["RandomIdle_1"].wrapMode = WrapMode.Once;
 				anim.CrossFade("RandomIdle_1");
 				timeCounter = 0;
@@ -195,6 +195,20 @@ public class ModelPreview : MonoBehaviour
 		// Transparent clear so only the model shows through the canvas; CreateEffectView makes it
 		// opaque again.
 		camera.backgroundColor = camera.backgroundColor.SetAlpha(0);
+
+		if (this.model != null)
+		{
+			if (useEffect)
+			{
+				CreateEffectView();
+			}
+			else if (canvas != null)
+			{
+				canvas.mainTexture = camera.targetTexture;
+				if (bg != null)
+					bg.color = Color.black;
+			}
+		}
 	}
 
 	/// <summary>
@@ -263,8 +277,8 @@ public class ModelPreview : MonoBehaviour
 				if (_defaultAnim)
 					ClickAvatar(_defaultSound);
 
-				// With effects on, the canvas is only assigned once the background effect has
-				// loaded.
+				// With effects on, CreateEffectView assigns the canvas, after the background
+				// effect loads if there is one.
 				if (useEffect)
 				{
 					CreateEffectView();
@@ -329,8 +343,7 @@ public class ModelPreview : MonoBehaviour
 				NGUITools.SetLayer(background, Layer.PreviewLayer);
 				background.transform.localScale = Vector3.one;
 
-				// Without a ModelBackGround entry this never runs, and the canvas keeps no texture
-				// when effects are on.
+				// Without a ModelBackGround entry the branch below assigns the canvas instead.
 				if (canvas != null)
 				{
 					canvas.mainTexture = camera.targetTexture;
@@ -340,6 +353,12 @@ public class ModelPreview : MonoBehaviour
 			},
 			refModel.ModelBackGround)
 			);
+		}
+		else if (canvas != null)
+		{
+			canvas.mainTexture = camera.targetTexture;
+			if (bg != null)
+				bg.color = Color.black;
 		}
 	}
 
