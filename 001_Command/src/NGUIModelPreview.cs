@@ -113,6 +113,7 @@ public class NGUIModelPreview : MonoBehaviour
 			preview.soundName[Array.IndexOf(animTypeArray, "Skill_1")] = refModel.SkillSound;
 			preview.soundName[Array.IndexOf(animTypeArray, "Victory_1")] = refModel.VictorySound;
 
+			Array.Clear(preview.effectName, 0, preview.effectName.Length);
 			// get skill effect
 			RefSkillInfo rsi = RefSkillInfo.GetRefSkillInfo(_card.BaseSkillID);
 			RefSkillEffect rse = null;
