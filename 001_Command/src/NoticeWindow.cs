@@ -307,6 +307,7 @@ public class NoticeWindow : BaseWindowWrapper<NoticeWindow>
 				loadingTag.SetActive(uiTexPic.mainTexture == null);
 
 				string url = imgAnn.url;
+				int loadIdx = imgIdx;
 				// The downloaded texture is cached on the ImgNotice, so revisiting the same entry
 				// does not download it again. A failed download leaves the loading marker showing
 				// until the window closes.
@@ -314,9 +315,12 @@ public class NoticeWindow : BaseWindowWrapper<NoticeWindow>
 				{
 					if (txt2D != null)
 					{
-						uiTexPic.mainTexture = txt2D;
 						imgAnn.tex = txt2D;
-                        loadingTag.SetActive(false);
+						if (imgIdx == loadIdx)
+						{
+							uiTexPic.mainTexture = txt2D;
+							loadingTag.SetActive(false);
+						}
 					}
 				}));
 			}
