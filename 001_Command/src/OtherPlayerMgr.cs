@@ -83,10 +83,13 @@ public class OtherPlayerMgr : Singleton<OtherPlayerMgr>
             data.cards.Add(null);
 		}
         // An empty first slot means the asked-for team has no cards, so the Normal team is
-        // requested instead and nothing is cached.
+        // requested instead (unless it was the one asked for) and nothing is cached.
         if (data.cards[0] == null || data.cards[0].sId == 0)
         {
-            Send_QueryOtherPlayerInfo(data.cId, TeamType.Normal);
+            if ((TeamType)data.teamIndex != TeamType.Normal)
+            {
+                Send_QueryOtherPlayerInfo(data.cId, TeamType.Normal);
+            }
             return;
         }
         //处理阵营
