@@ -216,9 +216,9 @@ public class PlayerFightObj : BaseFightObj
         }
         RefGuildBuildingLevel refGuildBuilding = null;
 
-        if (Singleton<DungeonMgr>.Instance.CurDungeon.dungeonType == DungeonType.Arena
+        if (Singleton<DungeonMgr>.Instance.CurDungeon != null && (Singleton<DungeonMgr>.Instance.CurDungeon.dungeonType == DungeonType.Arena
             || Singleton<DungeonMgr>.Instance.CurDungeon.dungeonType == DungeonType.ManualArena
-            || Singleton<DungeonMgr>.Instance.CurDungeon.dungeonType == DungeonType.TDAttack)
+            || Singleton<DungeonMgr>.Instance.CurDungeon.dungeonType == DungeonType.TDAttack))
         {
             refGuildBuilding = _refGuildBuildingLevel;
         }
