@@ -78,7 +78,7 @@ public class RankRewardGroup : UIGroup
             lblOther.gameObject.SetActive(false);
             sptRanking.gameObject.SetActive(true);
             ranking.text = GeneralDefine.GetRankString(_ranking);
-            RefIcon.SetSprite(sptRanking, ArenaMgr.ArenaRankIcon[1]);
+            RefIcon.SetSprite(sptRanking, ArenaMgr.ArenaRankIcon[_ranking]);
         }
         else if(_maxRanking == 9999999 || _maxRanking <= 0)
         {
