@@ -50,7 +50,7 @@ public class RefCardFate : RefBase
         RefCardFate tempValue = null;
         if (_id == 0)
         {
-            return new RefCardFate();
+            return new RefCardFate { NeedCardID = new List<int>(), NeedEquipID = new List<int>() };
         }
         if (Singleton<RefDataMgr>.Instance.cardFate.TryGetValue(_id, out tempValue) == false)
         {
