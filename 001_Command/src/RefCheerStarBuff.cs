@@ -30,7 +30,7 @@ public class RefCheerStarBuff : RefBase
         int maxAmount = 0;
         foreach (RefCheerStarBuff buff in Singleton<RefDataMgr>.Instance.cheerStarBuff.Values)
         {
-            if (_amount >= buff.StarAmount && _amount >= maxAmount)
+            if (_amount >= buff.StarAmount && buff.StarAmount >= maxAmount)
             {
                 maxAmount = buff.StarAmount;
                 retValue = buff;
