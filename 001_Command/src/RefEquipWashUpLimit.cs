@@ -49,7 +49,7 @@ public class RefEquipWashUpLimit : RefBase
         RefEquipWashUpLimit info = null;
         foreach (RefEquipWashUpLimit item in Singleton<RefDataMgr>.Instance.eqwashuplimits.Values) 
         {
-			if (item.AttributeType == _attrType && _enhanceLevel >= item.LevelRange.min && _enhanceLevel <= item.LevelRange.max)
+			if (item.AttributeType == _attrType && item.LevelRange != null && _enhanceLevel >= item.LevelRange.min && _enhanceLevel <= item.LevelRange.max)
             {
                 return item;
             }
