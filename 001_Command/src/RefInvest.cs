@@ -43,6 +43,7 @@ public class RefInvest : RefBase
             return false;
         }
         bRtn = CRefVersionFeatures.items[(int)lang];
+        bEnable = true;
         return bEnable;
     }
 
