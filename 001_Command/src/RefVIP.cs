@@ -335,11 +335,10 @@ public class RefVIP : RefBase
     /// <returns></returns>
     public static int GetEndlessSweepUnlockLevel()
     {
-        // Returns the first level in enumeration order with CanCleanSweep, or 0 when none has it.
-        // It reads CanCleanSweep rather than CanEndlessCleanSweep.
+        // Returns the first level in enumeration order with CanEndlessCleanSweep, or 0 when none has it.
         foreach (RefVIP _info in Singleton<RefDataMgr>.Instance.vip.Values)
         {
-            if (_info.CanCleanSweep)
+            if (_info.CanEndlessCleanSweep)
             {
                 return _info.VIPLevel;
             }
