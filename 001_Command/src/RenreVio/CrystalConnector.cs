@@ -301,7 +301,7 @@ namespace RenreVio
 					byte[] data = _backBuffer.ToArray();
 					
 					// Read the chunk length (2 bytes at index 0)
-					int chunkLength = BigEndianUIntHelper.ToShort(data);
+					int chunkLength = BigEndianUIntHelper.ToUShort(data, 0);
 					
 					byte opCode = data[2];
 				   	byte subCode = data[3];
@@ -309,9 +309,12 @@ namespace RenreVio
 					ushort seqnum = BigEndianUIntHelper.ToUShort(data,4);
                     
 					// A length below the 6-byte header throws inside the receive callback. The
-					// buffer is left as it was.
+					// buffer is emptied first.
 					if (chunkLength < 6)
+					{
+						_backBuffer.SetLength(0);
 						throw new Exception("_client_OnReceiveEvent received error message, length = " + chunkLength);
+					}
 
 
 					// An incomplete frame stays buffered until more data arrives.
