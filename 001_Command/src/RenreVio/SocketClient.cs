@@ -9,11 +9,10 @@ namespace RenreVio
     internal sealed class SocketClient : IDisposable
     {
         /// <summary>
-        /// These wait handles are static, so every SocketClient instance shares and signals the
-        /// same ones.
+        /// Each SocketClient instance owns and signals its own wait handles.
         /// </summary>
-        private static AutoResetEvent autoConnectEvent = new AutoResetEvent(false);
-        private static AutoResetEvent[] autoSendReceiveEvents = new AutoResetEvent[]
+        private AutoResetEvent autoConnectEvent = new AutoResetEvent(false);
+        private AutoResetEvent[] autoSendReceiveEvents = new AutoResetEvent[]
 		{
 			new AutoResetEvent(false),
 			new AutoResetEvent(false)
@@ -40,7 +39,7 @@ namespace RenreVio
         {
             get
             {
-                if (clientSocket == null) return string.Empty;
+                if (clientSocket == null || adress == null) return string.Empty;
                 string ip = string.Empty;
                 if (adress.Size >= 8)
                 {
@@ -147,6 +146,12 @@ namespace RenreVio
 					ipAddress = addressList[addressList.Length - 1];
 				}
                 hostEndPoint = new IPEndPoint(ipAddress, port);
+                if (ipAddress.AddressFamily != clientSocket.AddressFamily)
+                {
+                    clientSocket.Close();
+                    clientSocket = new Socket(ipAddress.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
+                    clientSocket.SendTimeout = 10000;
+                }
 
                 connectEventArgs = new SocketAsyncEventArgs();
                 connectEventArgs.UserToken = clientSocket;
@@ -221,7 +226,16 @@ namespace RenreVio
 			// The counter is incremented before SendAsync so a fast completion cannot decrement it
 			// below zero.
 			System.Threading.Interlocked.Increment(ref sendingCount);
-            bool asyncFlag = clientSocket.SendAsync(sendEvent);
+            bool asyncFlag;
+            try
+            {
+                asyncFlag = clientSocket.SendAsync(sendEvent);
+            }
+            catch
+            {
+                System.Threading.Interlocked.Decrement(ref sendingCount);
+                throw;
+            }
             if (!asyncFlag)
                 IO_Completed(clientSocket, sendEvent);
         }
@@ -277,6 +291,11 @@ namespace RenreVio
         //sender为Socket
         private void OnConnect(object sender, SocketAsyncEventArgs e)
         {
+            lock (this)
+            {
+                if (e.UserToken != clientSocket)
+                    return;
+            }
             SocketError err = e.SocketError;
             if(err != SocketError.Success)
             {
@@ -423,7 +442,7 @@ namespace RenreVio
             autoSendReceiveEvents[SendOperation].Close();
             autoSendReceiveEvents[ReceiveOperation].Close();
 
-			if (clientSocket.Connected)
+			if (clientSocket != null)
 				clientSocket.Close();
         }
 
