@@ -322,7 +322,7 @@ public class Session
             Retry();//if show notic send failue, retry.
         }
         //记录需要超时处理的消息, 以备重连后再重发
-        if (showNoic && !recordPackage.ContainsKey(msgNum))
+        if (showNoic && Array.IndexOf(nonRecordMsgs, msgNum) < 0 && !recordPackage.ContainsKey(msgNum))
         {
             recordPackage.Add(msgNum, msg);
         }   
