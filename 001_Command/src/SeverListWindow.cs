@@ -190,8 +190,8 @@ public class SeverListWindow : BaseWindowWrapper<SeverListWindow>
         // Each id must exist as a key in severList, or the dictionary lookup throws.
         this.RefreshLastLogin(Singleton<LoginMgr>.Instance.severList[__lastId[__lastId.Count - 2]], Singleton<LoginMgr>.Instance.severList[__lastId[__lastId.Count - 1]]);
 
-        // Rows are only ever added, never removed. The next loop covers every row, so it throws if
-        // the list has shrunk below the row count.
+        // Rows are only ever added, never removed. The next loop covers every row and hides the
+        // rows beyond the end of the list.
         while (this.serverListView.Count < __array.Count)
         {
             GameObject o = NGUITools.AddChild(this.severGrid.gameObject, this.serverPrefab);
@@ -203,7 +203,7 @@ public class SeverListWindow : BaseWindowWrapper<SeverListWindow>
         }
 
         for (int ii = 0; ii != this.serverListView.Count; ++ii)
-            this.serverListView[ii].SetGroupValue(__array[ii]);
+            this.serverListView[ii].SetGroupValue(ii < __array.Count ? __array[ii] : null);
 
         this.severGrid.Reposition();
     }
