@@ -238,7 +238,10 @@ public class ShoperAppearWindow : BaseWindowWrapper<ShoperAppearWindow>
 		// Only currency changes can change whether the price is affordable, so other item updates
 		// are ignored.
 		if (GeneralDefine.Instance.IsCurrency(type))
+		{
 			SetCost();
+			btnBuy.isEnabled = ItemMgr.CheckItemCount(goods.moneyType, goods.CurrentPrice * goods.item.count, 0, false);
+		}
 	}
 
 	void OnBuyStoreGoods(RenreVio.NetworkPacket _msg)
