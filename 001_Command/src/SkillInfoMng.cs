@@ -444,7 +444,7 @@ public class SkillInfoMng
         {//直接飞到目标身上
             // Zero fly speed settles at once with no bullet.
             CheckHit(skillActualInfo, refSkillEffect);
-            if (refSkillEffect.HitTargetPhase != string.Empty && skillActualInfo.target != null)
+            if (refSkillEffect != null && refSkillEffect.HitTargetPhase != string.Empty && skillActualInfo.target != null)
             {
                 BaseObject target = Singleton<ObjectViewMgr>.Instance.GetObject(skillActualInfo.target.sid);
                 if (target != null)
@@ -1703,11 +1703,8 @@ public class SkillInfoMng
                 });
                 break;
             case SelectConditions.Random:
-                rangeList.Sort(delegate (BaseFightObj objA, BaseFightObj objB) {
-                    // Random.Range with ints excludes the upper bound, so this comparator only
-                    // returns -1 or 0.
-                    return UnityEngine.Random.Range(-1, 1);
-                });
+                // Each unit gets one random key, drawn once, so the order is an even shuffle.
+                rangeList = rangeList.OrderBy(obj => UnityEngine.Random.value).ToList();
                 break;
             default:
                 break;
