@@ -112,10 +112,10 @@ public partial class SoundManager : MonoBehaviour
 		}
 
 		// Runs after the fade step every frame. audioOther is forced back to the music volume
-		// here, so a fade that uses audioOther does not keep its faded value across frames.
+		// here only while no fade is running, so a fade that uses audioOther keeps its value.
 		if(null != audioBg)
 			audioBg.volume = audioMusic_Volumn;
-		if(null != audioOther)
+		if(null != audioOther && soundFadState == SoundFadeState.NONE)
 			audioOther.volume = audioMusic_Volumn;
 		if(null != audioSound_scene)
 			audioSound_scene.volume = audioSound_Volumn;
@@ -275,17 +275,19 @@ public partial class SoundManager : MonoBehaviour
 		// cross-fade.
 		audioFadeOut = audioOther;
 		audioFadeIn = audioMain;
-		audioMain.clip = musicClip;
-		audioMain.loop = true;
-		audioMain.Play();
 		if(null != audioMain && !audioMain.mute)
 		{
 			if(audioMain.clip != musicClip)
 			{
 				audioOther.clip = audioMain.clip;
 				audioOther.loop = true;
+				if(isFade)
+					audioOther.Play();
 			}
 		}
+		audioMain.clip = musicClip;
+		audioMain.loop = true;
+		audioMain.Play();
 
 		// Even with isFade false the timer resets, but the fade state is left unchanged.
 		curSoundTime = 0;
