@@ -70,12 +70,12 @@ public class StageMgr : Singleton<StageMgr>
     /// <param name="forceLoad"></param>
     IEnumerator LoadStage_CO(GameStage _state, string _sceneName, bool forceLoad = false)
     {
-        toGameStage = _state;
         if (!forceLoad && isLoading)
         {
             Debug.LogError(string.Format("during loading scene, try loadStage to {0} failed", _state.ToString()));
             yield break;
         }
+        toGameStage = _state;
         // Debug override that replaces the requested scene name.
         if(DebugScene.ForceSceneName && DebugScene.isTestEnter){
             _sceneName = DebugScene.UseSceneName;
@@ -183,6 +183,8 @@ public class StageMgr : Singleton<StageMgr>
         if (null == inst)
         {
             Debug.LogError(string.Format("LoadStage {0}, but no StageInst registed to Run !!!", _sceneName));
+            isLoading = false;
+            BaseWindowWrapper<LoadingWindow>.Close();
             yield break;
         }
 
