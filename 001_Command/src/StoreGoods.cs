@@ -153,9 +153,9 @@ public class StoreGoods {
     {
         get
         {
-            float discount = Discount;
+            float discount = Mathf.Round(Discount * 100) / 10f;
 
-            // A whole ratio such as 1 prints as "1". Any fractional part prints with one decimal.
+            // A whole value such as 10 prints as "10". Any fractional part prints with one decimal.
             int discountInt = (int)discount;
 
             if (discount - discountInt > 0)
