@@ -38,11 +38,15 @@ public class SuitPartGroup : ItemGroup
     {
         base.SetGroupValue(_struct, isShowX);
 
-        // On a null struct equipID keeps its old value, so GetPartGroup may still match this cell
-        // after a clear.
+        // On a null struct equipID returns to its default value, so GetPartGroup does not match
+        // this cell after a clear.
         if (_struct != null)
         {
             equipID = _struct.ItemID;
+        }
+        else
+        {
+            equipID = 0;
         }
     }
 
