@@ -80,13 +80,14 @@ public class SummonFightObj : PlayerFightObj
         baseDef += valueRate * owenerObj.baseDef;
         defPer += valueRate * owenerObj.defPer;
 
-        // Each call adds at least 1 base max HP. The full recomputed max HP is added to both maxHP
-        // and curHP rather than only the increase.
+        // Each call adds at least 1 base max HP. Max HP is recomputed and only the increase is
+        // added to curHP.
         baseMaxHP += Mathf.Max(1, valueRate * owenerObj.baseMaxHP);
         maxHpPer += valueRate * owenerObj.maxHpPer;
 
-        maxHP += baseMaxHP * (1.0f + maxHpPer);
-        curHP += baseMaxHP * (1.0f + maxHpPer);
+        float newMaxHP = baseMaxHP * (1.0f + maxHpPer);
+        curHP += newMaxHP - maxHP;
+        maxHP = newMaxHP;
     }
 
     protected override void InitPassiveSkill()
