@@ -170,10 +170,6 @@ public class SweepResultWindow : BaseWindowWrapper<SweepResultWindow>
     protected override void OnPreClose()
     {
         base.OnPreClose();
-
-        // Resets the count of new bosses when the window starts to close. BossLevelAppear runs
-        // later, from closeTween's onFinished through CheckUpgrade.
-        Singleton<BossLevelMgr>.Instance.newBossCount = 0;
     }
 
     protected override void OnClose()
@@ -196,8 +192,8 @@ public class SweepResultWindow : BaseWindowWrapper<SweepResultWindow>
     IEnumerator ViewSweepReward()
     {
         var gold = 0;
-        // Extra experience starts from addExp. The exp and gold totals collected below are never
-        // displayed; the extra labels show addExp and "0".
+        // Extra experience starts from addExp. The exp and gold totals collected below are shown
+        // in the extra labels.
         var exp = sweepData.addExp;
 
 
@@ -230,7 +226,7 @@ public class SweepResultWindow : BaseWindowWrapper<SweepResultWindow>
         int count = 0;
         extraReward.SetActive(true);
         // This loop runs only for the last entry. With an empty prize list it does nothing.
-        for (int i = sweepData.sweepPrizeList.Count - 1; i < sweepData.sweepPrizeList.Count; i++)
+        for (int i = Mathf.Max(0, sweepData.sweepPrizeList.Count - 1); i < sweepData.sweepPrizeList.Count; i++)
         {
             var sweepPrize = sweepData.sweepPrizeList[i];
 
@@ -258,8 +254,8 @@ public class SweepResultWindow : BaseWindowWrapper<SweepResultWindow>
                 }
             }
 
-            extraExp.text = sweepData.addExp.ToString();
-            extraGold.text = "0";
+            extraExp.text = exp.ToString();
+            extraGold.text = gold.ToString();
 
             // Uses the same name rule as the rows, so the extra block sorts into place among them.
             extraReward.name = ((uint)int.MaxValue - sweepPrize.sweepingIndex).ToString("D10");
@@ -280,6 +276,9 @@ public class SweepResultWindow : BaseWindowWrapper<SweepResultWindow>
         {
             BossAppearWindow.instance.OpenBossAppear(false);
         }
+
+        // Resets the count of new bosses once it has been checked.
+        Singleton<BossLevelMgr>.Instance.newBossCount = 0;
     }
 
     void CheckUpgrade()
