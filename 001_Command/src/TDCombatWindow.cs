@@ -153,6 +153,7 @@ public class TDCombatWindow : BaseWindowWrapper<TDCombatWindow>
         float maxHp = (float)_objs[1];
 
         pgsGateHP.value = curHp / maxHp;
+        lblGateHP.text = Mathf.CeilToInt(curHp / maxHp * 100f) + "%";
     }
 
     //队伍所有队员都死亡
