@@ -70,6 +70,14 @@ public class TDTeamToolTips : Singleton<TDTeamToolTips>
             }
         }
 
+        for (int _i = battle.Count; _i < battleTeam.Count; _i++)
+        {
+            if (battleTeam[_i] != null)
+            {
+                battleTeam[_i].SetCardGroupValue(null);
+            }
+        }
+
         level.text = _tdTeam.owenerTeamLvl.ToString();
         playerName.text = _tdTeam.ownerName;
 
