@@ -48,12 +48,12 @@ public class TeamToolTips : Singleton<TeamToolTips>
         // Every show fades in from fully transparent.
         tweenTip.from = 0f;
 
-        // recordBattle must hold at most four entries and recordReserve at most three, to match
-        // the slot lists.
+        // Every slot is set: a slot past the end of recordBattle or recordReserve is blanked, and
+        // entries beyond the four battle and three reserve slots are not shown.
         List<CardInfo> battle = _teamData.recordBattle;
-        for (int _i = 0; _i < battle.Count; _i++)
+        for (int _i = 0; _i < battleTeam.Count; _i++)
         {
-            CardInfo _info = battle[_i];
+            CardInfo _info = _i < battle.Count ? battle[_i] : null;
             if (_info != null)
             {
                 // Card groups are created on first use and then reused. Their collider is disabled
@@ -77,9 +77,9 @@ public class TeamToolTips : Singleton<TeamToolTips>
         }
 
         List<CardInfo> reserve = _teamData.recordReserve;
-        for (int _i = 0; _i != reserve.Count; _i++)
+        for (int _i = 0; _i < reserveTeam.Count; _i++)
         {
-            CardInfo _info = reserve[_i];
+            CardInfo _info = _i < reserve.Count ? reserve[_i] : null;
             if (_info != null)
             {
                 if (reserveTeam[_i] == null)
