@@ -262,6 +262,7 @@ public class ThirdServerListMgr : Singleton<ThirdServerListMgr>
     void ConvertAllServerInfo()
     {
         crystalServerList.Clear();
+        enRecommentLast.Clear();
         ICollection keys = thirdServerList.Keys;
         foreach (string key in keys)
         {
@@ -395,8 +396,7 @@ public class ThirdServerListMgr : Singleton<ThirdServerListMgr>
 
 
     /// <summary>
-    /// Filled as a side effect of InfoConverter and not cleared by Init, so ids from earlier loads
-    /// remain.
+    /// Filled as a side effect of InfoConverter and cleared at the start of each conversion.
     /// </summary>
     public List<int> enRecommentLast=new List<int>();
     //--------------------------------
