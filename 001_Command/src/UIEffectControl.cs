@@ -109,6 +109,8 @@ public class UIEffectControl : MonoBehaviour
 		{
 			tween.Sample(1f, true);
 			tween.enabled = false;
+			ProcessCallBack(_effect, _call, _delay, _immediately);
+			return;
 		}
 		// One-shot, so the callback runs once per move.
 		EventDelegate.Add(tween.onFinished, delegate() { ProcessCallBack(_effect, _call, _delay, _immediately); }, true);
@@ -152,6 +154,8 @@ public class UIEffectControl : MonoBehaviour
 			effect1.name = _effectName;
 			NGUITools.SetLayer(effect1, Layer.NGUILayer);
 		}
+		else
+			return;
 		ShadeNGUI(_shade); //是否阴影
 		MoveEffectCallBack(effect1, _call, _dstPos, _duration, _immediately);
 	}
