@@ -14,7 +14,8 @@ public class UIGuildWarCardGroup : UIBaseCardGroup
     {
         base.InitGroup(_parent);
         hpPercent = _parent.GetChildControl<UIProgressBar>("UIPrg_Hp");
-        deadFlag = _parent.GetChildControl<Transform>("Lbl_Dead").gameObject;
+        Transform deadTrans = _parent.GetChildControl<Transform>("Lbl_Dead");
+        deadFlag = deadTrans != null ? deadTrans.gameObject : null;
     }
 
     public override void SetCardGroupValue(CardInfo _card)
