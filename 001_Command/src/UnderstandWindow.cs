@@ -275,18 +275,23 @@ public class UnderstandWindow : BaseWindowWrapper<UnderstandWindow>
 
     private void SetCurrentHas()        //设置当前拥有的数值
     {   //后端做了衔接的存储，为了兼容与灵活配置，前端这样写
+        if(breakCondition == null)
+        {
+            return;
+        }
         // Uses the item list as indexes into three-slot arrays, so more than three cost items
         // would overflow.
         for(int i = 0; i < breakCondition.ReBreakCostItemList.Count; i++)    
         {
             RefUniformItem refItem = RefUniformItem.GetRef(breakCondition.ReBreakCostItemList[i]);
+            lblTotal[i].gameObject.SetActive(true);
+            sptTotalType[i].gameObject.SetActive(true);
 
             RefIcon.SetSprite(sptTotalType[i], RefUniformItem.GetItemIconID(refItem.ItemType, refItem.ItemID));
             lblTotal[i].text        = ItemMgr.GetItemCount(refItem.ItemType, refItem.ItemID).ToString();
         }
-        // Hides only slots from the count list length up to 2, so the third slot is never hidden
-        // here.
-        for(int i = breakCondition.ReBreakCostCountList.Count; i < 2; i++)
+        // Hides every slot from the item list length up to the last slot.
+        for(int i = breakCondition.ReBreakCostItemList.Count; i < lblTotal.Length; i++)
         {
             lblTotal[i].gameObject.SetActive(false);
             sptTotalType[i].gameObject.SetActive(false);
