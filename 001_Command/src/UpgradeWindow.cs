@@ -685,7 +685,7 @@ public class UpgradeWindow : BaseWindowWrapper<UpgradeWindow>
             if (_spendCard.starLevel > selectCard.starLevel 
                 || _spendCard.quality > selectCard.quality 
                 || _spendCard.level > selectCard.level
-                || _spendCard.cardData.StarLevel[1] >= 6)
+                || (_spendCard.cardData.StarLevel.Count >= 2 && _spendCard.cardData.StarLevel[1] >= 6))
             {
                 BaseWindowWrapper<SystemPromptWindow>.instance.OpenAndShowTooltip(GameMessage.GetLang("DevourSeniorCard"), () =>
                 {
