@@ -94,8 +94,8 @@ public class VipWindow : BaseWindowWrapper<VipWindow>
         Singleton<ProtolHandler>.Instance.RegisterHandler(2, 38, OnUpdateVipInfo, false);
         Singleton<ProtolHandler>.Instance.RegisterHandler(2, 39, OnBuyVipGift, false);
         EventDelegate.Add(Launch.OnClickReturn, DoClose);
-        // Opening always starts at the player's own tier. OpenWithVipLv sets showVipLevel before
-        // DoOpen, and that value is overwritten here if DoOpen reaches OnPreOpen.
+        // Opening starts at the player's own tier. OpenWithVipLv sets its tier after DoOpen, so
+        // OnOpen, which runs at the frame's end, shows that tier instead.
         showVipLevel = Singleton<PlayerInforMgr>.Instance.GetVipInfo().VIPLevel;
     }
 
@@ -135,8 +135,8 @@ public class VipWindow : BaseWindowWrapper<VipWindow>
         // Unknown tiers are ignored, so RefreshVipIntroduce never receives a level with no config
         // row.
         if (RefVIP.GetRefVIPInfo(_vipLv) == null) return;
-        showVipLevel = _vipLv;
         DoOpen();
+        showVipLevel = _vipLv;
     }
 
     private void RefreshVipInfo()
@@ -216,7 +216,7 @@ public class VipWindow : BaseWindowWrapper<VipWindow>
         giftScroll.ResetPosition();
         // The pack can be bought only for tiers the player has reached. Higher tiers show a locked
         // message naming the tier.
-        if (Singleton<PlayerInforMgr>.Instance.GetVipInfo().VIPLevel >= showVipLevel)
+        if (Singleton<PlayerInforMgr>.Instance.GetVipInfo().VIPLevel >= _vipLevel)
         {
             // vipGiftState is indexed by tier, so it must hold an entry for every browsable level.
             if (Singleton<PlayerInforMgr>.Instance.vipGiftState[_vipLevel])
