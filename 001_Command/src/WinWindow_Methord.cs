@@ -5,7 +5,7 @@ using core;
 using System;
 
 /// <summary>
-/// Red badge showing a count. A count of zero or less hides the badge, and nothing here shows it
+/// Red badge showing a count. A count of zero or less hides the badge, and a positive count shows it
 /// again.
 /// </summary>
 public class RedTipUI
@@ -24,6 +24,7 @@ public class RedTipUI
     {
         if (_number > 0)
         {
+            parentGO.SetActive(true);
             numLabel.text = _number.ToString();
         }
         else
