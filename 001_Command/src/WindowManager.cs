@@ -147,7 +147,7 @@ public class WindowManager : MonoBehaviour
 	/// </summary>
 	public void OpenRecordAndCloseAll(string _windowName)
 	{
-        if (this.recordOpenList.ContainsKey(_windowName))
+        if (this.recordOpenList.ContainsKey(_windowName) && this.recordOpenList[_windowName].Count > 0)
 		{
             List<BaseWindow> needClose = new List<BaseWindow>(this.allOpenWindowList);
             // Pop is taken under the window name, but OpenAndRecordAllOpen pushes under its
