@@ -411,8 +411,8 @@ public class WorldBossMgr : Singleton<WorldBossMgr> {
                 }
                 currentDamage = _data.damage;
                 gotKiller = _data.gotKiller;
-                // Prizes are appended here, so the list keeps items from earlier fights until a
-                // normal fight or Reset clears it.
+                // The list is cleared first so it holds only this fight's drops.
+                fightPrizeList.Clear();
                 for (int i = 0; i < _data.prizeList.Count; i++) {
                     FightPrize _prize = new FightPrize(_data.prizeList[i]);
                     fightPrizeList.Add(_prize);
