@@ -118,8 +118,11 @@ public class WorldBossRewardWindow : BaseWindowWrapper<WorldBossRewardWindow>
             WBRankRwdInfo _rankRwdInfo = new WBRankRwdInfo();
             rwdInfoList.Add(_rankRwdInfo);
             RefMail _rankRwd = RefMail.GetRef(_refWorldBoss.RankingRewards[i]);
-            // Unlike the kill rewards, a missing mail id here is not checked for null.
-            _rankRwdInfo.itemList = RefReward.GetRewardList(_rankRwd.PrizeID);
+            // A missing mail id here leaves the band shown with no rewards.
+            if (_rankRwd != null)
+            {
+                _rankRwdInfo.itemList = RefReward.GetRewardList(_rankRwd.PrizeID);
+            }
             _rankRwdInfo.rankIdx = i;
             _rankRwdInfo.rankMin = _refWorldBoss.RankingRange[i];
             // The last band is left with rankMax 0. A band starting at 2001 takes the next bound
