@@ -110,9 +110,8 @@ public class AchievementInfo
 					Debug.LogError ("RefreshProcess process.count < index, achieveid:" + refData.ID);
 				}
 				prizeId = prize.prizeID;
-				// Reads Process[index] even in the branch just logged as out of range, where that
-				// read throws.
-				processInfo = string.Format ("{0}/{1}", processnum, refData.Process[index]);
+				// With no Process entry for this tier, the completed count is shown as the target.
+				processInfo = string.Format ("{0}/{1}", processnum, index < refData.Process.Count ? refData.Process[index] : processnum);
 				return;
 			}
 		}
