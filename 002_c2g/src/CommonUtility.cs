@@ -60,6 +60,8 @@ public class CommonUtility
                     string ItemName = info.Name;
                     string ItemType = info.PropertyType.Name;
                     object objValue = info.GetValue(objInfo, null);
+                    if (object.ReferenceEquals(objValue, objInfo))
+                        continue;
                     if (info.PropertyType.IsValueType || info.PropertyType.Name.StartsWith("String"))
                     {
                         string strValue = (objValue == null) ? "NULL" : objValue.ToString();
