@@ -24,7 +24,7 @@ namespace ConsoleApplication1
         // Main Method
         public MemoryStream encrypt(MemoryStream data)
         {
-            return encrypt(data.GetBuffer());
+            return encrypt(data.ToArray());
         }
 
         ////////////////////////////////////////////////////////////////
