@@ -87,32 +87,59 @@ public class DownloadAssetBundle : PluginSingleton<DownloadAssetBundle>
             return;
         }
 
-        FileStream fs = new FileStream(saveFilePath, FileMode.Create, FileAccess.Write);
+        FileStream fs = null;
         long count = response.ContentLength;
         long readTime = 0;
         long read = 0;
         decimal percent = 0;
+        EResult result = EResult.Success;
 
-        byte[] bytes = new byte[1024000];
-        while (readTime < count && !stop)
+        try
         {
-            read = stream.Read(bytes, 0, bytes.Length);
-            readTime += read;
-
-            for (int i = 0; i < read; i++)
+            fs = new FileStream(saveFilePath, FileMode.Create, FileAccess.Write);
+            byte[] bytes = new byte[1024000];
+            while ((count < 0 || readTime < count) && !stop)
             {
-                fs.WriteByte(bytes[i]);
+                read = stream.Read(bytes, 0, bytes.Length);
+                if (read <= 0)
+                {
+                    break;
+                }
+                readTime += read;
+
+                for (int i = 0; i < read; i++)
+                {
+                    fs.WriteByte(bytes[i]);
+                }
+
+                if (count > 0)
+                {
+                    percent = System.Math.Round(Convert.ToDecimal(Convert.ToDouble(readTime) / Convert.ToDouble(count) * 100), 4);
+                    progress = (float)percent / 100f;
+                }
             }
 
-            percent = System.Math.Round(Convert.ToDecimal(Convert.ToDouble(readTime) / Convert.ToDouble(count) * 100), 4);
-            progress = (float)percent / 100f;
+            if (count >= 0 && readTime < count && !stop)
+            {
+                result = EResult.Failed;
+            }
         }
-    
-        stream.Close();
-        response.Close();
-        fs.Close();
+        catch (Exception e)
+        {
+            Debug.LogError(e.ToString());
+            result = EResult.Failed;
+        }
+        finally
+        {
+            stream.Close();
+            response.Close();
+            if (fs != null)
+            {
+                fs.Close();
+            }
+        }
 
-        DownloadFinishCallBack(EResult.Success);
+        DownloadFinishCallBack(result);
     }
 
     public void StopThread()
