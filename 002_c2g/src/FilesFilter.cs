@@ -74,7 +74,11 @@ public class FilesFilter : PluginSingleton<FilesFilter>
             {
 				// The code is read as the two characters starting 10 from the end. For example, a
 				// name ending in "_KO" plus any 8 characters yields "KO". Names shorter than 10
-				// characters throw.
+				// characters are skipped.
+				if (file.Name.Length < 10)
+				{
+					continue;
+				}
 				string nationFlag = file.Name.Substring(file.Name.Length - 10, 2);
 				if (lanuage.Contains(nationFlag))
                 {
@@ -134,7 +138,11 @@ public class FilesFilter : PluginSingleton<FilesFilter>
 			foreach (System.IO.FileInfo file in files3)
 			{
 				// Reads 5 characters starting 13 from the end, for example "_1_KO". Names shorter
-				// than 13 characters throw.
+				// than 13 characters are skipped.
+				if (file.Name.Length < 13)
+				{
+					continue;
+				}
 				string nationFlag = file.Name.Substring(file.Name.Length - 13, 5);
 				if (nationFlag == "_1_"+lanuage[index])
 				{
