@@ -163,6 +163,9 @@ public class GameObjectPool
     {
         foreach (GameObject obj in displayList)
         {
+            if (obj == null)
+                continue;
+
             obj.SetActive(_open);
         }
     }
