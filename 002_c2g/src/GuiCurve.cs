@@ -186,10 +186,13 @@ public class GuiCurve
 				curveNotifyInfo.Keys.CopyTo(temp,0);
 				for( int i = 0; i < temp.Length; i++ )
 				{
-					curveNotifyInfo[temp[i]].GUIStep();
+					GUIexTimebasedCurve entry;
+					if( !curveNotifyInfo.TryGetValue( temp[i], out entry ) ) continue;
+					entry.GUIStep();
 					// Removal happens after the step that fired the end notification; that step
 					// left timeup set.
-					if( curveNotifyInfo[temp[i]].IsTimeUp() ) curveNotifyInfo.Remove( temp[i] );
+					GUIexTimebasedCurve current;
+					if( entry.IsTimeUp() && curveNotifyInfo.TryGetValue( temp[i], out current ) && current == entry ) curveNotifyInfo.Remove( temp[i] );
 				}
 			}
 		}
