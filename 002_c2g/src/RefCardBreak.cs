@@ -33,6 +33,11 @@ public class RefCardBreak : RefBase
     {
         int _proID = 0;
 
+        if(QualityValue.Count > 1 && _proValue > QualityValue[QualityValue.Count - 1])
+        {
+            _proID = QualityValue.Count - 2;
+        }
+
         for(int i =0 ; i < QualityValue.Count - 1;++i)
         {
             if(_proValue > (QualityValue[i]) && _proValue <= QualityValue[i+1])
