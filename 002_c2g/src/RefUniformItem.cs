@@ -521,7 +521,7 @@ public class RefUniformItem : RefBase
                     // With id 16 the count is read as hundredths of a percent before "P1" formats
                     // it as a percentage: a count of 2500 becomes 25.0f / 100 = 0.25, which is
                     // shown as 25.0% under the current culture.
-                    return GameMessage.GetLang("RatePondName") + ":" + ((_count / 100.0f).ToString("P1"));
+                    return GameMessage.GetLang("RatePondName") + ":" + ((_count / 10000.0f).ToString("P1"));
                 }
                 return string.Empty;
             case PrizeType.Dollar:
