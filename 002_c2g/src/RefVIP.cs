@@ -231,12 +231,12 @@ public class RefVIP : RefBase
 	}
 
 	/// <summary>
-	/// Scans dictionary order and returns the first tier with CanCleanSweep set, which is the
+	/// Scans dictionary order and returns the first tier with CanEndlessCleanSweep set, which is the
 	/// lowest such tier only if tiers were added in ascending order; returns 0 when no tier has it.
 	/// </summary>
 	public static int GetEndlessSweepUnlockLevel() {
 		foreach (RefVIP refVip in vip.Values) {
-			if (refVip.CanCleanSweep) {
+			if (refVip.CanEndlessCleanSweep) {
 				return refVip.VIPLevel;
 			}
 		}
