@@ -48,6 +48,7 @@ public class RefVersionFeatures : RefBase {
 			return false;
 		}
 		bRtn = _instance.items[(int)lang];
+		_isFound = true;
 		return _isFound;
 	}
 
