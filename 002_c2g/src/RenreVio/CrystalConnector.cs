@@ -79,6 +79,7 @@ namespace RenreVio
             {
                 _client.Disconnect();
             }
+            _backBuffer.SetLength(0);
             // Clearing the queue drops any received packets and errors not yet dispatched, so no
             // stale events fire after a close.
             msgqueue.clear();
@@ -150,6 +151,7 @@ namespace RenreVio
             // an error instead of a connection.
             if (e.Error.SocketErrorCode == SocketError.Success)
             {
+                _backBuffer.SetLength(0);
                 addMsg(NetMsgType.MsgType_Connected, null, e.Error);
             }
             else
