@@ -132,10 +132,10 @@ namespace RenreVio
 
         public byte[] SerializeWithSeqNum(ushort seqnum)
         {
-            // Produces the same 6-byte-header frame as CrystalConnector.Send. Only the low two
-            // bytes of the big-endian Int32 length are written.
+            // Produces the same 6-byte-header frame as CrystalConnector.Send, the length written
+            // as a two-byte big-endian UInt16.
             System.IO.MemoryStream netdata = new System.IO.MemoryStream((int)(_dataStream.Length + 6));
-            netdata.Write(BigEndianUIntHelper.ToBytes((Int32)(_dataStream.Length+6)), 0, 2);
+            netdata.Write(BigEndianUIntHelper.ToBytes((UInt16)(_dataStream.Length+6)), 0, 2);
             netdata.WriteByte((byte)opcode);
             netdata.WriteByte((byte)subcode);
             netdata.Write(BigEndianUIntHelper.ToBytes(seqnum), 0, 2);
