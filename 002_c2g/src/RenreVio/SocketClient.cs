@@ -58,12 +58,12 @@ namespace RenreVio
         /// <summary>
         /// 互斥信号量，主要用于异步中
         /// </summary>
-        private static AutoResetEvent autoConnectEvent = new AutoResetEvent(false);
+        private AutoResetEvent autoConnectEvent = new AutoResetEvent(false);
         /// <summary>
-        /// These waits are static, so every SocketClient shares them: a connect or send completing
-        /// on one instance releases a waiter on another.
+        /// Each SocketClient has its own waits, so a connect or send completing on one instance
+        /// releases only waiters on that instance.
         /// </summary>
-        private static AutoResetEvent[] autoSendReceiveEvents = new AutoResetEvent[] { new AutoResetEvent(false), new AutoResetEvent(false) };
+        private AutoResetEvent[] autoSendReceiveEvents = new AutoResetEvent[] { new AutoResetEvent(false), new AutoResetEvent(false) };
 
         #region event
         /// <summary>
@@ -140,8 +140,8 @@ namespace RenreVio
                 }
                 string ip = string.Empty;
                 // Reads the IPv4 bytes of the serialized local address, which sit at indexes 4 to
-                // 7 after the family and port; a shorter address gives an empty string.
-                if (this.adress.Size >= 8)
+                // 7 after the family and port; a missing or shorter address gives an empty string.
+                if (this.adress != null && this.adress.Size >= 8)
                 {
                     ip = this.adress[4].ToString();
                     for (var i = 5; i < 8; i++)
@@ -248,11 +248,6 @@ namespace RenreVio
                         }
                     }
 
-                    // 创建连接socket
-                    clientSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                    // Only sends time out; receives and the connect itself have no timeout here.
-                    clientSocket.SendTimeout = 10 * 1000;
-
                     UnityEngine.Debug.LogWarning(string.Format("login to {0}:{1}", hostName, port));
                     // 指定服务器后进行连接
                     IPAddress ip = new IPAddress(0);
@@ -269,6 +264,12 @@ namespace RenreVio
                     // Kept so that ReConnect can dial the same endpoint without resolving the name
                     // again.
                     hostEndPoint = new IPEndPoint(ip, port);
+
+                    // 创建连接socket
+                    clientSocket = new Socket(ip.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
+                    // Only sends time out; receives and the connect itself have no timeout here.
+                    clientSocket.SendTimeout = 10 * 1000;
+
                     connectEventArgs = new SocketAsyncEventArgs();
                     connectEventArgs.UserToken = clientSocket;
                     connectEventArgs.RemoteEndPoint = hostEndPoint;
@@ -380,9 +381,9 @@ namespace RenreVio
         {
             // Each completed send wakes this loop, and it only returns once nothing is in flight.
             // A timeout ends the loop even if sends are still pending.
-            while (autoSendReceiveEvents[(int)SendOperation].WaitOne(timeout))
+            while (0 < Interlocked.Read(ref sendingCount))
             {
-                if (0 >= Interlocked.Read(ref sendingCount))
+                if (!autoSendReceiveEvents[(int)SendOperation].WaitOne(timeout))
                 {
                     return;
                 }
@@ -611,8 +612,8 @@ namespace RenreVio
         /// </summary>
         public void Dispose()
         {
-            // These waits are static, so disposing one client breaks waiting for every other
-            // client.
+            // These waits belong to this client, so disposing it leaves waiting on every other
+            // client intact.
             autoConnectEvent.Close();
             autoSendReceiveEvents[0].Close();
             autoSendReceiveEvents[1].Close();
