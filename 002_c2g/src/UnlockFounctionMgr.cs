@@ -10,6 +10,7 @@ public class UnlockFounctionMgr : PluginSingleton<UnlockFounctionMgr>
 	private List<RefUnlockFunction> unlockList=new List<RefUnlockFunction>();
 	private List<RefUnlockFunction> readyUnlock=new List<RefUnlockFunction>();
 	public List<RefUnlockFunction> levelUpUnlock=new List<RefUnlockFunction>();
+	private bool reachLevelRegistered=false;
 	
 	/// <summary>
 	/// Features at or below the starting level count as unlocked at once, without passing through
@@ -26,8 +27,12 @@ public class UnlockFounctionMgr : PluginSingleton<UnlockFounctionMgr>
 				unlockList.Add(_func);
 		}
 		
-		// Called again, this registers OnReachLevel again.
-		WinMsg.RegisterMsg(WinMsgType.ReachLevel, OnReachLevel);
+		// OnReachLevel is registered only once, even if Init is called again.
+		if(!reachLevelRegistered)
+		{
+			WinMsg.RegisterMsg(WinMsgType.ReachLevel, OnReachLevel);
+			reachLevelRegistered=true;
+		}
 	}
 	
 	static int SortUnlock(RefUnlockFunction s1,RefUnlockFunction s2)
