@@ -240,7 +240,7 @@ public class WWWDownloadUtilty : MonoBehaviour {
 			timer += Time.deltaTime;
             if(_info.timeout > 0f && timer >= _info.timeout){
                 www.threadPriority = ThreadPriority.Low;
-                while(www.progress <= 0.1f){
+                if(www.progress <= 0.1f && !www.isDone && www.error == null){
                     yield return new WaitForSeconds(5f);
                 }
                 DownloadTimeout(_info, www);
