@@ -42,9 +42,16 @@ public class Announcement
             }
             if (keys.Length >= 2)
             {
-                // Case-insensitive. A name that is not an ActivityType member makes Enum.Parse
-                // throw, and nothing here catches it.
-                txtNotice.go = (ActivityType)Enum.Parse(typeof(ActivityType), keys[1], true);
+                // Case-insensitive. A name that is not an ActivityType member is logged, and go
+                // stays None.
+                try
+                {
+                    txtNotice.go = (ActivityType)Enum.Parse(typeof(ActivityType), keys[1], true);
+                }
+                catch (Exception e)
+                {
+                    Debug.LogError(e.ToString());
+                }
             }
             if (keys.Length >= 3)
             {
@@ -80,7 +87,14 @@ public class Announcement
                 }
                 if (keys.Length >= 2)
                 {
-                    imgAnn.go = (ActivityType)Enum.Parse(typeof(ActivityType), keys[1], true);
+                    try
+                    {
+                        imgAnn.go = (ActivityType)Enum.Parse(typeof(ActivityType), keys[1], true);
+                    }
+                    catch (Exception e)
+                    {
+                        Debug.LogError(e.ToString());
+                    }
                 }
                 if (keys.Length >= 3)
                 {
