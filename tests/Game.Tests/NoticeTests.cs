@@ -42,4 +42,18 @@ public class NoticeTests
 		Job.Until(() => Job.Open<ActNoticeWindow>(), 2);
 		Assert.False(Job.Open<ActNoticeWindow>());
 	}
+
+	// An image notice whose jump names an activity this client does not know is still shown.
+	[Fact]
+	public void ImageNoticeNamingAnUnknownActivityIsShown()
+	{
+		c2g.S_SendLoginMessage.data login = new c2g.S_SendLoginMessage.data();
+		login.messages.Add("[img][url]notice.png[/url][skip]NoSuchActivity[/skip][/img]");
+		Enter(803, core.ProtoEnum.IconShowType.HIDE, (0x01, 0x06, login));
+
+		Assert.True(Job.Until(() => Job.Open<NoticeWindow>()), "the notice did not open");
+		Job.Widget("NoticeWindow/UISv_Content/Texture_Pic");
+		Job.Click("NoticeWindow/Container_Btn/Btn_Sure");
+		Assert.False(Job.Open<NoticeWindow>());
+	}
 }
