@@ -256,6 +256,7 @@ namespace RenreVio
             // exception for FireConnectEvent.
             if (e.Error.SocketErrorCode == SocketError.Success)
             {
+                _backBuffer.SetLength(0);
                 addMsg(NetMsgType.MsgType_Connected, null, e.Error);
             }
             else
