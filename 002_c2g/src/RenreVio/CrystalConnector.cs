@@ -211,7 +211,7 @@ namespace RenreVio
                     byte[] buffer = _backBuffer.ToArray();
                     byte[] data;
                     //   length of netcall (inc opcode, subcode)
-                    Int16 length = BigEndianUIntHelper.ToShort(buffer);
+                    Int32 length = BigEndianUIntHelper.ToUShort(buffer, 0);
                     // Lengths below 6 cannot describe a frame. All buffered bytes are discarded,
                     // because there is no way to resynchronize.
                     if (length < 6)
