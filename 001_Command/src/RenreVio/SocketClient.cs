@@ -243,6 +243,8 @@ namespace RenreVio
         internal void waitSend(int timeout = -1)
         {
             bool ret = false;
+            if (System.Threading.Interlocked.Read(ref sendingCount) <= 0)
+                return;
             do
             {
                 ret = autoSendReceiveEvents[SendOperation].WaitOne(timeout);
