@@ -366,7 +366,16 @@ namespace RenreVio
             // The count is raised before SendAsync so that a completion arriving straight away
             // cannot push it below zero.
             Interlocked.Increment(ref sendingCount);
-            bool willRaiseEvent = clientSocket.SendAsync(sendEventArgs);
+            bool willRaiseEvent;
+            try
+            {
+                willRaiseEvent = clientSocket.SendAsync(sendEventArgs);
+            }
+            catch
+            {
+                Interlocked.Decrement(ref sendingCount);
+                throw;
+            }
             if (!willRaiseEvent)
             {
                 IO_Completed(clientSocket, sendEventArgs);
@@ -438,6 +447,11 @@ namespace RenreVio
         /// <param name="e"></param>
         private void OnConnect(object sender, SocketAsyncEventArgs e)
         {
+            lock (this)
+            {
+                if (e.UserToken != clientSocket)
+                    return;
+            }
             // 连接不成功，进行关闭
             if (e.SocketError != SocketError.Success)
             {
@@ -617,7 +631,7 @@ namespace RenreVio
             autoConnectEvent.Close();
             autoSendReceiveEvents[0].Close();
             autoSendReceiveEvents[1].Close();
-            if (clientSocket != null && clientSocket.Connected == true)
+            if (clientSocket != null)
             {
                 try
                 {
