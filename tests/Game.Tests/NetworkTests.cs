@@ -110,4 +110,28 @@ public class NetworkTests
 		Assert.Equal("3", got.triggerList);
 		Assert.False(otherCalled);
 	}
+
+	[Fact]
+	public void ReplyLongerThan32767BytesReachesItsHandler()
+	{
+		string finished = string.Join(";", Enumerable.Range(1, 8000));
+		MemoryStream body = new MemoryStream();
+		Serializer.Serialize(body, new c2g.S_LoadClientGuide.data { groupId = 4, finishList = finished });
+		byte[] frame = new NetworkPacket(2, 0x19, body.ToArray(), 9).SerializeWithSeqNum(9);
+		c2g.S_LoadClientGuide.data got = null;
+		ProtolHandler.NetMessageHandler handler = p => got = p.GetPacketData<c2g.S_LoadClientGuide.data>();
+		ProtolHandler.Instance.RegisterHandler(2, 0x19, handler);
+		try
+		{
+			Exchange(() => got != null, frame);
+		}
+		finally
+		{
+			ProtolHandler.Instance.UnregisterHandler(2, 0x19, handler);
+		}
+
+		Assert.NotNull(got);
+		Assert.Equal(finished, got.finishList);
+	}
+
 }
