@@ -134,4 +134,53 @@ public class NetworkTests
 		Assert.Equal(finished, got.finishList);
 	}
 
+	[Fact]
+	public void PartOfAFrameLeftByADroppedConnectionIsNotReadWithTheNext()
+	{
+		MemoryStream body = new MemoryStream();
+		Serializer.Serialize(body, new c2g.S_LoadClientGuide.data { groupId = 4 });
+		byte[] frame = new NetworkPacket(2, 0x19, body.ToArray(), 9).SerializeWithSeqNum(9);
+		c2g.S_LoadClientGuide.data got = null;
+		bool dropped = false;
+		ProtolHandler.NetMessageHandler handler = p => got = p.GetPacketData<c2g.S_LoadClientGuide.data>();
+		ProtolHandler.Instance.RegisterHandler(2, 0x19, handler);
+		TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+		listener.Start();
+		CrystalConnector connector = new CrystalConnector(4096, 4);
+		connector.OnSocketError += (sender, ex) => dropped = true;
+		try
+		{
+			connector.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
+			// The server drops the connection three bytes into a frame; the session connects again.
+			using (Socket server = listener.AcceptSocket())
+				server.Send(frame, 3, SocketFlags.None);
+			DateTime end = DateTime.Now.AddSeconds(5);
+			while (!dropped && DateTime.Now < end)
+			{
+				connector.DispactchMessage();
+				Thread.Sleep(10);
+			}
+			connector.ReConnect();
+			using (Socket server = listener.AcceptSocket())
+			{
+				server.Send(frame);
+				end = DateTime.Now.AddSeconds(5);
+				while (got == null && DateTime.Now < end)
+				{
+					connector.DispactchMessage();
+					Thread.Sleep(10);
+				}
+			}
+		}
+		finally
+		{
+			connector.Close();
+			listener.Stop();
+			ProtolHandler.Instance.UnregisterHandler(2, 0x19, handler);
+		}
+
+		Assert.True(dropped, "the drop was not seen");
+		Assert.NotNull(got);
+		Assert.Equal(4, got.groupId);
+	}
 }
