@@ -154,11 +154,11 @@ public class WWWDownloadUtilty : MonoBehaviour {
 			yield return null;
 
 			timer += Time.deltaTime;
-			// A timeout of zero or less means no limit. Even after the limit, the timeout is only
-			// reported once progress has passed 0.1, polled every 5 seconds.
+			// A timeout of zero or less means no limit. After the limit, a transfer still at or below
+			// 0.1 progress gets 5 more seconds before the timeout is reported.
 			if( _info.timeout>0 && timer >= _info.timeout ) {
 				www.threadPriority = ThreadPriority.Low;
-				while( www.progress<=0.1f ) {
+				if( www.progress<=0.1f && !www.isDone && www.error==null ) {
 					yield return new WaitForSeconds( 5 );
 				}
 				DownloadTimeout( _info, www );
