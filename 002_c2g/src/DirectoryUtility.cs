@@ -8,7 +8,7 @@ public static class DirectoryUtility
         /// <summary>
         /// Scans the folder under Assets and its direct subfolders only, not deeper. Names are
         /// relative to the folder each file was found in, so the same file name in two folders
-        /// appears twice. Only a backslash after the folder is stripped.
+        /// appears twice. Whatever separator the returned paths use, only the bare file name is kept.
         /// </summary>
         public static List<string> GetPathAllFileName(string _path, string _pattern)
         {
@@ -24,7 +24,7 @@ public static class DirectoryUtility
                 string[] fileList = Directory.GetFiles(pathList[i], _pattern);
                 foreach (string filePath in fileList)
                 {
-                    getFileName.Add(filePath.Replace(pathList[i] + "\\", string.Empty));
+                    getFileName.Add(Path.GetFileName(filePath));
                 }
             }
             return getFileName;
