@@ -92,6 +92,10 @@ public class FilesFilter : PluginSingleton<FilesFilter>
             System.IO.FileInfo[] files = dire.GetFiles();
             foreach (System.IO.FileInfo file in files)
             {
+                if (file.Name.Length < 10)
+                {
+                    continue;
+                }
                 string nationFlag = file.Name.Substring(file.Name.Length - 10, 2);
                 // First, files tagged with any language other than the selected one are removed.
                 if (lanuage.Contains(nationFlag) && lanuage.IndexOf(nationFlag) != index)
@@ -108,6 +112,10 @@ public class FilesFilter : PluginSingleton<FilesFilter>
 			System.IO.FileInfo[] files2 = dire2.GetFiles();
             foreach (System.IO.FileInfo file in files2)
             {
+                if (file.Name.Length < 10)
+                {
+                    continue;
+                }
                 string nationFlag = file.Name.Substring(file.Name.Length - 10, 2);
                 if (lanuage[index] == nationFlag)
                 {
@@ -128,6 +136,10 @@ public class FilesFilter : PluginSingleton<FilesFilter>
 			System.IO.FileInfo[] files3 = dire3.GetFiles();
 			foreach (System.IO.FileInfo file in files3)
 			{
+				if (file.Name.Length < 10)
+				{
+					continue;
+				}
 				string nationFlag = file.Name.Substring(file.Name.Length - 10, 2);
 				if (nationFlag == "_1")
 				{
