@@ -135,6 +135,8 @@ using UnityEngine;
 		{
 			foreach(GameObject cp in displayList)
 			{
+				if (cp == null)
+					continue;
 				cp.SetActive(_open);
 			}
 		}

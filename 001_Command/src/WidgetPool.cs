@@ -131,6 +131,8 @@ using UnityEngine;
 		{
 			foreach(T cp in displayList)
 			{
+				if (cp == null)
+					continue;
 				cp.gameObject.SetActive(_open);
 			}
 		}
