@@ -27,4 +27,22 @@ public class ServerTests
 		Assert.Equal(1, Singleton<LoginMgr>.Instance.serverID);
 		Assert.Equal("2,1", LocalSave.GetString(LoginMgr.LocalKey_LastServerId));
 	}
+
+	// The server list window shows the sign-in's list at once and the list it asks for when it
+	// comes: a server gone from that list leaves the window.
+	[Fact]
+	public void ServerListWindowDropsAServerGoneFromTheLaterList()
+	{
+		Job.Script(82);
+		Job.Start();
+		Assert.True(Job.Until(() => Job.Centre.Asked(0xf1, 0x00) && Job.Text("GameLoginWindow/Lbl_ServerName") != ""), "no server is shown");
+		c2a.R_ServerList.data one = new c2a.R_ServerList.data();
+		one.servers.Add(new core.ServerInfo.data { id = 1, name = "One", domainName = "127.0.0.1", port = int.Parse(Job.Game.Port), status = (int)ServerStatus.Normal, load = (int)ServerLoadState.Green });
+		Job.Centre.Forget().On(0xf1, 0x00, (0xf1, 0x00, one));
+
+		Job.Click("GameLoginWindow/Btn_ChangeSever");
+		string rows = "UI Root/SeverListWindow/UISv_NewName/Panel/UIGrid/server";
+		Assert.True(Job.Until(() => Job.Centre.Asked(0xf1, 0x00) && UnityEngine.GameObject.Find(rows + (int.MaxValue - 1)) != null
+			&& UnityEngine.GameObject.Find(rows + (int.MaxValue - 2)) == null), "server Two is still listed");
+	}
 }
