@@ -71,7 +71,8 @@ public class UnlockFounctionMgr : Singleton<UnlockFounctionMgr>
                 unlockList.Add(allUnlockData[i]);
             }
         }
-        // Each Init call registers another ReachLevel callback.
+        // The ReachLevel callback is taken off first, so calling Init again registers it only once.
+        WinMsg.UnregisterMsg (WinMsgType.ReachLevel ,new BroadcastCallBack (OnReachLevel));
         WinMsg.RegisterMsg (WinMsgType.ReachLevel ,new BroadcastCallBack (OnReachLevel));
     }
 
