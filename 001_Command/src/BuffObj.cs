@@ -170,9 +170,10 @@ public class BuffObj
     // Same count only restarts the timer and keeps the stat unchanged.
     if (layers == _layers) return;
     _layers = Mathf.Min(_layers, refBuffInfo.MaxLayers);
-    RemoveValue();
+    // Interval buffs apply their value only from the coroutine, so only the layer count changes.
+    if (refBuffInfo.Interval == 0) RemoveValue();
     layers = _layers;
-    AddValue();
+    if (refBuffInfo.Interval == 0) AddValue();
   }
 
   /// <summary>
