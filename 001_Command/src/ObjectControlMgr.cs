@@ -318,7 +318,7 @@ public class ObjectControlMgr : Singleton<ObjectControlMgr>
 
 
         //extra 
-        if (Singleton<DungeonMgr>.Instance.CurDungeon.extraObjList.Count == 0) return;
+        if (Singleton<DungeonMgr>.Instance.CurDungeon == null || Singleton<DungeonMgr>.Instance.CurDungeon.extraObjList.Count == 0) return;
         BaseFightObj extraObj = null;
         Singleton<DungeonMgr>.Instance.CurDungeon.extraObjList.TryGetValue(sid, out extraObj);
 
