@@ -61,6 +61,29 @@ public class BagTests
 		Job.Click("GetRewardWindow/Btn_OK");
 	}
 
+	// On the item tab a potion used gives two evolve stones, items that cannot be used: their
+	// stack on the tab grows from five to seven.
+	[Fact]
+	public void ItemsGainedShowOnTheItemTab()
+	{
+		c2g.S_ItemList.data items = new c2g.S_ItemList.data();
+		items.list.Add(new core.ItemInfo.data { itemId = 1901, count = 3 });
+		items.list.Add(new core.ItemInfo.data { itemId = 100, count = 5 });
+		OpenBag(119, () => Job.Game.On(0x08, 0x01, (0x08, 0x01, items)), () => Singleton<ItemMgr>.Instance.itemList.ContainsKey(100), 3);
+		Assert.True(Job.Until(() => Job.Text(Detail + "Lbl_Content") == "Potion"), "the potions are not picked");
+		Job.Click("BagWindow/Container_BG/UISv_Bag/Type/Btn_Use");
+		c2g.S_UseItem.data used = new c2g.S_UseItem.data { itemId = 1901 };
+		used.prizeList.Add(new core.FightPrize.data { prizeType = (int)PrizeType.Item, prizeID = 100, amount = 2 });
+		Job.Game.On(0x08, 0x05, (0x08, 0x05, used), (0x08, 0x03, new c2g.S_DelItem.data { itemId = 1901, count = 1 }), (0x08, 0x02, new c2g.S_AddItem.data { itemId = 100, count = 2 }));
+		Assert.Equal("5", Cell(1).GetChildControl<UILabel>("Lbl_Num").text);
+
+		Job.Click(Detail + "Grid/Btn_UseTogether");
+		Job.Click("BagUseWindow/Btn_Use");
+		Assert.True(Job.Until(() => Job.Open<GetRewardWindow>() && Singleton<ItemMgr>.Instance.GetItemCount(100) == 7), "the prizes were not shown");
+		Assert.Equal(("2", "7"), (Cell(0).GetChildControl<UILabel>("Lbl_Num").text, Cell(1).GetChildControl<UILabel>("Lbl_Num").text));
+		Job.Click("GetRewardWindow/Btn_OK");
+	}
+
 	// An item above the player's level is refused before any request: the prompt says why.
 	[Fact]
 	public void ItemAboveThePlayersLevelIsNotUsed()
