@@ -69,15 +69,15 @@ public class RefEquipWashUpLimit : RefBase
 
     /// <summary>
     /// Returns the first row of the attribute whose range contains the level, inclusive at both
-    /// ends. Dictionary order decides between overlapping ranges. Rows of this attribute need a
-    /// parsed LevelRange, or the check throws NullReferenceException.
+    /// ends. Dictionary order decides between overlapping ranges. Rows without a parsed LevelRange
+    /// are skipped.
     /// </summary>
     public static RefEquipWashUpLimit GetEquipWashUpLimit(BuffType _attrType,int _enhanceLevel)
     {
         RefEquipWashUpLimit _upper = null;
         foreach (var item in eqwashuplimits.Values)
         {
-            if (item.AttributeType == _attrType && _enhanceLevel >= item.LevelRange.min && _enhanceLevel <= item.LevelRange.max)
+            if (item.AttributeType == _attrType && item.LevelRange != null && _enhanceLevel >= item.LevelRange.min && _enhanceLevel <= item.LevelRange.max)
             {
                 return item;
             }
