@@ -49,6 +49,31 @@ public class EquipWashTests
 		EquipTests.Close();
 	}
 
+	// A washed result that raises nothing (attack -3) is washed again by continue at once (C1110);
+	// until that wash's reply comes, the continue button takes no second touch.
+	[Fact]
+	public void ContinueWashesOnceUntilTheReply()
+	{
+		OpenWash(213, 3456);
+		// The window finishes opening at the frame's end, which forgets the last wash.
+		Job.Until(() => false, 0.2f);
+		c2g.S_WashEquip.data washed = new c2g.S_WashEquip.data { result = core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS, sid = 501 };
+		washed.attrs.Add(new core.EquipWashAttr.data { buffType = (int)BuffType.Attack, addition = -3 });
+		Job.Game.On(0x11, 0x10, (0x11, 0x10, washed));
+		Job.Click(Wash + "Container_Before/Btn_One");
+		Assert.True(Job.Until(() => Job.Widget(Wash + "Container_After").activeSelf), "the washed stats were not shown");
+
+		Job.Game.Forget();
+		Job.Click(Wash + "Container_After/Btn_Continue");
+		Assert.False(UICamera.Click(Job.Widget(Wash + "Container_After/Btn_Continue")));
+		Assert.True(Job.Until(() => Job.Widget(Wash + "Container_After/Btn_Continue").GetComponent<UIButton>().isEnabled), "the second wash did not come");
+		Assert.Equal(1, Job.Game.Got<c2g.C_WashEquip.data>(0x11, 0x10).times);
+		Job.Click(Wash + "Btn_Out");
+		Job.Click("SystemPromptWindow/Grid_Btn/2Button_Accept");
+		Assert.True(Job.Until(() => !Job.Open<EquipWashWindow>()), "the wash did not close");
+		EquipTests.Close();
+	}
+
 	// A normal wash costs 100 gold: with 50 the prompt to buy gold shows and nothing is sent.
 	[Fact]
 	public void WashIsRefusedShortOfGold()
