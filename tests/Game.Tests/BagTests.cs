@@ -84,6 +84,26 @@ public class BagTests
 		Job.Click("GetRewardWindow/Btn_OK");
 	}
 
+	// A crystal box (1905) is opened on its own (C0805, one) and its gold shows in GetReward.
+	[Fact]
+	public void CrystalBoxIsOpened()
+	{
+		c2g.S_ItemList.data items = new c2g.S_ItemList.data();
+		items.list.Add(new core.ItemInfo.data { itemId = 1905, count = 1 });
+		OpenBag(119, () => Job.Game.On(0x08, 0x01, (0x08, 0x01, items)), () => Singleton<ItemMgr>.Instance.itemList.ContainsKey(1905), 1);
+		c2g.S_UseItem.data used = new c2g.S_UseItem.data { itemId = 1905 };
+		used.prizeList.Add(new core.FightPrize.data { prizeType = (int)PrizeType.Gold, amount = 100 });
+		Job.Game.On(0x08, 0x05, (0x08, 0x05, used), (0x08, 0x03, new c2g.S_DelItem.data { itemId = 1905, count = 1 }));
+		Assert.True(Job.Until(() => Job.Text(Detail + "Lbl_Content") == "Crystal box"), "the box is not picked");
+
+		Job.Click(Detail + "Grid/Btn_Use");
+		Assert.True(Job.Until(() => Job.Open<GetRewardWindow>()), "the box was not opened");
+		c2g.C_UseItem.data use = Job.Game.Got<c2g.C_UseItem.data>(0x08, 0x05);
+		Assert.Equal((1905, 1), (use.itemId, use.count));
+		Assert.Equal("100", Job.Widget("GetRewardWindow/AttachmentExample/CurrencyGrid").transform.GetChild(0).GetChildControl<UILabel>("Lbl_Num").text);
+		Job.Click("GetRewardWindow/Btn_OK");
+	}
+
 	// An item above the player's level is refused before any request: the prompt says why.
 	[Fact]
 	public void ItemAboveThePlayersLevelIsNotUsed()
