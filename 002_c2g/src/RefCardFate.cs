@@ -28,10 +28,9 @@ public class RefCardFate : RefBase
     public static RefCardFate GetCardFate(int _id)
     {
         RefCardFate _fale = null;
-        // ID 0 yields an empty instance whose lists are null. Callers that read NeedEquipID or
-        // NeedCardID on it will throw.
+        // ID 0 yields an empty instance with empty lists.
         if (_id == 0)
-            return new RefCardFate();
+            return new RefCardFate { NeedCardID = new List<int>(), NeedEquipID = new List<int>() };
 
         if(!cardFate.TryGetValue(_id,out _fale))
         {
