@@ -102,6 +102,30 @@ public class ArenaTests
 		Job.Settle();
 	}
 
+	// An opponent with no arena team: its portrait asks for the arena team (C0634), the empty
+	// answer asks for the normal team once, and that one's empty answer asks for nothing more.
+	[Fact]
+	public void OpponentWithNoTeamIsAskedForItsNormalTeamOnce()
+	{
+		Job.Script(306);
+		EnterCity(70001);
+		c2g.S_RefreshArenaDefenders.data defenders = new c2g.S_RefreshArenaDefenders.data { refreshCount = 1 };
+		defenders.defenders.Add(new core.PlayerRankInfo.data { cid = 72, name = "Weak", teamLevel = 3, score = 100, rank = 40 });
+		Job.Game.On(6, 1, (6, 1, new c2g.S_QueryPlayerArenaInfo.data { cId = 5, score = 500, ranking = 17 })).On(6, 0x21, (6, 0x21, defenders))
+			.Load(Newtonsoft.Json.Linq.JArray.Parse(@"[
+				{""request"": ""06 34"", ""replies"": [{""reply"": ""06 34"", ""type"": ""c2g.S_QueryArenaTeamInfo.data"", ""body"": {""success"": true, ""cId"": 72, ""teamIndex"": 1}}]},
+				{""request"": ""06 34"", ""replies"": [{""reply"": ""06 34"", ""type"": ""c2g.S_QueryArenaTeamInfo.data"", ""body"": {""success"": true, ""cId"": 72, ""teamIndex"": 0}}]}]"));
+		Job.Click("MainWindow/Tge_Function/PanelHorizontal/Function/Btn_Pvp");
+		Assert.True(Job.Until(() => Job.Open<ArenaPrepareWindow>() && Job.Text("ArenaPrepareWindow/Spt_Opponent1/Lbl_Name") == "Weak"), "the opponent is not shown");
+		Job.Click("ArenaPrepareWindow/Spt_Opponent1/Spt_Portrait");
+		Assert.True(Job.Until(() => Job.Game.Got<c2g.C_QueryArenaTeamInfo.data>(6, 0x34)?.teamType == (int)TeamType.Normal), "the normal team was not asked for");
+		Job.Until(() => false, 1);
+		Job.Game.Forget();
+		Job.Until(() => false, 2);
+		Assert.False(Job.Game.Asked(6, 0x34), "the team is asked for again and again");
+		Job.Settle();
+	}
+
 	// The cooldown reset costs the price of today's reset tier and is sent only when the player's
 	// crystals (78) cover it.
 	[Fact]
