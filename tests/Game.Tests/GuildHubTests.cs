@@ -195,6 +195,18 @@ public class GuildHubTests
 		Assert.False(Job.Game.Asked(0x10, 0xb1));
 	}
 
+	// The dungeon has one normal level (9011): its point shows, the three other points do not.
+	[Fact]
+	public void DungeonShowsOnlyItsOwnLevelPoints()
+	{
+		EnterGuild(415, 0, ScriptDungeon);
+		Touch("BD_00");
+		Job.Click("GuildDungeonWindow/UISv_Level/Panel/UIGrid/0001/Btn_Go");
+		Assert.True(Job.Until(() => Job.Open<GuildLevelWindow>() && Job.Text("GuildLevelWindow/LevelPoint/Level1/Lbl_Level") == RefLevel.GetRefLevel(9011).GetName()), "the dungeon's level is not shown");
+		foreach (string point in new[] { "Level2", "Level3", "Level4" })
+			Assert.Null(GameObject.Find("UI Root/GuildLevelWindow/LevelPoint/" + point));
+	}
+
 	// The boss level, fought by another member for a second more, is asked for again when that
 	// second is up (C10a6) and shows free; a level's preparation closed leaves it (C10b3); the
 	// president restarts the dungeon (C10b0) for 100 of the guild's 150 funds.
