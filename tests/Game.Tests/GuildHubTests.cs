@@ -451,6 +451,40 @@ public class GuildHubTests
 		Assert.Equal("1000", Job.Text("ArenaResultWindow/TD_Win/3500000/Lbl_Num"));
 	}
 
+	// The first rival's mine found has three defence teams, the one found by searching again has
+	// one: the plunder fights that one team (card 81) only.
+	[Fact]
+	public void PlunderAfterASecondSearchFightsOnlyTheNewMinesDefence()
+	{
+		core.TDMineInfo.data first = new core.TDMineInfo.data { mineID = 73, refid = 1, ownerCid = 74, ownerName = "Other", attackTimeRemain = 1800, totalIncome = 10000 };
+		for (int i = 0; i < 3; i++)
+			first.teams.Add(new core.TDDefenceTeam.data { ownerCid = 74, cards = { new core.CardInfo.data { sId = 91 + i, refId = 101, level = 12, quality = 1, starLevel = 3 } } });
+		core.TDMineInfo.data rival = new core.TDMineInfo.data { mineID = 71, refid = 1, ownerCid = 72, ownerName = "Rival", attackTimeRemain = 1800, totalIncome = 5000 };
+		rival.teams.Add(new core.TDDefenceTeam.data { ownerCid = 72, cards = { new core.CardInfo.data { sId = 81, refId = 101, level = 12, quality = 1, starLevel = 3 } } });
+		OpenMines(445, 0, () => Job.Game.On(0x12, 0x16, (0x12, 0x16, new c2g.S_GuildTD_SearchAtkMine.data { info = first })));
+		Job.Click("TDInfoWindow/MineInfo/Btn_Steal");
+		string found = Job.Text("TDMapViewWindow/Lbl_Resource");
+		Job.Game.On(0x12, 0x16, (0x12, 0x16, new c2g.S_GuildTD_SearchAtkMine.data { info = rival }));
+		Job.Click("TDMapViewWindow/Btn_Search");
+		Assert.True(Job.Until(() => Job.Text("TDMapViewWindow/Lbl_Resource") != found), "the mine found again is not shown");
+
+		Job.Game.On(0x12, 0x12, (0x12, 0x11, new c2g.S_GuildTD_UpdateFightTimes.data { times = 1 }), (0x12, 0x12, new c2g.S_GuildTD_BuyFightTimes.data()));
+		Job.Click("TDMapViewWindow/Btn_Fight");
+		Job.Click("SystemPromptWindow/Grid_Btn/2Button_Accept");
+		Assert.True(Job.Until(() => Job.Text("TDMapViewWindow/Group_TDActivity/Lbl_Value") == "[FFFFFF]1[-]/10"), "the fight bought is not shown");
+		Job.Game.On(0x12, 0x21, (0x12, 0x21, new c2g.S_GuildTD_BeginFight.data { fightID = 95, cardHpList = { new core.TDMineInfo.tdCardInfo { sid = 81, curHp = 100, maxHp = 1000 } } }))
+			.On(0x12, 0x22, (0x12, 0x22, new c2g.S_GuildTD_CommitFightResult.data()));
+		Job.Click("TDMapViewWindow/Btn_Fight");
+		Job.Until(() => false, 0.2f);
+		Job.Click("TDStealWindow/UISv_CardList/PanelSelf/UIWrap/Card0");
+		Job.Click("TDStealWindow/Btn_Fight");
+		Job.Click("SystemPromptWindow/Grid_Btn/2Button_Accept");
+		Assert.True(Job.Until(() => Job.Game.Asked(0x12, 0x22), 120), "the fight's result was not committed");
+		c2g.C_GuildTD_CommitFightResult.data commit = Job.Game.Got<c2g.C_GuildTD_CommitFightResult.data>(0x12, 0x22);
+		Assert.Equal(71, commit.mineId);
+		Assert.Equal(new[] { 81 }, commit.cardHpList.cardHp.Select(card => card.sid));
+	}
+
 	// A search costs TD_SearchMineCost_Base (1000) gold and TD_SearchMineCost_Adv (1000) more for
 	// each search made today; after three searches the 4000 asked is more than the player's 3456.
 	[Fact]
