@@ -126,6 +126,27 @@ public class ArenaTests
 		Job.Settle();
 	}
 
+	// A refresh (C0621 again) that brings fewer opponents hides the rows past them.
+	[Fact]
+	public void RefreshWithFewerOpponentsHidesTheRowsPastThem()
+	{
+		Job.Script(306);
+		EnterCity();
+		c2g.S_RefreshArenaDefenders.data defenders = new c2g.S_RefreshArenaDefenders.data { refreshCount = 2 };
+		defenders.defenders.Add(new core.PlayerRankInfo.data { cid = 71, name = "Rival", teamLevel = 9, score = 1200, rank = 4 });
+		defenders.defenders.Add(new core.PlayerRankInfo.data { cid = 72, name = "Weak", teamLevel = 3, score = 100, rank = 40 });
+		c2g.S_RefreshArenaDefenders.data refreshed = new c2g.S_RefreshArenaDefenders.data { refreshCount = 1 };
+		refreshed.defenders.Add(new core.PlayerRankInfo.data { cid = 73, name = "New", teamLevel = 5, score = 400, rank = 20 });
+		Job.Game.On(6, 1, (6, 1, new c2g.S_QueryPlayerArenaInfo.data { cId = 5, todayFightCount = 4 })).On(6, 0x21, (6, 0x21, defenders));
+		Job.Click("MainWindow/Tge_Function/PanelHorizontal/Function/Btn_Pvp");
+		Assert.True(Job.Until(() => Job.Open<ArenaPrepareWindow>() && GameObject.Find("UI Root/ArenaPrepareWindow/Spt_Opponent2") != null));
+		Job.Game.On(6, 0x21, (6, 0x21, refreshed));
+		Job.Click("ArenaPrepareWindow/Btn_Refresh");
+		Assert.True(Job.Until(() => Job.Text("ArenaPrepareWindow/Spt_Opponent1/Lbl_Name") == "New"), "the refreshed opponent is not shown");
+		Assert.Null(GameObject.Find("UI Root/ArenaPrepareWindow/Spt_Opponent2"));
+		Job.Settle();
+	}
+
 	// The cooldown reset costs the price of today's reset tier and is sent only when the player's
 	// crystals (78) cover it.
 	[Fact]
