@@ -43,6 +43,23 @@ public class SweepTests
 		Assert.Equal("20", Job.Text("SweepResultWindow/Panel/Table/" + (int.MaxValue - 1).ToString("D10") + "/Lbl_Exp"));
 	}
 
+	// The extra row (the last entry) shows the gold and experience of its prizes besides addExp.
+	[Fact]
+	public void ExtraRowShowsItsGoldAndExperience()
+	{
+		c2g.S_CleanSweeping.data swept = new c2g.S_CleanSweeping.data { sucess = true, addExp = 20 };
+		core.CleanSweepingPrize.data extra = new core.CleanSweepingPrize.data { sweepingIndex = 0 };
+		extra.prizeList.Add(new core.FightPrize.data { prizeType = (int)PrizeType.Gold, amount = 55 });
+		extra.prizeList.Add(new core.FightPrize.data { prizeType = (int)PrizeType.TeamExp, amount = 7 });
+		swept.sweepPrizeList.Add(extra);
+		OpenLevel(266, 3, swept);
+		Levels.Click("LevelInfoWindow/Btn_Sweeping");
+		Levels.Click("SystemPromptWindow/Grid_Btn/2Button_Accept");
+		Assert.True(Job.Until(() => Job.Open<SweepResultWindow>()), "the sweep's result is not shown");
+		Assert.True(Job.Until(() => Job.Text("SweepResultWindow/Panel/Table/" + int.MaxValue.ToString("D10") + "/Lbl_Gold") == "55"), "the extra gold is not shown");
+		Assert.Equal("27", Job.Text("SweepResultWindow/Panel/Table/" + int.MaxValue.ToString("D10") + "/Lbl_Exp"));
+	}
+
 	[Fact]
 	public void NoSweepBelowThreeStarsNorManySweepsBelowTheVipTier()
 	{
