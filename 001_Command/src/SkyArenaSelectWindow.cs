@@ -158,11 +158,10 @@ public class SkyArenaSelectWindow : BaseWindowWrapper<SkyArenaSelectWindow>
 
     void RefreshUI()
     {
-        // Slots beyond the defender count keep their previous contents, because they are not
-        // cleared here.
-        for (int i = 0; i < Singleton<SkyArenaMgr>.Instance.skyArenaDefenders.Count && i < opponentList.Count; i++)
+        // Fills all three slots. Slots beyond the defender count are hidden by SetGroupValue(null).
+        for (int i = 0; i < opponentList.Count; i++)
         {
-            opponentList[i].SetGroupValue(Singleton<SkyArenaMgr>.Instance.skyArenaDefenders[i]);
+            opponentList[i].SetGroupValue(i < Singleton<SkyArenaMgr>.Instance.skyArenaDefenders.Count ? Singleton<SkyArenaMgr>.Instance.skyArenaDefenders[i] : null);
         }
     }
 
