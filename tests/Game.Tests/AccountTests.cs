@@ -1,4 +1,4 @@
-// J02 Log in on the centre server: the login screen signs in through the platform SDK (its
+// Log in on the centre server: the login screen signs in through the platform SDK (its
 // stand-in hands back the account that SDK_ACCOUNT names), Account_ThirdPlatform sends Af150 and
 // the centre's reply (241,80) gives LoginMgr the player's id and session code.
 using System;

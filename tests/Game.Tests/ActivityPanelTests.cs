@@ -1,4 +1,4 @@
-// J53 Activity hub: the consume activity that the game server sends with the login (12,0x43 and
+// Activity hub: the consume activity that the game server sends with the login (12,0x43 and
 // 12,0x44) fills ActivityMgr; the city's activity button opens the activity window with a tab for
 // it, and its tab opens the panel of that name with the sent rows, a level the server marks taken
 // shown taken; another tab's toggle closes it and opens its own panel (the sign-in, a row for each

@@ -1,4 +1,4 @@
-// J34 Ranked arena: the arena button opens ArenaPrepare, whose requests (C0601, C0621) fill the
+// Ranked arena: the arena button opens ArenaPrepare, whose requests (C0601, C0621) fill the
 // player's grade and rank and the opponents sorted by score; the ranking (C0605) lists the best;
 // a challenge sends C0630 with the opponent's id, the reply starts the fight once the opponent's
 // team (C0634) is known; the fight runs on its own to its end, its result goes out (C0633) and the
@@ -8,7 +8,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// J35 Sky arena: the challenge window's sky arena opens SkyArena with the run the server pushed;
+// Sky arena: the challenge window's sky arena opens SkyArena with the run the server pushed;
 // its fight button opens the opponents (C0671), and a challenge (C0672) starts the manual arena
 // fight against the opponent's team (C0634) with the combat window; its result (C0673) opens the
 // result window with the gold won, whose return leads back to the sky arena.

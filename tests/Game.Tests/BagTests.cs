@@ -1,4 +1,4 @@
-// J19 Bag: the item list from the login data load fills the bag; a stack of three is picked, the
+// Bag: the item list from the login data load fills the bag; a stack of three is picked, the
 // amount raised to three in BagUse and used (C0805); the server's prizes show in GetReward and
 // the used stack leaves the bag. Items are sold (C0804) and chips merged (C0834, C0846).
 using UnityEngine;

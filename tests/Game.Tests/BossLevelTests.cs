@@ -1,4 +1,4 @@
-// J27 Boss levels: the login lists the player's bosses (C0521 -> (5,33)) and the prizes to take
+// Boss levels: the login lists the player's bosses (C0521 -> (5,33)) and the prizes to take
 // (C0527 -> (5,39)); the main window's boss button opens them; a friend is invited to the chosen
 // boss (C0535 -> (5,53)), a prize is taken (C0526 -> (5,38)) and shown, and the boss's
 // preparation sends the entry (C0524 -> (5,36)) with the damage ranking's request (C052a -> (5,42)),

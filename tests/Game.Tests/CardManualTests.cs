@@ -1,4 +1,4 @@
-// J15 Card collection, camp skills and fates: the card window's collection button opens
+// Card collection, camp skills and fates: the card window's collection button opens
 // CardManualWindow on the three kingdoms, with the cards collected from the login's collection
 // (C023b), the camp skill they raise and the camp's cards; a card opens in CardManualDetailWindow
 // with its fate. The bag's fate button shows the cards a gear has a fate with (EquipFateWindow).

@@ -1,4 +1,4 @@
-// J16 Team, cheer slots and mercenaries: the team button opens CardTeamWindow on the normal team;
+// Team, cheer slots and mercenaries: the team button opens CardTeamWindow on the normal team;
 // a card of the list goes to the first free battle place, with the cheer toggle on another goes to
 // the cheer place the server unlocked (its stars' bonus shown, the bonuses listed in
 // StarBuffViewWindow), and the save button sends the team (C0309); the server's team (3,9) shows on

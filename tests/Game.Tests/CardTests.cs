@@ -1,4 +1,4 @@
-// J12 Level up a card: the team leader opens in UpgradeWindow from the main window's cultivate
+// Level up a card: the team leader opens in UpgradeWindow from the main window's cultivate
 // button; a card of the list fed to it and the upgrade button send C0311 with both cards.
 using System;
 using System.Collections.Generic;
@@ -102,7 +102,7 @@ public class CardTests
 		Assert.False(Job.Game.Asked(0x03, 0x11));
 	}
 
-	// J13 Star up: the hero button opens CardDetailWindow on the leader; its star-up button spends
+	// Star up: the hero button opens CardDetailWindow on the leader; its star-up button spends
 	// a spare copy of the card (C0312) and the reply's star shows in StarUpSuccessWindow.
 	[Fact]
 	public void SpareCopyStarsTheLeaderUp()
@@ -154,7 +154,7 @@ public class CardTests
 
 	const string Skill = "CardDetailWindow/Container_Skill/Container_Skill/";
 
-	// J13 Skills: the skill tab shows the leader's first passive skill; its upgrade (C0314 with the
+	// Skills: the skill tab shows the leader's first passive skill; its upgrade (C0314 with the
 	// 1-based slot) costs a skill point and 1000 gold and shows level 2, whose next upgrade costs
 	// 1500: more than the 500 gold left, so the gold prompt shows and nothing is sent.
 	[Fact]
@@ -189,7 +189,7 @@ public class CardTests
 		Assert.Contains(GameMessage.GetLang("Gold_NoEnough_Tip"), Job.Text("SystemPromptWindow/Lbl_Content"));
 	}
 
-	// J13 Awakening: the knight and the guard awaken with purple quality, three stars, five stones
+	// Awakening: the knight and the guard awaken with purple quality, three stars, five stones
 	// and 10000 gold. The leader, a white knight, is refused; the guard awakens (C0316) into card
 	// 3902, and after the effect WakeUpSuccessWindow shows its life before and after.
 	[Fact]
@@ -225,7 +225,7 @@ public class CardTests
 		return new c2g.S_DrawRandomCardInfo.data { randomCardInfo = new core.RandomCardInfo.data { goldFreeDraw = 0, goldFreeDrawRemainTime = freeIn } };
 	}
 
-	// J17 Draw cards: the divination button opens DivinationWindow with the server's draw info
+	// Draw cards: the divination button opens DivinationWindow with the server's draw info
 	// (C0320); the gold card's single draw sends C0322 and the drawn card shows in
 	// DivinationResultWindow.
 	[Fact]

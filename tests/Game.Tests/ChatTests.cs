@@ -1,6 +1,6 @@
-// J48 Chat: the resource bar's chat button opens ChatWindow on the world channel with the free
+// Chat: the resource bar's chat button opens ChatWindow on the world channel with the free
 // messages left (C0214); a typed message is sent on the world channel (C0215) and the server's
-// notice of it (2,22) is shown as a row with its sender. J57: the device's back key leaves it
+// notice of it (2,22) is shown as a row with its sender. The device's back key leaves it
 // as its return button does, above team level 6.
 using UnityEngine;
 using Xunit;

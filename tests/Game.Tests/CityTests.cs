@@ -1,4 +1,4 @@
-// J05 Enter the city: a role in the role list starts the login data load, the guide data
+// Enter the city: a role in the role list starts the login data load, the guide data
 // (C0219) lets the player into the City stage, and MainWindow with the resource bar shows the
 // player's name, level and resources from the replies.
 using Xunit;

@@ -1,4 +1,4 @@
-// J04 Create a character and play the tutorial fight: a role list with no role takes the player to
+// Create a character and play the tutorial fight: a role list with no role takes the player to
 // the CharacterCreation stage, CreateRoleWindow sends the typed name and the picked hero (C0202),
 // and the reply (2,2) starts the tutorial dungeon 50000 led by the picked hero's tutorial card;
 // TeachMgr runs its steps: TeachWindow's talk of that hero, typed out (a touch shows it whole, the

@@ -1,4 +1,4 @@
-// J24 Buy crystals: the resource bar's crystal button opens the crystal shop, which asks for its
+// Buy crystals: the resource bar's crystal button opens the crystal shop, which asks for its
 // offers (C0970) and lists them; an offer's buy button orders it (C0972) with its goods id; the
 // server's order goes to the platform's payment, which here answers unpaid: no crystals come. A
 // gift pack is confirmed in CrystalSureBuy first.

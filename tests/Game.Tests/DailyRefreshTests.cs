@@ -1,4 +1,4 @@
-// J33 Daily counters and recovery timers: the login data load asks for the daily values (C0401 ->
+// Daily counters and recovery timers: the login data load asks for the daily values (C0401 ->
 // (4,1)) and the recovery timers (C0412 -> (4,18)); DailyRefreshValueMgr holds them, the challenge
 // window's element badge shows the attempts left from them, and a value the server pushes ((4,2))
 // changes the badge while the window is open.

@@ -1,4 +1,4 @@
-// J30 Element levels: the challenge window's element entry opens the element hub with today's open
+// Element levels: the challenge window's element entry opens the element hub with today's open
 // elements (C0560 -> (5,96)); an open element's difficulty opens its preparation window with the
 // attempts left; the fight button sends the entry (C0561 -> (5,97)), whose reply has
 // DungeonCreatMgr create the element dungeon of the level; the fight runs on its own to the boss's

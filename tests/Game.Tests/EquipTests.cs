@@ -1,4 +1,4 @@
-// J20 Equip, enhance and unequip gear: the gear button opens EquipWindow on the card list; the
+// Equip, enhance and unequip gear: the gear button opens EquipWindow on the card list; the
 // centred card opens its gear places with the weapon place chosen; the sword from the login's gear
 // list (C0845) is put on (C0850), enhanced (C0849) and taken off (C0848), each shown once the
 // server's gear update (8,76) and reply come; the equip-all button puts on the best gear (C0847).

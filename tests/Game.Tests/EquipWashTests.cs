@@ -1,4 +1,4 @@
-// J21 Wash gear: the wash button of the worn sword opens EquipWashWindow; a normal wash (C1110)
+// Wash gear: the wash button of the worn sword opens EquipWashWindow; a normal wash (C1110)
 // shows the server's washed stats beside the sword's, and the save (C1111) keeps them: the server's
 // update of the sword (8,76) and its reply (17,17) show the washed attack.
 using UnityEngine;

@@ -1,4 +1,4 @@
-// J29 Event tower: while the event runs (the server pushes its icon (12,17) and its time (5,133)
+// Event tower: while the event runs (the server pushes its icon (12,17) and its time (5,133)
 // with the login), the activity window's tower tab shows the event's panel (its ranking, C0586 ->
 // (5,134)), whose go button opens the tower with the player's progress (C0580 -> (5,128)); an open
 // floor opens its preparation, a card of the list takes the tower team's first place, and the fight

@@ -1,4 +1,4 @@
-// J25 Story and elite levels: from the city the level map opens, a level opens its prepare screen,
+// Story and elite levels: from the city the level map opens, a level opens its prepare screen,
 // its fight button enters the level (C0505 -> (5,5)); the fight runs on its own through the
 // fighters' placeholder models and their clips' events to the boss's death, the result goes out
 // (C0510) and the reply (5,16) opens the win window with the stars and the gold won; its next

@@ -1,4 +1,4 @@
-// J45 Friends: the friend and request lists the login loads (C0250, C0252) fill FriendMgr; the main
+// Friends: the friend and request lists the login loads (C0250, C0252) fill FriendMgr; the main
 // window's friend button opens FriendsWindow on its friend tab, a row a friend; a row's give
 // button sends C_GiveFriendshipTo with that friend's name and the reply marks the friend given
 // today; the request tab's accept answers the request (C0255); the gifts of all are taken (C0269), a

@@ -1,4 +1,4 @@
-// J11 Guides and feature unlocks by level: a potion used in the bag (C0805) brings the player to
+// Guides and feature unlocks by level: a potion used in the bag (C0805) brings the player to
 // level 6 (2,37). Back in the city the reserve place opens on the main window and the level's guide
 // starts: it points at the team button, and once that is touched it speaks in the team window; at
 // its end its group is saved as finished (C021a). A feature still locked refuses with its message.

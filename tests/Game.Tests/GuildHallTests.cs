@@ -1,12 +1,12 @@
-// J38 Guild info, members, leave: a member enters the guild's grounds from the city's guild
+// Guild info, members, leave: a member enters the guild's grounds from the city's guild
 // button and the hall (building BD_04) opens GuildInfo with the guild (C1013) and its members
 // (C1018) and the ranking (C103B); leaving (C1023) takes the player back to the city without a
 // guild. The president changes the notice (C1026), the badge (C1027) and the level (C1025),
 // removes a member (C1022) and disbands the guild (C1024).
-// J39 Guild worship: a higher member's worship button opens GuildWorship, whose gold worship is
+// Guild worship: a higher member's worship button opens GuildWorship, whose gold worship is
 // sent (C1028) with the member and the kind; the worship info (C1029) shows what the player was
 // given, which is collected (C1030).
-// J37 Find, create or join a guild: a player with no guild opens GuildQuery from the city's guild
+// Find, create or join a guild: a player with no guild opens GuildQuery from the city's guild
 // button; its list (C1001) shows the guilds, higher levels first, and a row's apply button sends
 // C1012 with the guild's id; the success reply marks the guild as asked; a guild is looked up by
 // its name (C1002).

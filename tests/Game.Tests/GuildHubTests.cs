@@ -1,8 +1,8 @@
-// J40 Guild buildings: donate, welfare (GulidDonate, Donate; GuildDonateMgr; C1200-C1203).
-// J41 Guild dungeon: GuildDungeon, GuildLevel, GuildLevelPrepare, GuildLevelResult; GuildDungeonMgr;
+// Guild buildings: donate, welfare (GulidDonate, Donate; GuildDonateMgr; C1200-C1203).
+// Guild dungeon: GuildDungeon, GuildLevel, GuildLevelPrepare, GuildLevelResult; GuildDungeonMgr;
 // C10a0-C10b6: the server's go (10,b5) loads the fight, its result (C10b6) opens the level's result.
-// J42 Guild mercenaries: GuildMercenary, GuildSelectMercenary; GuildMercenaryMgr; C1130-C1133.
-// J44 Guild mines (TD): TDInfo, TDTeam, TDCombat, TDWin, TDRecord, TDDefence, TDMapView, TDSteal;
+// Guild mercenaries: GuildMercenary, GuildSelectMercenary; GuildMercenaryMgr; C1130-C1133.
+// Guild mines (TD): TDInfo, TDTeam, TDCombat, TDWin, TDRecord, TDDefence, TDMapView, TDSteal;
 // GuildTDMgr; C1210, C1217, C1227, C1226, C1223, C1224, C1215, C1218, C1212, C1221, C1222: a mine
 // searched, its occupation's defence fought (the server's go (12,27) starts it) and claimed, the
 // mines' records, a mine's defence set and its prize claimed, a fight bought and a mine plundered.

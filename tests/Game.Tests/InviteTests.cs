@@ -1,4 +1,4 @@
-// J46 Invite-code rewards: the activity window's invite tab opens ActivityCallFriend, which asks for
+// Invite-code rewards: the activity window's invite tab opens ActivityCallFriend, which asks for
 // the player's code (C022b) and shows it with a row a reward of the table; a friend's code typed
 // in is sent (C022c), and a reward the server lists open is claimed (C022d) and then shown taken.
 using UnityEngine;

@@ -1,4 +1,4 @@
-// J01 Start: Launch, run by the engine stand-in's frame loop, loads the tables, initialises every
+// Start: Launch, run by the engine stand-in's frame loop, loads the tables, initialises every
 // manager through Game.Init and enters the Login stage.
 // It reads the shipped Resources/: Config/Config.asset, engine/launch/UI Root (with the window
 // manager) and Sound, the tables RefDataMgr loads and the EnterGame and GameLogin layouts.

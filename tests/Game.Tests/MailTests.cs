@@ -1,4 +1,4 @@
-// J47 Mail: the mail button of the resource bar opens MailWindow, which asks for the mail list
+// Mail: the mail button of the resource bar opens MailWindow, which asks for the mail list
 // (C0230) and shows a row a mail; a message mail is read in SystemInforWindow, whose OK marks it
 // read (C0232 with its id), and a gift mail is claimed from ActivityRewardWindow (C0232), the
 // replies marking both taken in MailMgr.

@@ -1,4 +1,4 @@
-// J08 Notices and broadcasts: the login message (C0106 -> (1,6)) opens Notice with its text after
+// Notices and broadcasts: the login message (C0106 -> (1,6)) opens Notice with its text after
 // the city is entered; a server broadcast (1,5) scrolls across WallpaperInfo (GameMessage); a
 // running activity that the activity-notice table announces opens ActNotice, and no more once the
 // server says it ended.

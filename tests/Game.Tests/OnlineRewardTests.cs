@@ -1,4 +1,4 @@
-// J54 Online-time and version-update rewards: the server tells the next online reward and the
+// Online-time and version-update rewards: the server tells the next online reward and the
 // time already online (12,0); the main window's online button counts down, OnlineTime claims the
 // reward once its time comes (C0c01 -> (12,1)) and not before. The version-update reward's button
 // shows while its activity does (12,17); UpdateReward claims it (C0c31 -> (12,49)) at the team

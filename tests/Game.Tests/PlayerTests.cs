@@ -1,9 +1,9 @@
-// J06 Profile: the resource bar's portrait opens PlayerDetial with the player's name and id; a new
+// Profile: the resource bar's portrait opens PlayerDetial with the player's name and id; a new
 // name (C0b03 -> (11,3), the name pushed (2,18)) and a portrait picked from the server's list
 // (C0b02 -> (11,2), the icon pushed (2,17)) show there; the settings (sound, quality C0229 ->
 // (2,41), notices) are kept; log out asks first, signs out through the SDK (C0152 -> (1,82)) and
 // the login window opens.
-// J07 Gift code: the profile's gift-code button opens ExchangeCode; a code typed is sent (C0b01)
+// Gift code: the profile's gift-code button opens ExchangeCode; a code typed is sent (C0b01)
 // and the reply (11,1) shows its result; an empty code is refused by the window itself.
 using Xunit;
 

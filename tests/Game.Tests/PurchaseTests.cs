@@ -1,4 +1,4 @@
-// J09 Buying energy, gold, card slots and skill points with crystals: the resource bar's energy
+// Buying energy, gold, card slots and skill points with crystals: the resource bar's energy
 // button asks the price of today's next purchase and buys it (C0220 -> (2,32), the new energy and
 // crystals pushed); its gold button opens BuyGold, whose exchange buys gold (C0272 -> (2,114)); the
 // card window's add button buys more card slots (C0b06 -> (11,6)), a skill upgrade short of points

@@ -1,4 +1,4 @@
-// J18 Recycle: the bag's recycle button opens RecyleWindow on its melt tab. A six-star guard
+// Recycle: the bag's recycle button opens RecyleWindow on its melt tab. A six-star guard
 // never raised is melted (C0323), a three-star squire sold (C031a), a raised squire reborn (C0319),
 // an enhanced helmet reborn (C031e) and five swords merged (C031b); each shows what the server's
 // reply gives.

@@ -1,4 +1,4 @@
-// J22 Runes, merge: the rune chips from the login data load (C0861) show in the bag; the chip's
+// Runes, merge: the rune chips from the login data load (C0861) show in the bag; the chip's
 // merge button opens BagMerge, whose merge sends C0862 for the rune the chips make; the made rune
 // shows in GetReward. A rune is put on a card's place (C0863) and the card's quality raised with
 // its five runes (C0864).

@@ -1,4 +1,4 @@
-// J03 Pick a server and enter the game: the server list from the centre (Af100 -> (241,0)), a
+// Pick a server and enter the game: the server list from the centre (Af100 -> (241,0)), a
 // server picked in SeverListWindow, the login button, the game server's handshake (C1401 ->
 // (20,1), C1402 -> (20,2)), the entry with the centre's session (C0200 -> (2,0)), then the
 // protocol version (C0102) and the role list (C0201).

@@ -1,4 +1,4 @@
-// J55 Server constants, heartbeats, resend and reconnect: the city asks the server's constants
+// Server constants, heartbeats, resend and reconnect: the city asks the server's constants
 // (C1101 -> (17,1)) on entry and with each version check, sending back the version it holds; the
 // game session beats every 180 seconds (CFFFE), the centre's every 300 (AFFFD) while connected; a
 // request whose reply does not come brings the connection prompt after 15 seconds, whose retry

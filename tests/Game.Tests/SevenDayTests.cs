@@ -1,4 +1,4 @@
-// J53 Seven-day goals (HappySeven): at a login before the event the main window shows no seven-day
+// Seven-day goals (HappySeven): at a login before the event the main window shows no seven-day
 // button; at the next, the server marks the seven-day activity (C0c11 push, activity 2002) and its
 // day (C0c47 push), and the main window, beside the player's team card, shows the button. It opens
 // the goals of that day; a goal with its prize waiting (the login's prize list, C024b) shows its

@@ -1,4 +1,4 @@
-// J23 Shops: the market asks for its stores' goods (C0910) and lists the gold store's; a row picked
+// Shops: the market asks for its stores' goods (C0910) and lists the gold store's; a row picked
 // opens SureBuy, whose buy button sends C0918 with the store, the row and the count; the bought
 // goods show in GetReward. The refresh button renews the store's goods (C0913).
 using UnityEngine;

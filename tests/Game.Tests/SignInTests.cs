@@ -1,4 +1,4 @@
-// J52 Daily sign-in: a login on a day not yet signed (C0270 answered unsigned) opens ActSignWindow
+// Daily sign-in: a login on a day not yet signed (C0270 answered unsigned) opens ActSignWindow
 // in the city in place of the main window, showing the month's name, card and days with their
 // rewards (signininfo.txt's row of the clock's month); its sign button sends C0271 and the reply
 // marks the day signed in ActivityMgr, the window then showing the signed mark in place of the

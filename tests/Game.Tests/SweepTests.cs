@@ -1,4 +1,4 @@
-// J26 Sweep levels: a level won with three stars (the level progress, C0501 -> (5,1)) shows the
+// Sweep levels: a level won with three stars (the level progress, C0501 -> (5,1)) shows the
 // sweep buttons on its prepare screen; a sweep past the VIP tier's free sweeps is paid in crystals
 // after the player agrees, and is sent (C0512 -> (5,18)); the reply's prizes show a row a sweep
 // and the extra row. Sweeps bought (C0515 -> (5,21), the count pushed (5,22)) are free sweeps.

@@ -1,10 +1,10 @@
-// J50 Daily tasks: the main window's task button opens MissionAndAchieveWindow on its daily tab,
+// Daily tasks: the main window's task button opens MissionAndAchieveWindow on its daily tab,
 // which asks for the task list (C0246); a reached task's claim button sends C0248 with its id and
 // the server's reply and update mark it taken; a task not reached shows its progress and a go
-// button. J51 Achievements: the achievement tab shows an achievement with a prize waiting (the
+// button. Achievements: the achievement tab shows an achievement with a prize waiting (the
 // prize list of the login, C024b) and its claim button sends C024c with the prize's id; with two
 // waiting, the claim-all button claims both (C024d).
-// J49 Share through Facebook: the share task's go button asks the platform SDK for the share
+// Share through Facebook: the share task's go button asks the platform SDK for the share
 // dialog; the SDK's report of the post shared is sent on (C1300) and the server's task update
 // makes the task claimable.
 using UnityEngine;

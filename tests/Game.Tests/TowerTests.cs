@@ -1,4 +1,4 @@
-// J28 Endless tower: the challenge window's tower entry opens the tower with the player's progress
+// Endless tower: the challenge window's tower entry opens the tower with the player's progress
 // (C0540 -> (5,64)); a reset (C054a -> (5,74)) takes the tower back to its first level, and a
 // sweep (C0547 -> (5,71)), for a VIP tier that sweeps, runs from there, and is finished at once
 // for crystals (C0548 -> (5,72)), its rewards then waiting to be claimed; the next level's

@@ -1,4 +1,4 @@
-// J31 Trials: the login asks for each trial's standing (C0552 -> (5,82)); the challenge window's
+// Trials: the login asks for each trial's standing (C0552 -> (5,82)); the challenge window's
 // trial entry opens the trials, an open trial its preparation with the energy cost, and the fight
 // button sends the entry (C0550 -> (5,80)), whose reply has DungeonCreatMgr create the trial's
 // dungeon (hide and seek: the experience dungeon); the fight runs on its own until every monster

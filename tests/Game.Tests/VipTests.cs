@@ -1,4 +1,4 @@
-// J10 VIP: the crystal shop's VIP button opens Vip with the player's tier, the recharge still
+// VIP: the crystal shop's VIP button opens Vip with the player's tier, the recharge still
 // needed and the tier's gift pack; the pack is bought (C0227 -> (2,39)) and shows bought; the
 // arrows browse the tiers, a tier not reached cannot be bought; a VIP rise pushed by the server
 // (2,7) opens VIPUp with the new tier's perks.

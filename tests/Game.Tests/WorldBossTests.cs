@@ -1,4 +1,4 @@
-// J32 World boss: the challenge window's world boss entry opens the boss window with the boss
+// World boss: the challenge window's world boss entry opens the boss window with the boss
 // (C0701 -> (7,1)), the player's standing ((7,6)) and the damage ranking (C0708 -> (7,8));
 // inspire (C0703 -> (7,3)) raises the damage bonus, the auto-fight toggle (C0716 -> (7,22)) is
 // kept as the server confirms it, the fight (C0702 -> (7,2)) has DungeonCreatMgr create the world
