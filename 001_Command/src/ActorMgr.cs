@@ -1296,8 +1296,8 @@ public class ActorMgr : Singleton<ActorMgr>
         if (ob != null)
         {
             Singleton<GFXPlay>.Instance.Stop(ob.gameObject, effectName);
-            // The buff key must match the one built in OnPlayBuffEffect. That one also appends the
-            // skill id, so the two keys only match when the id adds nothing.
+            // The buff key must match the one built in OnPlayBuffEffect, which appends the skill
+            // id: a buff's stop sends its effect name with that id already appended (BuffObj).
             ob.actorView.RemoveBuff(ob.gameObject.GetInstanceID() + effectName);
         }
     }

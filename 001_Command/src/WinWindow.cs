@@ -125,8 +125,8 @@ public class WinWindow : BaseWindowWrapper<WinWindow>
     {
         base.OnPreOpen();
         SoundManager.instance.PlaySound("ui_fight_win");
-        // While open, the return key acts as both replay and the escape handler; both are removed
-        // again in OnPreClose.
+        // Both are added while open and removed again in OnPreClose; the return key runs only the
+        // last one added, OnEscape.
         EventDelegate.Add(Launch.OnClickReturn, OneMoreTimeEvent);
         EventDelegate.Add(Launch.OnClickReturn, OnEscape); 
     }
