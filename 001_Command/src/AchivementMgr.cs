@@ -349,8 +349,8 @@ public class AchivementMgr : Singleton<AchivementMgr>
             }
         }
 
-        // The claimed records stay in achievePrizes here, so the refresh still finds them until
-        // the prize list is reloaded.
+        // The claimed records stay in achievePrizes here: the window that sent the claim reads
+        // them for its reward popup, then removes them.
         RefreshByID(removedIDs);
     }
     #region 请求

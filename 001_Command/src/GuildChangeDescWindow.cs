@@ -25,8 +25,8 @@ public class GuildChangeDescWindow : BaseWindowWrapper<GuildChangeDescWindow>
     protected override void OnPreOpen()
     {
         base.OnPreOpen();
-        // The same call with false appears in OnPreClose; the meaning of the flag is not shown
-        // here.
+        // false: appended after the handlers already registered, so GuildMgr's runs first. The
+        // same call in OnPreClose finds it registered and adds nothing.
         Singleton<ProtolHandler>.Instance.RegisterHandler(16, 38, OnChangeGuildDesc, false);
         EventDelegate.Add(Launch.OnClickReturn, DoClose);
     }

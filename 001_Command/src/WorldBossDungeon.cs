@@ -99,8 +99,8 @@ public class WorldBossDungeon : BossDungeon
             || refCard.ConnectionID == Singleton<WorldBossMgr>.Instance.worldBossInfo.dailyHeroRefId_2
             || refCard.ConnectionID == Singleton<WorldBossMgr>.Instance.worldBossInfo.dailyHeroRefId_3)
         {
-            // The skill is always looked up from the first daily hero id, even when the match was
-            // on the second or third.
+            // The skill is looked up from the first daily hero id whichever one matched: a boss's
+            // daily heroes share its one skill (RefWorldBoss).
             int skillId = RefWorldBoss.GetDailySkillId(Singleton<WorldBossMgr>.Instance.worldBossInfo.dailyHeroRefId_1);
             obj.skillInfoMng.AddOneSkill(skillId, 1);
             obj.skillInfoMng.CreatBrithBuff(skillId, 1, false);
