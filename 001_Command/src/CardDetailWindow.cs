@@ -1794,28 +1794,28 @@ public class CardDetailWindow : BaseWindowWrapper<CardDetailWindow>
 		}
 		int skillpoint = Singleton<PlayerInforMgr>.Instance.playerInfo.skillPoint;
 		DateTime nextRefreshTimeRemain = Singleton<DailyRefreshValueMgr>.Instance.skillPointRecoverRefreshInfo.nextRefreshTimeRemain;
-		string text = string.Format(GameMessage.GetLang("LeftTalentPoint"), skillpoint);
+		string pointsLeft = string.Format(GameMessage.GetLang("LeftTalentPoint"), skillpoint);
 		// Shows the time left until the next refresh. At the maximum only the count is shown, and
 		// at 0 only the countdown text. The enCardSkillPoint flag only changes the word order.
-		string text2 = string.Format("({0})", TimeUtil.SecondsToTime_Twe(nextRefreshTimeRemain.Subtract(DateTime.Now).TotalSeconds));
+		string refreshTime = string.Format("({0})", TimeUtil.SecondsToTime_Twe(nextRefreshTimeRemain.Subtract(DateTime.Now).TotalSeconds));
 		if (skillpoint >= Singleton<DailyRefreshValueMgr>.Instance.Max_Skill_Point)
 		{
-			this.skillPoint.text = text;
+			this.skillPoint.text = pointsLeft;
 		}
 		else if (skillpoint == 0)
 		{
 			if (Singleton<VersionMgr>.Instance.enCardSkillPoint)
 			{
-				this.skillPoint.text = string.Format("{0}{1}", GameMessage.GetLang("GetOneSkillPoint"), text2);
+				this.skillPoint.text = string.Format("{0}{1}", GameMessage.GetLang("GetOneSkillPoint"), refreshTime);
 			}
 			else
 			{
-				this.skillPoint.text = string.Format("{0}{1}", text2, GameMessage.GetLang("GetOneSkillPoint"));
+				this.skillPoint.text = string.Format("{0}{1}", refreshTime, GameMessage.GetLang("GetOneSkillPoint"));
 			}
 		}
 		else
 		{
-			this.skillPoint.text = string.Format("{0}{1}", text, text2);
+			this.skillPoint.text = string.Format("{0}{1}", pointsLeft, refreshTime);
 		}
 	}
 

@@ -203,7 +203,7 @@ public class DivinationResultWindow : BaseWindowWrapper<DivinationResultWindow>
         else
         {
             CardInfo cardInfo = Singleton<LotteryMgr>.Instance.drawCardResult[this.cardResult.Count];
-            int num2 = Singleton<LotteryMgr>.Instance.drawCount[this.cardResult.Count];
+            int cardCount = Singleton<LotteryMgr>.Instance.drawCount[this.cardResult.Count];
             ViewGroup tempView = null;
             if (cardInfo.isChipData)
             {
@@ -220,7 +220,7 @@ public class DivinationResultWindow : BaseWindowWrapper<DivinationResultWindow>
             gameObject.transform.localScale = Vector3.zero;
             tempView.InitGroup(gameObject);
             // Index 1 of StarLevel is the level compared against the rare and legend threshold.
-            int num3 = cardInfo.cardData.StarLevel[1];
+            int starLevel = cardInfo.cardData.StarLevel[1];
             UITweener tweenPosition;
             if (Singleton<LotteryMgr>.Instance.once)
             {
@@ -229,7 +229,7 @@ public class DivinationResultWindow : BaseWindowWrapper<DivinationResultWindow>
                 SoundManager.instance.PlaySound("ui_card_appear", 0f);
                 // Card ID 1041 never gets the close-up, even at rare level, and takes the ordinary
                 // fly-in instead.
-                if (num3 >= GeneralDefine.GetRareLegendCardViewLevel() && !cardInfo.isChipData && cardInfo.cardData.ID != 1041)
+                if (starLevel >= GeneralDefine.GetRareLegendCardViewLevel() && !cardInfo.isChipData && cardInfo.cardData.ID != 1041)
                 {
                     this.isRareCard = true;
                     gameObject.transform.localScale = Vector3.one * 1.2f;
@@ -241,7 +241,7 @@ public class DivinationResultWindow : BaseWindowWrapper<DivinationResultWindow>
                     tweenPosition.delay = this.effectTime;
                     // A star level exactly at the threshold gets the rare effect; anything above
                     // it gets the legend effect.
-                    string effect = (num3 != GeneralDefine.GetRareLegendCardViewLevel()) ? "UI_LegendEffect" : "UI_RareEffect";
+                    string effect = (starLevel != GeneralDefine.GetRareLegendCardViewLevel()) ? "UI_LegendEffect" : "UI_RareEffect";
                     UIEffectControl.Instance.ShadeNGUI(true);
                     EventDelegate.Add(tweenPosition.onFinished, delegate
                     {
@@ -261,19 +261,19 @@ public class DivinationResultWindow : BaseWindowWrapper<DivinationResultWindow>
             else
             {
                 gameObject.transform.parent = this.cardsGrid;
-                int num4 = this.cardResult.Count % this.maxPerLine;
-                int num5 = this.cardResult.Count / this.maxPerLine;
+                int columnIndex = this.cardResult.Count % this.maxPerLine;
+                int rowIndex = this.cardResult.Count / this.maxPerLine;
                 // Columns 0 to 4 land at -2 to +2 cells because offset.x is two cell widths. For
                 // example, with a card width of 200 the cell is 100, so column 0 sits at x = -200,
                 // column 4 at x = 200, and row 1 at y = 700 - cellHeight.
-                Vector3 vector = new Vector3((float)num4 * this.cellWidth - this.offset.x, this.offset.y - (float)num5 * this.cellHeight, 0f);
+                Vector3 vector = new Vector3((float)columnIndex * this.cellWidth - this.offset.x, this.offset.y - (float)rowIndex * this.cellHeight, 0f);
                 TweenEuler.Begin(gameObject, 0.25f, new Vector3(0f, 0f, -360f));
                 TweenScale.Begin(gameObject, 0.3f, Vector3.one * this.tenScale);
                 tweenPosition = TweenPosition.Begin(gameObject, 0.45f, vector);
                 // A rare card in a ten-draw does not chain OnGetCards to its tween. The reveal
                 // only continues when CloseRareView runs, either from its button or from the
                 // timer.
-                if (num3 >= GeneralDefine.GetRareLegendCardViewLevel() && !cardInfo.isChipData)
+                if (starLevel >= GeneralDefine.GetRareLegendCardViewLevel() && !cardInfo.isChipData)
                 {
                     this.isRareCard = true;
                     this.OpenGetRareCard(cardInfo);
@@ -282,7 +282,7 @@ public class DivinationResultWindow : BaseWindowWrapper<DivinationResultWindow>
                 {
                     EventDelegate.Add(tweenPosition.onFinished, new EventDelegate.Callback(this.OnGetCards), true);
                 }
-                if (num3 >= GeneralDefine.GetRareLegendCardViewLevel() && !cardInfo.isChipData)
+                if (starLevel >= GeneralDefine.GetRareLegendCardViewLevel() && !cardInfo.isChipData)
                 {
                     UIWidgetEffect.BeginEffect(this, "UI_CardViewEffect_1", tempView.parent, false);
                 }
@@ -303,7 +303,7 @@ public class DivinationResultWindow : BaseWindowWrapper<DivinationResultWindow>
                 this.ChangeAnimation(tempView, Singleton<LotteryMgr>.Instance.once);
             }, true);
             tempView.SetCardGroupValue(cardInfo, this);
-            tempView.SetNumber(num2);
+            tempView.SetNumber(cardCount);
             this.cardResult.Add(tempView);
         }
     }

@@ -71,34 +71,34 @@ public class StarUpSuccessWindow : BaseWindowWrapper<StarUpSuccessWindow>
 	{
 		// The previous star level is taken as one below the current one, so this assumes each
 		// star-up raises the card by exactly one star.
-		int num = _card.starLevel - 1;
-		int num2 = _card.starLevel;
+		int preStar = _card.starLevel - 1;
+		int curStar = _card.starLevel;
 		RefCard cardData = _card.cardData;
 		// Growth per level = star multiplier for the card's starting star × base growth.
 		// StarLevel[0] is the starting star and is read here as the key into the multiplier table.
-		float num3 = Singleton<GeneralDefine>.Instance.GetStarAddition(cardData.StarLevel[0], num) * cardData.GrowMaxHp;
-		float num4 = Singleton<GeneralDefine>.Instance.GetStarAddition(cardData.StarLevel[0], num) * cardData.GrowAttack;
-		float num5 = Singleton<GeneralDefine>.Instance.GetStarAddition(cardData.StarLevel[0], num) * cardData.GrowDefense;
+		float preHpGrowth = Singleton<GeneralDefine>.Instance.GetStarAddition(cardData.StarLevel[0], preStar) * cardData.GrowMaxHp;
+		float preAtkGrowth = Singleton<GeneralDefine>.Instance.GetStarAddition(cardData.StarLevel[0], preStar) * cardData.GrowAttack;
+		float preDefGrowth = Singleton<GeneralDefine>.Instance.GetStarAddition(cardData.StarLevel[0], preStar) * cardData.GrowDefense;
 		preCard.SetCardGroupValue(_card);
-		preCard.SetStar(num);
-		preCard.SetStarNormal(num);
+		preCard.SetStar(preStar);
+		preCard.SetStarNormal(preStar);
 		// Shown as a percentage of the base stat, e.g. growth 12 against base 400 shows 12 / 4 =
 		// 3.00.
-		preGrowthHp.text = $"{num3 / (Singleton<GeneralDefine>.Instance.CardHpBase / 100f):F2}";
-		preGrowthAtk.text = $"{num4 / (Singleton<GeneralDefine>.Instance.CardAtkBase / 100f):F2}";
-		preGrowthDef.text = $"{num5 / (Singleton<GeneralDefine>.Instance.CardDefBase / 100f):F2}";
-		float num6 = Singleton<GeneralDefine>.Instance.GetStarAddition(cardData.StarLevel[0], num2) * cardData.GrowMaxHp;
-		float num7 = Singleton<GeneralDefine>.Instance.GetStarAddition(cardData.StarLevel[0], num2) * cardData.GrowAttack;
-		float num8 = Singleton<GeneralDefine>.Instance.GetStarAddition(cardData.StarLevel[0], num2) * cardData.GrowDefense;
+		preGrowthHp.text = $"{preHpGrowth / (Singleton<GeneralDefine>.Instance.CardHpBase / 100f):F2}";
+		preGrowthAtk.text = $"{preAtkGrowth / (Singleton<GeneralDefine>.Instance.CardAtkBase / 100f):F2}";
+		preGrowthDef.text = $"{preDefGrowth / (Singleton<GeneralDefine>.Instance.CardDefBase / 100f):F2}";
+		float curHpGrowth = Singleton<GeneralDefine>.Instance.GetStarAddition(cardData.StarLevel[0], curStar) * cardData.GrowMaxHp;
+		float curAtkGrowth = Singleton<GeneralDefine>.Instance.GetStarAddition(cardData.StarLevel[0], curStar) * cardData.GrowAttack;
+		float curDefGrowth = Singleton<GeneralDefine>.Instance.GetStarAddition(cardData.StarLevel[0], curStar) * cardData.GrowDefense;
 		curCard.SetCardGroupValue(_card);
-		curGrowthHp.text = $"{num6 / (Singleton<GeneralDefine>.Instance.CardHpBase / 100f):F2}";
-		curGrowthAtk.text = $"{num7 / (Singleton<GeneralDefine>.Instance.CardAtkBase / 100f):F2}";
-		curGrowthDef.text = $"{num8 / (Singleton<GeneralDefine>.Instance.CardDefBase / 100f):F2}";
+		curGrowthHp.text = $"{curHpGrowth / (Singleton<GeneralDefine>.Instance.CardHpBase / 100f):F2}";
+		curGrowthAtk.text = $"{curAtkGrowth / (Singleton<GeneralDefine>.Instance.CardAtkBase / 100f):F2}";
+		curGrowthDef.text = $"{curDefGrowth / (Singleton<GeneralDefine>.Instance.CardDefBase / 100f):F2}";
 		// The gain is the growth difference times the card level, e.g. (15 - 12) × 30 levels =
 		// +90.
-		additionHp.text = $"+{((num6 - num3) * (float)_card.level):F0}";
-		additionAtk.text = $"+{((num7 - num4) * (float)_card.level):F0}";
-		additionDef.text = $"+{((num8 - num5) * (float)_card.level):F0}";
+		additionHp.text = $"+{((curHpGrowth - preHpGrowth) * (float)_card.level):F0}";
+		additionAtk.text = $"+{((curAtkGrowth - preAtkGrowth) * (float)_card.level):F0}";
+		additionDef.text = $"+{((curDefGrowth - preDefGrowth) * (float)_card.level):F0}";
 		// Tweens are reset before opening so OnOpen's BeginTween plays from the start each time.
 		uiPrefab.ResetTween(false);
 		DoOpen();
