@@ -12,27 +12,38 @@ using Xunit;
 
 public class EventTowerTests
 {
-	[Fact]
-	public void FloorIsFoughtCommittedAndThePrizesShown()
+	// Scripts the event as running (its icon, and its end a day away), the player's rank and an
+	// untouched tower.
+	static void ScriptTower(int uid, int myRank)
 	{
-		Job.Script(291);
+		Job.Script(uid);
 		c2g.S_LevelTowerActivityInfo.data tower = new c2g.S_LevelTowerActivityInfo.data { info = new core.LTActivityInfo.data { endTime = (int)(DateTime.UtcNow.AddDays(1) - new DateTime(1970, 1, 1)).TotalSeconds } };
 		Job.Game.On(0x02, 0x00, (0x02, 0x00, new c2g.S_EnterGame.data { result = core.ProtoEnum.LoginResult.SUCCESS }),
 				(0x0c, 0x11, new c2g.S_UpdateActivityIcon.data { activity = 51, ist = core.ProtoEnum.IconShowType.FALSH }), (0x05, 0x85, tower))
 			.On(0x02, 0x2b, (0x02, 0x2b, new c2g.S_EntertainCode.data()))
-			.On(0x05, 0x86, (0x05, 0x86, new c2g.S_QueryLevelTowerRankingList.data { myRank = 3 }))
+			.On(0x05, 0x86, (0x05, 0x86, new c2g.S_QueryLevelTowerRankingList.data { myRank = myRank }))
 			.On(0x05, 0x80, (0x05, 0x80, new c2g.S_QueryLevelTowerInfo.data { info = new core.EndlessLevelInfo.data() }));
-		Levels.EnterCityWithHero();
+	}
+
+	// From the city: the activities' tower tab, named by its type, its go button, and the first
+	// floor, which is open.
+	static void OpenFirstFloor()
+	{
 		Levels.Click("MainWindow/Btn_Activity");
-		// The tower's tab, named by its type.
 		Transform tabs = Job.Widget("ActivityWindow/UISv_ActivityList/Panel/UITable").transform;
 		Func<Transform> towerTab = () => tabs.Cast<Transform>().SingleOrDefault(tab => tab.gameObject.activeSelf && tab.name == "ceAT_ActivityTower");
 		Assert.True(Job.Until(() => towerTab() != null), "the tower's tab is not shown");
 		Assert.True(UICamera.Click(towerTab().gameObject));
 		Levels.Click("ActivityTower/Information/Btn_Go");
-		// The first floor is open.
 		Job.Widget("ClimbTowerInforJpWindow/LevelPoint/Level1/Spt_Open");
 		Levels.Click("ClimbTowerInforJpWindow/LevelPoint/Level1");
+	}
+	[Fact]
+	public void FloorIsFoughtCommittedAndThePrizesShown()
+	{
+		ScriptTower(291, 3);
+		Levels.EnterCityWithHero();
+		OpenFirstFloor();
 		Levels.Click("ClimbTowerPrepareEnWindow/UISv_CardList/Panel/Wrap/Card0");
 
 		c2g.S_SetCardTeam.data saved = new c2g.S_SetCardTeam.data { ret = core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS, teamType = (int)TeamType.LevelTower };
@@ -76,26 +87,13 @@ public class EventTowerTests
 	[Fact]
 	public void SavedTowerTeamIsOnThePreparation()
 	{
-		Job.Script(292);
-		c2g.S_LevelTowerActivityInfo.data tower = new c2g.S_LevelTowerActivityInfo.data { info = new core.LTActivityInfo.data { endTime = (int)(DateTime.UtcNow.AddDays(1) - new DateTime(1970, 1, 1)).TotalSeconds } };
-		Job.Game.On(0x02, 0x00, (0x02, 0x00, new c2g.S_EnterGame.data { result = core.ProtoEnum.LoginResult.SUCCESS }),
-				(0x0c, 0x11, new c2g.S_UpdateActivityIcon.data { activity = 51, ist = core.ProtoEnum.IconShowType.FALSH }), (0x05, 0x85, tower))
-			.On(0x02, 0x2b, (0x02, 0x2b, new c2g.S_EntertainCode.data()))
-			.On(0x05, 0x86, (0x05, 0x86, new c2g.S_QueryLevelTowerRankingList.data()))
-			.On(0x05, 0x80, (0x05, 0x80, new c2g.S_QueryLevelTowerInfo.data { info = new core.EndlessLevelInfo.data() }));
+		ScriptTower(292, 0);
 		c2g.S_CardList.data cards = new c2g.S_CardList.data { success = true };
 		cards.cards.Add(new core.CardInfo.data { sId = 1, refId = 70001, level = 30, starLevel = 1, quality = 1, currentHP = 5000 });
 		c2g.S_GetCardTeam.data team = new c2g.S_GetCardTeam.data { ret = core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS, teamType = (int)TeamType.LevelTower };
 		team.battleCards.AddRange(new[] { 1, 0, 0, 0 });
 		Levels.EnterCity((0x03, 0x01, cards), (0x03, 0x08, team));
-		Levels.Click("MainWindow/Btn_Activity");
-		Transform tabs = Job.Widget("ActivityWindow/UISv_ActivityList/Panel/UITable").transform;
-		Func<Transform> towerTab = () => tabs.Cast<Transform>().SingleOrDefault(tab => tab.gameObject.activeSelf && tab.name == "ceAT_ActivityTower");
-		Assert.True(Job.Until(() => towerTab() != null), "the tower's tab is not shown");
-		Assert.True(UICamera.Click(towerTab().gameObject));
-		Levels.Click("ActivityTower/Information/Btn_Go");
-		Job.Widget("ClimbTowerInforJpWindow/LevelPoint/Level1/Spt_Open");
-		Levels.Click("ClimbTowerInforJpWindow/LevelPoint/Level1");
+		OpenFirstFloor();
 		Assert.True(Job.Until(() => Job.Open<ClimbTowerPrepareEnWindow>()), "the floor's preparation did not open");
 		Assert.Equal("[b]30", Job.Text("ClimbTowerPrepareEnWindow/RoleList/UISpr_Role_0/OwnCard/Lbl_Lv"));
 		Assert.True(Job.Widget("ClimbTowerPrepareEnWindow/Btn_Fight").GetComponent<UIButton>().isEnabled, "the fight button is off");
