@@ -720,18 +720,17 @@ public class ChampionshipReadyWindow : BaseWindowWrapper<ChampionshipReadyWindow
                 curBtn.gameObject.SetActive(true);
                 break;
             case JBSRoomRound.Round_4to2:
-                // Only semifinal groups B and C have effect spots. For any other group place stays
-                // null, and the effect starts with no parent position.
+                // The semifinal groups E and F have their own effect spots.
                 GameObject place = null;
                 var eulerAngles = Vector3.zero;
-                if (currentInfo.groupNo == JBSGroupNo.Group_8to4_B)
+                if (currentInfo.groupNo == JBSGroupNo.Group_4to2_E)
                 {
-                    // The effect for group B is mirrored by turning it 180 degrees around Y, so
+                    // The effect for group E is mirrored by turning it 180 degrees around Y, so
                     // the same effect works for the other side.
                     eulerAngles = new Vector3(0, -180, 0);
                     place = this.effectPlace_2;
                 }
-                else if (currentInfo.groupNo == JBSGroupNo.Group_8to4_C)
+                else if (currentInfo.groupNo == JBSGroupNo.Group_4to2_F)
                 {
                     place = effectPlace_3;
                 }
