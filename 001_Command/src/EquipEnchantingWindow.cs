@@ -328,9 +328,6 @@ public class EquipEnchantingWindow : BaseWindowWrapper<EquipEnchantingWindow>
     /// <param name="_msg"></param>
     void S1112_ChantEquip(RenreVio.NetworkPacket _msg)
     {
-        // unlockNum is reset here so that the RefreshWnd run after the effect finishes counts the
-        // unlocked slots from zero.
-        unlockNum = 0;
         c2g.S_EnchantEquip .data data = _msg.GetPacketData<c2g.S_EnchantEquip.data>();
 
         if (data.result != core.ProtoEnum.EnchantEquip.EnchantEquip_Success)
@@ -352,6 +349,8 @@ public class EquipEnchantingWindow : BaseWindowWrapper<EquipEnchantingWindow>
         var eff = UINormalEffect.BeginEffect(this, wash_effect_name, effectPlaceGo);
         EventDelegate.Add(eff.OnFinished, () =>
         {
+            // The refresh counts the unlocked slots from zero.
+            unlockNum = 0;
             RefreshWnd();
         });
     }
