@@ -736,7 +736,7 @@ public class TDInfoWindow : BaseWindowWrapper<TDInfoWindow>
         else
         {
             Singleton<GuildTDMgr>.Instance.Send_C1216_GuildTD_SearchAtkMine(false);
-            btnSearch.isEnabled = false;
+            btnSteal.isEnabled = false;
         }
     }
     #endregion
@@ -886,7 +886,7 @@ public class TDInfoWindow : BaseWindowWrapper<TDInfoWindow>
     void S1216_GuildTD_SearchAtkMine(NetworkPacket _msg)
     {
         c2g.S_GuildTD_SearchAtkMine.data msgData = _msg.GetPacketData<c2g.S_GuildTD_SearchAtkMine.data>();
-        btnSearch.isEnabled = true;
+        btnSteal.isEnabled = true;
         if (msgData.result == core.ProtoEnum.GeneralErrorResult.GENERAL_SUCCESS)
         {
             BaseWindowWrapper<TDMapViewWindow>.instance.OpenWindow(TDMapViewType.Plunder);

@@ -485,6 +485,23 @@ public class GuildHubTests
 		Assert.Equal(new[] { 81 }, commit.cardHpList.cardHp.Select(card => card.sid));
 	}
 
+	// With no rival's mine found yet, the steal button searches for one (C1216) and takes no second
+	// touch until that search's reply, which opens the mine found.
+	[Fact]
+	public void StealSearchesOnceUntilTheReply()
+	{
+		core.TDMineInfo.data rival = new core.TDMineInfo.data { mineID = 71, refid = 1, ownerCid = 72, ownerName = "Rival", attackTimeRemain = 1800, totalIncome = 5000 };
+		rival.teams.Add(new core.TDDefenceTeam.data { ownerCid = 72, cards = { new core.CardInfo.data { sId = 81, refId = 101, level = 12, quality = 1, starLevel = 3 } } });
+		OpenMines(446, 0);
+		Job.Game.On(0x12, 0x16, (0x12, 0x16, new c2g.S_GuildTD_SearchAtkMine.data { info = rival }));
+		Job.Game.Forget();
+		Job.Click("TDInfoWindow/MineInfo/Btn_Steal");
+		Assert.False(UICamera.Click(Job.Widget("TDInfoWindow/MineInfo/Btn_Steal")));
+		Assert.True(Job.Until(() => Job.Open<TDMapViewWindow>()), "the mine found did not open");
+		Assert.False(Job.Game.Got<c2g.C_GuildTD_SearchAtkMine.data>(0x12, 0x16).reload);
+		Assert.True(Job.Widget("TDInfoWindow/MineInfo/Btn_Steal").GetComponent<UIButton>().isEnabled);
+	}
+
 	// A search costs TD_SearchMineCost_Base (1000) gold and TD_SearchMineCost_Adv (1000) more for
 	// each search made today; after three searches the 4000 asked is more than the player's 3456.
 	[Fact]
