@@ -822,8 +822,6 @@ public class BaseFightObj
             shieldValue = (int)(shieldValue * skillInfoMng.CheckDamageMore(shieldValue));
             // 奉献
             shieldValue = (int)buffMgr.CheckDedication(shieldValue, _attackResultInfo.attackerSid);
-            // 受伤触发检查
-            skillInfoMng.CheckChanceTrigger(_attackResultInfo.attackerSid, CastConditions.Injury);
         }
 
         // 催眠中则打破催眠

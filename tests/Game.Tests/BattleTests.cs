@@ -14,8 +14,8 @@ public class BattleCollection
 [Collection("Battle")]
 public class BattleTests : System.IDisposable
 {
-    const int Caster = 9101, Target = 9102, Critter = 9103, Parrier = 9104, Armored = 9105, Weakling = 9106;
-    const int Strike = 79901, Shield = 9801;
+    const int Caster = 9101, Target = 9102, Critter = 9103, Parrier = 9104, Armored = 9105, Weakling = 9106, Thorned = 9107;
+    const int Strike = 79901, Shield = 9801, Thorns = 79904;
 
     public BattleTests()
     {
@@ -108,6 +108,25 @@ public class BattleTests : System.IDisposable
         target.Injured(blocked);
         Assert.Equal(AttackResult.Immune, blocked.result);
         Assert.Equal(4600, target.CurHP);
+    }
+
+    // Thorns strikes back at the attacker whenever its bearer is hurt, but only on a hit that
+    // checks triggers: a passive's hit or a later settle of one cast does not.
+    [Fact]
+    public void InjuryTriggerFiresOnlyOnAHitThatChecksTriggers()
+    {
+        MobFightObj attacker = Fighter(Caster, FightGroupType.Attacker);
+        MobFightObj target = Fighter(Thorned, FightGroupType.Defender);
+        SkillActualInfo thorns = target.skillInfoMng.skillActualInfoList[Thorns];
+
+        target.Injured(Blow(attacker, 300), false);
+        Assert.Equal(4700, target.CurHP);
+        Assert.True(thorns.CanCast, "a hit that checks no trigger cast thorns");
+
+        target.Injured(Blow(attacker, 300));
+        Assert.Equal(4400, target.CurHP);
+        Assert.False(thorns.CanCast, "the hurt did not cast thorns");
+        Assert.Same(attacker, thorns.target);
     }
 
     static AttackResultInfo Blow(BaseFightObj attacker, int value)
