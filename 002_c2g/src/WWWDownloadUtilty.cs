@@ -279,11 +279,11 @@ public class WWWDownloadUtilty : MonoBehaviour {
 
     protected void DownloadTimeout(DownloadInfo _info, WWW _www){
         UnityEngine.Debug.LogError("Failed to download " + _info.url + ", Time Out.");
+        processingDownloads.Remove(_info.shortURL);
         if (_info.onComplete != null)
         {
             _info.onComplete(null, EResult.TimeOut);
         }
-        processingDownloads.Remove(_info.shortURL);
         downloadThreads--;
         UnloadWWW(_www);
     }

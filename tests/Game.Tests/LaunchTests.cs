@@ -3,9 +3,16 @@
 // It reads the shipped Resources/: Config/Config.asset, engine/launch/UI Root (with the window
 // manager) and Sound, the tables RefDataMgr loads and the EnterGame and GameLogin layouts.
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
+using System.Threading;
+using UnityEngine;
 using Xunit;
 
 public class LaunchTests
@@ -51,5 +58,67 @@ public class LaunchTests
 		HashSet<Type> owners = HandlerOwners();
 		Assert.All(Managers, t => Assert.Contains(t, owners));
 		Assert.NotNull(LoginStage.inst);
+	}
+
+	// A loopback web server that answers every request with the text a fifth of a second after it
+	// is asked: a download with a limit of a thousandth of a second runs out before the answer.
+	static TcpListener SlowServer(string text)
+	{
+		TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+		listener.Start();
+		new Thread(() =>
+		{
+			try
+			{
+				while (true)
+					using (TcpClient client = listener.AcceptTcpClient())
+					{
+						NetworkStream stream = client.GetStream();
+						StreamReader reader = new StreamReader(stream);
+						while (!string.IsNullOrEmpty(reader.ReadLine())) { }
+						Thread.Sleep(200);
+						byte[] body = Encoding.UTF8.GetBytes(text);
+						byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n");
+						stream.Write(head, 0, head.Length);
+						stream.Write(body, 0, body.Length);
+					}
+			}
+			catch (SocketException) { }
+			catch (ObjectDisposedException) { }
+			catch (InvalidOperationException) { }
+		}) { IsBackground = true }.Start();
+		return listener;
+	}
+
+	[Fact]
+	public void DownloadAskedAgainWhenItTimesOutRunsAgain()
+	{
+		Job.Centre.Reset();
+		Job.Start();
+		TcpListener server = SlowServer("assets");
+		string url = "http://127.0.0.1:" + ((IPEndPoint)server.LocalEndpoint).Port + "/slow.txt";
+		EResult first = EResult.Unknown, again = EResult.Unknown;
+		string text = null;
+		try
+		{
+			WWWDownloadUtilty.Instance.AddDownloadInSeconds("slow.txt", url, 0.001f, (WWW www, EResult result) =>
+			{
+				first = result;
+				WWWDownloadUtilty.Instance.AddDownload("slow.txt", url, (WWW www2, EResult result2) =>
+				{
+					again = result2;
+					text = www2 != null ? www2.text : null;
+				});
+			});
+			Assert.True(Job.Until(() => again != EResult.Unknown, 10), "the download asked again did not end");
+		}
+		finally
+		{
+			server.Stop();
+			WWWDownloadUtilty.Instance.ClearByShortUrl("slow.txt");
+		}
+		Assert.Equal(EResult.TimeOut, first);
+		Assert.Equal(EResult.Success, again);
+		Assert.Equal("assets", text);
 	}
 }
