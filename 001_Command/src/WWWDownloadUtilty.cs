@@ -213,12 +213,12 @@ public class WWWDownloadUtilty : MonoBehaviour {
 		}
 		else {
 			Debug.LogError( "Failed to download " + _info.url + ", " + _www.error );
+			processingDownloads.Remove( _info.shortURL );
 			
 			if( _info.onComplete!=null ) {
 				_info.onComplete( null, EResult.Failed );
 			}
 			
-			processingDownloads.Remove( _info.shortURL );
 			downloadThreads--;
 			UnloadWWW( _www );
 		}

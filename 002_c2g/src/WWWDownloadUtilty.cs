@@ -308,11 +308,11 @@ public class WWWDownloadUtilty : MonoBehaviour {
             return;
         }
         UnityEngine.Debug.LogError("Failed to download " + _info.url + ", " + errorString);
+        processingDownloads.Remove(_info.shortURL);
         if (_info.onComplete != null)
         {
             _info.onComplete(null, EResult.Failed);
         }
-        processingDownloads.Remove(_info.shortURL);
         downloadThreads--;
         UnloadWWW(_www);
     }

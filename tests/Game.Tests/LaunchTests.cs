@@ -121,4 +121,38 @@ public class LaunchTests
 		Assert.Equal(EResult.Success, again);
 		Assert.Equal("assets", text);
 	}
+
+	[Fact]
+	public void DownloadAskedAgainWhenItFailsRunsAgain()
+	{
+		Job.Centre.Reset();
+		Job.Start();
+		string dir = Path.Combine(Path.GetTempPath(), "launch-retry-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(Path.Combine(dir, "backup"));
+		File.WriteAllText(Path.Combine(dir, "backup", "list.txt"), "assets");
+		EResult first = EResult.Unknown, again = EResult.Unknown;
+		string text = null;
+		try
+		{
+			// The first place has no such file; the second, asked from the failure, has it.
+			WWWDownloadUtilty.Instance.AddDownload("list.txt", "file://" + Path.Combine(dir, "list.txt"), (WWW www, EResult result) =>
+			{
+				first = result;
+				WWWDownloadUtilty.Instance.AddDownload("list.txt", "file://" + Path.Combine(dir, "backup", "list.txt"), (WWW www2, EResult result2) =>
+				{
+					again = result2;
+					text = www2 != null ? www2.text : null;
+				});
+			});
+			Assert.True(Job.Until(() => again != EResult.Unknown, 10), "the download asked again did not end");
+		}
+		finally
+		{
+			WWWDownloadUtilty.Instance.ClearByShortUrl("list.txt");
+			Directory.Delete(dir, true);
+		}
+		Assert.Equal(EResult.Failed, first);
+		Assert.Equal(EResult.Success, again);
+		Assert.Equal("assets", text);
+	}
 }
