@@ -129,6 +129,19 @@ public class BattleTests : System.IDisposable
         Assert.Same(attacker, thorns.target);
     }
 
+    // A notice that interrupts the queue before a double-click move has started cancels it
+    // harmlessly, and the fighter is left with no command.
+    [Fact]
+    public void DoubleClickMoveNotYetStartedIsCancelledQuietly()
+    {
+        MobFightObj runner = Fighter(Caster, FightGroupType.Attacker);
+        runner.commandMng.Push(new Command.DoubleClickMove(new UnityEngine.Vector3(5, 0, 5), 2f, 0, 0, false, false));
+
+        Assert.NotNull(runner.commandMng.RemoveCurrent());
+        Assert.False(runner.commandMng.hasCommand);
+        Assert.False(runner.inDoubleClickMove);
+    }
+
     static AttackResultInfo Blow(BaseFightObj attacker, int value)
     {
         AttackResultInfo info = new AttackResultInfo();

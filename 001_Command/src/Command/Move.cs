@@ -138,10 +138,9 @@ namespace Command
         public override void Cancel()
         {
             base.Cancel();
-            // Sends before the null check, so a null actor would throw here.
-            Send.SendMsg(SendType.SpeedUp, actor.sid, 1f);
             if (actor != null)
             {
+                Send.SendMsg(SendType.SpeedUp, actor.sid, 1f);
                 actor.inDoubleClickMove = false;
             }
         }
