@@ -409,11 +409,11 @@ public class DungeonCreatMgr : Singleton<DungeonCreatMgr>
 
 	void ShowAddFriendTip ()
 	{
-		//不是好友  在判断
-		if (FriendMgr.Instance.IsFriend (FriendMercenaryMgr.Instance.selectHireInfo.friendName)) {
+		if (FriendMercenaryMgr.Instance.selectHireInfo == null) {
 			return;
 		}
-		if (FriendMercenaryMgr.Instance.selectHireInfo == null) {
+		//不是好友  在判断
+		if (FriendMgr.Instance.IsFriend (FriendMercenaryMgr.Instance.selectHireInfo.friendName)) {
 			return;
 		}
 		string content = string.Format (GameMessage.GetLang ("AddFriendCard"), FriendMercenaryMgr.Instance.selectHireInfo.friendName, FriendMercenaryMgr.Instance.selectHireInfo.level);
