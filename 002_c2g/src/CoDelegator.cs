@@ -31,7 +31,7 @@ public class CoDelegator : MonoBehaviour
         return CoDelegator.Instance.StartCoroutine(routine);
     }
 
-    public static void StopCoroutineEx(string _routine)
+    public static void StopCoroutineEx(IEnumerator _routine)
     {
         CoDelegator.Instance.StopCoroutine(_routine);
     }

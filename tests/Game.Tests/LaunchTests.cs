@@ -155,4 +155,28 @@ public class LaunchTests
 		Assert.Equal(EResult.Success, again);
 		Assert.Equal("assets", text);
 	}
+
+	static IEnumerator CountFrames(int[] count)
+	{
+		while (true)
+		{
+			count[0]++;
+			yield return null;
+		}
+	}
+
+	[Fact]
+	public void CoroutineStartedThroughTheHelperStops()
+	{
+		Job.Centre.Reset();
+		Job.Start();
+		int[] count = { 0 };
+		IEnumerator routine = CountFrames(count);
+		CoDelegator.Coroutine(routine);
+		Assert.True(Job.Until(() => count[0] >= 3), "the coroutine did not run");
+		CoDelegator.StopCoroutineEx(routine);
+		int stopped = count[0];
+		Job.Until(() => false, 0.5f);
+		Assert.Equal(stopped, count[0]);
+	}
 }
