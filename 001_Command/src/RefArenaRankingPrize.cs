@@ -28,16 +28,15 @@ public class RefArenaRankingPrize : RefBase
     }
 
     /// <summary>
-    /// This reads the score-grade table, not the ranking-prize table, and returns a
-    /// RefArenaScoreGrade; null on a miss, logged unless the key is 0.
+    /// The ranking-prize row keyed by _ranking; null on a miss, logged unless the key is 0.
     /// </summary>
-    public static RefArenaScoreGrade GetRef(int _ranking)
+    public static RefArenaRankingPrize GetRef(int _ranking)
     {
-        RefArenaScoreGrade result = null;
-        Singleton<RefDataMgr>.Instance.arenascoregrade.TryGetValue(_ranking, out result);
+        RefArenaRankingPrize result = null;
+        Singleton<RefDataMgr>.Instance.arenaRankingPrize.TryGetValue(_ranking, out result);
         if (result == null && _ranking != 0)
         {
-            UnityEngine.Debug.LogError("RefArenaScoreGrade error key:" + _ranking);
+            UnityEngine.Debug.LogError("RefArenaRankingPrize error key:" + _ranking);
         }
 
         return result;
