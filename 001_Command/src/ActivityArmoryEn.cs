@@ -167,6 +167,7 @@ public class ActivityArmoryEn : ActivitySubWindow
         base.OnPreClose();
 
         EventDelegate.Remove(WindowManager.Instance.onUpdate, RefreshTime);
+        WinMsg.UnregisterMsg(WinMsgType.SALT_EQUIPMENT, AwardRefresh);
     }
 
     protected override void OnOpen()

@@ -3,7 +3,8 @@
 // it, and its tab opens the panel of that name with the sent rows, a level the server marks taken
 // shown taken; another tab's toggle closes it and opens its own panel (the sign-in, a row for each
 // of the month's days). The group buying's panel
-// asks for the packs' sold count every fifth minute it stays open (C0ca3).
+// asks for the packs' sold count every fifth minute it stays open (C0ca3). The armoury's rows
+// follow the shop's updates while it is open only.
 using UnityEngine;
 using Xunit;
 
@@ -83,5 +84,66 @@ public class ActivityPanelTests
 		}
 		Assert.True(Job.Until(() => Job.Text("ActivityLimitTuan/Container_Gift/Lbl_BuyAllNum") == GameMessage.GetLang("LimitGroupBuy_NowBuy", 52)), "the sold count was not renewed");
 		Assert.NotNull(Job.Widget("ActivityLimitTuan/Container_Gift/UISv_RewardOther/Panel/UIGrid/000000050/Btn_Get"));
+	}
+
+	const string Tabs = "ActivityWindow/UISv_ActivityList/Panel/UITable/";
+
+	// Opens the activities from the city and, through its tab, the panel of that name.
+	static void OpenTab<T>(string tab) where T : BaseWindow
+	{
+		Job.Click("MainWindow/Btn_Activity");
+		Assert.True(Job.Until(() => Job.Open<ActivityWindow>()), "the activities did not open");
+		Social.Frames();
+		GameObject toggle = Job.Widget(Tabs + tab);
+		Assert.True(Job.Until(() => { if (!toggle.GetComponent<UIToggle>().value) UICamera.Click(toggle); return Job.Open<T>(); }), tab + " did not open");
+		Social.Frames();
+	}
+
+	static c2g.S_EN_SaltEquipPanel.data Armoury(int status)
+	{
+		c2g.S_EN_SaltEquipPanel.data shop = new c2g.S_EN_SaltEquipPanel.data { info = new core.SEActivityInfo.data { aid = 48, title = "", beginTime = 1700000000, endTime = 2000000000 } };
+		core.SEActivityAward.data sword = new core.SEActivityAward.data { awardID = 4801, price = 500, rebatePrice = 300, status = status, describe = "Great sword" };
+		sword.itemList.Add(new core.UniformItem.data { itemID = 12102, count = 1 });
+		shop.awards.Add(sword);
+		return shop;
+	}
+
+	static c2g.S_FateDrawInfo.data Fate()
+	{
+		// A round begun on the hero (sid 1), one card drawn: the others lie face down.
+		c2g.S_FateDrawInfo.data info = new c2g.S_FateDrawInfo.data { remainDrawNum = 3, cardSid = 1, drawNum = 1 };
+		foreach (int count in new[] { 100, 200, 300, 400, 500, 600, 700, 800 })
+			info.awards.Add(new core.UniformItem.data { itemID = 19002, count = count });
+		return info;
+	}
+
+	[Fact]
+	public void ArmouryLeavesItsRowsAloneWhileClosed()
+	{
+		CardTests.ScriptCards(533, 50000, 0, CardTests.Card(1, 101, 2));
+		Job.Game.On(0x02, 0x00, (0x02, 0x00, new c2g.S_EnterGame.data { result = core.ProtoEnum.LoginResult.SUCCESS }), (12, 0xe1, Armoury(2)),
+			(12, 0x11, new c2g.S_UpdateActivityIcon.data { activity = (int)ActivityType.SaltEquipActivity, ist = core.ProtoEnum.IconShowType.FALSH }),
+			(12, 0x11, new c2g.S_UpdateActivityIcon.data { activity = (int)ActivityType.TreasureDrawCard, ist = core.ProtoEnum.IconShowType.FALSH }));
+		Job.Game.On(0x02, 0x2b, (0x02, 0x2b, new c2g.S_EntertainCode.data()));
+		// The fate draw's panel, opened once the armoury is left, comes with the shop's update: the
+		// sword sold.
+		Job.Game.On(12, 0xb0, (12, 0xb0, Fate()), (12, 0xe1, Armoury(1)));
+		CardTests.Enter();
+		OpenTab<ActivityArmoryEn>("ceAT_SaltEquip");
+		UILabel buy = Job.Widget("ActivityArmoryEn/UISv_List/Panel/UIGrid/4801/Btn_Buy/Lbl_Content").GetComponent<UILabel>();
+		Assert.Equal(GameMessage.GetLang("$ActivityArmoryEn_Buy"), buy.text);
+
+		GameObject fate = Job.Widget(Tabs + "ceAT_FateDraw");
+		Assert.True(Job.Until(() => { if (!fate.GetComponent<UIToggle>().value) UICamera.Click(fate); return Job.Open<ActivityFate>() && !Job.Open<ActivityArmoryEn>(); }), "the fate draw did not open");
+		Assert.True(Job.Until(() => PluginSingleton<ActivityMgr>.Instance.saltEquipReward[0].status == 1), "the shop's update did not come");
+		Job.Settle();
+		Social.Frames();
+		Assert.Equal(GameMessage.GetLang("$ActivityArmoryEn_Buy"), buy.text);
+
+		// Opened again, the armoury shows the update.
+		GameObject armoury = Job.Widget(Tabs + "ceAT_SaltEquip");
+		Assert.True(Job.Until(() => { if (!armoury.GetComponent<UIToggle>().value) UICamera.Click(armoury); return Job.Open<ActivityArmoryEn>(); }), "the armoury did not open again");
+		Social.Frames();
+		Assert.Equal(GameMessage.GetLang("enArmoryHadBuy"), Job.Text("ActivityArmoryEn/UISv_List/Panel/UIGrid/4801/Btn_Buy/Lbl_Content"));
 	}
 }
