@@ -54,6 +54,9 @@ public class ActivityFate : ActivitySubWindow
     public int currentRefreshNum = PluginSingleton<ActivityMgr>.Instance.currentRefreshNum;
 
     public int index = -1;
+    // The slot of each draw sent and not yet answered, oldest first: each draw reply turns the slot
+    // its request named.
+    private Queue<int> drawIndexes = new Queue<int>();
     public int awardIndex = -1;
     private bool isTurn = false;
     protected override void OnInitUIControlLogic()
@@ -116,6 +119,7 @@ public class ActivityFate : ActivitySubWindow
         PluginSingleton<ProtolHandler>.Instance.RegisterHandler(12, 174, S0cae_FateDrawCard, false);
         PluginSingleton<ProtolHandler>.Instance.RegisterHandler(12, 175, S0caf_EndFateDrawCard, false);
         WinMsg.RegisterMsg(WinMsgType.UpdateFateHero, OnSelectedCardChanged);
+        drawIndexes.Clear();
 
         PluginSingleton<ActivityMgr>.Instance.Send_C0cb0_FateDrawInfo();
     }
@@ -407,7 +411,6 @@ public class ActivityFate : ActivitySubWindow
 
     void CanTheFlop(int _index)
     {
-        index = _index;
         // Automatic tweens are switched off on every card, so a click never flips a card by
         // itself; only a successful draw reply re-enables the clicked card.
         for (int i = 0; i < MAX_FATE_COUNT; i++)
@@ -433,13 +436,14 @@ public class ActivityFate : ActivitySubWindow
                     {
                         BaseWindowWrapper<SystemPromptWindow>.instance.OpenAndShowTooltip(
                             string.Format(GameMessage.GetLang("IsCostCrystalFateOpen"), crystalPrice.FateDrawAward), GameMessage.GetLang("Cancel"),
-                            GameMessage.GetLang("OK"), delegate() { }, delegate() { PluginSingleton<ActivityMgr>.Instance.Send_C0cae_FateDrawCard(index + 1); });
+                            GameMessage.GetLang("OK"), delegate() { }, delegate() { drawIndexes.Enqueue(_index); PluginSingleton<ActivityMgr>.Instance.Send_C0cae_FateDrawCard(_index + 1); });
                     }
                     else
                     {
                         // Sent with a one-based slot number, matching the limit field read back in
                         // RefreshPanel.
-                        PluginSingleton<ActivityMgr>.Instance.Send_C0cae_FateDrawCard(index + 1);
+                        drawIndexes.Enqueue(_index);
+                        PluginSingleton<ActivityMgr>.Instance.Send_C0cae_FateDrawCard(_index + 1);
                     }
                 }
                 else
@@ -488,10 +492,13 @@ public class ActivityFate : ActivitySubWindow
     void S0cae_FateDrawCard(RenreVio.NetworkPacket _msg)
     {
         var data = _msg.GetPacketData<c2g.S_FateDrawCard.data>();
+        // A draw sent before the panel last opened has no slot queued; its reply keeps the last one.
+        if (drawIndexes.Count > 0)
+            index = drawIndexes.Dequeue();
         if (data.ret == core.ProtoEnum.GeneralErrorResult.SUCCEED)
         {
             // The server picks which reward was won: awardIndex chooses the reward, while index is
-            // the slot the player clicked.
+            // the slot the player clicked for this draw.
             itemList[index].SetData(PluginSingleton<ActivityMgr>.Instance.fateAwards[PluginSingleton<ActivityMgr>.Instance.awardIndex], false);
             itemList[index].UseItemTips(UIWidget.Pivot.Right);
 

@@ -4,7 +4,8 @@
 // shown taken; another tab's toggle closes it and opens its own panel (the sign-in, a row for each
 // of the month's days). The group buying's panel
 // asks for the packs' sold count every fifth minute it stays open (C0ca3). The armoury's rows
-// follow the shop's updates while it is open only.
+// follow the shop's updates while it is open only; the fate draw turns each touched card with the
+// reward of the draw that card sent.
 using UnityEngine;
 using Xunit;
 
@@ -145,5 +146,34 @@ public class ActivityPanelTests
 		Assert.True(Job.Until(() => { if (!armoury.GetComponent<UIToggle>().value) UICamera.Click(armoury); return Job.Open<ActivityArmoryEn>(); }), "the armoury did not open again");
 		Social.Frames();
 		Assert.Equal(GameMessage.GetLang("enArmoryHadBuy"), Job.Text("ActivityArmoryEn/UISv_List/Panel/UIGrid/4801/Btn_Buy/Lbl_Content"));
+	}
+
+	[Fact]
+	public void FateDrawTurnsEachRewardOnTheCardItsDrawTouched()
+	{
+		CardTests.ScriptCards(534, 50000, 0, CardTests.Card(1, 101, 2));
+		Job.Game.On(0x02, 0x00, (0x02, 0x00, new c2g.S_EnterGame.data { result = core.ProtoEnum.LoginResult.SUCCESS }),
+			(12, 0x11, new c2g.S_UpdateActivityIcon.data { activity = (int)ActivityType.TreasureDrawCard, ist = core.ProtoEnum.IconShowType.FALSH }));
+		Job.Game.On(0x02, 0x2b, (0x02, 0x2b, new c2g.S_EntertainCode.data()));
+		Job.Game.On(12, 0xb0, (12, 0xb0, Fate())).On(12, 0xae, (12, 0xae, new c2g.S_FateDrawCard.data { awardIndex = 3 }));
+		CardTests.Enter();
+		OpenTab<ActivityFate>("ceAT_FateDraw");
+		Assert.True(Job.Until(() => Job.Game.Asked(12, 0xb0)), "the fate draw was not asked for");
+		Job.Settle();
+		Social.Frames();
+
+		// The second card is touched before the first draw's reply comes.
+		Job.Click("ActivityFate/Reward/Reward2/Back");
+		Job.Click("ActivityFate/Reward/Reward5/Back");
+		Assert.True(Job.Until(() => Job.Game.Asked(12, 0xae)), "no draw was sent");
+		Job.Settle();
+		Social.Frames();
+		// Each card's front holds its reward's cell, named by the item once set.
+		Assert.Equal("400", Job.Widget("ActivityFate/Reward/Reward2/Front").transform.GetChild(0).GetChildControl<UILabel>("Lbl_Num").text);
+		Assert.Equal("400", Job.Widget("ActivityFate/Reward/Reward5/Front").transform.GetChild(0).GetChildControl<UILabel>("Lbl_Num").text);
+		// The turned cards show the prize; the sign-in tab, which asks nothing, is left shown.
+		Social.CloseRewards();
+		Job.Click(Tabs + "b" + 1.ToString("D10") + "eAT_DailySign");
+		Assert.True(Job.Until(() => Job.Open<ActivitySingIn>()), "the sign-in did not open");
 	}
 }
