@@ -14,6 +14,7 @@ public class Account_MJ: Singleton<Account_MJ>, IAccount
     private const string LocalKey_MJPsw = "MJPsw";
 
     public string MJUser { get; set; }
+    // The login's authcode (GetAuthCode), which is what is saved: never the typed password.
     public string MJPsw { get; set; }
     public int MJUID { get; set; }
     public string MJSessionCode { get; set; }
@@ -138,10 +139,10 @@ public class Account_MJ: Singleton<Account_MJ>, IAccount
             if (MJUser.Length == 0 || MJPsw.Length == 0)
             {
                 MJUser = UnityEngine.Random.Range(10000000, 99999999).ToString();
-                MJPsw = MJUser;
+                MJPsw = GetAuthCode(MJUser, MJUser);
 
                 LocalSave.SetString(LocalKey_MJUser, MJUser);
-                LocalSave.SetString(LocalKey_MJPsw, MJUser);
+                LocalSave.SetString(LocalKey_MJPsw, MJPsw);
             }
         }
     }
@@ -173,7 +174,7 @@ public class Account_MJ: Singleton<Account_MJ>, IAccount
     public void RegAccount(string user, string psw)
     {
         this.MJUser = user;
-        this.MJPsw = psw;
+        this.MJPsw = GetAuthCode(user, psw);
         Send_RegisterUser(user, psw);
     }
 
@@ -230,12 +231,16 @@ public class Account_MJ: Singleton<Account_MJ>, IAccount
         }
     }
 
-    public void Send_LoginMessage(string _username, string _password)
+    public static string GetAuthCode(string _username, string _password)
+    {
+        return Converter.getSHA256Hash(_username + Converter.getMD5Hash(_password) + Converter.getMD5Hash(_username + "YOUR_SALT_HERE"));
+    }
+
+    public void Send_LoginMessage(string _username, string _authcode)
     {
         string localIP = Launch.MJSession.SocketAddress;
         string dev = Singleton<ThirdPlatformMgr>.Instance.GetDeviceUniqueIdentifier();
-        string authcode = Converter.getSHA256Hash(_username + Converter.getMD5Hash(_password) + Converter.getMD5Hash(_username + "YOUR_SALT_HERE"));
-        Launch.MJSession.Send(make_Af150_Login.Make(_username, authcode, localIP, dev, String.Empty, Singleton<ThirdPlatformMgr>.Instance.GetCurThirdPlatformChargeName(), Launch.MJSession.InternetSocketAddress, String.Empty));
+        Launch.MJSession.Send(make_Af150_Login.Make(_username, _authcode, localIP, dev, String.Empty, Singleton<ThirdPlatformMgr>.Instance.GetCurThirdPlatformChargeName(), Launch.MJSession.InternetSocketAddress, String.Empty));
     }
 
     public void Send_RegisterUser(string _username, string _password)
@@ -244,7 +249,7 @@ public class Account_MJ: Singleton<Account_MJ>, IAccount
         string dev = Singleton<ThirdPlatformMgr>.Instance.GetDeviceUniqueIdentifier();
         string md5Psw = Converter.getMD5Hash(_password);
         this.MJUser = _username;
-        this.MJPsw = _password;
+        this.MJPsw = GetAuthCode(_username, _password);
         Launch.MJSession.Send(make_Af170_UserRegistration.Make(_username, md5Psw, localIP, dev));
     }
 

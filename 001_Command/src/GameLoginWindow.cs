@@ -208,7 +208,7 @@ public class GameLoginWindow : BaseWindowWrapper<GameLoginWindow>
 
     /// <summary>
     /// The list closes either way. Choosing the name already shown does nothing; otherwise the
-    /// stored password is copied and login starts. A name missing from accountList throws.
+    /// stored authcode is copied and login starts. A name missing from accountList throws.
     /// </summary>
     void SelectUser(string _name)
     {

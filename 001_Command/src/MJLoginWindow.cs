@@ -45,8 +45,8 @@ public class MJLoginWindow : BaseWindowWrapper<MJLoginWindow>
         inputAccount = uiPrefab.GetChildControl<UIInputEx>("Ipt_Account");
         inputPassword = uiPrefab.GetChildControl<UIInputEx>("Ipt_Password");
 
-        // Both inputs share one handler that copies both fields, so MJUser and MJPsw mirror the
-        // two boxes after any edit.
+        // Both inputs share one handler that copies both fields, so MJUser and MJPsw (the two
+        // boxes' authcode, empty while the password box is) follow the boxes after any edit.
         EventDelegate.Set(inputAccount.onChange, InputAccount);
         EventDelegate.Set(inputPassword.onChange, InputAccount);
 
@@ -85,6 +85,6 @@ public class MJLoginWindow : BaseWindowWrapper<MJLoginWindow>
     void InputAccount()
     {
         Singleton<Account_MJ>.Instance.MJUser = inputAccount.value;
-        Singleton<Account_MJ>.Instance.MJPsw = inputPassword.value;
+        Singleton<Account_MJ>.Instance.MJPsw = inputPassword.value.Length == 0 ? string.Empty : Account_MJ.GetAuthCode(inputAccount.value, inputPassword.value);
     }
 }
