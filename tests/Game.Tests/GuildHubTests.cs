@@ -495,11 +495,13 @@ public class GuildHubTests
 		OpenMines(446, 0);
 		Job.Game.On(0x12, 0x16, (0x12, 0x16, new c2g.S_GuildTD_SearchAtkMine.data { info = rival }));
 		Job.Game.Forget();
+		GameObject steal = Job.Widget("TDInfoWindow/MineInfo/Btn_Steal");
 		Job.Click("TDInfoWindow/MineInfo/Btn_Steal");
-		Assert.False(UICamera.Click(Job.Widget("TDInfoWindow/MineInfo/Btn_Steal")));
+		Assert.False(UICamera.Click(steal));
 		Assert.True(Job.Until(() => Job.Open<TDMapViewWindow>()), "the mine found did not open");
 		Assert.False(Job.Game.Got<c2g.C_GuildTD_SearchAtkMine.data>(0x12, 0x16).reload);
-		Assert.True(Job.Widget("TDInfoWindow/MineInfo/Btn_Steal").GetComponent<UIButton>().isEnabled);
+		// The map view closes this window; its button waits enabled for the return.
+		Assert.True(steal.GetComponent<UIButton>().isEnabled);
 	}
 
 	// A search costs TD_SearchMineCost_Base (1000) gold and TD_SearchMineCost_Adv (1000) more for
